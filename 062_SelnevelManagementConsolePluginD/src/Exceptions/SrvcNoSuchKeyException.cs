@@ -1,0 +1,120 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions
+{
+    /// <summary>
+    /// Category 2 is shared with SrvcThreadPoolException, so the code alone cannot separate them.
+    /// </summary>
+    [Serializable]
+    public class SrvcNoSuchKeyException : Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcException, ISerializable
+    {
+        /// <summary>
+        /// <para>
+        /// Class constructor
+        /// </para>
+        /// </summary>
+        public SrvcNoSuchKeyException()
+        {
+            // The parameterless form carries only category 2.
+            DetailCode = 2u;
+        }
+
+        /// <summary>
+        /// <para>
+        /// Class constructor
+        /// </para>
+        /// </summary>
+        /// <param name="i_message">Error message</param>
+        public SrvcNoSuchKeyException(string i_message)
+            : base(i_message)
+        {
+            DetailCode = 2u;
+        }
+
+        /// <summary>
+        /// <para>
+        /// Class constructor
+        /// </para>
+        /// </summary>
+        /// <param name="i_message">Error message</param>
+        /// <param name="i_inner">Inner exception related to current exception</param>
+        public SrvcNoSuchKeyException(string i_message, Exception i_inner) :
+            base(i_message, i_inner)
+        {
+            DetailCode = 2u;
+        }
+
+        /// <summary>
+        /// <para>
+        /// Class constructor
+        /// </para>
+        /// </summary>
+        /// <param name="i_moduleID">Module ID</param>
+        /// <param name="i_extendedCode">Extended error code</param>
+        /// <param name="i_message">Error message</param>
+        public SrvcNoSuchKeyException(uint i_moduleID, uint i_extendedCode, string i_message) :
+            base(i_message)
+        {
+            // Bitwise OR. 2 sets bit 1 only. Example: 0x00010000 | 0x00000100 | 2 = 0x00010102.
+            DetailCode = i_moduleID | i_extendedCode | 2u;
+        }
+
+        /// <summary>
+        /// <para>
+        /// Class constructor
+        /// </para>
+        /// </summary>
+        /// <param name="i_moduleID">Module ID</param>
+        /// <param name="i_extendedCode">Extended error code</param>
+        /// <param name="i_message">Error message</param>
+        /// <param name="i_inner">Inner exception related to current exception</param>
+        public SrvcNoSuchKeyException(uint i_moduleID, uint i_extendedCode, string i_message, Exception i_inner) :
+            base(i_message, i_inner)
+        {
+            // Same composition whatever inner exception is passed.
+            DetailCode = i_moduleID | i_extendedCode | 2u;
+        }
+
+
+        /// <summary>
+        /// <para>
+        /// Class constructor
+        /// </para>
+        /// </summary>
+        /// <param name="i_info">Serialization information</param>
+        /// <param name="i_context">Serialization context</param>
+        protected SrvcNoSuchKeyException(
+            SerializationInfo i_info,
+            StreamingContext i_context)
+            : base(i_info, i_context)
+        {
+        }
+
+        /// <summary>
+        /// <para>
+        /// Detail error code Access to getting
+        /// </para>
+        /// </summary>
+        public uint DetailErrorCode
+        {
+            // Returns the stored DetailCode.
+            get { return base.DetailCode; }
+        }
+
+        /// <summary>
+        /// <para>
+        /// This method is a member of the ISerializable interface.
+        /// </para>
+        /// </summary>
+        /// <param name="info">Serialization information</param>
+        /// <param name="context">Serialization context</param>
+        public override void GetObjectData(
+            SerializationInfo info,
+            StreamingContext context)
+        {
+            // The base data is the whole serialized state of this type.
+            base.GetObjectData(info, context);
+        }
+    }
+}

@@ -1,0 +1,104 @@
+namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Configuration.Data {
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum Value_Type {
+        
+        /// <remarks/>
+        @int,
+        
+        /// <remarks/>
+        @long,
+        
+        /// <remarks/>
+        @short,
+        
+        /// <remarks/>
+        @char,
+        
+        /// <remarks/>
+        @byte,
+        
+        /// <remarks/>
+        @double,
+        
+        /// <remarks/>
+        @float,
+        
+        /// <remarks/>
+        boolean,
+        
+        /// <remarks/>
+        String,
+
+        /// <remarks/>
+        Integer,
+        
+        /// <remarks/>
+        Long,
+        
+        /// <remarks/>
+        Short,
+        
+        /// <remarks/>
+        Character,
+        
+        /// <remarks/>
+        Byte,
+        
+        /// <remarks/>
+        Double,
+        
+        /// <remarks/>
+        Float,
+        
+        /// <remarks/>
+        Boolean,
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    public enum TypeKind {
+        
+        /// <remarks/>
+        String,
+        
+        /// <remarks/>
+        Integer,
+        
+        /// <remarks/>
+        Long,
+        
+        /// <remarks/>
+        Short,
+        
+        /// <remarks/>
+        Character,
+        
+        /// <remarks/>
+        Byte,
+        
+        /// <remarks/>
+        Double,
+        
+        /// <remarks/>
+        Float,
+        
+        /// <remarks/>
+        Boolean,
+        
+        /// <remarks/>
+        Array,
+        
+        /// <remarks/>
+        Vector,
+        
+        /// <remarks/>
+        ArrayList,
+    }
+}

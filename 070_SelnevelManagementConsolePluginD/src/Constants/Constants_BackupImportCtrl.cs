@@ -1,0 +1,35 @@
+namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants
+{
+    /// <summary>
+    /// 設定データ管理ー設定データ取得コントロールの定数を定義するクラス
+    /// </summary>
+    public sealed class Constants_BackupImportCtrl
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        private Constants_BackupImportCtrl() 
+        {
+        }
+
+        /// <summary>
+        /// パスコード
+        /// </summary>
+        public static readonly string VIEWSTATE_PASSCODE = "viewstate_PassCode";
+
+        /// <summary>
+        /// HTMLコントロールの属性データ名
+        /// </summary>
+        public static readonly string HTML_ATTRIBUTES_VALUE
+            = "value";
+
+        /// <summary>
+        /// カラム名：validationのエラーメッセージ
+        /// </summary>
+        public static readonly string COLUMN_VALIDATION_ERRORMESSAGE
+            = "ErrorMessage";
+
+
+
+    }
+}

@@ -1,0 +1,42 @@
+namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants
+{
+    /// <summary>
+    /// DeviceListBaseで使用するConstants
+    /// </summary>
+    public sealed class Constants_DeviceListBase
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        private Constants_DeviceListBase() { }
+
+        /// <summary>
+        /// Viewstateに対応している落ちセッションIDリスト（インスタンス化不要)
+        /// </summary>
+        public static readonly string VS_SelectViewIndex = "DeviceSelect_SelectViewIndex";
+
+        /// <summary>
+        /// Viewstateに対応している選択グループID(インスタンス化不要)
+        /// </summary>
+        public static readonly string VS_SelectGroup = "DeviceSelect_SelectGroup";
+
+        /// <summary>
+        /// DataTableのカラム名（エラー表示用のカラム）
+        /// </summary>
+        public static readonly string TblColumn_Summary = "Summary";
+
+        /// <summary>
+        /// デバイス選択画面の機能
+        /// </summary>
+        public enum SelectViewIndex
+        {
+            /// <summary>
+            /// Explicit values fix the meaning of a stored view index; reordering or renumbering
+            /// changes which screen a saved value selects.
+            /// </summary>
+            all = 0,        // 全デバイス選択
+            Unregist = 1,   // 未登録デバイス選択
+            DevGroup = 2    // グループ選択
+        }
+    }
+}

@@ -1,0 +1,311 @@
+namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer
+{
+    using Selnevel.ManagementConsole.Plugin.Common.Srvc;
+    using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
+    using System;
+    using System.Collections.Generic;
+    using System.Threading;
+    /// <summary>
+    /// One managed machine's job queue in three tiers picked by the job's Priority value: 500 goes
+    /// to the extra list, 400 to the priority list and every other value to the normal list. The
+    /// lists are plain List instances with no locking.
+    /// </summary>
+    internal class Target
+    {
+        public delegate void EndTargetCommandCB(Target target, CommandBase command);
+
+        private long m_targetId;
+        private Target.EndTargetCommandCB mEndTargetCb;
+        private List<CommandBase> mCommandList = new List<CommandBase>();
+        private List<CommandBase> mPriorityCommandList = new List<CommandBase>();
+        private List<CommandBase> mExtraCommandList = new List<CommandBase>();
+
+        public Target(long i_targetId, Target.EndTargetCommandCB cb)
+        {
+            try
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
+                this.m_targetId = i_targetId;
+                this.mEndTargetCb = cb;
+            }
+            catch (SrvcException)
+            {
+                throw;
+            }
+            catch (Exception exception)
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, SrvcTrace.ErrorString(exception), new object[0]);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.Target.Constract, exception.Message, exception);
+            }
+            finally
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
+            }
+        }
+
+        public void AddCommand(CommandBase i_command)
+        {
+            try
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, "Add Command", new object[0]);
+                // The callback is set before the job is queued so that any end report from the job
+                // reaches EndCommand and is passed on to the owner.
+                i_command.EndCommandCallback = new CommandBase.EndCommandCB(this.EndCommand);
+                if (i_command.Priority == 500)
+                {
+                    this.mExtraCommandList.Add(i_command);
+                }
+                else if (i_command.Priority == 400)
+                {
+                    this.mPriorityCommandList.Add(i_command);
+                }
+                else
+                {
+                    this.mCommandList.Add(i_command);
+                }
+            }
+            catch (SrvcException)
+            {
+                throw;
+            }
+            catch (Exception exception)
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, SrvcTrace.ErrorString(exception), new object[0]);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.Target.AddCommand, exception.Message, exception);
+            }
+            finally
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
+            }
+        }
+
+        /// <summary>
+        /// Returns null only when all three lists are empty. The chosen job is not removed; removal
+        /// happens in EndCommand.
+        /// </summary>
+        public CommandBase GetNextCommand()
+        {
+            SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
+            CommandBase base2 = null;
+            try
+            {
+                CommandBase base3 = null;
+                if (this.mExtraCommandList.Count > 0)
+                {
+                    base2 = this.mExtraCommandList[0];
+                }
+                if ((base2 == null) && (this.mPriorityCommandList.Count > 0))
+                {
+                    base2 = this.mPriorityCommandList[0];
+                }
+                if (this.mCommandList.Count > 0)
+                {
+                    base3 = this.mCommandList[0];
+                    // A status-2 head of the normal list wins over the extra and priority heads,
+                    // so once it has started the normal list runs on before either higher tier
+                    // gets its turn; otherwise only the heads of the extra, then priority, then
+                    // normal lists are ever considered.
+                    if ((base3.Status == 2) || (base2 == null))
+                    {
+                        base2 = base3;
+                    }
+                }
+            }
+            catch (SrvcException)
+            {
+                throw;
+            }
+            catch (Exception exception)
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, SrvcTrace.ErrorString(exception), new object[0]);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.Target.GetNextCommand, exception.Message, exception);
+            }
+            finally
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
+            }
+            return base2;
+        }
+
+        /// <summary>
+        /// Finds the first job with status 0 and IsTerminate set, scanning extra, then priority,
+        /// then normal, and returns null when none matches.
+        /// </summary>
+        public CommandBase GetWaitTerminateCommand()
+        {
+            SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
+            CommandBase base2 = null;
+            try
+            {
+                foreach (CommandBase base3 in this.mExtraCommandList)
+                {
+                    // IsTerminate is tested twice here; the condition is the same as for the other
+                    // two lists: status 0 with IsTerminate set.
+                    if ((base3.IsTerminate && (base3.Status == 0)) && base3.IsTerminate)
+                    {
+                        base2 = base3;
+                        break;
+                    }
+                }
+                if (base2 == null)
+                {
+                    foreach (CommandBase base4 in this.mPriorityCommandList)
+                    {
+                        if ((base4.Status == 0) && base4.IsTerminate)
+                        {
+                            base2 = base4;
+                            break;
+                        }
+                    }
+                    if (base2 == null)
+                    {
+                        foreach (CommandBase base5 in this.mCommandList)
+                        {
+                            if ((base5.Status == 0) && base5.IsTerminate)
+                            {
+                                base2 = base5;
+                                break;
+                            }
+                        }
+                    }
+                }
+            }
+            catch (SrvcException)
+            {
+                throw;
+            }
+            catch (Exception exception)
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, SrvcTrace.ErrorString(exception), new object[0]);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.Target.GetWaitTerminateCommand, exception.Message, exception);
+            }
+            finally
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
+            }
+            return base2;
+        }
+
+        internal bool ShutDown()
+        {
+            SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
+            bool flag = false;
+            try
+            {
+                // Only the normal list is walked, so jobs queued at priority 500 or 400 get no
+                // Terminate call at shutdown.
+                foreach (CommandBase base2 in this.mCommandList)
+                {
+                    // Jobs in status 3 or 4 are skipped; the result is true if at least one
+                    // Terminate call returned true, and false for an empty list.
+                    if (((base2.Status != 3) && (base2.Status != 4)) && base2.Terminate())
+                    {
+                        flag = true;
+                    }
+                }
+            }
+            catch (SrvcException)
+            {
+                throw;
+            }
+            catch (Exception exception)
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, SrvcTrace.ErrorString(exception), new object[0]);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.Target.ShutDown, exception.Message, exception);
+            }
+            finally
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
+            }
+            return flag;
+        }
+
+        /// <summary>
+        /// Acts only on the job GetNextCommand would pick, so an empty queue does nothing.
+        /// </summary>
+        internal void SetReqCanExec(int i_interval)
+        {
+            try
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
+                CommandBase nextCommand = this.GetNextCommand();
+                if (nextCommand != null)
+                {
+                    // A job in status 1 is put back to status 0 when CheckSuspendCancel returns
+                    // true.
+                    if ((nextCommand.Status == 1) && nextCommand.CheckSuspendCancel())
+                    {
+                        nextCommand.Status = 0;
+                    }
+                    if ((nextCommand.Status != 3) && nextCommand.CheckUpdateSecurityToken(i_interval))
+                    {
+                        // The token refresh runs on a new thread so this call does not wait for
+                        // it; each call that passes the check starts another thread.
+                        new Thread(new ThreadStart(nextCommand.UpdateSecurityToken)).Start();
+                    }
+                }
+            }
+            catch (SrvcException)
+            {
+                throw;
+            }
+            catch (Exception exception)
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, SrvcTrace.ErrorString(exception), new object[0]);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.Target.SetReqCanExec, exception.Message, exception);
+            }
+            finally
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
+            }
+        }
+
+        public long Id
+        {
+            get
+            {
+                return this.m_targetId;
+            }
+        }
+
+        /// <summary>
+        /// Called back by a job; a job in status 3 or 4 is taken out of its list and finished
+        /// before the owner is told.
+        /// </summary>
+        private void EndCommand(CommandBase command)
+        {
+            try
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
+                if ((command.Status == 3) || (command.Status == 4))
+                {
+                    // Remove returns false when the item is absent, so the short-circuit tries
+                    // extra, then priority, then normal, and stops at the first list that held the
+                    // job; a job in none of them is removed from nothing.
+                    if (!this.mExtraCommandList.Remove(command) && !this.mPriorityCommandList.Remove(command))
+                    {
+                        this.mCommandList.Remove(command);
+                    }
+                    command.FinishCommand();
+                }
+                // The owner is told on every callback, including ones where the status is not 3 or
+                // 4 and the job stays queued.
+                this.mEndTargetCb(this, command);
+            }
+            catch (SrvcException)
+            {
+                throw;
+            }
+            catch (Exception exception)
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, SrvcTrace.ErrorString(exception), new object[0]);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.Target.EndCommand, exception.Message, exception);
+            }
+            finally
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
+            }
+        }
+    }
+}
