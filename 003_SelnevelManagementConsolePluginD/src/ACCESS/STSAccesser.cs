@@ -5,7 +5,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess.DEFINITION;
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess.MSCTX;
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess.SECURITY;
-    using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess.POLICY.WLSCustomTokenClaims;
+    using static Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess.POLICY.WLSCustomTokenClaims;
 
     /// <summary>
     /// Class for token operations.
