@@ -1,0 +1,40 @@
+// Stand-in for Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcModuleNotFoundException of the console (host):
+// a module (assembly/type) loaded by name that cannot be found.
+using System;
+using System.Runtime.Serialization;
+
+namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
+{
+    [Serializable]
+    public partial class SrvcModuleNotFoundException : SrvcException
+    {
+        public SrvcModuleNotFoundException()
+        {
+        }
+
+        public SrvcModuleNotFoundException(string message)
+            : base(message)
+        {
+        }
+
+        public SrvcModuleNotFoundException(string message, Exception inner)
+            : base(message, inner)
+        {
+        }
+
+        public SrvcModuleNotFoundException(uint moduleID, uint extendedCode, string message)
+            : base(moduleID, extendedCode, message)
+        {
+        }
+
+        public SrvcModuleNotFoundException(uint moduleID, uint extendedCode, string message, Exception inner)
+            : base(moduleID, extendedCode, message, inner)
+        {
+        }
+
+        protected SrvcModuleNotFoundException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}

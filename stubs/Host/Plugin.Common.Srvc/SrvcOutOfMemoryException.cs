@@ -1,0 +1,40 @@
+// Stand-in for Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcOutOfMemoryException of the console (host):
+// memory exhaustion wrapped as a service exception.
+using System;
+using System.Runtime.Serialization;
+
+namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
+{
+    [Serializable]
+    public partial class SrvcOutOfMemoryException : SrvcException
+    {
+        public SrvcOutOfMemoryException()
+        {
+        }
+
+        public SrvcOutOfMemoryException(string message)
+            : base(message)
+        {
+        }
+
+        public SrvcOutOfMemoryException(string message, Exception inner)
+            : base(message, inner)
+        {
+        }
+
+        public SrvcOutOfMemoryException(uint moduleID, uint extendedCode, string message)
+            : base(moduleID, extendedCode, message)
+        {
+        }
+
+        public SrvcOutOfMemoryException(uint moduleID, uint extendedCode, string message, Exception inner)
+            : base(moduleID, extendedCode, message, inner)
+        {
+        }
+
+        protected SrvcOutOfMemoryException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}

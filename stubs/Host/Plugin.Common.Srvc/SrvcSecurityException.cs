@@ -1,0 +1,40 @@
+// Stand-in for Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcSecurityException of the console (host):
+// a security (access rights, authentication) failure.
+using System;
+using System.Runtime.Serialization;
+
+namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
+{
+    [Serializable]
+    public partial class SrvcSecurityException : SrvcException
+    {
+        public SrvcSecurityException()
+        {
+        }
+
+        public SrvcSecurityException(string message)
+            : base(message)
+        {
+        }
+
+        public SrvcSecurityException(string message, Exception inner)
+            : base(message, inner)
+        {
+        }
+
+        public SrvcSecurityException(uint moduleID, uint extendedCode, string message)
+            : base(moduleID, extendedCode, message)
+        {
+        }
+
+        public SrvcSecurityException(uint moduleID, uint extendedCode, string message, Exception inner)
+            : base(moduleID, extendedCode, message, inner)
+        {
+        }
+
+        protected SrvcSecurityException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}
