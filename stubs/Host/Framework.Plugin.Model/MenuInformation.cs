@@ -1,0 +1,15 @@
+// Stand-in for the console's menu model (Selnevel.ManagementConsole.Framework.Plugin.Model.MenuInformation):
+// one menu item of a plug-in, found by its path of menu names.
+using System;
+
+namespace Selnevel.ManagementConsole.Framework.Plugin.Model
+{
+    [Serializable]
+    public partial class MenuInformation
+    {
+        public int PluginMenuId { get; set; }
+        public int ParentMenuId { get; set; }
+        /// <summary>Lowest privilege (an AccessInformation.Privilege value) that may open the menu.</summary>
+        public int MinimumPrivilege { get; set; }
+    }
+}
