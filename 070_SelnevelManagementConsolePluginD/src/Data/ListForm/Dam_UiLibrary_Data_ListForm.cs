@@ -3,7 +3,6 @@ using System.Resources;
 using System.Web;
 using System.Collections.Generic;
 
-using Framework.UI.PluginUiControl;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.Common;

@@ -9,7 +9,6 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.B
 
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.ApiCode;
 
-using Framework.UI.PluginUiControl;
 using Selnevel.ManagementConsole.L10nAssist;
 
 using TaskLog = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.TaskLog;
