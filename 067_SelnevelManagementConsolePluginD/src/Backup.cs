@@ -1,5 +1,4 @@
 using System.IO;
-using ArchiveFile;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
@@ -410,7 +409,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 Utility utility = new Utility();
                 // Only the second path returned by SaveFileToTemp is passed back. The first one is
                 // not used.
-                utility.SaveFileToTemp(i_data, zipFileName, out originalPath, out filePath);
+                utility.SaveFileToTemp(i_data, zipFileName, ref originalPath, ref filePath);
                 return filePath;
             }
             catch (Exception e)

@@ -13,8 +13,6 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.M
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Plugin;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Extended;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess
 {

@@ -12,7 +12,6 @@ using xmlReq = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Dat
 using xmlRes = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Preference.Data.ExportRes;
 using xmlErase = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Preference.Data.Erase;
 using dbSet = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Preference.Data;
-using Archive;
 using System.Collections.Concurrent;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
-using selnevel.mcp.esm.libdata;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.FileUtils
 {

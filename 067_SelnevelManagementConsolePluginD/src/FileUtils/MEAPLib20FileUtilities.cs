@@ -7,7 +7,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Threading;
 using System.Security.Cryptography;
-using Selnevel.ManagementConsole.SrvcData;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.FileUtils
 {
