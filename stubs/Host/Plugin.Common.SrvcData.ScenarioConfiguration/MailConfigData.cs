@@ -8,14 +8,15 @@ namespace Selnevel.ManagementConsole.Plugin.Common.SrvcData.ScenarioConfiguratio
     [Serializable]
     public partial class MailConfigData
     {
-        private List<string> m_toAddressList = new List<string>();
-
-        public string FromAddress { get; set; }
-
-        public List<string> ToAddressList
+        public MailConfigData()
         {
-            get { return m_toAddressList; }
-            set { m_toAddressList = value; }
+            MailTo = new List<string>();
         }
+
+        /// <summary>The sender address.</summary>
+        public string MailFrom { get; set; }
+
+        /// <summary>The receiver addresses.</summary>
+        public List<string> MailTo { get; set; }
     }
 }
