@@ -8,15 +8,14 @@ namespace Selnevel.ManagementConsole.Plugin.Common.SrvcData.ScenarioConfiguratio
     [Serializable]
     public partial class MailConfigData
     {
-        public MailConfigData()
+        private List<string> m_toAddressList = new List<string>();
+
+        public string FromAddress { get; set; }
+
+        public List<string> ToAddressList
         {
-            MailTo = new List<string>();
+            get { return m_toAddressList; }
+            set { m_toAddressList = value; }
         }
-
-        /// <summary>The sender address.</summary>
-        public string MailFrom { get; set; }
-
-        /// <summary>The receiver addresses.</summary>
-        public List<string> MailTo { get; set; }
     }
 }
