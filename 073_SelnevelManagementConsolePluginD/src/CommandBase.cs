@@ -18,25 +18,17 @@ using Selnevel.ManagementConsole.Plugin.Common.SrvcUtil;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.CommandQueue;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.XmlUtil;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.FileOperation;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Statics;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.PKCS;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.PKCS.Basic;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.PKCS.Model;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.PKCS.EagleExNetworkService;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Eagle_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceSettingsManagement.FunctionService;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.PKCS.EagleExService;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess.ACCESS;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess.ExtendingWCF;
+using DeviceAuthentication = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.DeviceAuthentication;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer
 {
@@ -505,10 +497,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //Endに関しては
                     //　実行中に関しては成功／失敗共に遷移させない(少し時間がたたないと結果が帰ってこないケースがあるから)
                     //　実行終了の物に関しては、今回のRequest以前に終了したものなので遷移させる必要がない。
-                    if (subCommand.Status != (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.End)  //終了で無いなら
+                    if (subCommand.Status != (uint)ItemBase.StatusKind.Finished)  //終了で無いなら
                     {
                         //ファイナライズ(後始末)を行う
-                        subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Terminate;
+                        subCommand.Status = (uint)ItemBase.StatusKind.Terminate;
                         ret = true;
                     }
                 }
@@ -543,7 +535,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 // Statusに設定
-                Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Terminate;
+                Status = (uint)ItemBase.StatusKind.Terminate;
 
                 // サブコマンドリストのApplicationInfo(サブコマンドのApplicationResultType.Exception)を整理
                 foreach (SubCommandBase subCommand in SubCommandList)
@@ -554,7 +546,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "subCommand is null.");
                         throw new SrvcBadValueException(ModuleErrId.DeviceTarget, ApiCode.CommandBase.ThreadPoolExceptionFinishCommand, "subCommand is null.");
                     }
-                    subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.End;
+                    subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                     //例外言語でサブコマンドがTerminateした場合の挙動としては……
                     //　リクエスト投げた人にサブ処理は正常に動いていてほしいと言うのは原則的に無理です。
                     //　サブコマンドの正常／異常の状況を正しく知りたければ、別途取得を行わないと意味がない。
@@ -714,14 +706,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // loop would not end.
                             while ((nextSubCommand = GetNextSubCommand()) != null)
                             {
-                                if (nextSubCommand.Status == (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Terminate)
+                                if (nextSubCommand.Status == (uint)ItemBase.StatusKind.Terminate)
                                 {
                                     //SubCommandに対してTerminate()を発行して終了
                                     nextSubCommand.SetTerminate();
                                 }
                             }
                             //End(機器IDで次を引く事があるのでend直後には置かない)
-                            Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.End;
+                            Status = (uint)ItemBase.StatusKind.Finished;
                             return;
                         }
 
@@ -768,7 +760,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // Terminate are always stopped.
                         if ((subCommand is GetApplicationInfo) || (subCommand is CheckAuthState))
                         {
-                            if ((preStatus == (uint)DeviceForExeStatusType.Terminate)
+                            if ((preStatus == (uint)ItemBase.StatusKind.Terminate)
                                 && (SubCommandContinueFlag == SUBCOMMAND_CONTINUE_OFF))
                             {
                                 //許可済みのサブコマンド（認証サブコマンド・アプリケーション情報取得サブコマンド）
@@ -778,22 +770,22 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             else
                             {
                                 // Initial(没)
-                                if (preStatus == (uint)DeviceForExeStatusType.Initial)
+                                if (preStatus == (uint)ItemBase.StatusKind.Wait)
                                 {
                                     // An Initial subcommand is only advanced to Listening, and the
                                     // command is set to Connecting and the loop left, so the
                                     // caller requeues the command and the subcommand runs on the
                                     // next pass.
-                                    subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Listening;
-                                    Status = (uint)DeviceForExeStatusType.Connecting;
+                                    subCommand.Status = (uint)ItemBase.StatusKind.Suspend;
+                                    Status = (uint)ItemBase.StatusKind.Executing;
                                     //サブコマンドの追加を行わずに「リトライ」のリクエストとして
                                     // ProcessManagerに返却 → 詰めなおし処理になる。
                                     break;
                                 }
                                 //Listeningならサブコマンド個別の実行を行う
-                                else if (preStatus == (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Listening)
+                                else if (preStatus == (uint)ItemBase.StatusKind.Suspend)
                                 {
-                                    subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Connecting;
+                                    subCommand.Status = (uint)ItemBase.StatusKind.Executing;
                                     // Execute(subCommand) returning false stops the whole queue:
                                     // AllSubCommandFinish marks every subcommand Finish, so the
                                     // loop ends on the next GetNextSubCommand.
@@ -805,12 +797,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     }
                                 }
                                 // Terminateは(Initial/Terminate以外のStatus不正の値は行かない)
-                                else if (preStatus == (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Terminate)
+                                else if (preStatus == (uint)ItemBase.StatusKind.Terminate)
                                 {
                                     // A Terminate subcommand of an allowed kind is still executed
                                     // while the continue flag is on; its final status is not known
                                     // until it reaches Finish.
-                                    subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Connecting;
+                                    subCommand.Status = (uint)ItemBase.StatusKind.Executing;
                                     SubCommandContinueFlag = Execute(subCommand);
                                     // STATUSはこの時点では、この値なのでFINISになるまで分からない
                                     if (SubCommandContinueFlag == SUBCOMMAND_CONTINUE_OFF)
@@ -827,7 +819,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         }
                         else
                         {
-                            if (preStatus == (uint)DeviceForExeStatusType.Terminate)
+                            if (preStatus == (uint)ItemBase.StatusKind.Terminate)
                             {
                                 subCommand.SetTerminate();
                                 //サブコマンドの追加を中断する
@@ -836,18 +828,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             else
                             {
                                 // Initial(没)
-                                if (preStatus == (uint)DeviceForExeStatusType.Initial)
+                                if (preStatus == (uint)ItemBase.StatusKind.Wait)
                                 {
-                                    subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Listening;
-                                    Status = (uint)DeviceForExeStatusType.Connecting;
+                                    subCommand.Status = (uint)ItemBase.StatusKind.Suspend;
+                                    Status = (uint)ItemBase.StatusKind.Executing;
                                     //サブコマンドの追加を行わずに「リトライ」のリクエストとして
                                     // ProcessManagerに返却 → 詰めなおし処理になる。
                                     break;
                                 }
                                 //Listeningならサブコマンド個別の実行を行う
-                                else if (preStatus == (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Listening)
+                                else if (preStatus == (uint)ItemBase.StatusKind.Suspend)
                                 {
-                                    subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Connecting;
+                                    subCommand.Status = (uint)ItemBase.StatusKind.Executing;
                                     SubCommandContinueFlag = Execute(subCommand);
                                     //サブコマンドの追加を中断する
                                     if (SubCommandContinueFlag == SUBCOMMAND_CONTINUE_OFF)
@@ -867,7 +859,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //　全部取り終わったので
                     if (subCommand == null)
                     {
-                        Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.End;
+                        Status = (uint)ItemBase.StatusKind.Finished;
                     }
                 }
                 else
@@ -875,7 +867,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // A failed MAC check marks every subcommand ConnectionFailure and Finish
                     // without running any of them.
                     AllSubCommandFinish_ConnectFailure();
-                    Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.End;
+                    Status = (uint)ItemBase.StatusKind.Finished;
                 }
             }
             catch (SrvcException)
@@ -884,7 +876,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // command; if AllSubCommandFinish itself throws here, the exception escapes after
                 // EndCommand in the finally block.
                 AllSubCommandFinish();
-                Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.End;
+                Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (Exception ex)
             {
@@ -892,7 +884,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 //サブコマンドの追加を行わずにコマンドの終了リクエストとして
                 AllSubCommandFinish();
-                Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.End;
+                Status = (uint)ItemBase.StatusKind.Finished;
                 #endregion
             }
             finally
@@ -1004,7 +996,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (mIsTerminate)
                 {
                     // 取得完了終了
-                    Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.End;
+                    Status = (uint)ItemBase.StatusKind.Finished;
                 }
 
                 // mEndCommandCallback has no null check; if it was never assigned, the
@@ -1128,7 +1120,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "sc is null.");
                         throw new SrvcBadValueException(ModuleErrId.DeviceTarget, ApiCode.CommandBase.AllSubCommandFinish, "sc is null.");
                     }
-                    sc.Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Finish;
+                    sc.Status = (uint)ItemBase.StatusKind.Finished;
                 }
             }
             catch (SrvcException)
@@ -1166,7 +1158,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         throw new SrvcBadValueException(ModuleErrId.DeviceTarget, ApiCode.CommandBase.AllSubCommandFinish_ConnectFailure, "sc is null.");
                     }
                     sc.ExecTarget.Result = ApplicationResultType.ConnectionFailure;
-                    sc.Status = (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Finish;
+                    sc.Status = (uint)ItemBase.StatusKind.Finished;
                 }
             }
             catch (SrvcException)
@@ -1238,7 +1230,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     // Order matters: the first entry in list order that is not Finish is returned,
                     // so subcommands run strictly in the order they were added.
-                    if (tmpSubCommand.Status != (uint)DeviceApplicationManagement.Common.Definition.DeviceForExeStatusType.Finish)    //未完了であれば
+                    if (tmpSubCommand.Status != (uint)ItemBase.StatusKind.Finished)    //未完了であれば
                     {
                         subCommand = tmpSubCommand;
                         break;

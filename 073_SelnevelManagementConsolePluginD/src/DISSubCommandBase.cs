@@ -15,6 +15,8 @@ using Selnevel.ManagementConsole.Plugin.Common.ServiceDBAccessor.Bll;
 using System.Net.Sockets;
 
 using Selnevel.ManagementConsole.Plugin.Common.SrvcUtil;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
+using Device = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Device;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer
 {
@@ -52,7 +54,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 SrvcTrace.TraceStart(typeof(DISSubCommandBase), DeviceApplicationManagement.Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(
-                       DeviceApplicationManagement.Common.Definition.InfoXMLFilePath.InfoXmlFileType.DeviceTarget));
+                       DeviceApplicationManagement.Common.Definition.InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FS, SrvcTrace.TraceInString());
 
                 mProxy = i_proxy;
@@ -212,7 +214,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             target.ApplicationId = natList[0].ApplicationID;
                             target.AppUniqueId = i_appUniqueID;
                             target.LicUniqueId = i_licenseUniqueID;
-                            target.ApplicationType = ApplicationCategory.Native;
+                            target.ApplicationType = ApplicationCategory.NativeOption;
                         }
                         else
                         {
@@ -226,7 +228,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // For packages, i_licenseUniqueID carries the package's unique id and is
                     // stored as PackageUniqueId, not as LicUniqueId.
                     target.ApplicationName = i_packageName;
-                    target.ApplicationType = ApplicationCategory.Package;
+                    target.ApplicationType = ApplicationCategory.NativeOptionPackage;
                     target.PackageUniqueId = i_licenseUniqueID;
                 }
             }
@@ -664,28 +666,28 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             ApplicationCategory type = ApplicationCategory.Unknown;
             switch (i_type)
             {
-                case MEAPApplicationCategoryType.PlugIn:
-                    type = ApplicationCategory.PlugIn;
+                case MEAPApplicationCategoryType.Normal:
+                    type = ApplicationCategory.Normal;
                     break;
 
-                case MEAPApplicationCategoryType.Lifecycle:
-                    type = ApplicationCategory.Lifecycle;
+                case MEAPApplicationCategoryType.System:
+                    type = ApplicationCategory.System;
                     break;
 
-                case MEAPApplicationCategoryType.CtrlPanel:
-                    type = ApplicationCategory.ControlPanel;
+                case MEAPApplicationCategoryType.SystemUpgrade:
+                    type = ApplicationCategory.SystemUpgrade;
                     break;
 
-                case MEAPApplicationCategoryType.Native:
-                    type = ApplicationCategory.Native;
+                case MEAPApplicationCategoryType.LoginService:
+                    type = ApplicationCategory.LoginService;
                     break;
 
-                case MEAPApplicationCategoryType.Bundle:
-                    type = ApplicationCategory.Bundle;
+                case MEAPApplicationCategoryType.CpLogin:
+                    type = ApplicationCategory.CpLogin;
                     break;
 
-                case MEAPApplicationCategoryType.Framework:
-                    type = ApplicationCategory.Framework;
+                case MEAPApplicationCategoryType.Installer:
+                    type = ApplicationCategory.Installer;
                     break;
 
                 case MEAPApplicationCategoryType.Unknown:

@@ -1,9 +1,5 @@
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccessLayer;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataLayer;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Entity;
 using Framework.SystemConfig.Bll;
 using ValrotroDamWebService;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.BusinessLogicLayer;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer
 {

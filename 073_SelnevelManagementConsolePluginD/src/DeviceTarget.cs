@@ -2,19 +2,16 @@ using System.Collections.Generic;
 
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.FuncService;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS;
 
 using Selnevel.ManagementConsole.Plugin.CertMgmt.TargetLayer.FuncService;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle;
 using System;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Utility;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer
 {
@@ -42,7 +39,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 // Tracing is set up from the properties info file before anything else logs. The
                 // entry trace on the next line relies on it being started.
-                SrvcTrace.TraceStart(typeof(DeviceTarget), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.DeviceApplicationManagementProperties));
+                SrvcTrace.TraceStart(typeof(DeviceTarget), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CALL, SrvcTrace.TraceInString());
             }
             catch (SrvcException)
@@ -431,7 +428,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // OnlyPin kind queues CommandDeviceAuthSms, and every other kind queues
                 // CommandDeviceAuthWLS. targetData.DeviceAuth must be set, or the null dereference
                 // here is wrapped as a SrvcGeneralException.
-                if (targetData.DeviceAuth.AuthKind == AuthKind.OnlyPin)
+                if (targetData.DeviceAuth.AuthKind == AuthKind.Sms)
                 {
                     asyncrResult = new CommandDeviceAuthSms(targetData, callback, reserve);
                 }

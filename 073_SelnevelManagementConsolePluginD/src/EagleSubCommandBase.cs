@@ -120,7 +120,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // unbuilt and never half-initialised with a proxy.
             try
             {
-                SrvcTrace.TraceStart(typeof(EagleSubCommandBase), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.DEVICE));
+                SrvcTrace.TraceStart(typeof(EagleSubCommandBase), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Detail, SrvcTrace.TraceInString());
                 m_proxy = i_proxy;
             }

@@ -40,7 +40,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             : base(i_order)
         {
 
-            SrvcTrace.TraceStart(typeof(LEASubCommandBase), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.AppSettingsInfo));
+            SrvcTrace.TraceStart(typeof(LEASubCommandBase), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INFO, SrvcTrace.TraceInString());
 
             this.m_smsAuth = i_smsAuth;

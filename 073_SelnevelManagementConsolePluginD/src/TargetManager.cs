@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Configuration;
 
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.CommandQueue;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
@@ -453,7 +452,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 ToCommandQueue(target);
 
                 // execute command queue. 
-                CommandQueue.CommandQueue.Instance.ExecuteQueue();
+                CommandQueue.Instance.ExecuteQueue();
             }
             catch (SrvcThreadPoolException eThreadPool)
             {
@@ -580,26 +579,26 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     return;
                 }
 
-                if (command.Status == (uint)StatusDefinition.Command.None)
+                if (command.Status == (uint)ItemBase.StatusKind.Wait)
                 {
                     // changes the status of command to Waiting
-                    command.Status = (uint)StatusDefinition.Command.Waiting;
+                    command.Status = (uint)ItemBase.StatusKind.Wait;
 
                     // enqueue command to command queue
-                    CommandQueue.CommandQueue.Instance.Enqueue((ICommand)command);
+                    CommandQueue.Instance.Enqueue((ICommand)command);
                 }
 
                 CommandBase waitTerminateCommand = target.GetWaitTerminateCommand();
                 if (waitTerminateCommand != null)
                 {
                     // changes the status of command to Waiting
-                    waitTerminateCommand.Status = (uint)StatusDefinition.Command.Waiting;
+                    waitTerminateCommand.Status = (uint)ItemBase.StatusKind.Wait;
 
                     // changes the priority of command queue
-                    waitTerminateCommand.ChangePriority(CommandPriority.VERY_HIGH);
+                    waitTerminateCommand.ChangePriority(CommandPriority.Highest);
 
                     // enqueue command to command queue
-                    CommandQueue.CommandQueue.Instance.Enqueue((ICommand)waitTerminateCommand);
+                    CommandQueue.Instance.Enqueue((ICommand)waitTerminateCommand);
                 }
             }
             catch (SrvcException)
@@ -638,13 +637,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.S, SrvcTrace.TraceInString());
 #endif
 
-                CommandQueue.CommandQueue.Instance.Dequeue((ICommand)command);
+                CommandQueue.Instance.Dequeue((ICommand)command);
 
                 // adds next command to command queue
                 ToCommandQueue(target);
 
                 // execute the top command of command queue 
-                CommandQueue.CommandQueue.Instance.ExecuteQueue();
+                CommandQueue.Instance.ExecuteQueue();
 
                 // if there is no target and shutdown event
                 lock (m_targetListlock)
@@ -906,7 +905,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         target.SetReqCanExec(m_tokenUpdateInterval);
                         ToCommandQueue(target);
-                        CommandQueue.CommandQueue.Instance.ExecuteQueue();
+                        CommandQueue.Instance.ExecuteQueue();
                     }
                 }
 

@@ -8,6 +8,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Defin
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess.ExtendingWCF;
+using InfoXMLFilePath = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.InfoXMLFilePath;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer
 {
@@ -23,7 +24,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         public WLSSubCommandBase(int i_order)
             : base(i_order)
         {
-            SrvcTrace.TraceStart(typeof(WLSSubCommandBase), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.AppSettingsInfo));
+            SrvcTrace.TraceStart(typeof(WLSSubCommandBase), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
         }
 
         /// <summary>

@@ -1,14 +1,6 @@
 using System.Windows.Forms;
 
-using Valrotro.Dam.Common;
-using Valrotro.Dam.DataAccess.BLL;
-using Valrotro.Dam.DataAccess.Model;
-using CommonLogger = Valrotro.Common.Srvc.Logger;
-using CommandQueue = Valrotro.Dam.WorkerProcess.CommandQueue;
-using Valrotro.Common.Srvc;
 
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.HelperLayer;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.InstanceLayer;
 
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode

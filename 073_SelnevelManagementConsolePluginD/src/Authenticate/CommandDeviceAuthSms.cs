@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate.SubCommand;
 using dslmlE = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.DIS_WRL;
@@ -38,7 +37,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 // トレースの開始
-                SrvcTrace.TraceStart(typeof(CommandDeviceAuthSms), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.TargetLayer));
+                SrvcTrace.TraceStart(typeof(CommandDeviceAuthSms), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INFO, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // 認証情報のNULLチェック
@@ -104,7 +103,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.CommandDeviceAuthSms.Execute, "Get SubCommand Error");
                 }
 
-                i_subCommand.Status = (uint)SubCommandBase.TaskStatusKind.Done;
+                i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (SrvcException)
             {

@@ -54,7 +54,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(CommandDeviceAuthWLS), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.AUDIT));
+                SrvcTrace.TraceStart(typeof(CommandDeviceAuthWLS), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRC, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
                 
                 //デバイス認証情報Null
@@ -239,7 +239,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // Marks the step complete even when the verify step reported an error or a
                 // redirect, because those sub-commands always return true and record failure in
                 // their result instead.
-                i_subCommand.Status = (uint)CommandStatus.TP_CMD_STATUS_SUB_COMPLETE;
+                i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (SrvcException)
             {

@@ -38,7 +38,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // called.
             try
             {
-                SrvcTrace.TraceStart(this.GetType(), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.TargetLayer)); // トレース開始処理、dll(exeでも可)のバージョン出力
+                SrvcTrace.TraceStart(this.GetType(), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp)); // トレース開始処理、dll(exeでも可)のバージョン出力
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.PROCESS_STEP, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // サブコマンドの作成

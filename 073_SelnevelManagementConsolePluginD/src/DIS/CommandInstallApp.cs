@@ -53,7 +53,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // subcommands uses the authentication information.
             try
             {
-                SrvcTrace.TraceStart(typeof(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.CommandInstallApp), Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.WorkerProcessTarget));
+                SrvcTrace.TraceStart(typeof(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.CommandInstallApp), Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.Wp));
 
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Enter, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId);
 
@@ -287,7 +287,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (tmpSubCommand.Status != 3)
                     {
                         // DOWNLOADタイプがudtTLSFirstAttempt（２段階DL）の場合で、Downloadタイプ１をスキップ
-                        if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.TLSFirstAttempt))
+                        if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.AUTO))
                         {
                             if ((tmpSubCommand is Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallApplication)
                                 || (tmpSubCommand is Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallNativeLicensePackage))
@@ -302,7 +302,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             }
                         }
                         // Downloadタイプ２(－０参考)をスキップ
-                        if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.TLSFirstAttempt))
+                        if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.AUTO))
                         {
                             if ((tmpSubCommand is Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallTLSApplication)
                                 || (tmpSubCommand is Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallTLSNativeLicensePackage))
@@ -405,7 +405,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     else
                     {
                         // DOWNLOADタイプがudtTLSFirstAttempt（２段階DL）の場合で、Downloadタイプ１をスキップなら結果に記録しない
-                        if (!mDownloadUrl.Equals(Common.Definition.DownloadUrlType.TLSFirstAttempt))
+                        if (!mDownloadUrl.Equals(Common.Definition.DownloadUrlType.AUTO))
                         {
                             this.ExecTargetList.Add(tmpSubCommand.ExecTarget);
                         }
@@ -513,7 +513,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         //アプリケーション配布
                         if (tmpApp.IsNative == false)
                         {
-                            if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.TLSOnly) || mDownloadUrl.Equals(Common.Definition.DownloadUrlType.TLSFirstAttempt))
+                            if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.HTTPS) || mDownloadUrl.Equals(Common.Definition.DownloadUrlType.AUTO))
                             {
                                 subCommandTls = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallTLSApplication(
                                     subCommandCount++,
@@ -526,7 +526,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     this.SerialNo
                                     );
                             }
-                            if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.DomainOnly) || mDownloadUrl.Equals(Common.Definition.DownloadUrlType.TLSFirstAttempt))
+                            if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.HTTP) || mDownloadUrl.Equals(Common.Definition.DownloadUrlType.AUTO))
                             {
                                 subCommandComn = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallApplication(
                                     subCommandCount++,
@@ -556,7 +556,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //アプリケーション、ライセンス情報統合配布
                     else
                     {
-                        if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.TLSOnly) || mDownloadUrl.Equals(Common.Definition.DownloadUrlType.TLSFirstAttempt))
+                        if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.HTTPS) || mDownloadUrl.Equals(Common.Definition.DownloadUrlType.AUTO))
                         {
                             subCommandTls = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallTLSNativeLicensePackage(
                                 subCommandCount++,
@@ -567,7 +567,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 this.DeviceID
                                 );
                         }
-                        if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.DomainOnly) || mDownloadUrl.Equals(Common.Definition.DownloadUrlType.TLSFirstAttempt))
+                        if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.HTTP) || mDownloadUrl.Equals(Common.Definition.DownloadUrlType.AUTO))
                         {
                             subCommandComn = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallNativeLicensePackage(
                                 subCommandCount++,
@@ -639,8 +639,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog taskLog = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog();
             // Interrupting the command records the device as ForbidCmd in the task log for the
             // licence-sending task.
-            TaskLogDevice.Result = DeviceResultType.ForbidCmd;//セットライセンス中断
-            taskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.SendLic);
+            TaskLogDevice.Result = DeviceResultType.Terminate;//セットライセンス中断
+            taskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.UpdateLicense);
         }
         /// <summary>
         /// ステータスマッチング

@@ -49,7 +49,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 // The trace is started before the first WriteLine so that this command's trace
                 // output goes to the file named in the control info XML.
-                SrvcTrace.TraceStart(typeof(CommandStartApp),Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.ContorlInfoXml));
+                SrvcTrace.TraceStart(typeof(CommandStartApp),Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.Wp));
 
                 SrvcTrace.WriteLine(
                     SrvcTrace.TraceLevel.info,
@@ -237,7 +237,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
            
 
                 // 正常処理
-                i_subCommand.Status = Common.Definition.SubCommandStatus.Completed;
+                i_subCommand.Status = ItemBase.StatusKind.Finished;
 
             }
             catch (SrvcException)
@@ -504,7 +504,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // error value and stored under the install-application task type.
             TaskLog taskLog = new TaskLog();
 
-            this.TaskLogDevice.Result = Common.Definition.DeviceResultType.ErrorObjectDisasble;
+            this.TaskLogDevice.Result = Common.Definition.DeviceResultType.Error;
 
             taskLog.SetResult(this.TaskLogId, this.TaskLogDevice, Common.Definition.TaskType.InstallApp);
 

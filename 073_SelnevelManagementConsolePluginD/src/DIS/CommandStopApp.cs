@@ -54,7 +54,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             i_reserve
         ) {
             try {
-                SrvcTrace.TraceStart(typeof(CommandStopApp), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.APPINFOXMLFILE));
+                SrvcTrace.TraceStart(typeof(CommandStopApp), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FUNC_IN, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                 
                  // Credentials are required before any sub command is built, because the stop
@@ -181,7 +181,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // The sub command is marked complete only when no exception was thrown; a failed
                 // sub command leaves its status as it was.
-                i_subCommand.Status = (UInt32)SubCommandBase.SubCommandStatus.SUBCOMMAND_COMPLETE;
+                i_subCommand.Status = (UInt32)ItemBase.StatusKind.Finished;
 
             } catch (SrvcException) {
                 throw;
@@ -301,8 +301,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // On cancellation the device result is logged as INTERRUPTED under this task's log id,
             // with the stop-application task type.
             TaskLog taskLog = new TaskLog();
-            TaskLogDevice.Result = DeviceResultType.INTERRUPTED;
-            taskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.StopApplication);
+            TaskLogDevice.Result = DeviceResultType.Terminate;
+            taskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.StopApp);
         }
         #endregion
 

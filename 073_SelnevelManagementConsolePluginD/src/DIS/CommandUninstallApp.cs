@@ -8,12 +8,9 @@ using Selnevel.ManagementConsole.Plugin.FunctionService;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.XML;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate.SubCommand;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.HostResource;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.DIS_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.LEA_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
@@ -55,7 +52,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 SrvcTrace.TraceStart(typeof(CommandUninstallApp),
-                                InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.DeviceApplication));
+                                InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TraceIn, SrvcTrace.TraceInString() + "[{0}]",
                                                             Thread.CurrentThread.ManagedThreadId.ToString());
                 // Checking the input value
@@ -187,7 +184,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // The status is set to End only when no exception was thrown; a failed sub command
                 // keeps its previous status.
-                i_subCommand.Status = (uint)Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.SubCommandStatusType.End;
+                i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (SrvcException)
             {
@@ -311,8 +308,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             TaskLog taskLog = new TaskLog();
 
             // To set in the device application acquisition history data.
-            TaskLogDevice.Result = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.Correspondence;
-            taskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.ApplicationUninstall);
+            TaskLogDevice.Result = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.Success;
+            taskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.UninstallApp);
         }
 
         /// <summary>

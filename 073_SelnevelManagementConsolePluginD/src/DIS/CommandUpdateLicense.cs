@@ -5,11 +5,11 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Defin
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.DIS_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.LEA_WRL;
+using TaskLog = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS
 {
@@ -43,7 +43,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 //トレース開始
-                SrvcTrace.TraceStart(typeof(CommandUpdateLicense), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.CommonConfigInfo));
+                SrvcTrace.TraceStart(typeof(CommandUpdateLicense), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 // Every trace line carries the managed thread id. This lets interleaved traces
                 // from parallel device commands be told apart.
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.WjInOut, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
@@ -197,7 +197,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // Complete is set only when no exception was thrown. It does not depend on ret, so
                 // a sub-command that returns false is still marked Complete. A CheckAuthState run
                 // also leaves ret false.
-                i_subCommand.Status = (uint)CommandStatusType.Complete;
+                i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (SrvcException)
             {
@@ -328,7 +328,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // result is consulted first.
             TaskLog taskLogInstance = new TaskLog();
             TaskLogDevice.Result = DeviceResultType.Success;
-            taskLogInstance.SetResult(this.TaskLogId, this.TaskLogDevice, TaskType.Update);
+            taskLogInstance.SetResult(this.TaskLogId, this.TaskLogDevice, TaskType.UpdateLicense);
         }
         #endregion
 

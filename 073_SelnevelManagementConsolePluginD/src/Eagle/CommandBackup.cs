@@ -7,8 +7,6 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.ResourceManager;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle.SubCommand;
@@ -19,6 +17,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProces
 using Selnevel.ManagementConsole.Framework.SystemLog.Bll;
 using Selnevel.ManagementConsole.Framework.SystemLog.Model;
 using System.IO;
+using TaskLog = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle
 {
@@ -138,7 +137,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(CommandBackup), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.PluginInfoFilePath));
+                SrvcTrace.TraceStart(typeof(CommandBackup), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Function, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
                 //DeviceAuthがNullのチェック
@@ -299,7 +298,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (result != ApplicationResultType.NotSupported)
                 {
                     TaskLogBackup execTarget = new TaskLogBackup();
-                    execTarget.Type = TaskType.DeviceBackup;
+                    execTarget.Type = TaskType.RetrieveBackup;
                     execTarget.Result = result;
                     execTarget.BackupID = nID;
                     execTarget.AppUniqueIDList = m_targetAppIDList;
@@ -358,8 +357,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // Marks the device step as DispatFail in the task log when Execute fails partway
             // through.
             TaskLog taskLog = new TaskLog();
-            TaskLogDevice.Result = DeviceResultType.DispatFail;
-            taskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.DeviceBackup);
+            TaskLogDevice.Result = DeviceResultType.Error;
+            taskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.RetrieveBackup);
         }
         #endregion
 
@@ -449,7 +448,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     else
                     {
                         result = true;
-                        i_subCommand.Status = (uint)SubCommandBase.CommandStatus.Complete;
+                        i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                     }
                 }
                 else if (i_subCommand is WLSAuthenticate)
@@ -480,7 +479,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     //トークン更新時間
                     m_lastUpdateToken = DateTime.Now;
-                    i_subCommand.Status = (uint)SubCommandBase.CommandStatus.Complete;
+                    i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
 
                 }
                 else if (i_subCommand is GetApplicationInfo)
@@ -511,7 +510,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         result = true;
                     }
 
-                    i_subCommand.Status = (uint)SubCommandBase.CommandStatus.Complete;
+                    i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                 }
                 else if (i_subCommand is CheckAuthState)
                 {
@@ -522,7 +521,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     // WLSの認証妥当性の確認
                     setWlsState(tmpCommand.IsValid);
-                    i_subCommand.Status = (uint)SubCommandBase.CommandStatus.Complete;
+                    i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                 }
                 else
                 {

@@ -15,6 +15,8 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.LEA.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
+using TaskLog = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle
@@ -95,7 +97,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // command is built rather than when it runs.
             try
             {
-                SrvcTrace.TraceStart(typeof(CommandDeleteSetting), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.EXECUTE_INFO));
+                SrvcTrace.TraceStart(typeof(CommandDeleteSetting), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.METHOD, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 #region checkCommand
@@ -167,7 +169,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // result; without one, a NORESULT outcome becomes ERROR further down.
                     bool breakFlag = false;                     //Exclude the processing result of the "no processing" result and the result which LEA temper that
                     TaskLogSettingData executeTarget = new TaskLogSettingData();
-                    executeTarget.Type = TaskType.SETTING_DELETE;
+                    executeTarget.Type = TaskType.DeleteSetting;
                     // The erase results are only read when sign-in gave no verdict.
                     if (tmpResult == ApplicationResultType.NORESULT)                //Is there a result of authentication
                     {
@@ -253,7 +255,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 tmpResult = m_tempCommandResult;
                             }
-                            else if (m_targetBackupType == BackupType.ALL && !EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Settings) && !m_LEAExist)   // In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
+                            else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Settings) && !m_LEAExist)   // In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
                             {
                                 tmpResult = ApplicationResultType.SUCCESS_NOLEA;//check in the complement system from here which passes the OK processing
                             }
@@ -373,7 +375,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             tmpResult = m_tempCommandResult;
                         }
-                        else if (m_targetBackupType == BackupType.ALL && !EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Settings) && !m_LEAExist)    //In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
+                        else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Settings) && !m_LEAExist)    //In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
                         {
                             tmpResult = ApplicationResultType.SUCCESS_NOLEA;//check in the complement system from here which passes the OK processing
                         }
@@ -393,7 +395,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         tasklog.ApplicationName = tmpApp.AppName;
                         tasklog.AppUniqueID = tmpApp.AppUniqueID;
                         tasklog.ApplicationType = tmpApp.AppType;
-                        tasklog.Type = TaskType.SETTING_DELETE;
+                        tasklog.Type = TaskType.DeleteSetting;
                         if (tmpSettingResult.ContainsKey(tmpApp.ApplicationID))
                         {
                             ApplicationResultType tmpAppResult = tmpSettingResult[tmpApp.ApplicationID];
@@ -401,7 +403,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // INTERNAL applications; other types keep NORESULT in the log.
                             if (tmpAppResult == ApplicationResultType.NORESULT)
                             {
-                                if (tasklog.ApplicationType == MEAPApplicationCategoryType.SAMPLE || tasklog.ApplicationType == MEAPApplicationCategoryType.INTERNAL)
+                                if (tasklog.ApplicationType == MEAPApplicationCategoryType.Unknown || tasklog.ApplicationType == MEAPApplicationCategoryType.OptionProduct)
                                 {
                                     tmpAppResult = ApplicationResultType.ERROR_Unknown;
                                 }
@@ -474,8 +476,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             TaskLog log = new TaskLog();
             // The shared device log row is set to EXECUTING and written at once, before any sub
             // command runs.
-            TaskLogDevice.Result = DeviceResultType.EXECUTING;
-            log.SetResult(TaskLogId, TaskLogDevice, TaskType.SETTING_DELETE);
+            TaskLogDevice.Result = DeviceResultType.Executing;
+            log.SetResult(TaskLogId, TaskLogDevice, TaskType.DeleteSetting);
         }
 
         /// <summary>
@@ -545,7 +547,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     else
                     {
                         result = true;
-                        i_subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.ExecutionStatus.END;
+                        i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                     }
 
                 }
@@ -568,7 +570,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         m_authResult = tmpCommand.AuthResult;
                     }
                     m_lastUpdateToken = DateTime.Now;
-                    i_subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.ExecutionStatus.END;
+                    i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                 }
                 else if (i_subCommand is GetApplicationInfo)
                 {
@@ -592,7 +594,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // m_LEAExist left unchanged.
                         result = true;
                     }
-                    i_subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.ExecutionStatus.END;
+                    i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                 }
                 else if (i_subCommand is CheckAuthState)
                 {
@@ -602,7 +604,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // The final check passes its validity to setWlsState even when Execute
                     // returned false.
                     setWlsState(tmpCommand.IsValid);
-                    i_subCommand.Status = (uint)DeviceApplicationManagement.Common.Definition.ExecutionStatus.END;
+                    i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                 }
                 else
                 {
@@ -729,7 +731,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     //Create an order of preferences(Erase Setting of Eagle)
                     //Only when Eagle suffices on the environment
-                    if (commandData.TargetType.HasFlag(BackupType.SETTING) && IsEagle && EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Stock))
+                    if (commandData.TargetType.HasFlag((BackupType.Configuration | BackupType.Preference)) && IsEagle && EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Stock))
                     {
                         //All application is the target, I go around in a loop by a specific application
                         if (commandData.AllApp)
@@ -750,7 +752,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }//if:IsEagle
 
                     //It goes around in a loop delete setting and license when you set or specified both.
-                    if (commandData.TargetType.HasFlag(BackupType.ALL))
+                    if (commandData.TargetType.HasFlag((BackupType.Configuration | BackupType.Preference | BackupType.LEA)))
                     {
                         //Create an order which takes out eagle(Place CUF of device and API)
                         //Only when Eagle suffices on the environment
@@ -856,7 +858,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // SUCCESS_NOLEA rule in CollectSubCommandResult.
                     m_targetBackupType = commandData.TargetType;
                     //Get a setting in the case of specified and DVA is in the case of no-others and no-substitution file end
-                    if (m_targetBackupType == BackupType.SETTING && !EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Stock))
+                    if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference) && !EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Stock))
                     {
                         m_tempCommandResult = ApplicationResultType.NOTSUPPORTED_BACKUPTYPE;
                     }

@@ -9,8 +9,6 @@ using System.IdentityModel.Tokens;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Error;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
@@ -21,6 +19,8 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Eagle_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.LEA_WRL;
 using Framework.SystemConfig.Bll;
+using TaskLog = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog;
+using Application = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle {
     /// <summary>
@@ -85,7 +85,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // method reads the state to decide whether any import or erase steps are queued at
             // all.
             try {
-                SrvcTrace.TraceStart(typeof(CommandDistributeSetting),InfoXMLFilePath.GetInfoXmlFilePath( InfoXMLFilePath.InfoXmlFileType.EAGLE ));
+                SrvcTrace.TraceStart(typeof(CommandDistributeSetting),InfoXMLFilePath.GetInfoXmlFilePath( InfoXMLFilePath.InfoXmlFileType.Wp ));
 
                 SrvcTrace.WriteLine( SrvcTrace.TraceLevel.METHOD, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
                 // Sign-in steps are built from DeviceAuth, and licence-key steps read
@@ -189,7 +189,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                           if (this.m_executableState == false) {
                               tmpApplicationResultType = ApplicationResultType.NotExecuteTaskByTargetUnprocessed;
                               isResult = true;
-                          } else if ((this.m_targetBackupType == BackupType.CONFIGURATION) && (this.EagleSupportServices & EagleSupportServicesType.CONFIGURATION) != EagleSupportServicesType.CONFIGURATION && !this.m_LEAExist) {
+                          } else if ((this.m_targetBackupType == BackupType.Configuration) && (this.EagleSupportServices & EagleSupportServicesType.CONFIGURATION) != EagleSupportServicesType.CONFIGURATION && !this.m_LEAExist) {
                              tmpApplicationResultType = ApplicationResultType.NotExecuteTaskByDeviceNotSupportLEA;
                              isResult = true;
                           }
@@ -208,7 +208,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // was not found. That entry carries the application ID lists after they were
                 // filtered against registered applications.
                 tmpTaskLog = new TaskLogBackup();
-                tmpTaskLog.Type          = TaskType.DIST_SETTING;
+                tmpTaskLog.Type          = TaskType.DistributeSetting;
                 tmpTaskLog.Result = tmpApplicationResultType;
                 tmpTaskLog.BackupName = this.m_backupFileName;
                 tmpTaskLog.BackupID = this.m_backupFileID;
@@ -255,9 +255,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // The device result is set to DistributeFailedByTargetUnprocessed as soon as execution
             // starts. If the run stops before results are collected, the stored device status
             // already shows that it was not processed.
-            TaskLogDevice.Result = DeviceResultType.DistributeFailedByTargetUnprocessed;
+            TaskLogDevice.Result = DeviceResultType.NoExecuted;
             // update TaskLogDevice
-            tmpTaskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.DIST_SETTING);
+            tmpTaskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.DistributeSetting);
         }
         #endregion
 
@@ -334,7 +334,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         }
                     } else {
                         retValue = true;
-                        i_subCommand.Status = SubCommandBase.StatusDone;
+                        i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                     }                    
                 } else if ( i_subCommand is EraseLEA ) {
                     if(this.m_LEAExist) {
@@ -349,7 +349,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         }
                     } else {
                         retValue = true;
-                        i_subCommand.Status = SubCommandBase.StatusDone;
+                        i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                     }                    
                 } else if ( i_subCommand is WLSAuthenticate ) {
                     WLSAuthenticate tmpWLSAuthenticate = (WLSAuthenticate) i_subCommand;
@@ -368,7 +368,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
                     this.m_lastUpdateToken = DateTime.Now;
                     
-                    i_subCommand.Status = SubCommandBase.StatusDone;
+                    i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                 } else if ( i_subCommand is GetApplicationInfo ) {
                     GetApplicationInfo tmpDisInfo = ( GetApplicationInfo ) i_subCommand;
                     
@@ -390,14 +390,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // is queued ahead of them.
                         this.m_LEAExist = setLeaState(tmpDisInfo.DslmlXML);
                     }
-                    i_subCommand.Status = SubCommandBase.StatusDone;
+                    i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                 } else if ( i_subCommand is CheckAuthState ) {
                     CheckAuthState tmpCheckAuth = ( CheckAuthState ) i_subCommand;
                     tmpCheckAuth.Location = this.m_location;
                     
                     retValue = tmpCheckAuth.Execute();
                     setWlsState(tmpCheckAuth.IsValid);
-                    i_subCommand.Status = SubCommandBase.StatusDone;
+                    i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
                 } else {
                     SrvcTrace.WriteLine( SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine( SrvcTrace.TraceLevel.ERROR, "Get SubCommand Error" + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
@@ -482,7 +482,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (m_executableState) {
                             string uniqueTempPath = Path.Combine(Tool.GetTempFilePath(), i_commandData.UniqueKey);
                             // Preferenceデータの適用
-                            if ((i_commandData.DistributeBackupType & BackupType.PREFERENCE) == BackupType.PREFERENCE
+                            if ((i_commandData.DistributeBackupType & BackupType.Preference) == BackupType.Preference
                                 && IsEagle && (EagleSupportServices & EagleSupportServicesType.PREFERENCE) == EagleSupportServicesType.PREFERENCE) {
                                 SubCommandBase tmpSubCommand  = null;
 
@@ -497,7 +497,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     // selected applications are kept. The preference data is
                                     // filtered with the preference ID list.
                                     if (!m_isAppAll) {
-                                        tmpData = getDistributeData(tmpBackup.PreferenceData,BackupType.PREFERENCE);
+                                        tmpData = getDistributeData(tmpBackup.PreferenceData,BackupType.Preference);
                                     }
                                     tmpChkEntry = checkPrefEntry(prefPath, tmpData);
                                 } else {
@@ -507,9 +507,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 // and at least one entry survived filtering. Otherwise a CLEAR
                                 // distribution erases the device preferences, and any other
                                 // distribution type adds no step.
-                                if (((tmpBackup.Type & BackupType.PREFERENCE) == BackupType.PREFERENCE) && tmpChkEntry) {
+                                if (((tmpBackup.Type & BackupType.Preference) == BackupType.Preference) && tmpChkEntry) {
                                     tmpSubCommand = new ImportPreference(pos++, i_commandData.DistributeType, prefPath, tmpEagleProxy);
-                                } else if( i_commandData.DistributeType == DistributeType.CLEAR ) {
+                                } else if( i_commandData.DistributeType == DistributeType.ImportAfterDelete ) {
                                     tmpSubCommand = new ErasePreference( pos++, true, string.Empty, tmpEagleProxy );
                                 }
                                 if( tmpSubCommand != null ) {
@@ -517,7 +517,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 }
                             }
 
-                            if ((i_commandData.DistributeBackupType & BackupType.CONFIGURATION) == BackupType.CONFIGURATION) {
+                            if ((i_commandData.DistributeBackupType & BackupType.Configuration) == BackupType.Configuration) {
                                 if (this.IsEagle
                                     && (EagleSupportServices & EagleSupportServicesType.CONFIGURATION) == EagleSupportServicesType.CONFIGURATION) {
                                     SubCommandBase tmpConfigSubCommand  = null;
@@ -527,7 +527,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     if( !File.Exists( configPath ) ) {
                                         byte[] tmpData = tmpBackup.ConfigurationData;
                                         if (!m_isAppAll) {
-                                            tmpData = getDistributeData(tmpBackup.ConfigurationData,BackupType.CONFIGURATION);
+                                            tmpData = getDistributeData(tmpBackup.ConfigurationData,BackupType.Configuration);
                                         }
                                         // The configuration check works on a temporary XML that is
                                         // deleted afterwards. The zip file that gets imported is
@@ -541,9 +541,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     } else {
                                         tmpChkEntry = true;
                                     }
-                                    if (((tmpBackup.Type & BackupType.CONFIGURATION) == BackupType.CONFIGURATION) && tmpChkEntry) {
+                                    if (((tmpBackup.Type & BackupType.Configuration) == BackupType.Configuration) && tmpChkEntry) {
                                         tmpConfigSubCommand = new ImportConfiguration( pos++, i_commandData.DistributeType, configPath, tmpEagleProxy );
-                                    } else if( i_commandData.DistributeType == DistributeType.CLEAR ) {
+                                    } else if( i_commandData.DistributeType == DistributeType.ImportAfterDelete ) {
                                         tmpConfigSubCommand = new EraseConfiguration( pos++, true, string.Empty, tmpEagleProxy );
                                     }
                                     if( tmpConfigSubCommand != null ) {
@@ -562,7 +562,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 // Licence keys are filtered with the configuration ID list, not
                                 // the preference list. With every key filtered out, no licence-key
                                 // step is queued, even for CLEAR.
-                                if ((tmpBackup.Type & BackupType.LEA_APPKEY) == BackupType.LEA_APPKEY) {
+                                if ((tmpBackup.Type & BackupType.LEA) == BackupType.LEA) {
                                     List<LEAInfo> tmpLEAData = tmpBackup.LEAData;
                                     if (!m_isAppAll) {
                                         tmpLEAData = getDistributeData(tmpBackup.LEAData);
@@ -573,7 +573,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     if (tmpLEAData != null && tmpLEAData.Count > 0) {
                                         tmpSubCommand = new ImportLEA (pos++, i_commandData.TargetID, i_commandData.DistributeType, i_commandData.UniqueKey, tmpBackup.LEAData, i_commandData.LeaCheckVersion, this.IsWLS, DeviceAuth.AuthSms, tmpLeaProxy, tmpLeaInfoProxy);
                                     }
-                                } else if( i_commandData.DistributeType == DistributeType.CLEAR ) {
+                                } else if( i_commandData.DistributeType == DistributeType.ImportAfterDelete ) {
                                     tmpSubCommand = new EraseLEA( pos++, true, new List<Application>(), this.IsWLS, DeviceAuth.AuthSms, tmpLeaProxy, tmpLeaInfoProxy );
                                 }
                                 if (tmpSubCommand != null) {
@@ -630,7 +630,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // kept. Any preference-only entry on a device lacking the preference service
                     // marks the whole target as not executable.
                     this.m_targetBackupType = tmpCommandData.DistributeBackupType;
-                    if (this.m_targetBackupType == BackupType.PREFERENCE && (EagleSupportServices & EagleSupportServicesType.PREFERENCE) != EagleSupportServicesType.PREFERENCE ) {
+                    if (this.m_targetBackupType == BackupType.Preference && (EagleSupportServices & EagleSupportServicesType.PREFERENCE) != EagleSupportServicesType.PREFERENCE ) {
                         m_executableState = false;
                     }
                 }
@@ -655,9 +655,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 EagleRequestCreater eagle_req_create = new EagleRequestCreater();
                 // For any type other than PREFERENCE or CONFIGURATION, this returns null and the
                 // data is not filtered.
-                if (i_type.Equals(BackupType.PREFERENCE)) {
+                if (i_type.Equals(BackupType.Preference)) {
                     distData = eagle_req_create.GetDistributeData(i_xmlFileData, m_distPrefAppIDList, i_type);
-                } else if (i_type.Equals(BackupType.CONFIGURATION)) {
+                } else if (i_type.Equals(BackupType.Configuration)) {
                     distData = eagle_req_create.GetDistributeData(i_xmlFileData, m_distConfAppIDList, i_type);
                 }
             } catch  {

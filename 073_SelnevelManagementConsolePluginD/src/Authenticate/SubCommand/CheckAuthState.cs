@@ -9,6 +9,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProces
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSAccess.ACCESS;
+using InfoXMLFilePath = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.InfoXMLFilePath;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate.SubCommand
 {
@@ -39,7 +40,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             )
             : base(i_order, null, null, i_proxy)
         {
-            SrvcTrace.TraceStart(typeof(CheckAuthState), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.DeviceTarget));
+            SrvcTrace.TraceStart(typeof(CheckAuthState), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INF, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
             // IPアドレスを登録
@@ -127,7 +128,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //当工程では認証アカウント情報の取得は行わないので。
                     //認証方式がWLSかおよび、認証方式が使用できる（取得できた）デバイスだけ認証情報を更新する
                     //WLSで対応している認証方式が取得できればデバイス認証成功とする
-                    WLS.WLSAccess.DEFINITION.AuthenticationType[] authenticationTypes = { WLS.WLSAccess.DEFINITION.AuthenticationType.BASIC, WLS.WLSAccess.DEFINITION.AuthenticationType.Member, WLS.WLSAccess.DEFINITION.AuthenticationType.IDandPW, WLS.WLSAccess.DEFINITION.AuthenticationType.IDandPW_External };
+                    WLS.WLSAccess.DEFINITION.AuthenticationType[] authenticationTypes = { WLS.WLSAccess.DEFINITION.AuthenticationType.Basic, WLS.WLSAccess.DEFINITION.AuthenticationType.Basic2, WLS.WLSAccess.DEFINITION.AuthenticationType.SDL, WLS.WLSAccess.DEFINITION.AuthenticationType.SDL2 };
                     // Any single supported type is enough. For example, a policy that matches only
                     // IDandPW_External still sets IsValid to true.
                     for (int index = 0; index < authenticationTypes.Length; index++)

@@ -1,6 +1,5 @@
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Bll;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.DIS_WRL;
@@ -39,7 +38,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 // ログ
-                SrvcTrace.TraceStart(typeof(SmsAuthenticate), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.InfoXmlSoftKeyFile));
+                SrvcTrace.TraceStart(typeof(SmsAuthenticate), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 // The thread id is appended to every trace line so entries from concurrent steps
                 // can be told apart.
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Info, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());

@@ -22,7 +22,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(VerifyWLSAccount_Eagle), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.DeviceTarget));
+                SrvcTrace.TraceStart(typeof(VerifyWLSAccount_Eagle), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INF, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // The result starts as FAILED_TO_ACCESS. Only a granted permission changes it to

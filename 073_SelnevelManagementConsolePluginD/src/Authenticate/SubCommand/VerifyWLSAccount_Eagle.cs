@@ -19,9 +19,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// </summary>
         ///<param name="i_order">実行順序</param>
         ///<param name="i_proxy">WS通信クラス</param>
-        public VerifyWLSAccount_Eagle(int i_order, EagleWebService i_proxy) : base(i_order, null, i_proxy, null)
+        public VerifyWLSAccount_Eagle(int i_order, EagleWebService i_proxy) : base(i_order, i_proxy)
         {
-            SrvcTrace.TraceStart(typeof(VerifyWLSAccount_Eagle), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.AUDIT));
+            SrvcTrace.TraceStart(typeof(VerifyWLSAccount_Eagle), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRC, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
 
             // プロパティを生成
@@ -83,7 +83,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     this.ExecTarget.Result = ApplicationResultType.DM_FAILURE_CONNECT_DTS;
                 }
                 Proxy = null;
-                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (System.Net.WebException webEx)      //定義外エラー
             {
@@ -94,12 +94,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     stepError(webEx);
                     Proxy = null;
-                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                 }
                 else
                 {
                     // リダイレクト指定のためエラーとしない
-                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_SUB_PROC;
+                    this.Status = (uint)ItemBase.StatusKind.Executing;
                 }
             }
             catch (ProtocolException procex)           //定義外エラー
@@ -111,12 +111,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     stepError(procex);
                     Proxy = null;
-                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                 }
                 else
                 {
                     // リダイレクト指定のためエラーとしない
-                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_SUB_PROC;
+                    this.Status = (uint)ItemBase.StatusKind.Executing;
                 }
             }
             catch (SoapException ex)
@@ -132,7 +132,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //定義外エラー
                 Proxy = null;
-                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (FaultException ex)
             {
@@ -145,7 +145,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //定義外エラー
                 Proxy = null;
-                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (Exception ex)                //機器への接続エラー
             {
@@ -155,7 +155,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //定義外エラー
                 Proxy = null;
-                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             finally
             {

@@ -21,7 +21,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         ///<param name="i_proxy">WS通信クラス</param>
         public VerifyWLSAccount_LEA(int i_order, LeaWebService i_proxy) : base(i_order, null, i_proxy, null)
         {
-            SrvcTrace.TraceStart(typeof(VerifyWLSAccount_LEA), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.AUDIT));
+            SrvcTrace.TraceStart(typeof(VerifyWLSAccount_LEA), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRC, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
 
             // プロパティを生成
@@ -73,12 +73,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     stepError(webEx);
                     LeaProxy = null;
-                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                 }
                 else
                 {
                     // リダイレクト指定のためエラーとしない
-                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_SUB_PROC;
+                    this.Status = (uint)ItemBase.StatusKind.Executing;
                 }
             }
             catch (ProtocolException procex)           //定義外エラー
@@ -90,12 +90,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     stepError(procex);
                     LeaProxy = null;
-                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                 }
                 else
                 {
                     // リダイレクト指定のためエラーとしない
-                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_SUB_PROC;
+                    this.Status = (uint)ItemBase.StatusKind.Executing;
                 }
             }
             catch (SoapException ex)
@@ -111,7 +111,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //定義外エラー
                 LeaProxy = null;
-                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (FaultException ex)
             {
@@ -124,7 +124,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //定義外エラー
                 LeaProxy = null;
-                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (Exception ex)                //機器への接続エラー
             {
@@ -134,7 +134,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //定義外エラー
                 LeaProxy = null;
-                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             finally
             {

@@ -47,17 +47,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(WLSAuthenticate), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.ApplicationInfo));
+                SrvcTrace.TraceStart(typeof(WLSAuthenticate), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DETAIL, SrvcTrace.TraceInString() + "[{0}]",
                     System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 if (i_auth)
                 {
-                    const WlsAuthType NONE = WlsAuthType.NONE;
-                    const WlsAuthType NTLM = WlsAuthType.NTLM;
-                    const WlsAuthType SDL = WlsAuthType.SDL;
-                    const WlsAuthType DEPARTMENTID = WlsAuthType.DEPARTMENTID;
-                    const WlsAuthType BASIC = WlsAuthType.BASIC;
+                    const WlsAuthType NONE = WlsAuthType.Unknown;
+                    const WlsAuthType NTLM = WlsAuthType.Ntlm;
+                    const WlsAuthType SDL = WlsAuthType.Sdl;
+                    const WlsAuthType DEPARTMENTID = WlsAuthType.Da;
+                    const WlsAuthType BASIC = WlsAuthType.Basic;
 
                     // Credentials are read only when login is requested; for logout the user,
                     // password and domain stay empty strings.
@@ -269,7 +269,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             bool bRet = false;
             try
             {
-                if (m_AuthType == WlsAuthType.NONE)
+                if (m_AuthType == WlsAuthType.Unknown)
                 {
                     // 認証情報が登録されていない場合は何もしない
                     ExecTarget.Result = ApplicationResultType.NO_NEED_TO_AUTHORIZE;
@@ -392,37 +392,37 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         private AuthenticationType getAuthType(WLSPolicyInfo i_policy)
         {
             // None is returned for NONE or any other unmatched type.
-            AuthenticationType authType = AuthenticationType.None;
+            AuthenticationType authType = AuthenticationType.Unknown;
             switch (m_AuthType)
             {
-                case WlsAuthType.BASIC:
+                case WlsAuthType.Basic:
                     // The extended Basic type is chosen whenever the policy accepts it;
                     // getWLSCredential must make the same choice so the credential matches the
                     // checked type.
-                    if (i_policy.MatchAuthType(AuthenticationType.BasicEx))
+                    if (i_policy.MatchAuthType(AuthenticationType.Basic2))
                     {
-                        authType = AuthenticationType.BasicEx;
+                        authType = AuthenticationType.Basic2;
                     }
                     else
                     {
                         authType = AuthenticationType.Basic;
                     }
                     break;
-                case WlsAuthType.DEPARTMENTID:
-                    authType = AuthenticationType.DeptId;
+                case WlsAuthType.Da:
+                    authType = AuthenticationType.DeptID;
                     break;
-                case WlsAuthType.SDL:
+                case WlsAuthType.Sdl:
                     // The same preference applies to SDL, mirrored in getWLSCredential.
-                    if (i_policy.MatchAuthType(AuthenticationType.SDLEx))
+                    if (i_policy.MatchAuthType(AuthenticationType.SDL2))
                     {
-                        authType = AuthenticationType.SDLEx;
+                        authType = AuthenticationType.SDL2;
                     }
                     else
                     {
                         authType = AuthenticationType.SDL;
                     }
                     break;
-                case WlsAuthType.NTLM:
+                case WlsAuthType.Ntlm:
                     authType = AuthenticationType.NTLM;
                     break;
             }
@@ -438,10 +438,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             WLSCredential wlsCredential = null;
             switch (m_AuthType)
             {
-                case WlsAuthType.BASIC:
+                case WlsAuthType.Basic:
                     // This branch must stay in step with getAuthType, or the credential sent would
                     // differ from the type checked against the policy.
-                    if (i_policy.MatchAuthType(AuthenticationType.BasicEx))
+                    if (i_policy.MatchAuthType(AuthenticationType.Basic2))
                     {
                         wlsCredential = new WLSCredentialBasic2(m_User, m_Password, m_Domain);
                     }
@@ -450,11 +450,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         wlsCredential = new WLSCredentialBasic(m_User, m_Password, m_Domain);
                     }
                     break;
-                case WlsAuthType.DEPARTMENTID:
+                case WlsAuthType.Da:
                     wlsCredential = new WLSCredentialDeptId(m_User, m_Password);
                     break;
-                case WlsAuthType.SDL:
-                    if (i_policy.MatchAuthType(AuthenticationType.SDLEx))
+                case WlsAuthType.Sdl:
+                    if (i_policy.MatchAuthType(AuthenticationType.SDL2))
                     {
                         wlsCredential = new WLSCredentialSDL2(m_User, m_Password);
                     }
@@ -463,7 +463,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         wlsCredential = new WLSCredentialSDL(m_User, m_Password);
                     }
                     break;
-                case WlsAuthType.NTLM:
+                case WlsAuthType.Ntlm:
                     wlsCredential = new WLSCredentialNTLM(m_User, m_Password, m_Domain);
                     break;
             }
@@ -508,10 +508,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // DEPARTMENTID login keeps INTERVENTION_NEEDED.
                         switch (m_AuthType)
                         {
-                            case WlsAuthType.NTLM:
+                            case WlsAuthType.Ntlm:
                                 result = ApplicationResultType.INFO_WLS_NTLM;
                                 break;
-                            case WlsAuthType.SDL:
+                            case WlsAuthType.Sdl:
                                 result = ApplicationResultType.INFO_WLS_SDL;
                                 break;
                         }

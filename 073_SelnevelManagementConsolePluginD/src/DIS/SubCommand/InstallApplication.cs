@@ -45,14 +45,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(InstallApplication), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.TargetLayerInfo));
+                SrvcTrace.TraceStart(typeof(InstallApplication), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DEBUG, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
                 StartOnInstall = i_startOnInstall;
                 mPassword = i_password;
                 mSerialNo = i_serialNo;
                 // The task record is created here with the application and licence IDs. Execute
                 // and statusMatching read and update its Result from then on.
-                ExecTarget = this.InitResult(TaskType.InstallApplication, i_appUniqueID, string.Empty, i_licenseUniqueID, false, false);
+                ExecTarget = this.InitResult(TaskType.InstallApp, i_appUniqueID, string.Empty, i_licenseUniqueID, false, false);
             }
             catch (SrvcException)
             {
@@ -141,13 +141,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // A Demo application is never stopped before installing. The
                         // ApplicationType is traced first so the skipped stop can be seen in the
                         // log.
-                        if ((task.ApplicationType != ApplicationCategory.Demo))
+                        if ((task.ApplicationType != ApplicationCategory.System))
                         {
                             // Status is checked again before each device call, so a cancel that
                             // arrives between the stop and the install still prevents the install.
                             // A cancel here marks the task TimeOutError. The install block then
                             // also sees the cancel and sets TimeOutError again.
-                            if (Status != (uint)TaskStatus.Cancel)
+                            if (Status != (uint)ItemBase.StatusKind.Terminate)
                             {
                                 // Credentials are fetched anew before the stop and again before
                                 // the install rather than reused, so each call gets its own value
@@ -186,7 +186,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         #endregion
 
                         #region Application Install
-                        if (Status != (uint)TaskStatus.Cancel)
+                        if (Status != (uint)ItemBase.StatusKind.Terminate)
                         {
                             authcredentials = GetCredentials(mPassword, Proxy);
 
@@ -211,7 +211,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // non-Demo application started on install. A Demo application, or an
                             // install with StartOnInstall false, counts as Success whatever the
                             // call returns. A false return otherwise gives AlreadyExistVersion.
-                            if (((task.ApplicationType == ApplicationCategory.Demo) || (StartOnInstall == false)) || (result == true))
+                            if (((task.ApplicationType == ApplicationCategory.System) || (StartOnInstall == false)) || (result == true))
                             {
                                 ExecTarget.Result = ApplicationResultType.Success;
                             }
@@ -381,7 +381,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // When started on install, a reported Stop or Unconfirmed still counts as Success.
             if (i_startOnInstall)
             {
-                if (i_appDevInfo.appType == MEAPApplicationCategoryType.S)
+                if (i_appDevInfo.appType == MEAPApplicationCategoryType.Normal)
                 {
                     switch (i_appDevInfo.status)
                     {
@@ -458,7 +458,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             }
             else
             {
-                if (i_appDevInfo.appType == MEAPApplicationCategoryType.S)
+                if (i_appDevInfo.appType == MEAPApplicationCategoryType.Normal)
                 {
                     switch (i_appDevInfo.status)
                     {

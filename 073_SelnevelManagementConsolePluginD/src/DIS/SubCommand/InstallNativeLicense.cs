@@ -2,7 +2,6 @@ using System;
 using System.Web.Services.Protocols;
 
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.ErrorInfo;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
@@ -11,6 +10,8 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.DIS_WRL;
+using License = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.License;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand
 {
@@ -36,7 +37,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 		{
 			try
 			{
-				SrvcTrace.TraceStart(GetType(), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Application));
+				SrvcTrace.TraceStart(GetType(), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
 				this.mLicenseUniqueID = i_licenseUniqueID;
@@ -46,7 +47,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 				// The task-log entry is keyed by the application id and the licence id, with no
 				// package name; statusMatching later casts it to TaskLogApplication to read
 				// ApplicationId.
-				this.ExecTarget = this.InitResult(TaskType.SUBTASK, i_appUniqueID, string.Empty, i_licenseUniqueID, false, true);
+				this.ExecTarget = this.InitResult(TaskType.NativeInstall, i_appUniqueID, string.Empty, i_licenseUniqueID, false, true);
 			}
 			catch (SrvcException)
 			{

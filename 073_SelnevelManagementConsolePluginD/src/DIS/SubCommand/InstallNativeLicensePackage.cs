@@ -3,7 +3,6 @@ using System.Web.Services.Protocols;
 using System.Collections.Generic;
 
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.ErrorInfo;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
@@ -11,6 +10,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.DIS_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand
 {
@@ -32,7 +32,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 		{
 			try
 			{
-				SrvcTrace.TraceStart(GetType(), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Application));
+				SrvcTrace.TraceStart(GetType(), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
 				this.mLicensePackUniqueID = i_licensePackUniqueID;
@@ -41,7 +41,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 				// Application id 0 and the package name identify this entry; the package flag is
 				// true so that PackageUniqueId can be read back in statusMatching.
 				this.ExecTarget = this.InitResult(
-					TaskType.SUBTASK,
+					TaskType.NativeInstall,
 					0,
 					i_packageName,
 					i_licensePackUniqueID,

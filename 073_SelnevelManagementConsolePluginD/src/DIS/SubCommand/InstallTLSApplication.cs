@@ -13,6 +13,8 @@ using System.Web.Services.Protocols;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 using InstallTLSApplicationApiCode = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode.InstallTLSApplication;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
+using Application = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application;
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand
 {
     /// <summary>
@@ -45,14 +47,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(InstallTLSApplication), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.TLS));
+                SrvcTrace.TraceStart(typeof(InstallTLSApplication), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRACE_IN, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
                 this.StartOnInstall = i_startOnInstall;
                 this.mPassword = i_password;
                 this.mSerialNo = i_serialNo;
                 // The task log entry tracks the app and licence ids; its Result is read and
                 // overwritten by Execute and statusMatching.
-                this.ExecTarget = this.InitResult(TaskType.INSTALL, i_appUniqueID, string.Empty, i_licenseUniqueID, false, false);
+                this.ExecTarget = this.InitResult(TaskType.InstallApp, i_appUniqueID, string.Empty, i_licenseUniqueID, false, false);
             }
             catch (SrvcException)
             {
@@ -136,7 +138,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FUNC_ARG, "##### ApplicationType is {0}. [{1}] #####", task.ApplicationType.ToString(), Thread.CurrentThread.ManagedThreadId.ToString());
                         // MANAGEMENT apps are installed without being stopped first.
-                        if (task.ApplicationType != ApplicationCategory.MANAGEMENT)
+                        if (task.ApplicationType != ApplicationCategory.System)
                         {
                             // With Status 4u neither stop nor install is sent. The install block
                             // below sees the same value, sets APP_ACCESS_FAIL again and leaves ret
@@ -201,7 +203,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // non-management app is to be started. Example: non-management,
                             // StartOnInstall true, result false gives APP_REBOOT_ERROR; the same
                             // with StartOnInstall false gives APP_SUCCESS.
-                            if ((task.ApplicationType == ApplicationCategory.MANAGEMENT || !this.StartOnInstall) | result)
+                            if ((task.ApplicationType == ApplicationCategory.System || !this.StartOnInstall) | result)
                             {
                                 this.ExecTarget.Result = ApplicationResultType.APP_SUCCESS;
                             }
@@ -362,7 +364,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 // With start requested, WaitingStop means the device needs a reboot before the app
                 // runs.
-                if (i_appDevInfo.appType == MEAPApplicationCategoryType.SmartPlatform)	// OP3.5 SPでStart ON Installは起動状態
+                if (i_appDevInfo.appType == MEAPApplicationCategoryType.System)	// OP3.5 SPでStart ON Installは起動状態
                 {
                     switch (i_appDevInfo.status)
                     {
@@ -433,7 +435,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             }
             else//other type
             {
-                if (i_appDevInfo.appType == MEAPApplicationCategoryType.SmartPlatform)	// OP3.5 SPでStart OFF Installは起動状態 or 起動待ち状態
+                if (i_appDevInfo.appType == MEAPApplicationCategoryType.System)	// OP3.5 SPでStart OFF Installは起動状態 or 起動待ち状態
                 {
                     // Without start-on-install, Installed is also success, since the app need not
                     // be running.

@@ -11,6 +11,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProces
 using System.Collections.Generic;
 using System.Web.Services.Protocols;
 using System;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 #endregion
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand
@@ -51,7 +52,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 		{
             try
             {
-                SrvcTrace.TraceStart(typeof(InstallTLSNativeLicensePackage), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.LicenseInfo));
+                SrvcTrace.TraceStart(typeof(InstallTLSNativeLicensePackage), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
 
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.debug_functionin, SrvcTrace.TraceInString() + "[{0}]",
                     System.Threading.Thread.CurrentThread.ManagedThreadId);
@@ -61,7 +62,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // The result record starts as an option install for this package ID. Execute and
                 // statusMatching later overwrite its Result.
-                this.ExecTarget = InitResult(TaskType.InstallOption, 0, i_packageName, i_licensePackUniqueID, true, true);
+                this.ExecTarget = InitResult(TaskType.NativeInstall, 0, i_packageName, i_licensePackUniqueID, true, true);
             }
             catch (SrvcException)
             {
@@ -130,7 +131,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     // If the task was cancelled partway, the device is never contacted. retVal
                     // stays false, which tells the caller the step ended by interruption.
-                    if (this.Status != (uint)FunctionRestrictionState.TryMidwayCancel)
+                    if (this.Status != (uint)ItemBase.StatusKind.Terminate)
                     {
                         String authcredentials = GetCredentials(this.mPassword, this.Proxy);
 

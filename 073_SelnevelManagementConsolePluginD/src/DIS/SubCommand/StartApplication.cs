@@ -41,14 +41,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(StartApplication), InfoXmlFilePath.GetInfoXmlFilePath(InfoXmlFilePath.InfoXmlFileType.Device));
+                SrvcTrace.TraceStart(typeof(StartApplication), InfoXmlFilePath.GetInfoXmlFilePath(InfoXmlFilePath.InfoXmlFileType.Wp));
                 
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TraceInOut, SrvcTrace.TraceInString()
                     + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
                 mPassword = i_password;
                 //対象ジョブの初期化
-                ExecTarget = InitResult(TaskType.StartApplication, i_appUniqueID, string.Empty);
+                ExecTarget = InitResult(TaskType.StartApp, i_appUniqueID, string.Empty);
                 return;
             }
             catch (SrvcException)
@@ -312,7 +312,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             ApplicationStatusType app_status;
 
             //WIMアプリ以外
-            if (i_appDevInfo.appType == MEAPApplicationCategoryType.MEAPSmallApplication)
+            if (i_appDevInfo.appType == MEAPApplicationCategoryType.Normal)
             {
                 app_status = i_appDevInfo.status;
 
@@ -343,7 +343,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 }
             }
             //アプリラッパ
-            else if (i_appDevInfo.appType == MEAPApplicationCategoryType.WrapperApplication)
+            else if (i_appDevInfo.appType == MEAPApplicationCategoryType.JavaUI)
             {
                 app_status = i_appDevInfo.status;
 

@@ -29,7 +29,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-				SrvcTrace.TraceStart(typeof(StopApplication), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.ABR));
+				SrvcTrace.TraceStart(typeof(StopApplication), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DumpError, SrvcTrace.TraceInString() + @"[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // 共通設定

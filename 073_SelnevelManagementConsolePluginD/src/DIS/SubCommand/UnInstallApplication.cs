@@ -14,7 +14,6 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Excep
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Selnevel.ManagementConsole.Framework.SystemLog.Bll;
 using Selnevel.ManagementConsole.Framework.SystemLog.Model;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand
 {
@@ -53,14 +52,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // wrapped with the constructor's API code.
             try
             {
-                SrvcTrace.TraceStart(typeof(UnInstallApplication), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.DeviceTarget));
+                SrvcTrace.TraceStart(typeof(UnInstallApplication), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Enter, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
                 mPassword = i_password;
                 // The result record starts as an Uninstall task for this application, with an
                 // empty name, 0 and both flags false. Execute and statusMatching later overwrite
                 // its Result.
-                ExecTarget = InitResult(TaskType.Uninstall, i_appUniqueID, string.Empty, (long)0, false, false);
+                ExecTarget = InitResult(TaskType.UninstallApp, i_appUniqueID, string.Empty, (long)0, false, false);
             }
             catch (SrvcException) { throw; }
             catch (Exception ex)
@@ -116,7 +115,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     // Platform applications skip the stop step and go straight to uninstall. Every
                     // other type is stopped first.
-                    if (app.ApplicationType != ApplicationCategory.Platform)
+                    if (app.ApplicationType != ApplicationCategory.System)
                     {
                         // When Status is 4, no device call is made and the result becomes
                         // RstGotoError. Execution still falls through to the second Status check,
@@ -238,7 +237,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     throw ex;
                                 }
                             }
-                            else if (importRet == ImportResult.AlreadyCommunicated)
+                            else if (importRet == ImportResult.AlreadyExisted)
                             {
                                 //SystemLog
                                 if (licenseList.Count > 0 && licenseList[0] != null)
@@ -251,7 +250,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                                 ExecTarget.Result = ApplicationResultType.RstOK;
                             }
-                            else if (importRet == ImportResult.SaveError)
+                            else if (importRet == ImportResult.Other)
                             {
                                 // SaveError and every other unsuccessful import both write the
                                 // same warning message id. They differ only in the result value
@@ -289,7 +288,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // If the device returned no license, only a Widget whose stored
                             // application record requires a license is marked as an import error.
                             // Every other type without returned license text is RstOK.
-                            if (app.ApplicationType == ApplicationCategory.Widget)
+                            if (app.ApplicationType == ApplicationCategory.Normal)
                             {
                                 if (licenseDao.GetApplication(app.AppUniqueId).LicenseReqd == true)
                                 {

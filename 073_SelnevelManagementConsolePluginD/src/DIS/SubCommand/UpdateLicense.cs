@@ -11,6 +11,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.
 
 ////IWebservice(m10)
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.DIS_WRL;
+using License = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.License;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand
 {
@@ -31,7 +32,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-				SrvcTrace.TraceStart(typeof(UpdateLicense), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.ABR));
+				SrvcTrace.TraceStart(typeof(UpdateLicense), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DumpError, SrvcTrace.TraceInString() + @"[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // DIS共通
@@ -39,7 +40,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 this.mSerialNo = i_serialNo;
                 // Unlike StopApplication, the licence unique id is passed on. Execute later reads
                 // it back as LicUniqueId to export the licence and to record its use.
-                ExecTarget = InitResult(TaskType.ApplyLicense, i_appUniqueID, string.Empty, i_licenseUniqueID, false, false);
+                ExecTarget = InitResult(TaskType.UpdateLicense, i_appUniqueID, string.Empty, i_licenseUniqueID, false, false);
             }
             catch (SrvcException)
             {

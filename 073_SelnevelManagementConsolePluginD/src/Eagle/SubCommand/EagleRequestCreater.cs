@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.ApplicationTarget;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Dictionary;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle.MsgVal;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle.XmlCreate;
 using PrefErase = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Preference.Data.Erase;
 using PrefExportReq = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Preference.Data.ExportReq;
 using ConfErase = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Configuration.Data.Erase;
@@ -274,9 +270,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try {
                 fileName = Path.Combine(Tool.GetTempFilePath(), System.Guid.NewGuid().ToString());
                 // Preference
-                if (i_type.Equals(Definition.BackupType.PREFERENCE)) {
+                if (i_type.Equals(Definition.BackupType.Preference)) {
                     retByte = new Preference().DelNoDistributeAppInfo(i_fileData, i_distAppIDList, fileName);
-                } else if (i_type.Equals(Definition.BackupType.CONFIGURATION)) {
+                } else if (i_type.Equals(Definition.BackupType.Configuration)) {
                     retByte = new Configuration().DelNoDistributeAppInfo(i_fileData, i_distAppIDList, fileName);
                 }
             } catch {

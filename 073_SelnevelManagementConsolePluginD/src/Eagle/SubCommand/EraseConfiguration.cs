@@ -9,7 +9,6 @@ using System;
 using System.ServiceModel;
 using System.Threading;
 using System.Web.Services.Protocols;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ServiceCommon;
 using Definition = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using ApiCode_EraseConfiguration = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode.EraseConfiguration;
 
@@ -44,7 +43,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 SrvcTrace.TraceStart(typeof(EraseConfiguration),
                     Definition.InfoXMLFilePath.GetInfoXmlFilePath(
-                    Definition.InfoXMLFilePath.InfoXmlFileType.EAGLE));
+                    Definition.InfoXMLFilePath.InfoXmlFileType.Wp));
 
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.VERBOSE, SrvcTrace.TraceInString() + "[{0}]",
                     Thread.CurrentThread.ManagedThreadId.ToString());
@@ -209,7 +208,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             //設定更新タスクのログ情報を作成する
             TaskLogSettingData taskRes = new TaskLogSettingData();
-            taskRes.Type = TaskType.ConfigErase;
+            taskRes.Type = TaskType.DeleteSetting;
             taskRes.ApplicationID = i_appID;
             // The result stays NotDecidedYet until a request, poll, fault or cancel sets it.
             taskRes.Result = ApplicationResultType.NotDecidedYet;

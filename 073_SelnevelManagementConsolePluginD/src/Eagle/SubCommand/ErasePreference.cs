@@ -2,16 +2,13 @@ using System;
 using System.ServiceModel;
 using System.Web.Services.Protocols;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Sequence;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Dictionary;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Eagle_WRL;
 
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.ApplicationTarget;
 
 
 
@@ -43,7 +40,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         public ErasePreference(int i_order, bool i_allApp, string i_appID, EagleWebService i_proxy) 
             : base(i_order, i_proxy) {
             try {
-                SrvcTrace.TraceStart(typeof(ErasePreference), Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.ErasePreference));
+                SrvcTrace.TraceStart(typeof(ErasePreference), Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Info, SrvcTrace.TraceInString() + "[{0}]",
                     System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
@@ -93,7 +90,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // Returning true with TARGET_FINISHED tells the caller this subcommand is
                     // done.
                     this.ExecTarget.Result = GetVerifyPasswordDetail(this.AuthResult);
-                    this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                    this.Status = (UInt32)ItemBase.StatusKind.Finished;
                     result = true;
 
                 } else {
@@ -132,7 +129,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // target with result true.
                 this.ExecTarget.Result = soapFaultError(detail, message);
                 result = true;
-                this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                this.Status = (UInt32)ItemBase.StatusKind.Finished;
 
 
             }
@@ -150,7 +147,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 this.ExecTarget.Result = soapFaultError(detail, message);
 
                 result = true;
-                this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                this.Status = (UInt32)ItemBase.StatusKind.Finished;
 
             }
             catch (Exception x) {
@@ -160,7 +157,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // status is always forced to finished.
                 result = this.stepError(x);
 
-                this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                this.Status = (UInt32)ItemBase.StatusKind.Finished;
 
             }
             finally {
@@ -180,7 +177,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
             TaskLogSettingData result = new TaskLogSettingData();
-            result.Type = TaskType.ERASE_PREFERENCE;
+            result.Type = TaskType.DeleteSetting;
             result.ApplicationID = i_appID;
             result.Result = ApplicationResultType.USER_ERROR_INCOMPLETE_PARAMETER;
 
@@ -205,13 +202,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // 対象アプリケーションが既に削除された場合
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Debug, "Target Application has already been deleted.[{0}]",
                         System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-                    this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                    this.Status = (UInt32)ItemBase.StatusKind.Finished;
                     result = true;
 
-                } else if (this.Status == (UInt32)WrlProcessConst.TARGET_CANCEL) {
+                } else if (this.Status == (UInt32)ItemBase.StatusKind.Terminate) {
                     this.ExecTarget.Result = ApplicationResultType.USER_ERROR_CANCEL;
                     // キャンセルがリクエストされた
-                    this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                    this.Status = (UInt32)ItemBase.StatusKind.Finished;
                     result = true;
 
                 } else {
@@ -248,10 +245,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         this.m_polling = true;
 
                         this.ExecTarget.Result = ApplicationResultType.INPROGRESS;
-                        this.Status = (UInt32)WrlProcessConst.TARGET_RUNNING;
+                        this.Status = (UInt32)ItemBase.StatusKind.Suspend;
                     } else {
                         this.ExecTarget.Result = ApplicationResultType.WIM_OTHER_ERROR;
-                        this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                        this.Status = (UInt32)ItemBase.StatusKind.Finished;
                     }
 
                     // Every branch here returns true. Whether the job continues is carried by
@@ -281,11 +278,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try {
                 // A cancel during polling first sends a termination for the pending request and
                 // then records the user cancel.
-                if (this.Status == (UInt32)WrlProcessConst.TARGET_CANCEL) {
+                if (this.Status == (UInt32)ItemBase.StatusKind.Terminate) {
                     this.ExecuteTermination(true, m_requestID);
                     this.ExecTarget.Result = ApplicationResultType.USER_ERROR_CANCEL;
                     // キャンセルがリクエストされた
-                    this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                    this.Status = (UInt32)ItemBase.StatusKind.Finished;
                     result = true;
                 } else {
                     State ret = null;
@@ -303,7 +300,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if ( ( 0 == String.Compare(ret.Message , STATE_ONHOLD , true)) 
                         || ( 0 == String.Compare(ret.Message, STATE_PROCESSING, true))) {
 
-                        this.Status = (UInt32)WrlProcessConst.TARGET_RUNNING;
+                        this.Status = (UInt32)ItemBase.StatusKind.Suspend;
                         result = true;
 
                     } else if (0 == String.Compare(ret.Message, STATE_SUCCESS, true)) {
@@ -312,7 +309,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         this.ExecuteTermination(false, m_requestID);
 
                         this.ExecTarget.Result = ApplicationResultType.NORMAL;
-                        this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                        this.Status = (UInt32)ItemBase.StatusKind.Finished;
                         result = true;
 
                     } else if ((0 == String.Compare(ret.Message, STATE_FAILURE, true))) {
@@ -326,7 +323,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         TraceSoapFaultMessage(this.GetType().Name, detail, message, reason);
                         this.ExecTarget.Result = soapFaultError(detail, message);
-                        this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                        this.Status = (UInt32)ItemBase.StatusKind.Finished;
                         result = true;
 
                     } else {
@@ -342,7 +339,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         GetSoapErrorInformation(ret.Message, ref detail, ref message, ref reason);
                         TraceSoapFaultMessage(this.GetType().Name, detail, message, reason);
                         this.ExecTarget.Result = soapFaultError(detail, message);
-                        this.Status = (UInt32)WrlProcessConst.TARGET_FINISHED;
+                        this.Status = (UInt32)ItemBase.StatusKind.Finished;
                         result = true;
                     }
                 }

@@ -14,6 +14,8 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Eagle_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.Resource;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
+using Application = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle.SubCommand
 {
@@ -69,7 +71,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 		{
 			try
 			{
-				SrvcTrace.TraceStart(typeof(ExportConfiguration), DeviceApplicationManagement.Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(DeviceApplicationManagement.Common.Definition.InfoXMLFilePath.InfoXmlFileType.DeviceTarget));
+				SrvcTrace.TraceStart(typeof(ExportConfiguration), DeviceApplicationManagement.Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(DeviceApplicationManagement.Common.Definition.InfoXMLFilePath.InfoXmlFileType.Wp));
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FUNCTION_TRACE, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
 				m_allApp = i_allApp;
@@ -117,7 +119,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 				if (this.Token == null && ExecTarget.Result != ApplicationResultType.InvalidTargetApplicationOption_32)
 				{
 					ExecTarget.Result = GetVerifyPasswordDetail(this.AuthResult);
-					this.Status = (uint)TargetLog.STATUS.End;
+					this.Status = (uint)ItemBase.StatusKind.Finished;
 
 					bEnd = true;
 				}
@@ -160,7 +162,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 					this.Proxy.Close();
 					this.Proxy = null;
 				}
-				this.Status = (uint)TargetLog.STATUS.End;
+				this.Status = (uint)ItemBase.StatusKind.Finished;
 			}
 			catch (FaultException fault_ex)
 			{
@@ -177,7 +179,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 					this.Proxy.Close();
 					this.Proxy = null;
 				}
-				this.Status = (uint)TargetLog.STATUS.End;
+				this.Status = (uint)ItemBase.StatusKind.Finished;
 			}
 			catch (Exception ex)
 			{
@@ -191,7 +193,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 					this.Proxy.Close();
 					this.Proxy = null;
 				}
-				this.Status = (uint)TargetLog.STATUS.End;
+				this.Status = (uint)ItemBase.StatusKind.Finished;
 			}
 			finally
 			{
@@ -223,7 +225,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			try
 			{
 				stepTask = new TaskLogBackup();
-				stepTask.Type = TaskType.Eagle_10;
+				stepTask.Type = TaskType.RetrieveBackup;
 				// TargetNone_21 is the starting result and is replaced once the request or polling
 				// reaches an outcome.
 				stepTask.Result = ApplicationResultType.TargetNone_21;
@@ -282,7 +284,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			{
 				if (ExecTarget.Result != ApplicationResultType.InvalidTargetApplicationOption_32)
 				{
-					if (this.Status != (uint)TargetLog.STATUS.Cancel)
+					if (this.Status != (uint)ItemBase.StatusKind.Terminate)
 					{
 						// Request
 						bool bRequest = false;
@@ -314,26 +316,26 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 							// or the next call would send a second export request.
 							m_polling = true;
 							ExecTarget.Result = ApplicationResultType.NowProcessing_31;
-							this.Status = (uint)TargetLog.STATUS.Polling;
+							this.Status = (uint)ItemBase.StatusKind.Suspend;
 						}
 						else
 						{
 							ExecTarget.Result = ApplicationResultType.UnknowError_40;
-							this.Status = (uint)TargetLog.STATUS.End;
+							this.Status = (uint)ItemBase.StatusKind.Finished;
 						}
 						bEnd = true;
 					}
 					else 
 					{
 						ExecTarget.Result = ApplicationResultType.Cancel_15;
-						this.Status = (uint)TargetLog.STATUS.End;
+						this.Status = (uint)ItemBase.StatusKind.Finished;
 						bEnd = true;
 					}
 				}
 				else
 				{
 					SrvcTrace.WriteLine(SrvcTrace.TraceLevel.REQUEST_DATA_TRACE, "Target Application was none.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-					this.Status = (uint)TargetLog.STATUS.End;
+					this.Status = (uint)ItemBase.StatusKind.Finished;
 					bEnd = true;
 				}
 			}
@@ -356,7 +358,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			bool bEnd = false;
 			try
 			{
-				if (this.Status != (uint)TargetLog.STATUS.Cancel)
+				if (this.Status != (uint)ItemBase.StatusKind.Terminate)
 				{
 					State myState = null;
 					// apply user agent string
@@ -372,7 +374,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 					if (String.Compare(myState.Message, STATE_ONHOLD, true) == 0 || String.Compare(myState.Message, STATE_PROCESSING, true) == 0)
 					{
 						// On Hold/Processing
-						this.Status = (uint)TargetLog.STATUS.Polling;
+						this.Status = (uint)ItemBase.StatusKind.Suspend;
 						bEnd = true;
 					}
 					else if (String.Compare(myState.Message, STATE_SUCCESS, true) == 0)
@@ -381,7 +383,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 						getExportResult(this.m_requestID);
 						ExecuteTermination(false, this.m_requestID);
 						ExecTarget.Result = ApplicationResultType.Success_0;
-						this.Status = (uint)TargetLog.STATUS.End;
+						this.Status = (uint)ItemBase.StatusKind.Finished;
 						bEnd = true;
 						if (this.Proxy != null)
 						{
@@ -400,7 +402,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 						TraceSoapFaultMessage(this.GetType().Name, MessageId, Message, Detail);
 
 						ExecTarget.Result = soapFaultError(myState.Detail);
-						this.Status = (uint)TargetLog.STATUS.End;
+						this.Status = (uint)ItemBase.StatusKind.Finished;
 
 						bEnd = true;
 					}
@@ -414,7 +416,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 						TraceSoapFaultMessage(this.GetType().Name, MessageId, Message, Detail);
 
 						ExecTarget.Result = soapFaultError(myState.Message);
-						this.Status = (uint)TargetLog.STATUS.End;
+						this.Status = (uint)ItemBase.StatusKind.Finished;
 						bEnd = true;
 					}
 				}
@@ -424,7 +426,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 					// true so the device treats it as a cancellation rather than a normal finish.
 					ExecuteTermination(true, this.m_requestID);
 					ExecTarget.Result = ApplicationResultType.Cancel_15;
-					this.Status = (uint)TargetLog.STATUS.End;
+					this.Status = (uint)ItemBase.StatusKind.Finished;
 					bEnd = true;
 				}
 			}

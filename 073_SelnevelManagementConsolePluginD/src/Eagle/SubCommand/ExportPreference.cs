@@ -11,6 +11,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.M
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Eagle_WRL;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle.SubCommand
 {
@@ -61,7 +62,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(ErasePreference), Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.ErrorInfoXml));
+                SrvcTrace.TraceStart(typeof(ErasePreference), Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ApplicationIn, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
                 this.m_allApp = i_allApp;
@@ -118,7 +119,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (this.Token == null && this.ExecTarget.Result != ApplicationResultType.TargetApplicationNone)
                 {
                     this.ExecTarget.Result = this.GetVerifyPasswordDetail(this.AuthResult);
-                    this.Status = (uint)eExecStatus.Ended;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                     lRet = true;
                 }
                 else
@@ -170,7 +171,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // this step would not reach the device.
                     this.Proxy = null;
                 }
-                this.Status = (uint)eExecStatus.Ended;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (System.ServiceModel.FaultException fex)
             {
@@ -190,7 +191,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     this.Proxy.Close();
                     this.Proxy = null;
                 }
-                this.Status = (uint)eExecStatus.Ended;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (Exception ex)
             {
@@ -205,7 +206,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     this.Proxy.Close();
                     this.Proxy = null;
                 }
-                this.Status = (uint)eExecStatus.Ended;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             finally
             {
@@ -244,7 +245,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 lRes = new TaskLogBackup();
-                lRes.Type = TaskType.BackupUsbReqApplicationPreferences;
+                lRes.Type = TaskType.RetrieveBackup;
                 lRes.Result = ApplicationResultType.Waiting;
 
                 // The unique IDs are kept in the task log unchanged, even when none of them
@@ -307,7 +308,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     // A stop requested before the export starts ends the step as Stop without any
                     // call to the device.
-                    if (this.Status != (uint)eExecStatus.Stopping)
+                    if (this.Status != (uint)ItemBase.StatusKind.Terminate)
                     {
                         bool lResult = false;
 
@@ -349,26 +350,26 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             this.ExecTarget.Result = ApplicationResultType.Executing;
                             // InProcess tells the caller to call Execute again, which will then
                             // poll.
-                            this.Status = (uint)eExecStatus.InProcess;
+                            this.Status = (uint)ItemBase.StatusKind.Suspend;
                         }
                         else
                         {
                             this.ExecTarget.Result = ApplicationResultType.TargetApplicationError;
-                            this.Status = (uint)eExecStatus.Ended;
+                            this.Status = (uint)ItemBase.StatusKind.Finished;
                         }
                         lRes = true;
                     }
                     else
                     {
                         this.ExecTarget.Result = ApplicationResultType.Stop;
-                        this.Status = (uint)eExecStatus.Ended;
+                        this.Status = (uint)ItemBase.StatusKind.Finished;
                         lRes = true;
                     }
                 }
                 else
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ApiInParamDetail, "Target Application was none.[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
-                    this.Status = (uint)eExecStatus.Ended;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                     lRes = true;
                 }
             }
@@ -397,7 +398,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             try
             {
-                if (this.Status != (uint)eExecStatus.Stopping)
+                if (this.Status != (uint)ItemBase.StatusKind.Terminate)
                 {
                     State lState = null;
                     using (OperationContextScope lScope = new OperationContextScope(this.Proxy.InnerChannel))
@@ -413,7 +414,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (string.Compare(lState.Message, STATE_ONHOLD, true) == 0
                             || string.Compare(lState.Message, STATE_PROCESSING, true) == 0)
                     {
-                        this.Status = (uint)eExecStatus.InProcess;
+                        this.Status = (uint)ItemBase.StatusKind.Suspend;
                         lRes = true;
                     }
                     else if (string.Compare(lState.Message, STATE_SUCCESS, true) == 0)
@@ -427,7 +428,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         this.ExecuteTermination(false, this.m_requestID);
 
                         this.ExecTarget.Result = ApplicationResultType.Normal;
-                        this.Status = (uint)eExecStatus.Ended;
+                        this.Status = (uint)ItemBase.StatusKind.Finished;
                         lRes = true;
 
                         if (this.Proxy != null)
@@ -448,7 +449,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         this.TraceSoapFaultMessage(this.GetType().Name, tag, detail, message);
 
                         this.ExecTarget.Result = this.soapFaultError(lState.Detail);
-                        this.Status = (uint)eExecStatus.Ended;
+                        this.Status = (uint)ItemBase.StatusKind.Finished;
                         lRes = true;
                     }
                     else
@@ -460,7 +461,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         this.GetSoapErrorInformation(lState.Message, ref tag, ref detail, ref message);
                         this.TraceSoapFaultMessage(this.GetType().Name, tag, detail, message);
                         this.ExecTarget.Result = this.soapFaultError(lState.Message);
-                        this.Status = (uint)eExecStatus.Ended;
+                        this.Status = (uint)ItemBase.StatusKind.Finished;
                         lRes = true;
                     }
                 }
@@ -470,7 +471,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // normal ending paths, which pass false.
                     this.ExecuteTermination(true, m_requestID);
                     this.ExecTarget.Result = ApplicationResultType.Stop;
-                    this.Status = (uint)eExecStatus.Ended;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                     lRes = true;
                 }
             }

@@ -56,7 +56,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(ImportConfiguration), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.infoCommon));
+                SrvcTrace.TraceStart(typeof(ImportConfiguration), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.L4_ENTER, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                 // A new instance always starts in request mode, with no request ID.
                 m_polling = false;
@@ -106,7 +106,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     && ApplicationResultType.E3402_30002_AUTHEN_ERROR != ExecTarget.Result)
                 {
                     ExecTarget.Result = GetVerifyPasswordDetail(AuthResult); 
-                    Status = (uint)ApplicationStatusType.Complete;
+                    Status = (uint)ItemBase.StatusKind.Finished;
                     complete = true;
                     return complete;
                 }
@@ -168,7 +168,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     Proxy.Close();
                     Proxy = null;
                 }
-                Status = (uint)ApplicationStatusType.Complete;
+                Status = (uint)ItemBase.StatusKind.Finished;
                 return complete;
             }
             catch (System.ServiceModel.FaultException fe)
@@ -188,7 +188,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     Proxy.Close();
                     Proxy = null;
                 }
-                Status = (uint)ApplicationStatusType.Complete;
+                Status = (uint)ItemBase.StatusKind.Finished;
                 return complete;
             }
             catch (System.Exception e)
@@ -203,7 +203,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     Proxy.Close();
                     Proxy = null;
                 }
-                Status = (uint)ApplicationStatusType.Complete;
+                Status = (uint)ItemBase.StatusKind.Finished;
                 return complete;
             }
             finally
@@ -220,7 +220,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.L4_ENTER, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
             TaskLogSettingData data = new TaskLogSettingData();
 
-            data.Type = TaskType.ImportConfiguration;
+            data.Type = TaskType.DistributeSetting;
             // The reserved result stays in the task log until the request or polling pass replaces
             // it.
             data.Result = ApplicationResultType.E3402_30020_CONFIG_RESERVED;
@@ -260,9 +260,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (null != setInfo)
                         {
                             string type = TYPE_OVERWRITE;
-                            // Only DistributeType.Replace selects a clean import. Every other
+                            // Only DistributeType.OverWrite selects a clean import. Every other
                             // distribute type overwrites the existing settings.
-                            if (DistributeType.Replace == m_distType)
+                            if (DistributeType.OverWrite == m_distType)
                             {
                                 type = TYPE_CLEAN_IMPORT;
                             }
@@ -309,13 +309,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // request ID.
                             m_polling = true;
                             ExecTarget.Result = ApplicationResultType.E3402_30131_OVERWRITE_UP;
-                            Status = (uint)ApplicationStatusType.Prepared;
+                            Status = (uint)ItemBase.StatusKind.Suspend;
 
                         }
                         else
                         {
                             ExecTarget.Result = ApplicationResultType.E3402_30032_OVERWRITE_ERROR;
-                            Status = (uint)ApplicationStatusType.Complete;
+                            Status = (uint)ItemBase.StatusKind.Finished;
                         }
                         // Every branch of the request pass reports true. Whether polling follows
                         // is decided only by m_polling and Status.
@@ -324,14 +324,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     else
                     {
                         ExecTarget.Result = ApplicationResultType.BCC_RNUMRANGE_UNEXECUTION;
-                        Status = (uint)ApplicationStatusType.Complete;
+                        Status = (uint)ItemBase.StatusKind.Finished;
                         complete = true;
                     }
                 }
                 else
                 {
                     ExecTarget.Result = ApplicationResultType.E3402_30002_AUTHEN_ERROR;
-                    Status = (uint)ApplicationStatusType.Complete;
+                    Status = (uint)ItemBase.StatusKind.Finished;
                     complete = true;
                 }
                 return complete;
@@ -379,7 +379,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (0 == string.Compare(state.Message, STATE_ONHOLD, true)
                         || 0 == string.Compare(state.Message, STATE_PROCESSING, true))
                     {
-                        Status = (uint)ApplicationStatusType.Prepared;
+                        Status = (uint)ItemBase.StatusKind.Suspend;
                         complete = true;
                     }
                     else if (0 == string.Compare(state.Message, STATE_SUCCESS, true))
@@ -389,7 +389,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         ExecuteTermination(false, m_requestID);
                         ExecTarget.Result = ApplicationResultType.Success;
 
-                        Status = (uint)ApplicationStatusType.Complete;
+                        Status = (uint)ItemBase.StatusKind.Finished;
                         complete = true;
                     }
                     else if (0 == string.Compare(state.Message, STATE_FAILURE, true))
@@ -413,7 +413,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             code,
                             msg);
                         ExecTarget.Result = soapFaultError(subCode, code);
-                        Status = (uint)ApplicationStatusType.Complete;
+                        Status = (uint)ItemBase.StatusKind.Finished;
                         complete = true;
                     }
                     else
@@ -437,7 +437,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             code,
                             msg);
                         ExecTarget.Result = soapFaultError(subCode, code);
-                        Status = (uint)ApplicationStatusType.Complete;
+                        Status = (uint)ItemBase.StatusKind.Finished;
                         complete = true;
                     }
                 }
@@ -447,7 +447,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // before the task is marked unexecuted.
                     ExecuteTermination(true, m_requestID);
                     ExecTarget.Result = ApplicationResultType.BCC_RNUMRANGE_UNEXECUTION;
-                    Status = (uint)ApplicationStatusType.Complete;
+                    Status = (uint)ItemBase.StatusKind.Finished;
                     complete = true;
                 }
 

@@ -53,7 +53,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(this.GetType(), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.TargetLayer));
+                SrvcTrace.TraceStart(this.GetType(), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.PROCESS_STEP, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // Starts in request mode; executeRequest switches to polling only after the device
@@ -245,7 +245,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.PROCESS_STEP, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
             TaskLogSettingData result = new TaskLogSettingData();
-            result.Type = TaskType.TaskType_ImportPreference;
+            result.Type = TaskType.DistributeSetting;
             result.Result = ApplicationResultType.Type_NON_EXECUTION;
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.PROCESS_STEP, SrvcTrace.TraceOutString());
@@ -289,7 +289,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 // Overwrite is the default. Only Distribute_Standard selects clean
                                 // import, so any other distribution type overwrites.
                                 string type = EagleSubCommandBase.TYPE_OVERWRITE;
-                                if (this.m_distType == DistributeType.Distribute_Standard)
+                                if (this.m_distType == DistributeType.OverWrite)
                                 {
                                     type = EagleSubCommandBase.TYPE_CLEAN_IMPORT;
                                 }

@@ -94,7 +94,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(EraseLEA), Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.Resource));
+                SrvcTrace.TraceStart(typeof(EraseLEA), Common.Definition.InfoXMLFilePath.GetInfoXmlFilePath(Common.Definition.InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ME, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 IsWLS = i_isWLS;
@@ -259,7 +259,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 retval = new TaskLogSettingData();
                 // The overall result starts as DeviceProcessing and only changes once a request or
                 // fault is handled.
-                retval.Type = TaskType.DeviceDelete;
+                retval.Type = TaskType.DeleteSetting;
                 retval.Result = ApplicationResultType.DeviceProcessing;
 
                 // Execution by “Specific apps to be deleted”.
@@ -271,7 +271,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         // Blank-category apps get no result entry and are never sent to the
                         // device.
-                        if (app.AppType != MEAPApplicationCategoryType.BLANK)
+                        if (app.AppType != MEAPApplicationCategoryType.Unknown)
                         {
                             TaskLogSettingData taskLogSettingData = new TaskLogSettingData();
                             taskLogSettingData.ApplicationID = app.ApplicationID;

@@ -13,6 +13,8 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.M
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.LEA_WRL;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
+using TargetApplication = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.LEA_WRL.TargetApplication;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.LEA.SubCommand
 {
@@ -43,7 +45,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         public ExportLEA(int i_order, bool i_checkVersion, string i_baseFileName, long i_deviceId, List<LeaTargetFilePathData> i_leaTargetFileList, bool i_isWLS, SmsAuthInfo i_smsAuth, LeaWebService i_proxy, LeaInfoWebService i_infoProxy)
             : base(i_order, i_smsAuth, i_proxy, i_infoProxy)
         {
-            SrvcTrace.TraceStart(typeof(ExportLEA), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Unknown));  //PRQA S 3200,284,1412
+            SrvcTrace.TraceStart(typeof(ExportLEA), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));  //PRQA S 3200,284,1412
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CallBackFunc, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
             m_polling = false;
             // The device ID is appended to the base name so each device gets its own file in the
@@ -149,7 +151,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     LeaProxy.Close();
                     LeaProxy = null;
                 }
-                this.Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (FaultException e)
             {
@@ -166,7 +168,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     LeaProxy.Close();
                     LeaProxy = null;
                 }
-                Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (Exception e)
             {
@@ -179,7 +181,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     LeaProxy.Close();
                     LeaProxy = null;
                 }
-                Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                Status = (uint)ItemBase.StatusKind.Finished;
             }
             finally
             {
@@ -205,7 +207,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CallBackFunc, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
             var th = new TaskLogBackup();
 
-            th.Type = TaskType.TASK_TYPE_BACKUP;
+            th.Type = TaskType.RetrieveBackup;
             th.Result = ApplicationResultType.APP_RESULT_CODE_NA;
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CallBackFunc, SrvcTrace.TraceOutString(), new object[] { });
 
@@ -228,7 +230,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (Token == null)
                 {
                     ExecTarget.Result = this.GetVerifyPasswordDetail(this.AuthResult);
-                    Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                    Status = (uint)ItemBase.StatusKind.Finished;
                     boolcontinue = true; //Execute()を抜ける
                 }
                 else
@@ -277,7 +279,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 // A cancel that arrives before the request is submitted ends the step as a user
                 // break without calling the service, so nothing needs terminating.
-                if (Status != (uint)ExtLEATargetResultCode.RESULT_CODE_CANCEL)
+                if (Status != (uint)ItemBase.StatusKind.Terminate)
                 {
                     var boolresult = false;
                     string strtype = LEA_EXECUTETYPE_DATA;
@@ -339,25 +341,25 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             m_polling = true;
                             ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_INPROGRESS;
-                            Status = (uint)ExtLEATargetResultCode.RESULT_CODE_INPROGRESS;
+                            Status = (uint)ItemBase.StatusKind.Suspend;
                         }
                         else
                         {
                             ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_OTHER;
-                            Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                            Status = (uint)ItemBase.StatusKind.Finished;
                         }
                     }
                     else
                     {
                         ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_EXPORTLEA_TARGET_APPLICATIONNONE;
-                        Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                        Status = (uint)ItemBase.StatusKind.Finished;
                     }
                     boolcontinue = true;
                 }
                 else
                 {
                     ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_USR_BREAK;
-                    Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                    Status = (uint)ItemBase.StatusKind.Finished;
                     boolcontinue = true;
                 }
             }
@@ -373,7 +375,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 }
                 else
                 {
-                    this.Status = (uint)ExtLEATargetResultCode.RESULT_CODE_NOT_INIT;
+                    this.Status = (uint)ItemBase.StatusKind.Wait;
                     boolcontinue = true;
                 }
             }
@@ -388,7 +390,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 }
                 else
                 {
-                    this.Status = (uint)ExtLEATargetResultCode.RESULT_CODE_NOT_INIT;
+                    this.Status = (uint)ItemBase.StatusKind.Wait;
                     boolcontinue = true;
                 }
             }
@@ -408,7 +410,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 // A cancel that arrives during polling still terminates the submitted request on
                 // the server, with the first argument true, before reporting a user break.
-                if (Status != (uint)ExtLEATargetResultCode.RESULT_CODE_CANCEL)
+                if (Status != (uint)ItemBase.StatusKind.Terminate)
                 {
 
                     SmsCredential smsCredentialObj = null;
@@ -430,7 +432,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (String.Compare(stateobj.Message, STATE_ONHOLD, true) == 0 //PRQA S 3200, 1862
                         || String.Compare(stateobj.Message, STATE_PROCESSING, true) == 0)
                     {
-                        Status = (uint)ExtLEATargetResultCode.RESULT_CODE_INPROGRESS;
+                        Status = (uint)ItemBase.StatusKind.Suspend;
                         boolcontinue = true;
                     }
                     else
@@ -450,7 +452,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // caller stops calling Execute; the outcome is carried by
                             // ExecTarget.Result, which was set to OK above and may be lowered to
                             // OTHER by getExportResult.
-                            Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                            Status = (uint)ItemBase.StatusKind.Finished;
                             boolcontinue = true;
                             if (LeaProxy != null)
                             {
@@ -475,7 +477,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                                 ExecTarget.Result = soapFaultError(SoapSubCodePrefix, SoapSubCode, SoapErrorMessage);
 
-                                Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                                Status = (uint)ItemBase.StatusKind.Finished;
                                 boolcontinue = true;
                             }
                             else
@@ -491,7 +493,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                                 ExecTarget.Result = soapFaultError(SoapSubCodePrefix, SoapSubCode, SoapErrorMessage);
 
-                                Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                                Status = (uint)ItemBase.StatusKind.Finished;
                                 boolcontinue = true;
                             }
                 }
@@ -503,7 +505,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_USR_BREAK;
 
-                    Status = (uint)ExtLEATargetResultCode.RESULT_CODE_ERROR;
+                    Status = (uint)ItemBase.StatusKind.Finished;
                     boolcontinue = true;
                 }
             }

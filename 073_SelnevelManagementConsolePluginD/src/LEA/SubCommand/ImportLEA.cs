@@ -62,7 +62,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
     {
       try
       {
-        SrvcTrace.TraceStart( typeof( ImportLEA ), CommonDefinition.InfoXMLFilePath.GetInfoXmlFilePath( CommonDefinition.InfoXMLFilePath.InfoXmlFileType.Common ) );
+        SrvcTrace.TraceStart( typeof( ImportLEA ), CommonDefinition.InfoXMLFilePath.GetInfoXmlFilePath( CommonDefinition.InfoXMLFilePath.InfoXmlFileType.Wp ) );
         
         SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS , SrvcTrace.TraceInString() + "[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
 
@@ -157,7 +157,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
 				// Every fault path closes the proxy and marks the sub-command Failed, so it is not
 				// polled again.
-				Status = (uint)CommonDefinition.SubCommandStatus.Failed;
+				Status = (uint)ItemBase.StatusKind.Finished;
       }
       catch( System.ServiceModel.FaultException i_e )
       {
@@ -176,7 +176,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
           LeaProxy = null;
         }
 
-        Status = (uint)CommonDefinition.SubCommandStatus.Failed;
+        Status = (uint)ItemBase.StatusKind.Finished;
       }
       catch( Exception i_e )
       {
@@ -191,7 +191,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
           LeaProxy = null;
         }
 
-				Status = (uint)CommonDefinition.SubCommandStatus.Failed;
+				Status = (uint)ItemBase.StatusKind.Finished;
       }
       finally
       {
@@ -301,7 +301,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         if( Token == null )
         {
           ExecTarget.Result = GetVerifyPasswordDetail( AuthResult );
-          Status            = ( uint )CommonDefinition.SubCommandStatus.Failed;
+          Status            = ( uint )ItemBase.StatusKind.Finished;
           flag              = true;
         }
         else
@@ -348,7 +348,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
           // LeaInfoNotFound.
           if( File.Exists( m_RequestPath ) )
           {
-            if (Status != (uint)CommonDefinition.SubCommandStatus.Stopping)
+            if (Status != (uint)ItemBase.StatusKind.Terminate)
             {
               bool sendFlag = false;
 
@@ -357,7 +357,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
               {
                 // Overwrite is the default for distribution types other than Flow and Auto.
                 string execType = LEA_IMPORT_EXECUTETYPE_OVERWRITE;
-                if(m_distType == CommonDefinition.DistributeType.Flow ) //フロー配信
+                if(m_distType == CommonDefinition.DistributeType.ImportAfterDelete ) //フロー配信
                 {
                   if (m_checkVersion)
                   {
@@ -368,7 +368,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     execType = LEA_IMPORT_EXECUTETYPE_CLEANIMPORT_FORCE;
                   }
                 }
-                else if (m_distType == CommonDefinition.DistributeType.Auto)//自動配信
+                else if (m_distType == CommonDefinition.DistributeType.OverWrite)//自動配信
                 {
                   if (m_checkVersion)
                   {
@@ -406,33 +406,33 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
               {
                 m_polling         = true;
                 ExecTarget.Result = CommonDefinition.ApplicationResultType.Executing;
-                Status              = ( uint )CommonDefinition.SubCommandStatus.Executing;
+                Status              = ( uint )ItemBase.StatusKind.Suspend;
               }
               else
               {
                 ExecTarget.Result = CommonDefinition.ApplicationResultType.InstallFailure;
-                Status = ( uint )CommonDefinition.SubCommandStatus.Failed;
+                Status = ( uint )ItemBase.StatusKind.Finished;
               }
               flag = true;
             }
             else
             {
               ExecTarget.Result = CommonDefinition.ApplicationResultType.Suspend;
-              Status = ( uint )CommonDefinition.SubCommandStatus.Failed;
+              Status = ( uint )ItemBase.StatusKind.Finished;
               flag = true;
             }
           }
           else
           {
             ExecTarget.Result = CommonDefinition.ApplicationResultType.LeaInfoNotFound;
-            Status = ( uint )CommonDefinition.SubCommandStatus.Failed;
+            Status = ( uint )ItemBase.StatusKind.Finished;
             flag = true;
           }
         }
         else
         {
           SrvcTrace.WriteLine( SrvcTrace.TraceLevel.SYSTEM , "LEA has already been deleted.[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
-          Status = ( uint )CommonDefinition.SubCommandStatus.Failed;
+          Status = ( uint )ItemBase.StatusKind.Finished;
           flag = true;
         }
 
@@ -449,7 +449,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         }
         else
         {
-          Status = ( uint )CommonDefinition.SubCommandStatus.NotYetExecuted;
+          Status = ( uint )ItemBase.StatusKind.Wait;
           flag = true;
         }
       }
@@ -464,7 +464,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         }
         else
         {
-          Status = ( uint )CommonDefinition.SubCommandStatus.NotYetExecuted;
+          Status = ( uint )ItemBase.StatusKind.Wait;
           flag = true;
         }
 
@@ -492,7 +492,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
       bool flag = false;
       try
       {
-        if (Status != (uint)CommonDefinition.SubCommandStatus.Stopping)
+        if (Status != (uint)ItemBase.StatusKind.Terminate)
         {
           {
             Proxy.SmsCredential smsCredential = null;
@@ -515,7 +515,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             if ((string.Compare(getState.Message, STATE_ONHOLD, true) == 0) ||
                 (string.Compare(getState.Message, STATE_PROCESSING, true) == 0))
             {
-              Status = (uint)CommonDefinition.SubCommandStatus.Executing;
+              Status = (uint)ItemBase.StatusKind.Suspend;
               flag = true;
             }
             
@@ -529,7 +529,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 ExecuteTermination(false, m_requestID);
               }
-              Status = (uint)CommonDefinition.SubCommandStatus.Failed;
+              Status = (uint)ItemBase.StatusKind.Finished;
               flag = true;
             }
             // 失敗した場合
@@ -547,7 +547,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 ExecTarget.Result = soapFaultError(SubcodePrefix, Subcode);
               }
 
-              Status = (uint)CommonDefinition.SubCommandStatus.Failed;
+              Status = (uint)ItemBase.StatusKind.Finished;
               flag = true;
             }
             
@@ -566,7 +566,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 ExecTarget.Result = soapFaultError(SubcodePrefix, Subcode);
               }
 
-              Status = (uint)CommonDefinition.SubCommandStatus.Failed;
+              Status = (uint)ItemBase.StatusKind.Finished;
               flag = true;
             }
           }
@@ -577,7 +577,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
           // Suspend.
           ExecuteTermination(true, m_requestID);
           ExecTarget.Result = CommonDefinition.ApplicationResultType.Suspend;
-          Status = (uint)CommonDefinition.SubCommandStatus.Failed;
+          Status = (uint)ItemBase.StatusKind.Finished;
           flag = true;
 
         }
