@@ -66,7 +66,7 @@ namespace Selnevel.ManagementConsole.Plugin.Common.MailUtil
             {
                 throw new ArgumentNullException("i_mailConfig");
             }
-            if (i_mailConfig.MailTo == null || i_mailConfig.MailTo.Count == 0)
+            if (i_mailConfig.ToAddressList == null || i_mailConfig.ToAddressList.Count == 0)
             {
                 // No recipient: there is nobody to send the mail to.
                 return;
@@ -94,8 +94,8 @@ namespace Selnevel.ManagementConsole.Plugin.Common.MailUtil
 
             using (MailMessage message = new MailMessage())
             {
-                message.From = new MailAddress(string.IsNullOrEmpty(i_mailConfig.MailFrom) ? i_mailConfig.MailTo[0] : i_mailConfig.MailFrom);
-                foreach (string to in i_mailConfig.MailTo)
+                message.From = new MailAddress(string.IsNullOrEmpty(i_mailConfig.FromAddress) ? i_mailConfig.ToAddressList[0] : i_mailConfig.FromAddress);
+                foreach (string to in i_mailConfig.ToAddressList)
                 {
                     message.To.Add(to);
                 }
