@@ -26,49 +26,6 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
     /// <summary>Application list control class.</summary>
     public partial class DamApplicationListCtrl : System.Web.UI.UserControl
     {
-        #region Variable declaration
-
-        /// <summary>Whether Add button is pressed</summary>
-        private bool isAddButtonEvent = false;
-        /// <summary>Define the maximum number of files that can be imported</summary>
-        private int m_maxCount;
-        /// <summary>The session Key define</summary>
-        private string m_sessionkey;
-        #endregion Variable declaration
-
-        #region Property declaration
-
-        /// <summary>Gets or sets Whether the button is displayed</summary>
-        /// <value>The display button.</value>
-        public Constants_ApplicationListCtrl.DisplayButtonType DisplayButton { get; set; }
-
-        /// <summary>Gets or sets the selected application type</summary>
-        /// <value>The type of the select application.</value>
-        public AppType SelectApplicationType { get; set; }
-
-        /// <summary>Gets or sets the type of the application list.</summary>
-        /// <value>The type of the application list.</value>
-        public AppListType AppListType { get; set; }
-
-        /// <summary>Gets or sets the device id list.</summary>
-        /// <value>The device id list.</value>
-        public List<long> DeviceIdList { get; set; }
-
-        /// <summary>Gets or sets the encryption id table.</summary>
-        /// <value>The encryption id table.</value>
-        private Hashtable EncryptionIdTable { get; set; }
-
-        /// <summary>Gets or sets the XML application id table.
-        /// This is Hashtable. 
-        /// Key Application id
-        /// Value Application ArchiveName </summary>
-        /// <value>The XML application id table.</value>
-        private Hashtable XmlApplicationIdTable { get; set; }
-
-        /// <summary>Get the selected application information list.</summary>
-        /// <value>The selected application list.</value>
-        public List<Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application> SelectedApplicationList { get; set; }
-        #endregion Property declaration
 
         #region event
 
