@@ -15,6 +15,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.D
         /// </summary>
         WLS = 0x1,
         Eagle = 0x2,
-        LEA = 0x4
+        LEA = 0x4,
+        /// <summary>
+        /// All device types
+        /// </summary>
+        All = WLS | Eagle | LEA
     }
 }

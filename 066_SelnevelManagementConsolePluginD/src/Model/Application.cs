@@ -93,11 +93,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			// RelationalLicense starts as null, not an empty list, so callers must create the list
 			// or check for null before they add to it.
 			m_RelationalLicense = null;
-			m_IsPackage = IsPackage.IsNotPack;
+			m_IsPackage = IsPackage.Unit;
 			m_ApplicationUrl = null;
-			// The task result starts as success, so an entry that no task has touched will read as
+			// The task result starts as Succeeded, so an entry that no task has touched will read as
 			// successful.
-			m_TaskResult = TaskDetailResult.success;
+			m_TaskResult = TaskDetailResult.Succeeded;
 			m_EncryptionID = 0;
 			// The EULA list starts empty, unlike RelationalLicense, which starts as null.
 			m_EulaDataList = new List<EulaData>();

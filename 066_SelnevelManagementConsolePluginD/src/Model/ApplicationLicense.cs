@@ -51,8 +51,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			m_ExpiresAfter = null;
 			// The counter information starts as null, so readers must check for it.
 			m_CounterInfo = null;
-			// The encryption type starts as Independent.
-			m_EncryptType = LicenseEncryptType.Independent;
+			// The encryption type starts as None.
+			m_EncryptType = LicenseEncryptType.None;
 			// MinValue means no contract end date has been set.
 			m_ContractEndDate = DateTime.MinValue;
 			m_LicenseType = null;

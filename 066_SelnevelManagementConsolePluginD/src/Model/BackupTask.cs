@@ -46,9 +46,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			// without a null check.
 			m_DeviceList = new List<TargetDevice>();
 			m_GroupList = new List<TargetGroup>();
-			// A new task targets devices by default; set TargetType to the group value when
+			// A new task has no backup data type chosen (None); set TargetType to the data types when
 			// GroupList is the one filled in.
-			m_TargetType = BackupType.Device;
+			m_TargetType = BackupType.None;
 			m_TargetAllApplication = false;
 			m_AppUniqueIDList = new List<long>();
 			// Version checking is on unless a caller turns it off.

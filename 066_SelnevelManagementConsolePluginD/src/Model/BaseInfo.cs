@@ -98,7 +98,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         /// <param name="i_Nullable">Whether the value may be null</param>
         /// <exception cref="SrvcNullReferenceException">Content is null</exception>
         /// <exception cref="SrvcValidateException">The type of value is different</exception>
-        protected virtual void ValidateValueType(string i_ItemName, object i_Value, Type i_Type, bool i_Nullable)
+        protected virtual void ValidateValueType(string i_ItemName, object i_Value, System.Type i_Type, bool i_Nullable)
         {
             // With null allowed, a null value passes and its type is not checked at all.
             if (i_Value == null)
@@ -122,7 +122,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "unknwon type of value in {0}({1}).", i_ItemName, i_Value.GetType());
                     // The type mismatch is reported with the KeyIsUsed reason, so callers cannot
                     // tell it apart from a key clash by reason alone.
-                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateType, "unknwon type of value.", null, Reasons.KeyIsUsed);
+                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateType, "unknwon type of value.", null, Reasons.InvalidValueType);
                 }
             }
         }
@@ -139,7 +139,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "Zero cannot be set to the key. ({0}).", i_Value);
-                throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateKeyZero, "Zero cannot be set to the key. ", null, Reasons.SetZeroInKey);
+                throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateKeyZero, "Zero cannot be set to the key. ", null, Reasons.InvalidKeyType);
             }
         }
 
@@ -153,7 +153,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         /// <param name="i_ValueNullable">Whether the content of the array list items may be null</param>
         /// <exception cref="SrvcNullReferenceException">Content is null</exception>
         /// <exception cref="SrvcValidateException">The type of value is different</exception>
-        protected virtual void ValidateArrayList( string i_ItemName, IList i_List, Type i_Type, bool i_ListNullable, bool i_ValueNullable )
+        protected virtual void ValidateArrayList( string i_ItemName, IList i_List, System.Type i_Type, bool i_ListNullable, bool i_ValueNullable )
         {
             // Items are not null, the capacity is 0 or more
             if ( i_List != null )
@@ -178,7 +178,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     {
                         SrvcTrace.WriteLine( SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString() );
                         SrvcTrace.WriteLine( SrvcTrace.TraceLevel.ERROR, "unknwon type of value in {0}.{1}({2}).", i_ItemName, val.ToString(), val.GetType() );
-                        throw new SrvcValidateException( ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateArrayList, "unknwon type of value.", null, Reasons.KeyIsUsed );
+                        throw new SrvcValidateException( ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateArrayList, "unknwon type of value.", null, Reasons.InvalidValueType );
                     }
                 }
             }
@@ -217,7 +217,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     // bound is compared as given and never fails.
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "invalid value in{0}. under size minimum.", i_ItemName);
-                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateByteArray, "value under size minimum.", null, Reasons.TooSmall);
+                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateByteArray, "value under size minimum.", null, Reasons.UnderMinSize);
                 }
 
                 // Check the maximum value
@@ -225,7 +225,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "invalid value in{0}. Over size limit.", i_ItemName);
-                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateByteArray, "value over size limit.", null, Reasons.TooLarge);
+                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateByteArray, "value over size limit.", null, Reasons.OverMaxSize);
                 }
             }
             // Process in the case of null
@@ -263,7 +263,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     // maximum.
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "invalid value in{0}. under length minimum.", i_ItemName);
-                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateString, "value under length minimum.", null, Reasons.TooSmall);
+                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateString, "value under length minimum.", null, Reasons.UnderMinSize);
                 }
 
                 // Check the maximum value
@@ -271,7 +271,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "invalid value in{0}. Over length limit.", i_ItemName);
-                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateString, "value over length limit.", null, Reasons.TooLarge);
+                    throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateString, "value over length limit.", null, Reasons.OverMaxSize);
                 }
             }
             // Process in the case of null

@@ -29,8 +29,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             // Does not derive from BaseInfo. Tracing runs on every construction.
             SrvcTrace.TraceStart(typeof(ConfigurationImportResult),
                 InfoXMLFilePath.INFOMATION_XML_FILE_NAME);
-            // The result starts as Unknown. ConfigurationData is left null until it is set.
-            m_ImportResult = SettingFileImportResult.Unknown;
+            // The result starts as OtherError (no import done yet). ConfigurationData is left null until it is set.
+            m_ImportResult = SettingFileImportResult.OtherError;
         }
 
         /// <summary>

@@ -69,14 +69,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             // No credential is set and the type is None, so a fresh instance carries no
             // authentication. Readers of AuthSms, AuthNtlm, AuthSdl, AuthCpca and AuthBasic must
             // check for null.
-            m_UseNowAuthType = Definition.WlsAuthType.None;
+            m_UseNowAuthType = Definition.WlsAuthType.Unknown;
             m_AuthSms = null;
             m_AuthNtlm = null;
             m_AuthSdl = null;
             m_AuthCpca = null;
             m_AuthBasic = null;
             // The auth kind starts at NONE, independent of the WLS auth type set above.
-            m_AuthKind = Definition.AuthKind.NONE;
+            m_AuthKind = Definition.AuthKind.Unknown;
         }
 
         /// <summary>

@@ -46,9 +46,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             m_DeviceList = new List<TargetDevice>();
             m_GroupList = new List<TargetGroup>();
             m_TargetType = BackupType.None;
-            // Distribution covers everything by default, unlike the delete task, which starts with
+            // The distribute type starts as None (do nothing), like the delete task, which starts with
             // no applications selected.
-            m_DistributeType = DistributeType.All;
+            m_DistributeType = DistributeType.None;
             // Zero is the default and means no backup has been chosen, since the constructor sets
             // it here and nothing else assigns it.
             m_BackupID = 0;

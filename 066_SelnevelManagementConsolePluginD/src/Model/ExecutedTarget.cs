@@ -62,10 +62,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         public ExecutedTarget()
         {
             SrvcTrace.TraceStart(typeof(ExecutedTarget), Definition.InfoXMLFilePath.INFOMATION_XML_FILE_NAME);
-            // The type starts as Unknown and the result as None. A target that was never processed
+            // The type starts as Unknown and the result as NoExecuted. A target that was never processed
             // can be told apart from one that has a recorded result.
             m_ApplicationType = MEAPApplicationCategoryType.Unknown;
-            m_Result = Definition.ApplicationResultType.None;
+            m_Result = Definition.ApplicationResultType.NoExecuted;
         }
 
         /// <summary>

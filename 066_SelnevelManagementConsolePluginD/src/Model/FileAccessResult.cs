@@ -54,10 +54,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         public FileAccessResult()
         {
             SrvcTrace.TraceStart(typeof(FileAccessResult), Definition.InfoXMLFilePath.INFOMATION_XML_FILE_NAME);
-            // The default state combines four flags describing a normal outcome. A result that no
+            // The default state is Success. A result that no
             // code updates therefore reads as fully successful. The lists and paths stay null
             // until assigned.
-            m_state = Definition.FileAccessState.Singleplug | Definition.FileAccessState.InstalledWithNormal | Definition.FileAccessState.UninstallNormal | Definition.FileAccessState.BackupNormal;
+            m_state = Definition.FileAccessState.Success;
         }
 
         /// <summary>

@@ -37,8 +37,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             // Null, not an empty list. A license that was never given serial numbers reads as null
             // here.
             m_DeviceSerialNoList = null;
-            // Common is the default type until a loader sets a different one.
-            m_Type = LicenseType.Common;
+            // None is the default type until a loader sets a different one.
+            m_Type = LicenseType.None;
             m_ApplicationID = null;
             m_ArchiveName = null;
             // MinValue means the archive date is unknown.

@@ -27,9 +27,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         public PluginVersion()
         {
             SrvcTrace.TraceStart(typeof(PluginVersion), Definition.InfoXMLFilePath.INFOMATION_XML_FILE_NAME);
-            // Version 0 with status Enable is the state before any version has been read.
+            // Version 0 with status Success is the state before any version has been read.
             m_version = 0;
-            m_status = Definition.PluginStatus.Enable;
+            m_status = Definition.PluginStatus.Success;
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         /// <summary>
         /// 汎用API処理結果
         /// </summary>
-        private Definition.SettingDataFileAddResult m_operationResult = Definition.SettingDataFileAddResult.SettingAddNg_IndefinitionError;
+        private Definition.SettingDataFileAddResult m_operationResult = Definition.SettingDataFileAddResult.OtherError;
 
         
         /// <summary>

@@ -77,7 +77,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             m_StartOnInstall = false;
             m_TaskLogDeviceList = new List<TaskLogDevice>();
             m_TargetAllApplication = false;
-            m_TargetType = BackupType.Unknown;
+            m_TargetType = BackupType.None;
             // default(DistributeType) is the enum's zero value, whatever member that is.
             m_DistributeType = default(DistributeType);
             // CheckVersion is the only flag that starts true.

@@ -83,8 +83,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             m_Ipv6Address = null;
             m_Location = null;
             m_MacAddress = null;
-            // The result starts as Unknown until a device outcome is recorded.
-            m_Result = DeviceResultType.Unknown;
+            // The result starts as NoExecuted until a device outcome is recorded.
+            m_Result = DeviceResultType.NoExecuted;
             m_IsRecover = false;
             // The target list starts empty rather than null, so targets can be added directly.
             m_TaskLogTargetList = new List<TaskLogTarget>();

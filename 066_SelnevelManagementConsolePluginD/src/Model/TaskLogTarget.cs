@@ -34,9 +34,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             // Tracing runs on every construction, including construction through derived classes.
             SrvcTrace.TraceStart(typeof(TaskLog),
                 Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.InfoXMLFilePath.INFOMATION_XML_FILE_NAME);
-            // Both the type and the result start as Unknown.
+            // The type starts as Unknown and the result as NoExecuted.
             m_Type = TaskType.Unknown;
-            m_Result = ApplicationResultType.Unknown;
+            m_Result = ApplicationResultType.NoExecuted;
         }
         #endregion
 

@@ -110,8 +110,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         /// </value>
         public BackupListType BackupListType
         {
-            // When no list type has been stored, the result is BackupListType.Backup.
-            get { return m_Filteres.ContainsKey(m_PropID.BackupListType) ? (BackupListType)m_Filteres[m_PropID.BackupListType] : BackupListType.Backup; }
+            // When no list type has been stored, the result is BackupListType.All.
+            get { return m_Filteres.ContainsKey(m_PropID.BackupListType) ? (BackupListType)m_Filteres[m_PropID.BackupListType] : BackupListType.All; }
             set { m_Filteres[m_PropID.BackupListType] = value; }
         }
 
@@ -190,8 +190,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         /// <value type="BackupType">取得データタイプ</value>
         public BackupType GetDataType
         {
-            // When no data type has been stored, the result is BackupType.Full.
-            get { return m_Filteres.ContainsKey(m_PropID.GetDataType) ? (BackupType)m_Filteres[m_PropID.GetDataType] : BackupType.Full; }
+            // When no data type has been stored, the result is all data types (Configuration, Preference and LEA).
+            get { return m_Filteres.ContainsKey(m_PropID.GetDataType) ? (BackupType)m_Filteres[m_PropID.GetDataType] : BackupType.Configuration | BackupType.Preference | BackupType.LEA; }
             set { m_Filteres[m_PropID.GetDataType] = value; }
         }
 

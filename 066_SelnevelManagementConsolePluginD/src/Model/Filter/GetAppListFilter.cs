@@ -66,8 +66,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     return (AppListType)m_Filteres[m_PropID.AppListType];
                 }
-                // When no list type has been stored, the result is Application.
-                return AppListType.Application;
+                // When no list type has been stored, the result is AppList.
+                return AppListType.AppList;
             }
             set
             {
@@ -90,8 +90,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     return (AppType)m_Filteres[m_PropID.AppType];
                 }
-                // When no application type has been stored, the result is Active.
-                return AppType.Active;
+                // When no application type has been stored, the result is AllApplication.
+                return AppType.AllApplication;
             }
             set
             {

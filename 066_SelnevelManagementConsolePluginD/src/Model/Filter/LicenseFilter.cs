@@ -90,7 +90,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 }
                 // Fully qualified because the property AppCategory has the same name as its enum
                 // type.
-                return Common.Definition.AppCategory.All;
+                return Common.Definition.AppCategory.Unknown;
             }
             set
             {
@@ -111,7 +111,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 }
                 // When unset, the result is All_License. REG_IsUsed tells this apart from a stored
                 // All_License.
-                return LicenseUsed.All_License;
+                return LicenseUsed.All;
             }
             set
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Cmcp.AuthSet;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 

@@ -1,0 +1,77 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+using System.ComponentModel;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+
+namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Preference.Data.Erase
+{
+    #region Rootクラス
+    /// <summary>
+    /// 削除要求のRootの構造を取得するためのクラス
+    /// </summary>
+    [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(AnonymousType = true)]
+    public class Root
+    {
+
+        private Property[] propertyField;
+
+        private NodeType[] nodeField;
+
+        private string appIDField;
+
+        /// <summary>
+        /// Propertyを取得・設定します。
+        /// </summary>
+        [XmlElementAttribute("Property")]
+        public Property[] Property
+        {
+            get
+            {
+                return propertyField;
+            }
+            set
+            {
+                propertyField = value;
+            }
+        }
+
+        /// <summary>
+        /// Nodeを取得・設定します。
+        /// </summary>
+        [XmlElementAttribute("Node")]
+        public NodeType[] Node
+        {
+            get
+            {
+                return nodeField;
+            }
+            set
+            {
+                nodeField = value;
+            }
+        }
+
+        /// <summary>
+        /// AppIDを取得・設定します。
+        /// </summary>
+        [XmlAttributeAttribute()]
+        public string AppID
+        {
+            get
+            {
+                return appIDField;
+            }
+            set
+            {
+                appIDField = value;
+            }
+        }
+    }
+    #endregion
+}
