@@ -1,5 +1,3 @@
-using Framework.SystemConfig.Bll;
-using ValrotroDamWebService;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer
 {

@@ -8,7 +8,6 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.M
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS;
 
-using Selnevel.ManagementConsole.Plugin.CertMgmt.TargetLayer.FuncService;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle;
 using System;

@@ -2,7 +2,6 @@ using Srvc = Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Common = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using DataModel = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using DataBLL = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
-using Model = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.CommandQueue.Model;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Framework.SystemLog.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate.SubCommand;
@@ -43,8 +42,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// <param name="i_callback">コールバック関数</param>
         /// <param name="i_reserve">コールバック引数</param>
         public CommandInstallApp(
-            Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.DeviceTargetData i_deviceTarget,
-            Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.CommandBase.ProxyKind i_proxyKind,
+            Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DeviceTargetData i_deviceTarget,
+            Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.CommandBase.ProxyKind i_proxyKind,
             System.AsyncCallback i_callback,
             object i_reserve
             ) : base(i_deviceTarget, i_proxyKind, true, i_callback, i_reserve)

@@ -237,7 +237,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
            
 
                 // 正常処理
-                i_subCommand.Status = ItemBase.StatusKind.Finished;
+                i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
 
             }
             catch (SrvcException)

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Diagnostics;
 using System.Security.Cryptography;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.FunctionService;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess;
@@ -234,7 +233,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                                         ApiCode.CommandUninstallApp.CreateSubCommand, "Proxy is null");
                 }
 
-                WebServiceBase getDslmlxmlBase = getDslmlxmlBase();
+                WebServiceBase getDslmlxmlBase = this.getDslmlxmlBase();
 
                 // Create the UninstallApplication object.
                 int id = 0;

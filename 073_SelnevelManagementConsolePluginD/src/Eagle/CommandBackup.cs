@@ -7,6 +7,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Authenticate.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle.SubCommand;
@@ -272,7 +273,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         result = ApplicationResultType.BackupFailed;
                     }
-                    else if (m_targetBackupType == BackupType.Configuration && ((EagleSupportServices & SupportServicesFlag.ConfigurationExport) != SupportServicesFlag.ConfigurationExport) && m_LEAExist == false)
+                    else if (m_targetBackupType == BackupType.Configuration && ((EagleSupportServices & EagleServiceType.Configuration) != EagleServiceType.Configuration) && m_LEAExist == false)
                     {
                         result = ApplicationResultType.NotSupportedDevice;
                     }
@@ -600,7 +601,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (m_executableState == true)
                     {
                         //Preferenceの取得
-                        if (IsEagle && ((commandData.BackupType & BackupType.Preference) == BackupType.Preference) && ((EagleSupportServices & SupportServicesFlag.PreferenceExport) == SupportServicesFlag.PreferenceExport))
+                        if (IsEagle && ((commandData.BackupType & BackupType.Preference) == BackupType.Preference) && ((EagleSupportServices & EagleServiceType.UserPreferences) == EagleServiceType.UserPreferences))
                         {
                             // The file key is the command's unique key followed by the device ID,
                             // which keeps temp exports of different devices apart.
@@ -611,7 +612,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         //Configurationの取得
                         if ((commandData.BackupType & BackupType.Configuration) == BackupType.Configuration)
                         {
-                            if (IsEagle && (EagleSupportServices & SupportServicesFlag.ConfigurationExport) == SupportServicesFlag.ConfigurationExport)
+                            if (IsEagle && (EagleSupportServices & EagleServiceType.Configuration) == EagleServiceType.Configuration)
                             {
                                 //選択したアプリケーションに対して処理を行う
                                 ExportConfiguration tmpSubCommand = new ExportConfiguration(cnt++, commandData.AllApp, commandData.AppList, commandData.UniqueKey + DeviceID.ToString(), getNewestVersion(ConfigSchemaVersionList), eagleProxy);
@@ -916,7 +917,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     m_targetBackupType = commandData.BackupType;
 
                     //PreferenceのExport可否のチェック
-                    if (m_targetBackupType == BackupType.Preference && ((EagleSupportServices & SupportServicesFlag.PreferenceExport) != SupportServicesFlag.PreferenceExport))
+                    if (m_targetBackupType == BackupType.Preference && ((EagleSupportServices & EagleServiceType.UserPreferences) != EagleServiceType.UserPreferences))
                     {
                         m_executableState = false;
                     }
@@ -957,7 +958,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             if ((m_totalTarget & BackupType.Configuration) == BackupType.Configuration)
             {
                 //範囲フラグがConfigurationのみは一致をみる
-                if ((EagleSupportServices & SupportServicesFlag.ConfigurationExport) == SupportServicesFlag.ConfigurationExport && (m_getFileType & BackupType.Configuration) != BackupType.Configuration)
+                if ((EagleSupportServices & EagleServiceType.Configuration) == EagleServiceType.Configuration && (m_getFileType & BackupType.Configuration) != BackupType.Configuration)
                 {
                     result = false;
                 }
@@ -973,7 +974,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             if ((m_totalTarget & BackupType.Preference) == BackupType.Preference)
             {
                 //Preferenceで指定されているのに範囲フラグがPreferenceで無ければFalse
-                if ((EagleSupportServices & SupportServicesFlag.PreferenceExport) == SupportServicesFlag.PreferenceExport && (m_getFileType & BackupType.Preference) != BackupType.Preference)
+                if ((EagleSupportServices & EagleServiceType.UserPreferences) == EagleServiceType.UserPreferences && (m_getFileType & BackupType.Preference) != BackupType.Preference)
                 {
                     result = false;
                 }

@@ -109,7 +109,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "DeviceAuth is null.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                     // Without DeviceAuth, neither WLSAuthenticate nor EraseLEA can be built, so
                     // this is checked before anything else.
-                    throw new SrvcInvalidParametertException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.Constract, "DeviceAuth is null.");
+                    throw new SrvcInvalidParametertException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Constract, "DeviceAuth is null.");
                 }
 
                 //check executable target
@@ -132,7 +132,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (Exception exp)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString(exp) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());//Normal error of complement system
-                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.Constract, exp.Message, exp);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Constract, exp.Message, exp);
             }
             finally
             {
@@ -181,7 +181,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "tmpSubCommand is null.");
-                                throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.CollectSubCommandResult, "tmpSubCommand is null.");
+                                throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CollectSubCommandResult, "tmpSubCommand is null.");
                             }
 
                             // Erase commands that were not created for this run or report NOTARGET
@@ -255,7 +255,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 tmpResult = m_tempCommandResult;
                             }
-                            else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Settings) && !m_LEAExist)   // In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
+                            else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)) && !m_LEAExist)   // In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
                             {
                                 tmpResult = ApplicationResultType.SUCCESS_NOLEA;//check in the complement system from here which passes the OK processing
                             }
@@ -289,7 +289,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "tmpSubCommand is null.");
-                            throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.CollectSubCommandResult, "tmpSubCommand is null.");
+                            throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CollectSubCommandResult, "tmpSubCommand is null.");
                         }
 
                         if (tmpSubCommand is ErasePreference || tmpSubCommand is EraseConfiguration)    //preferences
@@ -375,7 +375,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             tmpResult = m_tempCommandResult;
                         }
-                        else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Settings) && !m_LEAExist)    //In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
+                        else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)) && !m_LEAExist)    //In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
                         {
                             tmpResult = ApplicationResultType.SUCCESS_NOLEA;//check in the complement system from here which passes the OK processing
                         }
@@ -430,7 +430,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (Exception exp)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString(exp));//Normal error of complement system
-                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.CollectSubCommandResult, exp.Message, exp);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CollectSubCommandResult, exp.Message, exp);
             }
             finally
             {
@@ -496,7 +496,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "SubCommand Data is null[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-                    throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.Execute, "SubCommand Data is null");
+                    throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Execute, "SubCommand Data is null");
                 }
 
                 if (i_subCommand is EraseConfiguration)
@@ -612,7 +612,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "Get SubCommand Error[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                     // Any sub command type not handled above is an error, so a new type has to be
                     // added here as well.
-                    throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.Execute, "Get SubCommand Error");
+                    throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Execute, "Get SubCommand Error");
                 }
             }
             catch (SrvcException)//Error complement system
@@ -622,7 +622,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (Exception exp)
             {   //It catches with Exception without being possible to definition and dealing with it to dealing with excepting above error in all 
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString(exp) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());//Normal error of complement system
-                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.Execute, exp.Message, exp);//Normalize and send it
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Execute, exp.Message, exp);//Normalize and send it
             }
             finally
             {
@@ -679,7 +679,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         //Error if you can't do from the data
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "commandData is null or invalidType.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-                        throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.CreateSubCommand, "commandData is null or invalidType.");
+                        throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CreateSubCommand, "commandData is null or invalidType.");
                     }
 
                     DeleteDeviceCommandData commandData = (DeleteDeviceCommandData)tmpData;
@@ -731,7 +731,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     //Create an order of preferences(Erase Setting of Eagle)
                     //Only when Eagle suffices on the environment
-                    if (commandData.TargetType.HasFlag((BackupType.Configuration | BackupType.Preference)) && IsEagle && EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Stock))
+                    if (commandData.TargetType.HasFlag((BackupType.Configuration | BackupType.Preference)) && IsEagle && EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)))
                     {
                         //All application is the target, I go around in a loop by a specific application
                         if (commandData.AllApp)
@@ -756,7 +756,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         //Create an order which takes out eagle(Place CUF of device and API)
                         //Only when Eagle suffices on the environment
-                        if (IsEagle && EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Settings))
+                        if (IsEagle && EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)))
                         {
                             //All application is the target, I go around in a loop by a specific application
                             if (commandData.AllApp)
@@ -823,7 +823,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (Exception exp)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString(exp) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());//Normal error of complement system
-                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.CreateSubCommand, exp.Message, exp);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CreateSubCommand, exp.Message, exp);
             }
             finally
             {
@@ -850,7 +850,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         //Error if you can't do from the data
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "commandData is null or invalidType.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-                        throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (int)ApiCode.CommandDeleteSetting.checkExecutableTarget, "commandData is null or invalidType.");
+                        throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.checkExecutableTarget, "commandData is null or invalidType.");
                     }
 
                     DeleteDeviceCommandData commandData = (DeleteDeviceCommandData)tmpData;
@@ -858,7 +858,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // SUCCESS_NOLEA rule in CollectSubCommandResult.
                     m_targetBackupType = commandData.TargetType;
                     //Get a setting in the case of specified and DVA is in the case of no-others and no-substitution file end
-                    if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference) && !EagleSupportServices.HasFlag(EagleSupportServices_Type.Delete_Stock))
+                    if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference) && !EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)))
                     {
                         m_tempCommandResult = ApplicationResultType.NOTSUPPORTED_BACKUPTYPE;
                     }

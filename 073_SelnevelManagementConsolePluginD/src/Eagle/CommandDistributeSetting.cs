@@ -18,7 +18,6 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Eagle_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.LEA_WRL;
-using Framework.SystemConfig.Bll;
 using TaskLog = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog;
 using Application = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application;
 
@@ -189,7 +188,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                           if (this.m_executableState == false) {
                               tmpApplicationResultType = ApplicationResultType.NotExecuteTaskByTargetUnprocessed;
                               isResult = true;
-                          } else if ((this.m_targetBackupType == BackupType.Configuration) && (this.EagleSupportServices & EagleSupportServicesType.CONFIGURATION) != EagleSupportServicesType.CONFIGURATION && !this.m_LEAExist) {
+                          } else if ((this.m_targetBackupType == BackupType.Configuration) && (this.EagleSupportServices & EagleServiceType.Configuration) != EagleServiceType.Configuration && !this.m_LEAExist) {
                              tmpApplicationResultType = ApplicationResultType.NotExecuteTaskByDeviceNotSupportLEA;
                              isResult = true;
                           }
@@ -483,7 +482,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             string uniqueTempPath = Path.Combine(Tool.GetTempFilePath(), i_commandData.UniqueKey);
                             // Preferenceデータの適用
                             if ((i_commandData.DistributeBackupType & BackupType.Preference) == BackupType.Preference
-                                && IsEagle && (EagleSupportServices & EagleSupportServicesType.PREFERENCE) == EagleSupportServicesType.PREFERENCE) {
+                                && IsEagle && (EagleSupportServices & EagleServiceType.UserPreferences) == EagleServiceType.UserPreferences) {
                                 SubCommandBase tmpSubCommand  = null;
 
                                 bool tmpChkEntry = false;
@@ -519,7 +518,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                             if ((i_commandData.DistributeBackupType & BackupType.Configuration) == BackupType.Configuration) {
                                 if (this.IsEagle
-                                    && (EagleSupportServices & EagleSupportServicesType.CONFIGURATION) == EagleSupportServicesType.CONFIGURATION) {
+                                    && (EagleSupportServices & EagleServiceType.Configuration) == EagleServiceType.Configuration) {
                                     SubCommandBase tmpConfigSubCommand  = null;
 
                                     bool tmpChkEntry = false;
@@ -630,7 +629,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // kept. Any preference-only entry on a device lacking the preference service
                     // marks the whole target as not executable.
                     this.m_targetBackupType = tmpCommandData.DistributeBackupType;
-                    if (this.m_targetBackupType == BackupType.Preference && (EagleSupportServices & EagleSupportServicesType.PREFERENCE) != EagleSupportServicesType.PREFERENCE ) {
+                    if (this.m_targetBackupType == BackupType.Preference && (EagleSupportServices & EagleServiceType.UserPreferences) != EagleServiceType.UserPreferences ) {
                         m_executableState = false;
                     }
                 }

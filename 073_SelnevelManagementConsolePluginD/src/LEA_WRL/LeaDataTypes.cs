@@ -101,7 +101,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
     }
     
     /// <summary>
-    /// Application whose setting data an export asks for, with its data layout (RDL) and the
+    /// Application whose setting data an export asks for, with its data layout (RDL, RDLSize bytes) and the
     /// passphrase of the signature.
     /// </summary>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -116,7 +116,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
         [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=1)]
         public byte[] RDL { get; set; }
         
-        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=2)]
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
+        public long RDLSize { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, Order=3)]
         public string SignaturePassphrase { get; set; }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using System.ServiceModel;
-using Selnevel.ManagementConsole.Plugin.Common.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Eagle_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
@@ -95,7 +94,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // The proxy is dropped after any fault so that later steps cannot reuse a session
                 // that may be broken. Status tells the caller about this.
                 this.Proxy = null;
-                Status = (uint)ReturnStatus.WebServiceSessionError;
+                Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (FaultException fex)
             {
@@ -105,14 +104,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 DividesSubcode(fex.Code.SubCode.Name, ref subCodePrefix, ref subCode);
                 soapFaultError(subCodePrefix, subCode);
                 this.Proxy = null;
-                Status = (uint)ReturnStatus.WebServiceSessionError;
+                Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (Exception ex)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERR, SrvcTrace.ErrorString(ex) + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
                 stepError(ex);
                 this.Proxy = null;
-                Status = (uint)ReturnStatus.WebServiceSessionError;
+                Status = (uint)ItemBase.StatusKind.Finished;
             }
             finally
             {

@@ -19,9 +19,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// </summary>
         ///<param name="i_order">実行順序</param>
         ///<param name="i_proxy">WS通信クラス</param>
-        public VerifyWLSAccount_Eagle(int i_order, EagleWebService i_proxy) : base(i_order, i_proxy)
+        public VerifyWLSAccount_Eagle(int i_order, EagleWebService i_proxy) : base(i_order, null, i_proxy, null)
         {
-            SrvcTrace.TraceStart(typeof(VerifyWLSAccount_Eagle), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
+            SrvcTrace.TraceStart(typeof(VerifyWLSAccount_Eagle), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.AUDIT));
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRC, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
 
             // プロパティを生成
@@ -83,7 +83,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     this.ExecTarget.Result = ApplicationResultType.DM_FAILURE_CONNECT_DTS;
                 }
                 Proxy = null;
-                this.Status = (uint)ItemBase.StatusKind.Finished;
+                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
             }
             catch (System.Net.WebException webEx)      //定義外エラー
             {
@@ -94,12 +94,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     stepError(webEx);
                     Proxy = null;
-                    this.Status = (uint)ItemBase.StatusKind.Finished;
+                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
                 }
                 else
                 {
                     // リダイレクト指定のためエラーとしない
-                    this.Status = (uint)ItemBase.StatusKind.Executing;
+                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_SUB_PROC;
                 }
             }
             catch (ProtocolException procex)           //定義外エラー
@@ -111,12 +111,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     stepError(procex);
                     Proxy = null;
-                    this.Status = (uint)ItemBase.StatusKind.Finished;
+                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
                 }
                 else
                 {
                     // リダイレクト指定のためエラーとしない
-                    this.Status = (uint)ItemBase.StatusKind.Executing;
+                    this.Status = (uint)CommandStatus.TP_CMD_STATUS_SUB_PROC;
                 }
             }
             catch (SoapException ex)
@@ -132,7 +132,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //定義外エラー
                 Proxy = null;
-                this.Status = (uint)ItemBase.StatusKind.Finished;
+                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
             }
             catch (FaultException ex)
             {
@@ -145,7 +145,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //定義外エラー
                 Proxy = null;
-                this.Status = (uint)ItemBase.StatusKind.Finished;
+                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
             }
             catch (Exception ex)                //機器への接続エラー
             {
@@ -155,7 +155,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //定義外エラー
                 Proxy = null;
-                this.Status = (uint)ItemBase.StatusKind.Finished;
+                this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
             }
             finally
             {

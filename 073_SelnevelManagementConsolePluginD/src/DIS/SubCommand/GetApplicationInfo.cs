@@ -43,7 +43,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         public GetApplicationInfo(int i_order,
                                   string i_ipAddress,
                                   WebServiceBase i_webSrv)
-            : base(i_order, (DeviceCommandDataBase)null, 0L)
+            : base(i_order, (WorkerProcess.Stub.DIS_WRL.DSLWebService)null, 0L)
         {
             try
             {

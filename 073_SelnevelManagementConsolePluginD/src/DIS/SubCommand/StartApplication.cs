@@ -48,7 +48,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 mPassword = i_password;
                 //対象ジョブの初期化
-                ExecTarget = InitResult(TaskType.StartApp, i_appUniqueID, string.Empty);
+                ExecTarget = InitResult(TaskType.StartApp, i_appUniqueID, string.Empty, 0, false, false);
                 return;
             }
             catch (SrvcException)
@@ -62,7 +62,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 throw new SrvcGeneralException(
                     ModuleErrId.DeviceTarget,
-                    ApiCode.Constract,
+                    ApiCode.StartApplication.Constract,
                     e.Message, e);
             }
             finally
@@ -99,7 +99,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         throw new SrvcNoAuthDataException(
                             ModuleErrId.DeviceTarget,
-                            ApiCode.Execute,
+                            ApiCode.StartApplication.Execute,
                             "Password is Null.");
                     }
 
@@ -111,7 +111,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         throw new SrvcEmptyDataException(
                             ModuleErrId.DeviceTarget,
-                            ApiCode.Execute,
+                            ApiCode.StartApplication.Execute,
                             "proxy Error.");
                     }
 
@@ -289,7 +289,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 throw new SrvcGeneralException(
                     ModuleErrId.DeviceTarget,
-                    ApiCode.statusMatching,
+                    ApiCode.StartApplication.statusMatching,
                     e.Message, e);
             }
             finally

@@ -14,6 +14,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Excep
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Selnevel.ManagementConsole.Framework.SystemLog.Bll;
 using Selnevel.ManagementConsole.Framework.SystemLog.Model;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand
 {

@@ -11,6 +11,7 @@ using ConfExportReq = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagem
 using PrefData = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Preference.Data;
 using ConfData = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Configuration.Data;
 using System.IO;
+using Definition = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle.SubCommand {
     /// <summary>
@@ -158,7 +159,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // conversion failed.
                 if (!string.IsNullOrEmpty(xmlFilePath)) {
                     // 作成した一時ファイルを削除
-                    new Utility().TmpRemove(Path.GetDirectoryName(xmlFilePath));
+                    new FileAccess.Utility().TmpRemove(Path.GetDirectoryName(xmlFilePath));
                 }
             }
             return retBytes;
@@ -254,7 +255,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // case.
                 if (!string.IsNullOrEmpty(xmlFile)) {
                     // 作成した一時ファイルを削除
-                    new Utility().TmpRemove(Path.GetDirectoryName(xmlFile));
+                    new FileAccess.Utility().TmpRemove(Path.GetDirectoryName(xmlFile));
                 }
             }
             return retBytes;

@@ -13,7 +13,6 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.M
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Eagle_WRL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.ApiCode;
-using Selnevel.ManagementConsole.Plugin.Resource;
 using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 using Application = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application;
 

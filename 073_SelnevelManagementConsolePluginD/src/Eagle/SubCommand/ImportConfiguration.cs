@@ -3,10 +3,7 @@ using System.IO;
 using System.ServiceModel;
 using System.Web.Services.Protocols;
 
-using Selnevel.ManagementConsole.Plugin.Common.Model;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.Common.Srvc.Util;
-using Selnevel.ManagementConsole.Plugin.Common.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Eagle_WRL;
@@ -247,9 +244,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 if (File.Exists(m_RequestPath))
                 {
-                    // A suspend seen before sending means nothing reaches the device. The result
+                    // A cancel seen before sending means nothing reaches the device. The result
                     // is recorded as unexecuted.
-                    if (ApplicationStatusType.Suspend != (ApplicationStatusType)Status)
+                    if ((uint)ItemBase.StatusKind.Terminate != Status)
                     {
                         bool flg = false;
                         //Read file
@@ -358,7 +355,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             bool complete = false;
             try
             {
-                if (ApplicationStatusType.Suspend != (ApplicationStatusType)Status)
+                if ((uint)ItemBase.StatusKind.Terminate != Status)
                 {
                     State state = null;
 

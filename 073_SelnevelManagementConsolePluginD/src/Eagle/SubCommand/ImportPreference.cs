@@ -150,7 +150,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // The fault subcode name is split into a prefix and a code. Only the prefix
                 // decides the mapped result in soapFaultError.
-                this.DividesSubcode(ex.SubCode.Code.Name, out sp, out s);
+                this.DividesSubcode(ex.SubCode.Code.Name, ref sp, ref s);
 
                 TraceSoapFaultMessage(this.GetType().Name, sp, s, ex.Message);
 
@@ -176,7 +176,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // WCF faults carry the subcode at Code.SubCode rather than SubCode.Code. If a
                 // fault has no subcode this throws inside the handler and the exception escapes
                 // Execute.
-                this.DividesSubcode(ex.Code.SubCode.Name, out sp, out s);
+                this.DividesSubcode(ex.Code.SubCode.Name, ref sp, ref s);
 
                 TraceSoapFaultMessage(this.GetType().Name, sp, s, ex.Message);
 
@@ -411,7 +411,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         string description = string.Empty;
 
                         // On a reported failure the fault details come from state.Detail.
-                        this.GetSoapErrorInformation(state.Detail, out code, out subcode, out description);
+                        this.GetSoapErrorInformation(state.Detail, ref code, ref subcode, ref description);
 
                         this.TraceSoapFaultMessage(this.GetType().Name, code, subcode, description);
 
@@ -430,7 +430,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         // For an unrecognised state the error information is parsed from the
                         // message text, because Detail is not read on this path.
-                        this.GetSoapErrorInformation(state.Message, out code, out subcode, out description);
+                        this.GetSoapErrorInformation(state.Message, ref code, ref subcode, ref description);
 
                         this.TraceSoapFaultMessage(this.GetType().Name, code, subcode, description);
 
