@@ -67,6 +67,11 @@ namespace Selnevel.ManagementConsole.WebPage.Component.DeviceSelect
             m_deviceToolBar.Add(i_key);
         }
 
+        public void AddDeviceToolBar(DefaultToolBarKey i_key)
+        {
+            m_deviceToolBar.Add((int)i_key);
+        }
+
         public void AddGroupToolBar(int i_key)
         {
             m_groupToolBar.Add(i_key);
