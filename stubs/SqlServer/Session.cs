@@ -62,15 +62,40 @@ namespace SqlServerStandIn
 
         // ================================================================ message loop
 
+        readonly System.Collections.Concurrent.BlockingCollection<(byte Type, byte[] Msg, bool Reset)> queue =
+            new System.Collections.Concurrent.BlockingCollection<(byte, byte[], bool)>();
+        volatile SqliteCommand current;
+        volatile bool cancelled;
+
         public void Run()
         {
+            // a reader thread takes the messages in, so that an attention stops the statement that runs
             var reader = new PacketReader(stream);
-            while (true)
+            var thread = new System.Threading.Thread(() =>
             {
-                byte[] msg = reader.ReadMessage(out byte type);
-                if (msg == null) return;
+                try
+                {
+                    while (true)
+                    {
+                        byte[] m = reader.ReadMessage(out byte t);
+                        if (m == null) break;
+                        if (t == PacketType.Attention)
+                        {
+                            cancelled = true;
+                            try { if (current != null) SQLitePCL.raw.sqlite3_interrupt(db.Handle); } catch { }
+                        }
+                        queue.Add((t, m, reader.ResetConnection));
+                    }
+                }
+                catch (IOException) { }
+                catch (ObjectDisposedException) { }
+                finally { queue.CompleteAdding(); }
+            }) { IsBackground = true };
+            thread.Start();
+            foreach (var (type, msg, reset) in queue.GetConsumingEnumerable())
+            {
                 var w = new TokenWriter();
-                if (reader.ResetConnection && type != PacketType.PreLogin && type != PacketType.Login7)
+                if (reset && type != PacketType.PreLogin && type != PacketType.Login7)
                 {
                     if (inTran) { try { Exec("ROLLBACK"); } catch { } inTran = false; }
                     noCount = false;
@@ -83,7 +108,10 @@ namespace SqlServerStandIn
                     case PacketType.SqlBatch: Batch(msg, w); break;
                     case PacketType.Rpc: Rpc(msg, w); break;
                     case PacketType.TransactionManager: Transaction(msg, w); break;
-                    case PacketType.Attention: w.Done(0xFD, DoneStatus.Attention, 0, 0); break;
+                    case PacketType.Attention:
+                        cancelled = false;
+                        w.Done(0xFD, DoneStatus.Attention, 0, 0);
+                        break;
                     default:
                         w.Error(4014, 20, "The packet type " + type + " is not supported.", 0);
                         w.Done(0xFD, DoneStatus.Error, 0, 0);
@@ -520,8 +548,10 @@ namespace SqlServerStandIn
 
         SqliteCommand Command(List<Tok> toks, Ctx ctx)
         {
+            if (cancelled) throw new TSqlException(3621, "The statement has been terminated.");
             var cmd = db.CreateCommand();
             cmd.CommandText = TSql.Join(toks);
+            current = cmd;
             foreach (var name in toks.Where(x => x.Kind == TokKind.Variable && !x.Text.StartsWith("@@")).Select(x => x.Text).Distinct())
             {
                 var v = Lookup(ctx, name);
@@ -584,7 +614,7 @@ namespace SqlServerStandIn
                     rdr.GetValues(row);
                     rows.Add(row);
                 }
-                var cols = Describe(rdr, t, rows);
+                var cols = Describe(rdr, t, rows, ctx);
                 var w = ctx.W;
                 w.Byte(0x81);
                 w.UShort(cols.Count);
@@ -616,7 +646,7 @@ namespace SqlServerStandIn
         /// an expression has the type SQL Server gives it (COUNT: int, MAX(col): col's type, CAST(x AS t): t,
         /// identity functions: numeric(38,0)), else the type its values need.
         /// </summary>
-        List<(string Name, TypeInfo Type)> Describe(SqliteDataReader rdr, List<Tok> original, List<object[]> rows)
+        List<(string Name, TypeInfo Type)> Describe(SqliteDataReader rdr, List<Tok> original, List<object[]> rows, Ctx ctx)
         {
             var result = new List<(string, TypeInfo)>();
             DataTable st = rdr.GetSchemaTable();
@@ -638,13 +668,15 @@ namespace SqlServerStandIn
                 lock (schema) type = schema.ColumnType(table, column);
                 var item = items != null && i < items.Count ? items[i] : null;
                 if (type == null && item != null) type = ExpressionType(item);
-                if (type == null && table == null && column == null && !string.IsNullOrEmpty(st.Rows[i]["DataTypeName"] as string))
-                {
-                    // a column of a table made outside the schema script keeps its declared type
-                }
-                if (type == null) type = ValueType(rows, i);
                 if (item != null && table == null && !HasAlias(item) && !(item.Count == 1 && item[0].IsName)) name = "";
-                var ti = TypeInfo.FromSql(type);
+                if (column != null && name.StartsWith(column + ":", StringComparison.Ordinal)) name = column;   // SQLite's "col:1" for a repeated name
+                TypeInfo ti;
+                if (type == null && item != null && item.Count == 1 && item[0].Kind == TokKind.Variable && ctx.Vars.TryGetValue(item[0].Text, out var var))
+                {
+                    ti = var.Type;
+                    if (!ti.IsPlp && ti.MaxLen == 0 && (ti.IsString || ti.IsBinary)) ti = new TypeInfo { Type = ti.Type, MaxLen = 8000, Collation = ti.Collation };
+                }
+                else ti = TypeInfo.FromSql(type ?? ValueType(rows, i));
                 result.Add((name, ti));
             }
             return result;
