@@ -550,8 +550,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //例外言語でサブコマンドがTerminateした場合の挙動としては……
                     //　リクエスト投げた人にサブ処理は正常に動いていてほしいと言うのは原則的に無理です。
                     //　サブコマンドの正常／異常の状況を正しく知りたければ、別途取得を行わないと意味がない。
-                    //  つまり、この時点で表面上の取得状態は【Exception】にするのが適切と思います。
-                    subCommand.ExecTarget.Result = ApplicationResultType.Exception;
+                    //  つまり、この時点で表面上の取得状態は【Others】にするのが適切と思います。
+                    subCommand.ExecTarget.Result = ApplicationResultType.Others;
                 }
 
                 // SrvcThreadコールバック関数でEndCommandを呼ぶ
@@ -864,7 +864,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 }
                 else
                 {
-                    // A failed MAC check marks every subcommand ConnectionFailure and Finish
+                    // A failed MAC check marks every subcommand Network and Finish
                     // without running any of them.
                     AllSubCommandFinish_ConnectFailure();
                     Status = (uint)ItemBase.StatusKind.Finished;
@@ -1157,7 +1157,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "sc is null.");
                         throw new SrvcBadValueException(ModuleErrId.DeviceTarget, ApiCode.CommandBase.AllSubCommandFinish_ConnectFailure, "sc is null.");
                     }
-                    sc.ExecTarget.Result = ApplicationResultType.ConnectionFailure;
+                    sc.ExecTarget.Result = ApplicationResultType.Network;
                     sc.Status = (uint)ItemBase.StatusKind.Finished;
                 }
             }
@@ -1280,7 +1280,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (!(tmpSubCommand is GetApplicationInfo)
                         && !(tmpSubCommand is CheckAuthState)
                         && (tmpSubCommand.ExecTarget != null)
-                        && (tmpSubCommand.ExecTarget.Result != ApplicationResultType.NoneExec))
+                        && (tmpSubCommand.ExecTarget.Result != ApplicationResultType.NoExecuted))
                     {
                         // GetApplicationInfo,CheckAuthStateの結果はApplicationResultがApplicationResultType.NoneExecなのでセットしない（後でApplicationResultTypeを見てしまうサブコマンドが有る可能性が有る）
                         // 実行前で忘れてる（サブコマンドが実行中ではない）場合も同様

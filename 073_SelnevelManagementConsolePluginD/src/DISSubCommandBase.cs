@@ -176,7 +176,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 target = new TaskLogApplication();
                 target.Type = i_type;
-                target.Result = ApplicationResultType.Failed;
+                target.Result = ApplicationResultType.Others;
                 if (i_isPackage == false)
                 {
                     if (i_isNative == false)
@@ -197,7 +197,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         else
                         {
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.WARN, "Application has already been deleted.");
-                            target.Result = ApplicationResultType.NotFound;
+                            target.Result = ApplicationResultType.ApplicationNotInstalled;
                         }
                     }
                     else
@@ -219,7 +219,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         else
                         {
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.WARN, "Native Application was none.");
-                            target.Result = ApplicationResultType.NotFound;
+                            target.Result = ApplicationResultType.ApplicationNotInstalled;
                         }
                     }
                 }

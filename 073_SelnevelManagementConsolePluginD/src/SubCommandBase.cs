@@ -62,7 +62,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// <summary>
         /// Handles exceptions
         /// </summary>
-        /// <param name="i_ex">Exception</param>
+        /// <param name="i_ex">Others</param>
         /// <returns>Execution: true, Termination：false</returns>
         public bool stepError(Exception i_ex)
         {
@@ -93,7 +93,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     // ExecTarget must be set before errors are handled; if it is null, the
                     // resulting exception is caught by the outer handler and only traced.
-                    ExecTarget.Result = ApplicationResultType.OTHER_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     ret = false;
                 }
                 else if (i_ex is OutOfMemoryException)
@@ -103,7 +103,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.OTHER_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     ret = false;
                 }
                 else if (i_ex is ArgumentNullException)
@@ -113,7 +113,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.OTHER_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     ret = false;
                 }
                 else if (i_ex is ArgumentException)
@@ -123,7 +123,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.OTHER_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     ret = false;
                 }
                 else if (i_ex is UriFormatException)
@@ -133,7 +133,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.OTHER_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     ret = false;
                 }
                 else if (i_ex is SrvcFileNotFoundException)
@@ -143,7 +143,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.FILE_ACCESS_ERROR;
+                    ExecTarget.Result = ApplicationResultType.File;
                     ret = false;
                 }
                 else if (i_ex is SrvcDataBaseException)
@@ -153,7 +153,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.DB_ACCESS_ERROR;
+                    ExecTarget.Result = ApplicationResultType.DB;
                     ret = false;
                 }
                 else if (i_ex is TimeoutException)
@@ -165,7 +165,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     // Exceptions of type System.TimeoutException map to the same result as
                     // WebException timeouts.
-                    ExecTarget.Result = ApplicationResultType.TIME_OUT_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Timeout;
                     ret = false;
                 }
                 else if (i_ex is SrvcBadValueException)
@@ -175,7 +175,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.OTHER_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     ret = false;
                 }
                 else if (i_ex is SrvcEmptyDataException)
@@ -185,7 +185,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.OTHER_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     ret = false;
                 }
                 else if (i_ex is SrvcNoAuthDataException)
@@ -195,7 +195,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.AUTH_INFO_ERROR;
+                    ExecTarget.Result = ApplicationResultType.NoAuthData;
                     ret = false;
                 }
                 else if (i_ex is SrvcException)
@@ -205,7 +205,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.OTHER_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     ret = false;
                 }
                 else
@@ -217,7 +217,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     errMsg = sb.ToString();
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Warning, errMsg);
 
-                    ExecTarget.Result = ApplicationResultType.OTHER_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     ret = false;
                 }
 
@@ -270,10 +270,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 Status = (uint)ItemBase.StatusKind.Finished;
 
                 // Own status is set even if no execution target is attached; the target's result
-                // is overwritten with SUSPENDED whatever it held before.
+                // is overwritten with Terminate whatever it held before.
                 if (null != mExecTarget)
                 {
-                    mExecTarget.Result = ApplicationResultType.SUSPENDED;
+                    mExecTarget.Result = ApplicationResultType.Terminate;
                 }
             }
             catch (SrvcException)
@@ -426,13 +426,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             switch (i_ex.Status)
             {
                 case WebExceptionStatus.ConnectFailure:
-                    ExecTarget.Result = ApplicationResultType.CONNECT_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Network;
                     break;
                 case WebExceptionStatus.Timeout:
-                    ExecTarget.Result = ApplicationResultType.TIME_OUT_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Timeout;
                     break;
                 default:
-                    ExecTarget.Result = ApplicationResultType.COMMUNICATION_ERROR;
+                    ExecTarget.Result = ApplicationResultType.Network;
                     break;
             }
             return ret;

@@ -130,23 +130,23 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INFO,
                                 SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
-			// Any result not listed below collapses to ResultSystemError, so callers only see the
+			// Any result not listed below collapses to Others, so callers only see the
 			// specific authentication failures or a generic system error.
-			ApplicationResultType returnResult = ApplicationResultType.ResultSystemError;
+			ApplicationResultType returnResult = ApplicationResultType.Others;
 
             // Parse the execution result
             switch (i_result)
             {
 				//Analyze the execution result to an error status for detailed code
-                case ApplicationResultType.ResultAuthSmsAccount:
-                case ApplicationResultType.ResultAuthSmsPassword:
-                case ApplicationResultType.ResultAuthSmsNoLogon:
-                case ApplicationResultType.ResultAuthSmsNoAccessRight:
-                case ApplicationResultType.ResultAuthSmsPasswordExpired:
-                case ApplicationResultType.ResultAuthSmsPasswordLocked:
-                case ApplicationResultType.ResultAuthSmsLogonFailed:
-                case ApplicationResultType.ResultAuthLogonUseLockOut:
-                case ApplicationResultType.ResultAuthSmsAccountDisabled:
+                case ApplicationResultType.VerifyPassword_LocalCredential:
+                case ApplicationResultType.VerifyPassword:
+                case ApplicationResultType.VerifyPassword_Setting:
+                case ApplicationResultType.VerifyPassword_AD:
+                case ApplicationResultType.VerifyPassword_DeviceTime:
+                case ApplicationResultType.VerifyPassword_LockOutError:
+                case ApplicationResultType.VerifyPassword_DomainCredential:
+                case ApplicationResultType.VerifyPassword_UnmatchedDomain:
+                case ApplicationResultType.VerifyPassword_UnmatchedAuthType:
                     // Only these authentication failures pass through unchanged, so callers can
                     // report the exact sign-in problem.
                     returnResult = i_result;

@@ -102,7 +102,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // Start from success so that a later verify step can only turn a success into a
                 // failure, never hide an earlier failure.
-                ApplicationResultType results = ApplicationResultType.DM_SUCCESS;
+                ApplicationResultType results = ApplicationResultType.Success;
 
                 foreach (SubCommandBase tmpSubCommand in SubCommandList)
                 {
@@ -132,17 +132,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // A failed permission check is reported as an account mismatch whatever
                         // its own result code was, and only when sign-in itself succeeded, so a
                         // sign-in failure code is kept.
-                        if (results == ApplicationResultType.DM_SUCCESS && tmpSubCommand.ExecTarget.Result != ApplicationResultType.DM_SUCCESS)
+                        if (results == ApplicationResultType.Success && tmpSubCommand.ExecTarget.Result != ApplicationResultType.Success)
                         {
-                            results = ApplicationResultType.DM_FAILURE_DA_UNMATCH;
+                            results = ApplicationResultType.VerifyPassword;
                         }
                     }
                     // 対象機器がLEAの場合 VerifyWLSAccount_LEAの実行結果
                     else if (tmpSubCommand is VerifyWLSAccount_LEA)
                     {
-                        if (results == ApplicationResultType.DM_SUCCESS && tmpSubCommand.ExecTarget.Result != ApplicationResultType.DM_SUCCESS)
+                        if (results == ApplicationResultType.Success && tmpSubCommand.ExecTarget.Result != ApplicationResultType.Success)
                         {
-                            results = ApplicationResultType.DM_FAILURE_DA_UNMATCH;
+                            results = ApplicationResultType.VerifyPassword;
                         }
                     }
                 }

@@ -397,7 +397,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         // 取得のみ
                     }
-                    else if ((tmpSubCommand.ExecTarget == null) || (tmpSubCommand.ExecTarget.Result == ApplicationResultType.None))
+                    else if ((tmpSubCommand.ExecTarget == null) || (tmpSubCommand.ExecTarget.Result == ApplicationResultType.NoExecuted))
                     {
                         //実行対象が無ければ評価しない
                     }
@@ -417,12 +417,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 || (tmpsub is Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallTLSNativeLicensePackage))
                                 || (tmpsub.TryHTTPConnection == false))
                             {
-                                // A plain install with AppSetupErr is also left out in two-stage
+                                // A plain install with InstallApplication is also left out in two-stage
                                 // mode. This includes the entries marked done without running
                                 // while TLS was still in use.
                                 if (!((tmpSubCommand is Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallApplication)
                                     || (tmpSubCommand is Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand.InstallNativeLicensePackage))
-                                    || (tmpSubCommand.ExecTarget.Result != ApplicationResultType.AppSetupErr))
+                                    || (tmpSubCommand.ExecTarget.Result != ApplicationResultType.InstallApplication))
                                 {
                                     this.ExecTargetList.Add(tmpSubCommand.ExecTarget);
                                 }

@@ -461,7 +461,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         if ((command != null) && (command.ExecTarget != null))
                         {
-                            command.ExecTarget.Result = Com.Definition.ApplicationResultType.Interrupt;
+                            command.ExecTarget.Result = Com.Definition.ApplicationResultType.Terminate;
                         }
                     }
                 }

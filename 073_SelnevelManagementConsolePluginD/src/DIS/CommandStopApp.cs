@@ -340,7 +340,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (subCommand != null
                         &&  subCommand.ExecTarget != null
                         ) {
-                            subCommand.ExecTarget.Result = ApplicationResultType.OK;
+                            subCommand.ExecTarget.Result = ApplicationResultType.Success;
                         }
                     }
                     #endregion

@@ -353,7 +353,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         // Failure in case of NULL
                         if (subCommand.ExecTarget != null)
-                            subCommand.ExecTarget.Result = ApplicationResultType.Failure;
+                            subCommand.ExecTarget.Result = ApplicationResultType.Others;
                     }
                 }
             }

@@ -362,7 +362,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // tasked list does not throw.
                         if (subCommand != null && subCommand.ExecTarget != null)
                         {
-                            subCommand.ExecTarget.Result = ApplicationResultType.Failure;
+                            subCommand.ExecTarget.Result = ApplicationResultType.Others;
                         }
                     }
                     

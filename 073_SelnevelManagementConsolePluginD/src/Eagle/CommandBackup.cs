@@ -91,7 +91,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         ///<summary>
         /// 個別実施したExportの実行結果
         ///</summary>
-        private ApplicationResultType m_backupResult = ApplicationResultType.ReservedResult;
+        private ApplicationResultType m_backupResult = ApplicationResultType.NoExecuted;
 
         ///<summary>
         /// Preferenceの一時ファイルパス
@@ -207,8 +207,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 tmpSubCommand.ExecTarget.Result = m_authResult;
                             }
                             // The merge keeps the first failure and turns two different failures
-                            // into ProcessingFailed. For example, Success then BackupFailed gives
-                            // BackupFailed, and a later NotSupported then gives ProcessingFailed.
+                            // into Others. For example, Success then Backup gives
+                            // Backup, and a later NoExecuted then gives Others.
                             // A repeat of the same failure, or a later Success, leaves the result
                             // unchanged.
                             if (result != ApplicationResultType.Success)
@@ -216,7 +216,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 if (tmpSubCommand.ExecTarget.Result != ApplicationResultType.Success
                                     && result != tmpSubCommand.ExecTarget.Result)
                                 {
-                                    result = ApplicationResultType.ProcessingFailed;
+                                    result = ApplicationResultType.Others;
                                 }
                             }
                             else
@@ -228,12 +228,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     else if (tmpSubCommand is ExportLEA)
                     {
                         // An LEA export counts only when LEA was found on the device or the
-                        // sub-command left a result other than ReservedResult. A NotSupported
+                        // sub-command left a result other than NoExecuted. A NoExecuted
                         // result clears m_targetIsLEA, so checkExecuteResult no longer requires
                         // LEA data.
-                        if (tmpSubCommand.ExecTarget != null && (m_LEAExist != false || tmpSubCommand.ExecTarget.Result != ApplicationResultType.ReservedResult))
+                        if (tmpSubCommand.ExecTarget != null && (m_LEAExist != false || tmpSubCommand.ExecTarget.Result != ApplicationResultType.NoExecuted))
                         {
-                            if (tmpSubCommand.ExecTarget.Result != ApplicationResultType.NotSupported)
+                            if (tmpSubCommand.ExecTarget.Result != ApplicationResultType.NoExecuted)
                             {
 
                                 if (m_authResult != ApplicationResultType.Success)
@@ -246,7 +246,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     if (tmpSubCommand.ExecTarget.Result != ApplicationResultType.Success
                                         && result != tmpSubCommand.ExecTarget.Result)
                                     {
-                                        result = ApplicationResultType.ProcessingFailed;
+                                        result = ApplicationResultType.Others;
                                     }
                                 }
                                 else
@@ -260,9 +260,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             }
                         }
                     }
-                    else if (tmpSubCommand.ExecTarget != null && tmpSubCommand.ExecTarget.Result == ApplicationResultType.UnSetttingCond)
+                    else if (tmpSubCommand.ExecTarget != null && tmpSubCommand.ExecTarget.Result == ApplicationResultType.NoBackupData)
                     {
-                        result = ApplicationResultType.UnSetttingCond;
+                        result = ApplicationResultType.NoBackupData;
                     }
                 }
 
@@ -271,11 +271,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     if (m_executableState == false)
                     {
-                        result = ApplicationResultType.BackupFailed;
+                        result = ApplicationResultType.Backup;
                     }
                     else if (m_targetBackupType == BackupType.Configuration && ((EagleSupportServices & EagleServiceType.Configuration) != EagleServiceType.Configuration) && m_LEAExist == false)
                     {
-                        result = ApplicationResultType.NotSupportedDevice;
+                        result = ApplicationResultType.NonCorrespondsConfiguration;
                     }
                 }
 
@@ -284,19 +284,19 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     // Data is written to the database only when every requested and supported part
                     // was actually received; otherwise nothing is stored and the result is
-                    // ProcessingFailed.
+                    // Others.
                     if (checkExecuteResult())
                     {
                         result = setBackupData(ref nID);
                     }
                     else
                     {
-                        result = ApplicationResultType.ProcessingFailed;
+                        result = ApplicationResultType.Others;
                     }
                 }
 
                 //ResultがNotSupportedでなければ結果情報を登録
-                if (result != ApplicationResultType.NotSupported)
+                if (result != ApplicationResultType.NoExecuted)
                 {
                     TaskLogBackup execTarget = new TaskLogBackup();
                     execTarget.Type = TaskType.RetrieveBackup;
@@ -697,12 +697,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Function, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
             try
             {
-                // NotSetOrNoDataInStorage is ignored entirely. The first other result is taken as
+                // NoBackupData is ignored entirely. The first other result is taken as
                 // it is; after that, only non-success results overwrite, so the last failure wins
                 // and a later Success cannot hide it.
-                if (i_result != ApplicationResultType.NotSetOrNoDataInStorage)
+                if (i_result != ApplicationResultType.NoBackupData)
                 {
-                    if (m_backupResult == ApplicationResultType.ReservedResult)
+                    if (m_backupResult == ApplicationResultType.NoExecuted)
                     {
                         m_backupResult = i_result;
                     }
@@ -770,7 +770,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Function, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
-            ApplicationResultType result = ApplicationResultType.ProcessingFailed;
+            ApplicationResultType result = ApplicationResultType.Others;
             string resultLeaFilePath = string.Empty;
             try
             {
@@ -778,7 +778,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (!string.IsNullOrEmpty(m_prefPath) && File.Exists(m_prefPath))
                 {
                     // Each temp file is read into memory and then deleted. If the read fails, the
-                    // file stays and the exception turns the result into ProcessingFailed.
+                    // file stays and the exception turns the result into Others.
                     m_backupData.PreferenceData = File.ReadAllBytes(m_prefPath);
                     File.Delete(m_prefPath);
                 }
@@ -845,7 +845,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 m_backupData = null;
 
                 // Only a positive ID counts as stored; zero or a negative value gives
-                // FatalErrorOccurd and leaves io_id unchanged.
+                // Others and leaves io_id unchanged.
                 if (backupID > 0)
                 {
                     result = ApplicationResultType.Success;
@@ -865,17 +865,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 }
                 else
                 {
-                    result = ApplicationResultType.FatalErrorOccurd;
+                    result = ApplicationResultType.Others;
                 }
             }
             catch (SrvcException ex)
             {
-                result = ApplicationResultType.ProcessingFailed;
+                result = ApplicationResultType.Others;
             }
             catch (Exception ex)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(ex));
-                result = ApplicationResultType.ProcessingFailed;
+                result = ApplicationResultType.Others;
             }
             finally
             {

@@ -152,10 +152,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // NORESULT means no verdict yet; each step below only fills tmpResult while it
                 // still holds NORESULT, so the first verdict found wins.
-                ApplicationResultType tmpResult = ApplicationResultType.NORESULT;
+                ApplicationResultType tmpResult = ApplicationResultType.NoExecuted;
                 // An authentication result, set only when WLSAuthenticate asked for sign-in,
                 // overrides every erase result.
-                if (m_authResult != ApplicationResultType.NORESULT)
+                if (m_authResult != ApplicationResultType.NoExecuted)
                 {
                     tmpResult = m_authResult;           //Set Authentication result
                 }
@@ -171,7 +171,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     TaskLogSettingData executeTarget = new TaskLogSettingData();
                     executeTarget.Type = TaskType.DeleteSetting;
                     // The erase results are only read when sign-in gave no verdict.
-                    if (tmpResult == ApplicationResultType.NORESULT)                //Is there a result of authentication
+                    if (tmpResult == ApplicationResultType.NoExecuted)                //Is there a result of authentication
                     {
                         //Processing
                         foreach (SubCommandBase tmpSubCommand in SubCommandList)
@@ -189,12 +189,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             if (tmpSubCommand is ErasePreference || tmpSubCommand is EraseConfiguration)//preferences
                             {
                                 //if the command isn't created when all of APP of preferences are the target, the command isn't collected.
-                                if (tmpSubCommand.ExecTarget == null || tmpSubCommand.ExecTarget.Result == ApplicationResultType.NOTARGET)
+                                if (tmpSubCommand.ExecTarget == null || tmpSubCommand.ExecTarget.Result == ApplicationResultType.NoTarget)
                                 {
                                     continue;
                                 }
                                 breakFlag = true;
-                                if (tmpResult == ApplicationResultType.NORESULT)//save the result to the first time that carry out normally
+                                if (tmpResult == ApplicationResultType.NoExecuted)//save the result to the first time that carry out normally
                                 {
                                     tmpResult = tmpSubCommand.ExecTarget.Result;
                                 }
@@ -204,20 +204,20 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 }
                                 else//making the result INCORRECT, if all didn't become the same result.
                                 {
-                                    tmpResult = ApplicationResultType.ERROR;
+                                    tmpResult = ApplicationResultType.Others;
                                     break;
                                 }
                             }
                             else if (tmpSubCommand is EraseLEA)//LEA
                             {
                                 //Of LEA, the command is not created when all of applications are the target, LEA isn't installed, and LEA is the target, LEA is not installed, the command is not collected.
-                                if (tmpSubCommand.ExecTarget == null || tmpSubCommand.ExecTarget.Result == ApplicationResultType.NOTARGET ||
-                                    (m_LEAExist == false && tmpSubCommand.ExecTarget.Result == ApplicationResultType.NOTINSTALLED))
+                                if (tmpSubCommand.ExecTarget == null || tmpSubCommand.ExecTarget.Result == ApplicationResultType.NoTarget ||
+                                    (m_LEAExist == false && tmpSubCommand.ExecTarget.Result == ApplicationResultType.ApplicationNotInstalled))
                                 {
                                     continue;
                                 }
                                 breakFlag = true;
-                                if (tmpResult == ApplicationResultType.NORESULT)//save the result to the first time that carry out normally
+                                if (tmpResult == ApplicationResultType.NoExecuted)//save the result to the first time that carry out normally
                                 {
                                     tmpResult = tmpSubCommand.ExecTarget.Result;
                                 }
@@ -227,7 +227,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 }
                                 else//making the result INCORRECT, if all didn't become the same result.
                                 {
-                                    tmpResult = ApplicationResultType.ERROR;
+                                    tmpResult = ApplicationResultType.Others;
                                     break;
                                 }
                             }
@@ -235,9 +235,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 // A cancelled non-erase step sets CANCEL, but a later erase result
                                 // can still change it while the loop runs.
-                                if (tmpSubCommand.ExecTarget != null && tmpSubCommand.ExecTarget.Result == ApplicationResultType.CANCEL)
+                                if (tmpSubCommand.ExecTarget != null && tmpSubCommand.ExecTarget.Result == ApplicationResultType.Terminate)
                                 {
-                                    tmpResult = ApplicationResultType.CANCEL;//CANCEL
+                                    tmpResult = ApplicationResultType.Terminate;//CANCEL
                                 }
                             }
 
@@ -247,30 +247,30 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         }
 
                         //Due to the lack of condition, to process the end of the error
-                        if (tmpResult == ApplicationResultType.NORESULT)
+                        if (tmpResult == ApplicationResultType.NoExecuted)
                         {
                             // When no erase ran, an earlier verdict from construction, such as
-                            // NOTARGET or NOTSUPPORTED_BACKUPTYPE, becomes the result.
-                            if (m_tempCommandResult != ApplicationResultType.NORESULT)     //if the process is already finished and the result is saved on the temper than it, follows the result of the temper
+                            // NOTARGET or OptionNone, becomes the result.
+                            if (m_tempCommandResult != ApplicationResultType.NoExecuted)     //if the process is already finished and the result is saved on the temper than it, follows the result of the temper
                             {
                                 tmpResult = m_tempCommandResult;
                             }
                             else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)) && !m_LEAExist)   // In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
                             {
-                                tmpResult = ApplicationResultType.SUCCESS_NOLEA;//check in the complement system from here which passes the OK processing
+                                tmpResult = ApplicationResultType.Success;//check in the complement system from here which passes the OK processing
                             }
                         }
 
                         //Error if you want to judge the whole thing, don't result you want to treat it execTarget because it didn't run the process
-                        if (tmpResult == ApplicationResultType.NORESULT && !breakFlag)
+                        if (tmpResult == ApplicationResultType.NoExecuted && !breakFlag)
                         {
-                            tmpResult = ApplicationResultType.ERROR;
+                            tmpResult = ApplicationResultType.Others;
                         }
                     }
                     //Complement error when result isn't set
-                    if (tmpResult == ApplicationResultType.NORESULT)
+                    if (tmpResult == ApplicationResultType.NoExecuted)
                     {
-                        tmpResult = ApplicationResultType.ERROR_Unknown;
+                        tmpResult = ApplicationResultType.Others;
                     }
                     //Set the result
                     executeTarget.Result = tmpResult;
@@ -295,11 +295,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (tmpSubCommand is ErasePreference || tmpSubCommand is EraseConfiguration)    //preferences
                         {
                             TaskLogSettingData tmpTargetLog = tmpSubCommand.ExecTarget as TaskLogSettingData;
-                            if (tmpTargetLog != null && tmpTargetLog.Result != ApplicationResultType.NOTARGET)
+                            if (tmpTargetLog != null && tmpTargetLog.Result != ApplicationResultType.NoTarget)
                             {
                                 // A sign-in or cancel verdict found so far replaces the command's
                                 // own result for this application.
-                                if (tmpResult != ApplicationResultType.NORESULT)
+                                if (tmpResult != ApplicationResultType.NoExecuted)
                                 {
                                     tmpTargetLog.Result = tmpResult;
                                 } //Set result
@@ -308,13 +308,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 {
                                     tmpSettingResult[tmpTargetLog.ApplicationID] = tmpTargetLog.Result;
                                 }
-                                else if (tmpSettingResult[tmpTargetLog.ApplicationID] == ApplicationResultType.NORESULT)
+                                else if (tmpSettingResult[tmpTargetLog.ApplicationID] == ApplicationResultType.NoExecuted)
                                 {
                                     tmpSettingResult[tmpTargetLog.ApplicationID] = tmpTargetLog.Result;
                                 }
                                 else if (tmpSettingResult[tmpTargetLog.ApplicationID] != tmpTargetLog.Result)
                                 {
-                                    tmpSettingResult[tmpTargetLog.ApplicationID] = ApplicationResultType.ERROR;
+                                    tmpSettingResult[tmpTargetLog.ApplicationID] = ApplicationResultType.Others;
                                 }
                             }
                         }
@@ -322,16 +322,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             EraseLEA tmpLeaErase = (EraseLEA)tmpSubCommand;
                             //NONE, LEA It is a target only, there is not an application which is the target by it are not collected.
-                            if (tmpLeaErase.ExecuteTargetList.Count != 0 && (m_LEAExist || tmpLeaErase.ExecTarget.Result != ApplicationResultType.NOTINSTALLED))
+                            if (tmpLeaErase.ExecuteTargetList.Count != 0 && (m_LEAExist || tmpLeaErase.ExecTarget.Result != ApplicationResultType.ApplicationNotInstalled))
                             {
                                 // NOLEA overrides tmpResult here, and from this point it is also
                                 // applied to every later LEA row.
-                                if (tmpLeaErase.ExecTarget.Result == ApplicationResultType.NOLEA)
+                                if (tmpLeaErase.ExecTarget.Result == ApplicationResultType.ApplicationNotInstalled)
                                 {
-                                    tmpResult = ApplicationResultType.NOLEA;
+                                    tmpResult = ApplicationResultType.ApplicationNotInstalled;
                                 } //NOLEA are not inherited.
 
-                                if (tmpResult != ApplicationResultType.NORESULT)
+                                if (tmpResult != ApplicationResultType.NoExecuted)
                                 {
                                     foreach (TaskLogTarget tmpExecTarget in tmpLeaErase.ExecuteTargetList)
                                     {
@@ -348,42 +348,42 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     {
                                         tmpSettingResult[tmpTargetLog.ApplicationID] = tmpTargetLog.Result;
                                     }
-                                    else if (tmpSettingResult[tmpTargetLog.ApplicationID] == ApplicationResultType.NORESULT)
+                                    else if (tmpSettingResult[tmpTargetLog.ApplicationID] == ApplicationResultType.NoExecuted)
                                     {
                                         tmpSettingResult[tmpTargetLog.ApplicationID] = tmpTargetLog.Result;
                                     }
                                     else if (tmpSettingResult[tmpTargetLog.ApplicationID] != tmpTargetLog.Result)
                                     {
-                                        tmpSettingResult[tmpTargetLog.ApplicationID] = ApplicationResultType.ERROR;
+                                        tmpSettingResult[tmpTargetLog.ApplicationID] = ApplicationResultType.Others;
                                     }
                                 }
                             }
                         }
                         else// others than the above.
                         {
-                            if (tmpSubCommand.ExecTarget != null && tmpSubCommand.ExecTarget.Result == ApplicationResultType.CANCEL)
+                            if (tmpSubCommand.ExecTarget != null && tmpSubCommand.ExecTarget.Result == ApplicationResultType.Terminate)
                             {
-                                tmpResult = ApplicationResultType.CANCEL;//CANCEL
+                                tmpResult = ApplicationResultType.Terminate;//CANCEL
                             }
                         }
                     }
 
                     //Due to the lack of condition, to process the end of the error
-                    if (tmpResult == ApplicationResultType.NORESULT)
+                    if (tmpResult == ApplicationResultType.NoExecuted)
                     {
-                        if (m_tempCommandResult != ApplicationResultType.NORESULT)     //if the process is already finished and the result is saved on the temper than it, follows the result of the temper
+                        if (m_tempCommandResult != ApplicationResultType.NoExecuted)     //if the process is already finished and the result is saved on the temper than it, follows the result of the temper
                         {
                             tmpResult = m_tempCommandResult;
                         }
                         else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)) && !m_LEAExist)    //In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
                         {
-                            tmpResult = ApplicationResultType.SUCCESS_NOLEA;//check in the complement system from here which passes the OK processing
+                            tmpResult = ApplicationResultType.Success;//check in the complement system from here which passes the OK processing
                         }
                     }
 
                     //with the average of the tmpSettingResult, we will package the processing result of application for an omnibus the result of setting for each app.
-                    ApplicationResultType finalResult = ApplicationResultType.ERROR;
-                    if (tmpResult != ApplicationResultType.NORESULT)
+                    ApplicationResultType finalResult = ApplicationResultType.Others;
+                    if (tmpResult != ApplicationResultType.NoExecuted)
                     {
                         finalResult = tmpResult;
                     }
@@ -399,13 +399,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (tmpSettingResult.ContainsKey(tmpApp.ApplicationID))
                         {
                             ApplicationResultType tmpAppResult = tmpSettingResult[tmpApp.ApplicationID];
-                            // A merged NORESULT is shown as ERROR_Unknown only for SAMPLE and
+                            // A merged NORESULT is shown as Others only for SAMPLE and
                             // INTERNAL applications; other types keep NORESULT in the log.
-                            if (tmpAppResult == ApplicationResultType.NORESULT)
+                            if (tmpAppResult == ApplicationResultType.NoExecuted)
                             {
                                 if (tasklog.ApplicationType == MEAPApplicationCategoryType.Unknown || tasklog.ApplicationType == MEAPApplicationCategoryType.OptionProduct)
                                 {
-                                    tmpAppResult = ApplicationResultType.ERROR_Unknown;
+                                    tmpAppResult = ApplicationResultType.Others;
                                 }
                             }
                             tasklog.Result = tmpAppResult;
@@ -704,7 +704,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         appList = appLic.EnumApplication(filter);
                         if (appList == null || appList.Count == 0)
                         {
-                            m_tempCommandResult = ApplicationResultType.NOTARGET;
+                            m_tempCommandResult = ApplicationResultType.NoTarget;
                             continue;
                         }
                         else
@@ -723,7 +723,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }//if(m_isAppAll){ false }
 
                     //In a middling process,application doesn't carry out creation of the command when there is no installation object.
-                    if (m_tempCommandResult != ApplicationResultType.NORESULT)
+                    if (m_tempCommandResult != ApplicationResultType.NoExecuted)
                     {
                         continue;
                     }
@@ -855,12 +855,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     DeleteDeviceCommandData commandData = (DeleteDeviceCommandData)tmpData;
                     // With several entries, the last TargetType is the one kept for the
-                    // SUCCESS_NOLEA rule in CollectSubCommandResult.
+                    // Success rule in CollectSubCommandResult.
                     m_targetBackupType = commandData.TargetType;
                     //Get a setting in the case of specified and DVA is in the case of no-others and no-substitution file end
                     if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference) && !EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)))
                     {
-                        m_tempCommandResult = ApplicationResultType.NOTSUPPORTED_BACKUPTYPE;
+                        m_tempCommandResult = ApplicationResultType.OptionNone;
                     }
                 }
                 return;
@@ -869,13 +869,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 // Failures here are not thrown; they are turned into an ERROR verdict, which makes
                 // CreateSubCommand skip all erase commands.
-                m_tempCommandResult = ApplicationResultType.ERROR;
+                m_tempCommandResult = ApplicationResultType.Others;
                 return;
             }
             catch (Exception exp)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString(exp));//Normal error of complement system
-                m_tempCommandResult = ApplicationResultType.ERROR;
+                m_tempCommandResult = ApplicationResultType.Others;
                 return;
             }
             finally

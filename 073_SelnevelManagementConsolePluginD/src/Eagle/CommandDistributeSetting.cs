@@ -124,7 +124,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 TaskLogBackup tmpTaskLog;
 
                 if (!this.m_backupFileExist) {
-                    tmpApplicationResultType = ApplicationResultType.DistributeFailedByTargetNotExist;
+                    tmpApplicationResultType = ApplicationResultType.ApplicationNotInstalled;
                 } else {
                     bool isResult = false;
                     foreach (SubCommandBase tmpSubCommand in this.SubCommandList) {
@@ -137,7 +137,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // Preference and configuration steps share one merge rule. The first
                         // non-zero result is taken as the running result. Any later non-zero
                         // result that differs from it turns the whole outcome into
-                        // DistributeFailedByTargetExecuted. Zero results never change the running
+                        // Executing. Zero results never change the running
                         // value.
                         if ((tmpSubCommand is ImportPreference)||(tmpSubCommand is ErasePreference)||(tmpSubCommand is ImportConfiguration)||(tmpSubCommand is EraseConfiguration)) {
                             if (tmpSubCommand.ExecTarget != null) {
@@ -151,7 +151,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 }
                                 if (tmpApplicationResultType != 0) {
                                     if ((tmpSubCommand.ExecTarget.Result != 0) && (tmpApplicationResultType != tmpSubCommand.ExecTarget.Result)) {
-                                        tmpApplicationResultType = ApplicationResultType.DistributeFailedByTargetExecuted;
+                                        tmpApplicationResultType = ApplicationResultType.Executing;
                                     }
                                 } else {
                                     tmpApplicationResultType = tmpSubCommand.ExecTarget.Result;
@@ -159,7 +159,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             }
                         } else if ((tmpSubCommand is ImportLEA)||(tmpSubCommand is EraseLEA)) {
                             if ((tmpSubCommand.ExecTarget != null)
-                                && (this.m_LEAExist || tmpSubCommand.ExecTarget.Result != ApplicationResultType.NotExecuteTaskByLEANotExist)
+                                && (this.m_LEAExist || tmpSubCommand.ExecTarget.Result != ApplicationResultType.NoExecuted)
                             ) {
                                 isResult = true;
                                 if (this.m_authResult != 0) {
@@ -167,15 +167,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 }
                                 if (tmpApplicationResultType != 0) {
                                     if ((tmpSubCommand.ExecTarget.Result != 0) && (tmpApplicationResultType != tmpSubCommand.ExecTarget.Result)) {
-                                        tmpApplicationResultType = ApplicationResultType.DistributeFailedByTargetExecuted;
+                                        tmpApplicationResultType = ApplicationResultType.Executing;
                                     }
                                 } else {
                                     tmpApplicationResultType = tmpSubCommand.ExecTarget.Result;
                                 }
                             }
                         } else {
-                            if ((tmpSubCommand.ExecTarget != null) && (tmpSubCommand.ExecTarget.Result == ApplicationResultType.DoneAndDistributed)) {
-                                tmpApplicationResultType = ApplicationResultType.DoneAndDistributed;
+                            if ((tmpSubCommand.ExecTarget != null) && (tmpSubCommand.ExecTarget.Result == ApplicationResultType.Success)) {
+                                tmpApplicationResultType = ApplicationResultType.Success;
                             }
                         }
                     }
@@ -186,21 +186,21 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // a general execution failure.
                     if (tmpApplicationResultType == 0) {
                           if (this.m_executableState == false) {
-                              tmpApplicationResultType = ApplicationResultType.NotExecuteTaskByTargetUnprocessed;
+                              tmpApplicationResultType = ApplicationResultType.NoExecuted;
                               isResult = true;
                           } else if ((this.m_targetBackupType == BackupType.Configuration) && (this.EagleSupportServices & EagleServiceType.Configuration) != EagleServiceType.Configuration && !this.m_LEAExist) {
-                             tmpApplicationResultType = ApplicationResultType.NotExecuteTaskByDeviceNotSupportLEA;
+                             tmpApplicationResultType = ApplicationResultType.NoExecuted;
                              isResult = true;
                           }
                         if (isResult == false) {
-                              tmpApplicationResultType = ApplicationResultType.DistributeFailedByTargetExecuted;
+                              tmpApplicationResultType = ApplicationResultType.Executing;
                           }
                     }
                 }
                 // The log never records a cancellation. A cancelled run is recorded as a target
                 // execution failure instead.
-                if (tmpApplicationResultType == ApplicationResultType.DistributeCancelled) {
-                    tmpApplicationResultType = ApplicationResultType.DistributeFailedByTargetExecuted;
+                if (tmpApplicationResultType == ApplicationResultType.Terminate) {
+                    tmpApplicationResultType = ApplicationResultType.Executing;
                 }
 
                 // Exactly one task-log entry is appended per run, including when the backup record
@@ -376,7 +376,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // Failing to read the device information is not treated as a step failure. The
                     // run continues, and the LEA and Eagle state keep the values they had before.
                     if( retValue == false ) {
-                        // Get DSLML.xml fail (AU or WLS) Result: DoneAndDistributed
+                        // Get DSLML.xml fail (AU or WLS) Result: Success
                         retValue = true;
                     } else {
                         if (tmpDisInfo.Ssl) {
@@ -448,7 +448,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
                     // When no backup record exists, no import, erase or sign-in steps are queued.
                     // Only the information and auth-check steps are added, and the run is later
-                    // logged as DistributeFailedByTargetNotExist.
+                    // logged as ApplicationNotInstalled.
                     DataAccess.Model.Backup tmpBackup = new DataAccess.BLL.Backup().GetBackup(i_commandData.TargetID);
                     if (tmpBackup != null) {
                         this.m_backupFileExist = true;

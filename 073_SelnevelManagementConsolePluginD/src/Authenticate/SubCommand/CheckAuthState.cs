@@ -46,17 +46,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             m_IpAddress = i_ip;
             // 機器ID
             m_deviceId = i_deviceId;
-            // The result starts as OTA_IS_LIMITED and stays that way only if Execute is never
+            // The result starts as VerifyPassword_UnmatchedAuthType and stays that way only if Execute is never
             // called, since Execute always overwrites it.
             ExecTarget = new TaskLogTarget();
             // 初期値(不明)を設定
-            ExecTarget.Result = ApplicationResultType.OTA_IS_LIMITED;
+            ExecTarget.Result = ApplicationResultType.VerifyPassword_UnmatchedAuthType;
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INF, SrvcTrace.TraceOutString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
         }
 
         /// <summary>
-        /// Always returns true and always records OTA_SUCCESS, even when the device lookup or the
+        /// Always returns true and always records Success, even when the device lookup or the
         /// check throws. Callers must use IsValid to learn the outcome.
         /// </summary>
         public bool Execute()
@@ -82,7 +82,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 //デバイス情報の取得に失敗しても処理を中断しないためExecTarget.Resultは設定しない。
             }
             //処理成功
-            ExecTarget.Result = ApplicationResultType.OTA_SUCCESS;
+            ExecTarget.Result = ApplicationResultType.Success;
 
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INF, SrvcTrace.TraceOutString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());

@@ -62,7 +62,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 this.ExecTarget = new TaskLogTarget();
 
                 // 1-2.1.4 クラス＆メソッド/SmsAuthenticate/処理詳細 no.4
-                this.ExecTarget.Result = ApplicationResultType.Unkown;
+                this.ExecTarget.Result = ApplicationResultType.NoExecuted;
             }
             catch (SrvcException)
             {
@@ -157,7 +157,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     // 1-2.1.4 クラス＆メソッド/SmsAuthenticateExecute/処理詳細 case.4.1
                     // set_Result :
-                    this.ExecTarget.Result = ApplicationResultType.Unkown;
+                    this.ExecTarget.Result = ApplicationResultType.NoExecuted;
                 }
                 else
                 {
@@ -166,7 +166,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     ret = true;
                     // 1-2.1.4 クラス＆メソッド/SmsAuthenticateExecute/処理詳細 case.4.2
                     // set_Result :
-                    this.ExecTarget.Result = ApplicationResultType.OK;
+                    this.ExecTarget.Result = ApplicationResultType.Success;
                 }
             }
             catch (System.Web.Services.Protocols.SoapException soape)
@@ -176,7 +176,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 //DIS-WRLでのSOAPエラーハンドリング
                 //パスワードが不正であった場合は、「認証失敗」と判断する
-                this.ExecTarget.Result = ApplicationResultType.Unkown;
+                this.ExecTarget.Result = ApplicationResultType.NoExecuted;
                 // A SOAP fault is treated as a finished check rather than a failure: the result
                 // stays Unkown but Execute returns true, so callers cannot tell a fault from a
                 // failed password by the return value alone; only ExecTarget.Result distinguishes

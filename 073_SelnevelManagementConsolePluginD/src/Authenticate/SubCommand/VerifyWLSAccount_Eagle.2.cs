@@ -24,11 +24,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.TraceStart(typeof(VerifyWLSAccount_Eagle), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INF, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
-                // The result starts as FAILED_TO_ACCESS. Only a granted permission changes it to
-                // OTA_SUCCESS.
+                // The result starts as Network. Only a granted permission changes it to
+                // Success.
                 ExecTarget = new TaskLogTarget();
                 // 初期値(失敗)を設定
-                ExecTarget.Result = ApplicationResultType.FAILED_TO_ACCESS;
+                ExecTarget.Result = ApplicationResultType.Network;
             }
             catch (SrvcException)
             {
@@ -52,7 +52,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INF, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
             try
             {
-                // With no token there is no call at all, and the result stays FAILED_TO_ACCESS.
+                // With no token there is no call at all, and the result stays Network.
                 if (Token != null)
                 {
                     bool hasPermission = false;
@@ -73,12 +73,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         hasPermission = Proxy.CheckPermission(SERVICE_CONFIGURATION);
                     }
 
-                    // A false answer is not an error. It leaves FAILED_TO_ACCESS in place without
+                    // A false answer is not an error. It leaves Network in place without
                     // touching Status.
                     if (hasPermission)
                     {
                         //処理成功
-                        ExecTarget.Result = ApplicationResultType.OTA_SUCCESS;
+                        ExecTarget.Result = ApplicationResultType.Success;
                     }
                 }
             }
@@ -132,10 +132,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.WRN, "SubcodePrefix:{0} Subcode:{1}[{2}]", i_sp, i_s, Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // The prefix compare ignores case. Other prefixes leave the result unchanged,
-                // which is still the FAILED_TO_ACCESS set in the constructor.
+                // which is still the Network set in the constructor.
                 if (string.Compare(i_sp, SUBCODEPREFIX_ACCESS, true) == 0)
                 {
-                    ExecTarget.Result = ApplicationResultType.FAILED_TO_ACCESS;
+                    ExecTarget.Result = ApplicationResultType.Network;
                 }
             }
             catch

@@ -28,7 +28,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             this.ExecTarget = new TaskLogTarget();
             // Preset to mismatch so that a null token or an unhandled path is logged as a
             // mismatch.
-            this.ExecTarget.Result = ApplicationResultType.DM_FAILURE_DA_UNMATCH;
+            this.ExecTarget.Result = ApplicationResultType.VerifyPassword;
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRC, SrvcTrace.TraceOutString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
         }
@@ -57,11 +57,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
                     if (ret)
                     {
-                        this.ExecTarget.Result = ApplicationResultType.DM_SUCCESS;
+                        this.ExecTarget.Result = ApplicationResultType.Success;
                     }
                     else
                     {
-                        this.ExecTarget.Result = ApplicationResultType.DM_FAILURE_DA_UNMATCH;
+                        this.ExecTarget.Result = ApplicationResultType.VerifyPassword;
                     }
                 }
             }
@@ -76,11 +76,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // logged as a failure to connect.
                 if (WLSErrorCode.SR_ERROR_CD_ACCESS.Equals(ex.Detail.BaseFaultInfo.ErrorCode))
                 {
-                    this.ExecTarget.Result = ApplicationResultType.DM_FAILURE_DA_UNMATCH;
+                    this.ExecTarget.Result = ApplicationResultType.VerifyPassword;
                 }
                 else
                 {
-                    this.ExecTarget.Result = ApplicationResultType.DM_FAILURE_CONNECT_DTS;
+                    this.ExecTarget.Result = ApplicationResultType.Network;
                 }
                 Proxy = null;
                 this.Status = (uint)CommandStatus.TP_CMD_STATUS_ERROR;
@@ -180,7 +180,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // already set.
                 if (String.Compare(i_sp, SUBCODEPREFIX_ACCESS, true) == 0)
                 {
-                    ExecTarget.Result = ApplicationResultType.DM_FAILURE_DA_UNMATCH;
+                    ExecTarget.Result = ApplicationResultType.VerifyPassword;
                 }
             }
             catch

@@ -28,7 +28,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             this.ExecTarget = new TaskLogTarget();
             // Starting at mismatch means every path that does not reach a confirmed permission,
             // including a null token, is logged as a mismatch.
-            this.ExecTarget.Result = ApplicationResultType.DM_FAILURE_DA_UNMATCH;
+            this.ExecTarget.Result = ApplicationResultType.VerifyPassword;
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRC, SrvcTrace.TraceOutString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
         }
@@ -60,7 +60,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // A false answer leaves the preset mismatch result in place.
                     if (ret)
                     {
-                        this.ExecTarget.Result = ApplicationResultType.DM_SUCCESS;
+                        this.ExecTarget.Result = ApplicationResultType.Success;
                     }
                 }
             }
@@ -160,7 +160,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // which is still the preset mismatch unless it was changed earlier.
                 if (String.Compare(i_sp, SUBCODEPREFIX_ACCESS, true) == 0)
                 {
-                    ExecTarget.Result = ApplicationResultType.DM_FAILURE_DA_UNMATCH;
+                    ExecTarget.Result = ApplicationResultType.VerifyPassword;
                 }
             }
             catch

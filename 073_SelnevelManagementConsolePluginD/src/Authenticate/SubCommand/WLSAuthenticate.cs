@@ -99,7 +99,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             }
                             break;
                         // NONE is accepted here and later makes executeAuthenticate report
-                        // NO_NEED_TO_AUTHORIZE without contacting the device.
+                        // Success without contacting the device.
                         case NONE:
                             {
                                 // エラーだが、呼び出しもとで判定しているためここでは何もせず。
@@ -137,9 +137,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // TaskLogTargetを作成
                 ExecTarget = new TaskLogTarget();
-                // The result starts as INTERVENTION_NEEDED and stays so unless Execute or its
+                // The result starts as VerifyPassword and stays so unless Execute or its
                 // helpers overwrite it, e.g. when the policy is null or logout had no token.
-                ExecTarget.Result = ApplicationResultType.INTERVENTION_NEEDED;
+                ExecTarget.Result = ApplicationResultType.VerifyPassword;
                 return;
             }
             catch (SrvcException)
@@ -181,7 +181,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //認証
                     if (executeAuthenticate())
                     {
-                        ExecTarget.Result = ApplicationResultType.SUCCEEDED;
+                        ExecTarget.Result = ApplicationResultType.Success;
                     }
                 }
                 else
@@ -189,7 +189,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //認証解除
                     if (finishAuthenticate())
                     {
-                        ExecTarget.Result = ApplicationResultType.SUCCEEDED;
+                        ExecTarget.Result = ApplicationResultType.Success;
                     }
                 }
 
@@ -272,7 +272,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (m_AuthType == WlsAuthType.Unknown)
                 {
                     // 認証情報が登録されていない場合は何もしない
-                    ExecTarget.Result = ApplicationResultType.NO_NEED_TO_AUTHORIZE;
+                    ExecTarget.Result = ApplicationResultType.Success;
                 }
                 else
                 {
@@ -293,7 +293,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
 
                     // A null policy is only traced: bRet stays false, no login is attempted and
-                    // the result stays INTERVENTION_NEEDED.
+                    // the result stays VerifyPassword.
                     WLSPolicyInfo policy = wlsClient.GetPolicy(url);
                     // getPolicy の結果が null なら
                     if (null == policy)
@@ -307,7 +307,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // 認証情報に差がある場合は失敗
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DETAIL, "AuthType is missmatch[{0}]",
                                     System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-                        ExecTarget.Result = ApplicationResultType.INFO_AUTHTYPE;
+                        ExecTarget.Result = ApplicationResultType.VerifyPassword_UnmatchedAuthType;
                     }
                     else
                     {
@@ -354,7 +354,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 // Without a token there is nothing to cancel, so the method returns false and the
-                // result stays INTERVENTION_NEEDED.
+                // result stays VerifyPassword.
                 if (Token != null)
                 {
                     //認証解除
@@ -484,7 +484,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
         private ApplicationResultType soapFaultError(SoapException i_soapEx)
         {
-            ApplicationResultType result = ApplicationResultType.INTERVENTION_NEEDED;
+            ApplicationResultType result = ApplicationResultType.VerifyPassword;
             try
             {
                 SoapFaultSubCode subCode = i_soapEx.SubCode;
@@ -492,11 +492,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if ((null == subCode) && (null != i_soapEx.Code))
                 {
                     // With no subcode the top-level fault code is compared case-insensitively, so
-                    // "invalidsecuritytoken" also maps to INFO_WLS_TOKEN; any other top-level code
-                    // leaves INTERVENTION_NEEDED.
+                    // "invalidsecuritytoken" also maps to VerifyPassword_Setting; any other top-level code
+                    // leaves VerifyPassword.
                     if (0 == string.Compare(i_soapEx.Code.Name, WlsSubCode_InvalidSecurityToken, true))
                     {
-                        result = ApplicationResultType.INFO_WLS_TOKEN;
+                        result = ApplicationResultType.VerifyPassword_Setting;
                     }
                 }
                 else
@@ -505,46 +505,46 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (matchSubCode(subCode, NAMESPACE_WLS, WlsSubCode_FailedAuthentication))
                     {
                         // Only NTLM and SDL have their own failed-login codes; a failed BASIC or
-                        // DEPARTMENTID login keeps INTERVENTION_NEEDED.
+                        // DEPARTMENTID login keeps VerifyPassword.
                         switch (m_AuthType)
                         {
                             case WlsAuthType.Ntlm:
-                                result = ApplicationResultType.INFO_WLS_NTLM;
+                                result = ApplicationResultType.VerifyPassword_DomainCredential;
                                 break;
                             case WlsAuthType.Sdl:
-                                result = ApplicationResultType.INFO_WLS_SDL;
+                                result = ApplicationResultType.VerifyPassword_LocalCredential;
                                 break;
                         }
                     }
                     else if (matchSubCode(subCode, NAMESPACE_WLS, WlsSubCode_NetworkAccessError))
                     {
-                        result = ApplicationResultType.INFO_WLS_NETWORK;
+                        result = ApplicationResultType.Network;
                     }
                     else if (matchSubCode(subCode, NAMESPACE_WLS, WlsSubCode_UnableToRetrievePolicy))
                     {
                         // A policy that cannot be retrieved and a missing element are both
-                        // reported as WLS_NEW_VERSION.
-                        result = ApplicationResultType.WLS_NEW_VERSION;
+                        // reported as VerifyPassword_UnmatchedAuthType.
+                        result = ApplicationResultType.VerifyPassword_UnmatchedAuthType;
                     }
                     else if (matchSubCode(subCode, NAMESPACE_WLS, WlsSubCode_ElementDoesNotExist))
                     {
-                        result = ApplicationResultType.WLS_NEW_VERSION;
+                        result = ApplicationResultType.VerifyPassword_UnmatchedAuthType;
                     }
                     else if (matchSubCode(subCode, NAMESPACE_WLS, WlsSubCode_InvalidTimeRange))
                     {
                         // An expired or out-of-range token reports the same code as an invalid
                         // token.
-                        result = ApplicationResultType.INFO_WLS_TOKEN;
+                        result = ApplicationResultType.VerifyPassword_Setting;
                     }
                     else if (matchSubCode(subCode, NAMESPACE_WLS, WlsSubCode_LockOutError))
                     {
-                        result = ApplicationResultType.INFO_WLS_LOCK;
+                        result = ApplicationResultType.VerifyPassword_LockOutError;
                     }
                 }
             }
             catch
             {
-                // 例外時は result を INTERVENTION_NEEDED のままとする
+                // 例外時は result を VerifyPassword のままとする
             }
             finally
             {
@@ -566,7 +566,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // Both the subcode name and its namespace must match exactly and case-sensitively;
                 // a FailedAuthentication from another namespace falls through to
-                // INTERVENTION_NEEDED.
+                // VerifyPassword.
                 result = (0 == string.Compare(code, i_subCodePattern)) && (0 == string.Compare(name, i_namespace));
             }
             return result;

@@ -61,7 +61,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 mWebService = i_webSrv;
 
                 ExecTarget = new TaskLogTarget();
-                ExecTarget.Result = ApplicationResultType.NULL;
+                ExecTarget.Result = ApplicationResultType.NoExecuted;
             }
             catch (SrvcException)
             {
@@ -89,7 +89,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INFO, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
             bool result = false;
-            ExecTarget.Result = ApplicationResultType.NULL;
+            ExecTarget.Result = ApplicationResultType.NoExecuted;
 
             try
             {
@@ -107,13 +107,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // 装置情報の作成
                 DslmlXML = getDeviceType();
 
-                ExecTarget.Result = ApplicationResultType.SUCCESS;
+                ExecTarget.Result = ApplicationResultType.Success;
                 result = true;
             }
             catch (SoapException sex)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.WARN, SrvcTrace.ErrorString(sex) + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
-                ExecTarget.Result = ApplicationResultType.NULL;
+                ExecTarget.Result = ApplicationResultType.NoExecuted;
                 result = true;
             }
             catch (Exception ex)

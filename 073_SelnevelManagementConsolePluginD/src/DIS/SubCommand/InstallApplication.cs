@@ -84,9 +84,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             try
             {
-                // A task already marked NotExistent is treated as done: it returns true without
+                // A task already marked ApplicationNotInstalled is treated as done: it returns true without
                 // checking the password, proxy or device.
-                if (ExecTarget.Result != ApplicationResultType.NotExistent)
+                if (ExecTarget.Result != ApplicationResultType.ApplicationNotInstalled)
                 {
                     TaskLogApplication task = (TaskLogApplication)ExecTarget;
 
@@ -110,7 +110,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     DataAccess.Model.Application application = applicationLicenseDataAccess.GetApplication(task.AppUniqueId);
                     if (application == null)
                     {
-                        ExecTarget.Result = ApplicationResultType.NotExistent;
+                        ExecTarget.Result = ApplicationResultType.ApplicationNotInstalled;
                         retAppExist = false;
                     }
 
@@ -121,12 +121,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         FileAccess.License fileAccessLicense = new FileAccess.License();
                         license = fileAccessLicense.ExportString(task.LicUniqueId, false);
 
-                        // A required licence that cannot be exported ends the task as NotExistent3
+                        // A required licence that cannot be exported ends the task as ApplicationNotInstalled
                         // without contacting the device. Execute still returns true, as for a
                         // deleted application.
                         if (license == null)
                         {
-                            ExecTarget.Result = ApplicationResultType.NotExistent3;
+                            ExecTarget.Result = ApplicationResultType.ApplicationNotInstalled;
                             retAppExist = false;
                         }
                     }
@@ -145,8 +145,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             // Status is checked again before each device call, so a cancel that
                             // arrives between the stop and the install still prevents the install.
-                            // A cancel here marks the task TimeOutError. The install block then
-                            // also sees the cancel and sets TimeOutError again.
+                            // A cancel here marks the task Timeout. The install block then
+                            // also sees the cancel and sets Timeout again.
                             if (Status != (uint)ItemBase.StatusKind.Terminate)
                             {
                                 // Credentials are fetched anew before the stop and again before
@@ -180,7 +180,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             }
                             else
                             {
-                                ExecTarget.Result = ApplicationResultType.TimeOutError;
+                                ExecTarget.Result = ApplicationResultType.Timeout;
                             }
                         }
                         #endregion
@@ -210,7 +210,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // The install call's return value decides the result only for a
                             // non-Demo application started on install. A Demo application, or an
                             // install with StartOnInstall false, counts as Success whatever the
-                            // call returns. A false return otherwise gives AlreadyExistVersion.
+                            // call returns. A false return otherwise gives ApplicationStateFault.
                             if (((task.ApplicationType == ApplicationCategory.System) || (StartOnInstall == false)) || (result == true))
                             {
                                 ExecTarget.Result = ApplicationResultType.Success;
@@ -219,14 +219,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "Application Reboot Error.[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
-                                ExecTarget.Result = ApplicationResultType.AlreadyExistVersion;
+                                ExecTarget.Result = ApplicationResultType.ApplicationStateFault;
                             }
 
                             // A licence is recorded as used both on success and on
-                            // AlreadyExistVersion, because in both cases the device was sent the
+                            // ApplicationStateFault, because in both cases the device was sent the
                             // install request with this licence. A LicUniqueId of zero or below
                             // means no licence is tied to the task, so nothing is recorded.
-                            if ((task.LicUniqueId > 0) && ((ExecTarget.Result == ApplicationResultType.Success) || (ExecTarget.Result == ApplicationResultType.AlreadyExistVersion)))
+                            if ((task.LicUniqueId > 0) && ((ExecTarget.Result == ApplicationResultType.Success) || (ExecTarget.Result == ApplicationResultType.ApplicationStateFault)))
                             {
                                 var licList = new List<long>();
                                 licList.Add(task.LicUniqueId);
@@ -240,7 +240,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         }
                         else
                         {
-                            ExecTarget.Result = ApplicationResultType.TimeOutError;
+                            ExecTarget.Result = ApplicationResultType.Timeout;
                         }
                         #endregion
                     }
@@ -266,9 +266,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(soapEx) + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // A SOAP fault from the install, or from anything outside the stop's own handler,
-                // is mapped through soapFaultError with ProcessingError as the fallback. Execute
+                // is mapped through soapFaultError with Others as the fallback. Execute
                 // still returns true.
-                ExecTarget.Result = soapFaultError(soapEx.Message, ApplicationResultType.ProcessingError);
+                ExecTarget.Result = soapFaultError(soapEx.Message, ApplicationResultType.Others);
                 ret = true;
             }
             catch (Exception ex)
@@ -301,7 +301,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     // Only Success or Processing are checked against the device report. Any other
                     // result set by Execute is kept as it is.
-                    if ((ExecTarget.Result == ApplicationResultType.Success) || (ExecTarget.Result == ApplicationResultType.Processing))
+                    if ((ExecTarget.Result == ApplicationResultType.Success) || (ExecTarget.Result == ApplicationResultType.Executing))
                     {
                         TaskLogApplication taskApp = (TaskLogApplication)ExecTarget;
                         ApplicationDeviceInfoType appDevInfo = getAppInfo(taskApp.ApplicationId, i_Dslmlxml);
@@ -334,18 +334,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 else
                                 {
                                     // For versions other than v30, a device entry with another
-                                    // version, or an entry with no id, is a ProcessingError.
-                                    ExecTarget.Result = ApplicationResultType.ProcessingError;
+                                    // version, or an entry with no id, is a Others.
+                                    ExecTarget.Result = ApplicationResultType.Others;
                                 }
                             }
                             else if (appDevInfo != null)
                             {
-                                ExecTarget.Result = ApplicationResultType.ProcessingError;
+                                ExecTarget.Result = ApplicationResultType.Others;
                             }
                             else
                             {
                                 // No entry at all is read as the install still being in progress.
-                                ExecTarget.Result = ApplicationResultType.Processing;
+                                ExecTarget.Result = ApplicationResultType.Executing;
                             }
                         }
                     } // 条件：処理結果の確認
@@ -392,15 +392,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // For type S, NoLicense maps to Processing rather than an error, so the
                         // result stays open for a later check.
                         case ApplicationStatusType.NoLicense:
-                            ExecTarget.Result = ApplicationResultType.Processing;
+                            ExecTarget.Result = ApplicationResultType.Executing;
                             break;
                         default:
                             isMatch = false;
                             break;
                     }
                     // Only v20 turns an unmatched status into a final result. Undefined,
-                    // Unsupport, NoResponse or NotCertified give AlreadyExistVersion. Anything
-                    // else, MaxApp included, gives ProcessingError.
+                    // Unsupport, NoResponse or NotCertified give ApplicationStateFault. Anything
+                    // else, MaxApp included, gives Others.
                     if (DISVersion(i_version) == DIS_Version.v20 && isMatch == false)
                     {
                         switch (i_appDevInfo.status)
@@ -409,11 +409,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             case ApplicationStatusType.Unsupport:
                             case ApplicationStatusType.NoResponse:
                             case ApplicationStatusType.NotCertified:
-                                ExecTarget.Result = ApplicationResultType.AlreadyExistVersion;
+                                ExecTarget.Result = ApplicationResultType.ApplicationStateFault;
                                 break;
                             case ApplicationStatusType.MaxApp:
                             default:
-                                ExecTarget.Result = ApplicationResultType.ProcessingError;
+                                ExecTarget.Result = ApplicationResultType.Others;
                                 break;
                         }
                         return;
@@ -438,18 +438,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             case ApplicationStatusType.Undefined:
                             case ApplicationStatusType.Unsupport:
                             case ApplicationStatusType.NoResponse:
-                                ExecTarget.Result = ApplicationResultType.AlreadyExistVersion;
+                                ExecTarget.Result = ApplicationResultType.ApplicationStateFault;
                                 break;
                             // These cases repeat statuses the first switch already matched, so
                             // under v20 they are reached only through the default path. Verifing,
-                            // NoLicense and MaxApp end as ProcessingError.
+                            // NoLicense and MaxApp end as Others.
                             case ApplicationStatusType.Stop:
                             case ApplicationStatusType.Unconfirmed:
                             case ApplicationStatusType.Verifing:
                             case ApplicationStatusType.NoLicense:
                             case ApplicationStatusType.MaxApp:
                             default:
-                                ExecTarget.Result = ApplicationResultType.ProcessingError;
+                                ExecTarget.Result = ApplicationResultType.Others;
                                 break;
                         }
                         return;
@@ -468,17 +468,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             ExecTarget.Result = ApplicationResultType.Success;
                             break;
                         case ApplicationStatusType.NoLicense:
-                            ExecTarget.Result = ApplicationResultType.Processing;
+                            ExecTarget.Result = ApplicationResultType.Executing;
                             break;
                         default:
                             isMatch = false;
                             break;
                     }
-                    // Under v20, any status not matched above becomes ProcessingError. Under other
+                    // Under v20, any status not matched above becomes Others. Under other
                     // versions the earlier result is kept.
                     if (DISVersion(i_version) == DIS_Version.v20 && isMatch == false)
                     {
-                        ExecTarget.Result = ApplicationResultType.ProcessingError;
+                        ExecTarget.Result = ApplicationResultType.Others;
                         return;
                     }
                 }
@@ -498,7 +498,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
                     if (DISVersion(i_version) == DIS_Version.v20 && isMatch == false)
                     {
-                        ExecTarget.Result = ApplicationResultType.ProcessingError;
+                        ExecTarget.Result = ApplicationResultType.Others;
                     }
                 }
             }

@@ -78,9 +78,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			InstallResult result = null;
 			try
 			{
-				// A step already marked DIS_AppDeleted is not retried; it returns true with the
+				// A step already marked AlreadyUninstall is not retried; it returns true with the
 				// recorded result left as it is.
-				if (this.ExecTarget.Result != ApplicationResultType.DIS_AppDeleted)
+				if (this.ExecTarget.Result != ApplicationResultType.AlreadyUninstall)
 				{
 					TaskLogApplication log = (TaskLogApplication)this.ExecTarget;
 
@@ -131,7 +131,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 							// including unexpected ones, is recorded as Success.
 							if ((int)result.result == InstallResult_Error)
 							{
-								this.ExecTarget.Result = ApplicationResultType.DIS_InstallError;
+								this.ExecTarget.Result = ApplicationResultType.InstallApplication;
 								SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "Application Reboot Error.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 							}
 							else
@@ -145,13 +145,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 						}
 						else
 						{
-							this.ExecTarget.Result = ApplicationResultType.Deleted;
+							this.ExecTarget.Result = ApplicationResultType.AlreadyUninstall;
 						}
 					}
 					else
 					{
 						SrvcTrace.WriteLine(SrvcTrace.TraceLevel.System, "License has already been deleted.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-						this.ExecTarget.Result = ApplicationResultType.Failed;
+						this.ExecTarget.Result = ApplicationResultType.Others;
 						shouldStop = true;
 
 					}
@@ -168,8 +168,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			{
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(se_ex) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 				// A SOAP fault from the device is mapped through soapFaultError, with
-				// DIS_InstallError as the fallback result.
-				this.ExecTarget.Result = soapFaultError(se_ex.Message, ApplicationResultType.DIS_InstallError);
+				// InstallApplication as the fallback result.
+				this.ExecTarget.Result = soapFaultError(se_ex.Message, ApplicationResultType.InstallApplication);
 				shouldStop = true;
 			}
 			catch (Exception ex)
@@ -197,9 +197,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 				if (null != ExecTarget)
 				{
-					// Only steps that reported Success or DIS_ClearBeforeInstall are checked
+					// Only steps that reported Success or SuccessNecessaryToReboot are checked
 					// against the device list; all other results stay as recorded.
-					if( ExecTarget.Result == ApplicationResultType.Success || ExecTarget.Result == ApplicationResultType.DIS_ClearBeforeInstall )
+					if( ExecTarget.Result == ApplicationResultType.Success || ExecTarget.Result == ApplicationResultType.SuccessNecessaryToReboot )
 					{
 						//get function Id from License
 						TaskLogApplication tl = (TaskLogApplication)this.ExecTarget;

@@ -128,7 +128,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
 								if ((int)installResult.result == InstallResult_Error)
 								{
-									this.ExecTarget.Result = ApplicationResultType.DIS_InstallError;
+									this.ExecTarget.Result = ApplicationResultType.InstallApplication;
 									SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "DIS_PackageError[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 									break;
 								}
@@ -137,7 +137,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 						else
 						{
 							this.m_result = null;
-							this.ExecTarget.Result = ApplicationResultType.DIS_InstallError;
+							this.ExecTarget.Result = ApplicationResultType.InstallApplication;
 						}
 						// Any completed device call ends the step, whatever the outcome.
 						shouldStop = true;
@@ -146,13 +146,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 					{
 						// Status 4 records Deleted without contacting the device, and the step
 						// does not stop.
-						this.ExecTarget.Result = ApplicationResultType.Deleted;
+						this.ExecTarget.Result = ApplicationResultType.AlreadyUninstall;
 					}
 				}
 				else
 				{
 					SrvcTrace.WriteLine(SrvcTrace.TraceLevel.System, "LicensePackage has already been deleted.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-					this.ExecTarget.Result = ApplicationResultType.Failed;
+					this.ExecTarget.Result = ApplicationResultType.Others;
 					shouldStop = true;
 				}
 
@@ -160,7 +160,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			catch (System.Web.Services.Protocols.SoapException se_ex)
 			{
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(se_ex) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-				this.ExecTarget.Result = soapFaultError(se_ex.Message, ApplicationResultType.DIS_InstallError);
+				this.ExecTarget.Result = soapFaultError(se_ex.Message, ApplicationResultType.InstallApplication);
 				shouldStop = true;
 			}
 			catch (Exception ex)
@@ -186,7 +186,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 				if (null != ExecTarget)
 				{
-					if( ExecTarget.Result == ApplicationResultType.Success || ExecTarget.Result == ApplicationResultType.DIS_ClearBeforeInstall )
+					if( ExecTarget.Result == ApplicationResultType.Success || ExecTarget.Result == ApplicationResultType.SuccessNecessaryToReboot )
 					{
 						//get Package info from license
 						TaskLogApplication tl = (TaskLogApplication)this.ExecTarget;
@@ -280,7 +280,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			}
 
 			// A failed check never downgrades the result; it only leaves it as it was, so
-			// DIS_ClearBeforeInstall stays unless every check passes.
+			// SuccessNecessaryToReboot stays unless every check passes.
 			if (isSuccess) 
 			{
                 this.ExecTarget.Result = ApplicationResultType.Success;

@@ -86,9 +86,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             try
             {
-                // A target already marked APP_CANCELED makes no device call and still counts as
+                // A target already marked Terminate makes no device call and still counts as
                 // done.
-                if (this.ExecTarget.Result != ApplicationResultType.APP_CANCELED)
+                if (this.ExecTarget.Result != ApplicationResultType.Terminate)
                 {
                     // The cast assumes ExecTarget was created as a TaskLogApplication; otherwise
                     // the InvalidCastException goes to the general catch.
@@ -114,7 +114,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     Application app = license.GetApplication(task.AppUniqueId);
                     if (app == null)
                     {
-                        this.ExecTarget.Result = ApplicationResultType.APP_CANCELED;
+                        this.ExecTarget.Result = ApplicationResultType.Terminate;
                         status = false;
                     }
                     string slic = null;
@@ -127,7 +127,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // REQ-026-006
                         if (slic == null)
                         {
-                            this.ExecTarget.Result = ApplicationResultType.APP_LICENCE_NOT_FOUND;
+                            this.ExecTarget.Result = ApplicationResultType.NoAppLic;
                             status = false;
                         }
                     }
@@ -141,7 +141,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (task.ApplicationType != ApplicationCategory.System)
                         {
                             // With Status 4u neither stop nor install is sent. The install block
-                            // below sees the same value, sets APP_ACCESS_FAIL again and leaves ret
+                            // below sees the same value, sets Network again and leaves ret
                             // false.
                             if (this.Status != 4u)
                             {
@@ -176,7 +176,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             else
                             {
                                 // The install block below also skips on Status 4u.
-                                this.ExecTarget.Result = ApplicationResultType.APP_ACCESS_FAIL;//Execute失敗とする
+                                this.ExecTarget.Result = ApplicationResultType.Network;//Execute失敗とする
                             }
                         }
                         // Install Application
@@ -201,17 +201,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // Success when the app is MANAGEMENT, or start-on-install is off, or
                             // the device returned true; the device's bool only decides when a
                             // non-management app is to be started. Example: non-management,
-                            // StartOnInstall true, result false gives APP_REBOOT_ERROR; the same
-                            // with StartOnInstall false gives APP_SUCCESS.
+                            // StartOnInstall true, result false gives RebootApplication; the same
+                            // with StartOnInstall false gives Success.
                             if ((task.ApplicationType == ApplicationCategory.System || !this.StartOnInstall) | result)
                             {
-                                this.ExecTarget.Result = ApplicationResultType.APP_SUCCESS;
+                                this.ExecTarget.Result = ApplicationResultType.Success;
                             }
                             else
                             {
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "Application Reboot Error." + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
-                                this.ExecTarget.Result = ApplicationResultType.APP_REBOOT_ERROR;
+                                this.ExecTarget.Result = ApplicationResultType.RebootApplication;
                             }
                             #endregion
                             #region SetLicUsedInfo Start
@@ -219,8 +219,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 // Result was set to one of these two values just above, so at this
                                 // point only LicUniqueId > 0 decides whether licence use is
-                                // recorded. A licence is counted as used even on APP_REBOOT_ERROR.
-                                if (this.ExecTarget.Result == ApplicationResultType.APP_SUCCESS || this.ExecTarget.Result == ApplicationResultType.APP_REBOOT_ERROR)
+                                // recorded. A licence is counted as used even on RebootApplication.
+                                if (this.ExecTarget.Result == ApplicationResultType.Success || this.ExecTarget.Result == ApplicationResultType.RebootApplication)
                                 {
                                     List<long> inputList = new List<long>();
                                     inputList.Add(task.LicUniqueId);
@@ -228,14 +228,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 }
                             }
                             #endregion SetLicUsedInfo End
-                            // ret is true even for APP_REBOOT_ERROR; the failure is reported
+                            // ret is true even for RebootApplication; the failure is reported
                             // through Result.
                             ret = true;
                         }
                         else
                         {
                             // ret stays false here, unlike the other result paths.
-                            this.ExecTarget.Result = ApplicationResultType.APP_ACCESS_FAIL;
+                            this.ExecTarget.Result = ApplicationResultType.Network;
                         }
                     }
                     else
@@ -243,7 +243,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // target application is already deleted
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FUNC_ARG, "Application ( or License ) has already been deleted." + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
                         // A missing app or licence is a finished step; Result already holds
-                        // APP_CANCELED or APP_LICENCE_NOT_FOUND.
+                        // Terminate or NoAppLic.
                         ret = true;
                     }
                 }
@@ -258,9 +258,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (SoapException soapE)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(soapE) + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
-                this.ExecTarget.Result = soapFaultError(soapE.Message, ApplicationResultType.APP_FAILURE);
+                this.ExecTarget.Result = soapFaultError(soapE.Message, ApplicationResultType.Others);
                 // Only an HTTP error asks the caller to retry over plain HTTP.
-                if (this.ExecTarget.Result == ApplicationResultType.APP_HTTP_ERROR)
+                if (this.ExecTarget.Result == ApplicationResultType.Network)
                     this.TryHTTPConnection = true;
                 ret = true;
             }
@@ -285,14 +285,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// <param name="i_Dslmlxml"></param>
         public override void statusMatching(DeviceType i_Dslmlxml)
         {
-            // Only APP_SUCCESS and APP_NEED_REBOOT are checked against the device list; every
+            // Only Success and SuccessNecessaryToReboot are checked against the device list; every
             // other result is kept. A null ExecTarget does nothing.
             try
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRACE_IN, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
                 if (this.ExecTarget != null)
                 {
-                    if (this.ExecTarget.Result == ApplicationResultType.APP_SUCCESS || this.ExecTarget.Result == ApplicationResultType.APP_NEED_REBOOT)
+                    if (this.ExecTarget.Result == ApplicationResultType.Success || this.ExecTarget.Result == ApplicationResultType.SuccessNecessaryToReboot)
                     {
                         TaskLogApplication task = (TaskLogApplication)this.ExecTarget;
 
@@ -309,8 +309,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         else
                         {
                             // For other DIS versions a missing entry is still success but flagged
-                            // APP_SUCCESS_NO_INFO, while a present entry with an empty id or
-                            // another version is APP_FAILURE.
+                            // Success, while a present entry with an empty id or
+                            // another version is Others.
                             if (app != null)
                             {
                                 if (app.id != null && app.id.Length > 0 && app.version != null && String.Compare(task.ApplicationVersion, app.version, true) == 0)
@@ -319,12 +319,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 }
                                 else
                                 {
-                                    this.ExecTarget.Result = ApplicationResultType.APP_FAILURE;
+                                    this.ExecTarget.Result = ApplicationResultType.Others;
                                 }
                             }
                             else
                             {
-                                this.ExecTarget.Result = ApplicationResultType.APP_SUCCESS_NO_INFO;
+                                this.ExecTarget.Result = ApplicationResultType.Success;
                             }
                         }
                     }
@@ -359,7 +359,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // StilError is left true when the reported status matched one of the cases and set
             // false when it fell to default. Only DIS v20 then maps an unmatched status to a final
             // error. Other versions leave Result as it was on entry, which statusMatching limits
-            // to APP_SUCCESS or APP_NEED_REBOOT.
+            // to Success or SuccessNecessaryToReboot.
             if (i_startOnInstall)
             {
                 // With start requested, WaitingStop means the device needs a reboot before the app
@@ -370,11 +370,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         case ApplicationStatusType.Running:               //applicaton state is Running
                         case ApplicationStatusType.WaitingStart:                 //applicaton state is WaitingStart
-                            this.ExecTarget.Result = ApplicationResultType.APP_SUCCESS;
+                            this.ExecTarget.Result = ApplicationResultType.Success;
                             break;
 
                         case ApplicationStatusType.WaitingStop: //application state is WaitingStop
-                            this.ExecTarget.Result = ApplicationResultType.APP_NEED_REBOOT;
+                            this.ExecTarget.Result = ApplicationResultType.SuccessNecessaryToReboot;
                             break;
 
                         default:                                           //other state
@@ -387,16 +387,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         switch (i_appDevInfo.status)
                         {
                             // Aborted counts as a reboot error only for SmartPlatform apps; for
-                            // other types it falls to APP_FAILURE.
+                            // other types it falls to Others.
                             case ApplicationStatusType.Installed:  	//applicaton state is Installed
                             case ApplicationStatusType.Registered:  					//applicaton state is Registered
                             case ApplicationStatusType.Unregistered:                 //applicaton state is Unregistered
                             case ApplicationStatusType.Aborted:                          //applicaton state is Aborted
-                                this.ExecTarget.Result = ApplicationResultType.APP_REBOOT_ERROR;
+                                this.ExecTarget.Result = ApplicationResultType.RebootApplication;
                                 break;
                             case ApplicationStatusType.InstallFailure:                  //applicaton state is InstallFailure
                             default:                                           //other state
-                                this.ExecTarget.Result = ApplicationResultType.APP_FAILURE;
+                                this.ExecTarget.Result = ApplicationResultType.Others;
                                 break;
                         }
                     }
@@ -408,7 +408,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         case ApplicationStatusType.Running:   			//applicaton state is Running
                         case ApplicationStatusType.WaitingStart:   		//applicaton state is WaitingStart
-                            this.ExecTarget.Result = ApplicationResultType.APP_SUCCESS;
+                            this.ExecTarget.Result = ApplicationResultType.Success;
                             break;
                         default:                                           //other state
                             StilError = false;	//not error status
@@ -417,17 +417,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //status value and version is right but not in success
                     if (DISVersion(i_version) == DISSubCommandBase.DIS_Version.v20 && !StilError)
                     {
-                        // Other app types have no APP_NEED_REBOOT case, so WaitingStop reaches
-                        // this switch and becomes APP_FAILURE on v20.
+                        // Other app types have no SuccessNecessaryToReboot case, so WaitingStop reaches
+                        // this switch and becomes Others on v20.
                         switch (i_appDevInfo.status)
                         {
                             case ApplicationStatusType.Installed:          //applicaton state is Installed
                             case ApplicationStatusType.Registered:          //applicaton state is Registered
                             case ApplicationStatusType.Unregistered:          //applicaton state is Unregistered
-                                this.ExecTarget.Result = ApplicationResultType.APP_REBOOT_ERROR;
+                                this.ExecTarget.Result = ApplicationResultType.RebootApplication;
                                 break;
                             default:                                           //other state
-                                this.ExecTarget.Result = ApplicationResultType.APP_FAILURE;
+                                this.ExecTarget.Result = ApplicationResultType.Others;
                                 break;
                         }
                     }
@@ -444,11 +444,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         case ApplicationStatusType.Running:   			//applicaton state is Running
                         case ApplicationStatusType.Installed:   //applicaton state is Installed
                         case ApplicationStatusType.WaitingStart:       //applicaton state is WaitingStart
-                            this.ExecTarget.Result = ApplicationResultType.APP_SUCCESS;
+                            this.ExecTarget.Result = ApplicationResultType.Success;
                             break;
 
                         case ApplicationStatusType.WaitingStop: //application state is WaitingStop
-                            this.ExecTarget.Result = ApplicationResultType.APP_NEED_REBOOT;
+                            this.ExecTarget.Result = ApplicationResultType.SuccessNecessaryToReboot;
                             break;
 
                         default:                                           //other state
@@ -458,7 +458,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //status value and version is right but not in success
                     if (DISVersion(i_version) == DISSubCommandBase.DIS_Version.v20 && !StilError)
                     {
-                            this.ExecTarget.Result = ApplicationResultType.APP_FAILURE;
+                            this.ExecTarget.Result = ApplicationResultType.Others;
                     }
                 }
                 else//other type
@@ -468,7 +468,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         case ApplicationStatusType.Running:   			//applicaton state is Running
                         case ApplicationStatusType.Installed:   //applicaton state is Installed
                         case ApplicationStatusType.WaitingStart:       //applicaton state is WaitingStart
-                            this.ExecTarget.Result = ApplicationResultType.APP_SUCCESS;
+                            this.ExecTarget.Result = ApplicationResultType.Success;
                             break;
 
                         default:                                           //other state
@@ -478,7 +478,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // status value and version is right but not in success
                     if (DISVersion(i_version) == DISSubCommandBase.DIS_Version.v20 && !StilError)
                     {
-                            this.ExecTarget.Result = ApplicationResultType.APP_FAILURE;
+                            this.ExecTarget.Result = ApplicationResultType.Others;
                     }
                 }
             }

@@ -161,7 +161,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 // nor checked.
                                 if (result.result == InstallResult_Error)
                                 {
-                                    this.ExecTarget.Result = ApplicationResultType.ApplicationPackageError;
+                                    this.ExecTarget.Result = ApplicationResultType.InvalidApplication;
                                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.error, "DIS_PackageError[{0}]"
                                         , System.Threading.Thread.CurrentThread.ManagedThreadId);
                                     break;
@@ -171,23 +171,23 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         else
                         {
                             this.m_result = null;
-                            this.ExecTarget.Result = ApplicationResultType.ApplicationPackageError;
+                            this.ExecTarget.Result = ApplicationResultType.InvalidApplication;
                         }
                         retVal = true;
                     }
                     else
                     {
-                        this.ExecTarget.Result = ApplicationResultType.TaskCancelled;
+                        this.ExecTarget.Result = ApplicationResultType.Terminate;
                     }
                 }
                 else
                 {
                     // A package record that is missing means the license was already removed. This
-                    // is reported as AlreadyRescinded and counts as a finished step, not an error.
+                    // is reported as AlreadyUninstall and counts as a finished step, not an error.
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.always, "LicensePackage has already been deleted.[{0}]"
                         , System.Threading.Thread.CurrentThread.ManagedThreadId);
 
-                    this.ExecTarget.Result = ApplicationResultType.AlreadyRescinded;
+                    this.ExecTarget.Result = ApplicationResultType.AlreadyUninstall;
                     retVal = true;
                 }
 			}
@@ -198,9 +198,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 				// The fault message is mapped to a result type, defaulting to a package error.
 				// Only a connection error sets TryHTTPConnection, so the caller can retry over
 				// plain HTTP. All SOAP faults count as a finished step.
-				this.ExecTarget.Result = soapFaultError(soap.Message, ApplicationResultType.ApplicationPackageError);
+				this.ExecTarget.Result = soapFaultError(soap.Message, ApplicationResultType.InvalidApplication);
 
-				if (this.ExecTarget.Result == ApplicationResultType.DeviceConnectError)
+				if (this.ExecTarget.Result == ApplicationResultType.Network)
 				{
 					this.TryHTTPConnection = true;
 				}
@@ -224,7 +224,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         }
 
         /// <summary>
-        /// Runs only after a Success or SuccessWhileProcessing outcome. For a package with no
+        /// Runs only after a Success or Success outcome. For a package with no
         /// device function IDs it leaves the result untouched. SrvcException passes through as is,
         /// and any other exception is wrapped as a general error for this command.
         /// </summary>
@@ -237,7 +237,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (this.ExecTarget != null)
                 {
                     if ((this.ExecTarget.Result == ApplicationResultType.Success) ||
-                        (this.ExecTarget.Result == ApplicationResultType.SuccessWhileProcessing))
+                        (this.ExecTarget.Result == ApplicationResultType.Success))
                     {
                         TaskLogApplication task = (TaskLogApplication)this.ExecTarget;
                         ApplicationLicense bll = new ApplicationLicense();

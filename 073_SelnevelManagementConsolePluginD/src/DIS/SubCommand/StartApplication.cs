@@ -83,7 +83,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 //対象ジョブの実行結果が「アプリが削除済み」であれば、処理をスキップする
-                if (ExecTarget.Result != ApplicationResultType.ResultErrorAppDelInfo)
+                if (ExecTarget.Result != ApplicationResultType.ApplicationNotInstalled)
                 {
                     // Direct cast to TaskLogApplication through object: if ExecTarget is not a
                     // TaskLogApplication this throws InvalidCastException, which the general catch
@@ -163,7 +163,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             Thread.CurrentThread.ManagedThreadId.ToString());
 
                         //結果のセット
-                        ExecTarget.Result = ApplicationResultType.ResultSucceeded;
+                        ExecTarget.Result = ApplicationResultType.Success;
 
                         endflag = true;
                     }
@@ -171,7 +171,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         // endflag stays false on this path, so Execute returns false even though a
                         // result was recorded.
-                        ExecTarget.Result = ApplicationResultType.ResultErrorAppIsAlreadyStarted;
+                        ExecTarget.Result = ApplicationResultType.ApplicationRunning;
                     }
                 }
                 else
@@ -191,7 +191,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // A SOAP fault is mapped to a result by soapFaultError, with "invalid request"
                 // passed as its fallback, and the step still counts as finished.
-                ExecTarget.Result = soapFaultError(s.Message, ApplicationResultType.ResultErrorAppInvalidRequest);
+                ExecTarget.Result = soapFaultError(s.Message, ApplicationResultType.StartApplication);
                 endflag = true;
             }
             catch (Exception e)
@@ -229,8 +229,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // Only jobs the start step marked as succeeded or "already active" are
                     // reconciled; every other result, including "already started" and SOAP errors,
                     // is left as it is.
-                    if (ApplicationResultType.ResultSucceeded == ExecTarget.Result ||
-                        ApplicationResultType.ResultErrorAppIsAlreadyActive == ExecTarget.Result)
+                    if (ApplicationResultType.Success == ExecTarget.Result ||
+                        ApplicationResultType.ApplicationRunning == ExecTarget.Result)
                     {
                         TaskLogApplication targetApp = (TaskLogApplication)(object)ExecTarget;
 
@@ -264,13 +264,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     // The device listed an entry for the application but with no
                                     // id, which is treated as an invalid request rather than a
                                     // missing application.
-                                    ExecTarget.Result = ApplicationResultType.ResultErrorAppInvalidRequest;
+                                    ExecTarget.Result = ApplicationResultType.StartApplication;
                                 }
                                 else
                                 {
                                     // No entry for the application in the device's list means it
                                     // is no longer installed.
-                                    ExecTarget.Result = ApplicationResultType.ResultErrorAppNotExist;
+                                    ExecTarget.Result = ApplicationResultType.ApplicationNotInstalled;
                                 }
                                 break;
                         }
@@ -322,10 +322,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     case ApplicationStatusType.ApplicationStatusStop:
                         // Installed or Stop is taken as a successful start request, and Busy as
                         // the application already running.
-                        ExecTarget.Result = ApplicationResultType.ResultSucceeded;
+                        ExecTarget.Result = ApplicationResultType.Success;
                         break;
                     case ApplicationStatusType.ApplicationStatusBusy:
-                        ExecTarget.Result = ApplicationResultType.ResultErrorAppIsAlreadyActive;
+                        ExecTarget.Result = ApplicationResultType.ApplicationRunning;
                         break;
                     default:
                         endflag = false;
@@ -338,7 +338,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     if (!endflag)
                     {
-                        ExecTarget.Result = ApplicationResultType.ResultErrorAppInvalidRequest;
+                        ExecTarget.Result = ApplicationResultType.StartApplication;
                     }
                 }
             }
@@ -351,10 +351,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     case ApplicationStatusType.ApplicationStatusInstalled:
                     case ApplicationStatusType.ApplicationStatusStop:
-                        ExecTarget.Result = ApplicationResultType.ResultSucceeded;
+                        ExecTarget.Result = ApplicationResultType.Success;
                         break;
                     case ApplicationStatusType.ApplicationStatusBusy:
-                        ExecTarget.Result = ApplicationResultType.ResultErrorAppIsAlreadyActive;
+                        ExecTarget.Result = ApplicationResultType.ApplicationRunning;
                         break;
                     default:
                         endflag = false;
@@ -365,7 +365,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     if (!endflag)
                     {
-                        ExecTarget.Result = ApplicationResultType.ResultErrorAppInvalidRequest;
+                        ExecTarget.Result = ApplicationResultType.StartApplication;
                     }
                 }
             }
@@ -378,7 +378,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (app_status == ApplicationStatusType.ApplicationStatusInstalled ||
                     app_status == ApplicationStatusType.ApplicationStatusStop)
                 {
-                    ExecTarget.Result = ApplicationResultType.ResultSucceeded;
+                    ExecTarget.Result = ApplicationResultType.Success;
                 }
                 else
                 {
@@ -389,7 +389,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     if (!endflag)
                     {
-                        ExecTarget.Result = ApplicationResultType.ResultErrorAppInvalidRequest;
+                        ExecTarget.Result = ApplicationResultType.StartApplication;
                     }
                 }
             }

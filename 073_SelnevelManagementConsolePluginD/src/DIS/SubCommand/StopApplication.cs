@@ -66,9 +66,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             try
             {
-                // TargetProcessCheck means the application is already gone, so no call is sent and
+                // ApplicationNotInstalled means the application is already gone, so no call is sent and
                 // the step counts as finished with true.
-                if (ExecTarget.Result != ApplicationResultType.TargetProcessCheck)
+                if (ExecTarget.Result != ApplicationResultType.ApplicationNotInstalled)
                 {
                     TaskLogApplication targetData = (TaskLogApplication)ExecTarget;
 
@@ -112,7 +112,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
                     else
                     {
-                        ExecTarget.Result = ApplicationResultType.Wait;
+                        ExecTarget.Result = ApplicationResultType.Executing;
                     }
                 }
                 else
@@ -126,7 +126,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Err, SrvcTrace.ErrorString(sre) + @"[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                 // A SOAP fault is stored as a result, not rethrown. Returning true treats the step
                 // as ended, not as an aborted run.
-                ExecTarget.Result = soapFaultError(sre.Message, ApplicationResultType.ApplicationUnregError);
+                ExecTarget.Result = soapFaultError(sre.Message, ApplicationResultType.StopApplication);
                 ret = true;
             }
             catch (Exception e)
@@ -158,7 +158,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // Only a stop that looked successful, or an application already unregistered,
                     // is checked against the reported state. Error, Wait and null results are left
                     // as they are.
-                    if (ApplicationResultType.Success == ExecTarget.Result || ApplicationResultType.ApplicationUnreged == ExecTarget.Result)
+                    if (ApplicationResultType.Success == ExecTarget.Result || ApplicationResultType.ApplicationNotInstalled == ExecTarget.Result)
                     {
                         TaskLogApplication targetData = (TaskLogApplication)this.ExecTarget;
 
@@ -183,12 +183,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             else if (null != appDevInfo)
                             {
                                 // 状態解除なし
-                                this.ExecTarget.Result = ApplicationResultType.ApplicationUnregError;
+                                this.ExecTarget.Result = ApplicationResultType.StopApplication;
                             }
                             else
                             {
                                 // アプリが登録されていない
-                                this.ExecTarget.Result = ApplicationResultType.Unknown;
+                                this.ExecTarget.Result = ApplicationResultType.NoExecuted;
                             }
                         }
                     }
@@ -235,7 +235,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             if (DIS_Version.v20 == this.DISVersion(i_version) && !bConfirmComp)
             {
-                this.ExecTarget.Result = ApplicationResultType.ApplicationUnregError;
+                this.ExecTarget.Result = ApplicationResultType.StopApplication;
             }
         }
     }

@@ -87,7 +87,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 // A task already marked as deleted never contacts the device and is reported as
                 // complete by returning true.
-                if (ExecTarget.Result != ApplicationResultType.RstApplicationAlreadyDeleted)//CC240対応
+                if (ExecTarget.Result != ApplicationResultType.AlreadyUninstall)//CC240対応
                 {
                     TaskLogApplication app = (TaskLogApplication)ExecTarget;
 
@@ -119,7 +119,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (app.ApplicationType != ApplicationCategory.System)
                     {
                         // When Status is 4, no device call is made and the result becomes
-                        // RstGotoError. Execution still falls through to the second Status check,
+                        // UninstallApplication. Execution still falls through to the second Status check,
                         // which also finds 4, so bRet stays false.
                         if (Status != 4)
                         {
@@ -153,7 +153,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         }
                         else
                         {
-                            ExecTarget.Result = ApplicationResultType.RstGotoError;
+                            ExecTarget.Result = ApplicationResultType.UninstallApplication;
                         }
                     }
 
@@ -222,7 +222,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                         log.Add(ResourceManager.Manager.GetL10nString("PluginName"), msgID, prio, msg);
                                     }
 
-                                    ExecTarget.Result = ApplicationResultType.RstOK;
+                                    ExecTarget.Result = ApplicationResultType.Success;
                                 }
                                 catch (Exception ex)
                                 {
@@ -249,7 +249,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     log.Add(ResourceManager.Manager.GetL10nString("PluginName"), msgID, prio, msg);
                                 }
 
-                                ExecTarget.Result = ApplicationResultType.RstOK;
+                                ExecTarget.Result = ApplicationResultType.Success;
                             }
                             else if (importRet == ImportResult.Other)
                             {
@@ -265,7 +265,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     log.Add(ResourceManager.Manager.GetL10nString("PluginName"), msgID, prio, msg);
                                 }
 
-                                ExecTarget.Result = ApplicationResultType.RstLicenseFileSaveError;
+                                ExecTarget.Result = ApplicationResultType.LicenseFileSaveError;
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "License File Save Error.");
                             }
                             else
@@ -279,7 +279,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     log.Add(ResourceManager.Manager.GetL10nString("PluginName"), msgID, prio, msg);
                                 }
 
-                                ExecTarget.Result = ApplicationResultType.RstLicenseImportError;
+                                ExecTarget.Result = ApplicationResultType.UpdateLicense;
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString());
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "License Import Error.");
                             }
@@ -293,18 +293,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 if (licenseDao.GetApplication(app.AppUniqueId).LicenseReqd == true)
                                 {
-                                    ExecTarget.Result = ApplicationResultType.RstLicenseImportError;
+                                    ExecTarget.Result = ApplicationResultType.UpdateLicense;
                                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString());
                                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "LicenseReqd Error." + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
                                 }
                                 else
                                 {
-                                    ExecTarget.Result = ApplicationResultType.RstOK;
+                                    ExecTarget.Result = ApplicationResultType.Success;
                                 }
                             }
                             else
                             {
-                                ExecTarget.Result = ApplicationResultType.RstOK;
+                                ExecTarget.Result = ApplicationResultType.Success;
                             }
                         }
 
@@ -316,7 +316,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         // Task画面を見て分かるように施工部隊がだめと判断した
                         // CC047対応暫定処理
-                        ExecTarget.Result = ApplicationResultType.RstGotoError;
+                        ExecTarget.Result = ApplicationResultType.UninstallApplication;
                     }
                 }
                 else
@@ -329,7 +329,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (SoapException ex)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(ex) + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
-                ExecTarget.Result = soapFaultError(ex.Message, ApplicationResultType.RstSysLogMessageClientError);
+                ExecTarget.Result = soapFaultError(ex.Message, ApplicationResultType.UninstallApplication);
                 bRet = true;
             }
             catch (Exception ex)
@@ -364,8 +364,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     // Status matching only revisits tasks that Execute left as OK or Warning.
                     // Error results from Execute are kept as they are.
-                    if (ExecTarget.Result == ApplicationResultType.RstOK ||
-                         ExecTarget.Result == ApplicationResultType.RstWarning)
+                    if (ExecTarget.Result == ApplicationResultType.Success ||
+                         ExecTarget.Result == ApplicationResultType.Success)
                     {
                         TaskLogApplication app = (TaskLogApplication)ExecTarget;
 
@@ -390,7 +390,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // report gets a dedicated matching error rather than RstOK.
                             if (devInfoApp == null)
                             {
-                                ExecTarget.Result = ApplicationResultType.RstMatchingErrorUnInstallApplicationIsAlreadyUninstalled;
+                                ExecTarget.Result = ApplicationResultType.AlreadyUninstall;
                             }
                             else
                             {
@@ -423,7 +423,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             // which is read as a successful removal.
             if (i_appDevInfo.id == null || i_appDevInfo.id.Length == 0)
             {
-                ExecTarget.Result = ApplicationResultType.RstOK;
+                ExecTarget.Result = ApplicationResultType.Success;
             }
             else
             {
@@ -431,7 +431,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // current result is left unchanged.
                 if (DISVersion(i_version) == DISSubCommandBase.DIS_Version.v20)
                 {
-                    ExecTarget.Result = ApplicationResultType.RstSysLogMessageClientError;
+                    ExecTarget.Result = ApplicationResultType.UninstallApplication;
                 }
             }
         }

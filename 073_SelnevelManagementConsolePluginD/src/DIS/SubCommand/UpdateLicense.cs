@@ -70,7 +70,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 // This skip works as in StopApplication: an application already marked gone
                 // returns true and sends nothing.
-                if (ExecTarget.Result != ApplicationResultType.TargetProcessCheck)
+                if (ExecTarget.Result != ApplicationResultType.ApplicationNotInstalled)
                 {
                     TaskLogApplication targetData = (TaskLogApplication)this.ExecTarget;
 
@@ -91,7 +91,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // ライセンス
                     License cLic = new License();
                     // A null or empty export means there is no licence to send. The result becomes
-                    // AlreadApply and the step returns true without contacting the device.
+                    // Success and the step returns true without contacting the device.
                     string sLic = cLic.ExportString(targetData.LicUniqueId, false);
 
                     if (!string.IsNullOrEmpty(sLic))
@@ -133,13 +133,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         }
                         else
                         {
-                            this.ExecTarget.Result = ApplicationResultType.Wait;
+                            this.ExecTarget.Result = ApplicationResultType.Executing;
                         }
                     }
                     else
                     {
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Info, @"License has already been deleted.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-                        this.ExecTarget.Result = ApplicationResultType.AlreadApply;
+                        this.ExecTarget.Result = ApplicationResultType.Success;
                         ret = true;
                     }
                 }
@@ -154,7 +154,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Err, SrvcTrace.ErrorString(sre) + @"[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                 // A SOAP fault is mapped to a licence update error and ends the step with true, as
                 // in StopApplication.
-                ExecTarget.Result = soapFaultError(sre.Message, ApplicationResultType.LicenseUpdateError);
+                ExecTarget.Result = soapFaultError(sre.Message, ApplicationResultType.UpdateLicense);
                 ret = true;
             }
             catch (Exception e)

@@ -94,9 +94,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // A missing token means authentication did not succeed, so the result comes from
                 // AuthResult and the step finishes without contacting the device. A target already
-                // marked IncompleteConfiguration skips this and goes on to executeRequest, which
+                // marked NonCorrespondsConfiguration skips this and goes on to executeRequest, which
                 // ends the step without sending anything.
-                if (Token == null && ExecTarget.Result != ApplicationResultType.IncompleteConfiguration)
+                if (Token == null && ExecTarget.Result != ApplicationResultType.NonCorrespondsConfiguration)
                 {
                     ExecTarget.Result = GetVerifyPasswordDetail(AuthResult);
                     // Status 3 means done; the caller stops invoking Execute.
@@ -209,8 +209,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             TaskLogSettingData taskRes = new TaskLogSettingData();
             taskRes.Type = TaskType.DeleteSetting;
             taskRes.ApplicationID = i_appID;
-            // The result stays NotDecidedYet until a request, poll, fault or cancel sets it.
-            taskRes.Result = ApplicationResultType.NotDecidedYet;
+            // The result stays NoExecuted until a request, poll, fault or cancel sets it.
+            taskRes.Result = ApplicationResultType.NoExecuted;
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.VERBOSE, SrvcTrace.TraceOutString());
 
@@ -233,9 +233,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             try
             {
-                // IncompleteConfiguration means the target application is already gone. The result
+                // NonCorrespondsConfiguration means the target application is already gone. The result
                 // is kept and the step ends without a request.
-                if (ExecTarget.Result != ApplicationResultType.IncompleteConfiguration)
+                if (ExecTarget.Result != ApplicationResultType.NonCorrespondsConfiguration)
                 {
                     // ContinuAbort.
                     if (Status != 4)
@@ -247,7 +247,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             = reqCreater.CreateConfiguration_EraseDataARequest(m_allApp, m_appID);
 
                         // A null request skips the service call and leaves result false, so the
-                        // target ends as Othererror.
+                        // target ends as Others.
                         if (request != null)
                         {
                             SrvcTrace.WriteLine(
@@ -271,7 +271,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                         Thread.CurrentThread.ManagedThreadId.ToString());
                             }
                             // A null or empty request ID counts as failure, because GetState would
-                            // have nothing to query. The result becomes Othererror and polling
+                            // have nothing to query. The result becomes Others and polling
                             // never starts.
                             if (!string.IsNullOrEmpty(m_requestID))
                             {
@@ -292,7 +292,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         }
                         else
                         {
-                            ExecTarget.Result = ApplicationResultType.Othererror;
+                            ExecTarget.Result = ApplicationResultType.Others;
                             Status = 3; // done
                         }
                         // Both success and failure of the request return handled; only Status
@@ -303,7 +303,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     else
                     {
                         //中断描画
-                        ExecTarget.Result = ApplicationResultType.NotImplemented;
+                        ExecTarget.Result = ApplicationResultType.Others;
                         Status = 3; // done
                         returnResult = true;
                     }
@@ -380,7 +380,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // cancel branch passes true.
                         ExecuteTermination(false, m_requestID);
                         // 成功
-                        ExecTarget.Result = ApplicationResultType.Succeeded;
+                        ExecTarget.Result = ApplicationResultType.Success;
                         Status = 3; // done
                         returnResult = true;
                     }
@@ -431,7 +431,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // so no termination is called there.
                     ExecuteTermination(true, m_requestID);
                     // Result: 中断
-                    ExecTarget.Result = ApplicationResultType.NotImplemented;
+                    ExecTarget.Result = ApplicationResultType.Others;
                     Status = 3; // done
                     returnResult = true;
                 }
@@ -459,7 +459,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// <returns>処理結果ステータス</returns>
         private ApplicationResultType soapFaultError(string sp, string s)
         {
-            ApplicationResultType result = ApplicationResultType.Othererror;
+            ApplicationResultType result = ApplicationResultType.Others;
 
             try
             {

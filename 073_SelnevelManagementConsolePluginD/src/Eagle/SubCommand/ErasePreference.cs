@@ -84,10 +84,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try {
                 // No token means authentication failed. The verify-password detail then becomes
                 // the result and the target finishes without any call to the device. A target
-                // already marked CANCEL_CLOSE skips this and goes on to executeRequest, which
+                // already marked Terminate skips this and goes on to executeRequest, which
                 // finishes it there.
                 if ((this.Token == null) && 
-                    (this.ExecTarget.Result != ApplicationResultType.CANCEL_CLOSE)) {
+                    (this.ExecTarget.Result != ApplicationResultType.Terminate)) {
                     // Returning true with TARGET_FINISHED tells the caller this subcommand is
                     // done.
                     this.ExecTarget.Result = GetVerifyPasswordDetail(this.AuthResult);
@@ -180,7 +180,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             TaskLogSettingData result = new TaskLogSettingData();
             result.Type = TaskType.DeleteSetting;
             result.ApplicationID = i_appID;
-            result.Result = ApplicationResultType.USER_ERROR_INCOMPLETE_PARAMETER;
+            result.Result = ApplicationResultType.NoEntryData;
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Info, SrvcTrace.TraceOutString());
             return result;
@@ -199,7 +199,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try {
                 // Cancel-close is checked before a user cancel, so an app that was already removed
                 // finishes without changing its result.
-                if ((this.ExecTarget.Result == ApplicationResultType.CANCEL_CLOSE)) {
+                if ((this.ExecTarget.Result == ApplicationResultType.Terminate)) {
                     // 対象アプリケーションが既に削除された場合
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Debug, "Target Application has already been deleted.[{0}]",
                         System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
@@ -207,7 +207,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     result = true;
 
                 } else if (this.Status == (UInt32)ItemBase.StatusKind.Terminate) {
-                    this.ExecTarget.Result = ApplicationResultType.USER_ERROR_CANCEL;
+                    this.ExecTarget.Result = ApplicationResultType.Terminate;
                     // キャンセルがリクエストされた
                     this.Status = (UInt32)ItemBase.StatusKind.Finished;
                     result = true;
@@ -221,7 +221,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // リクエストパラメータを生成する
                     byte[] request = reqCreater.CreatePreference_EraseDataARequest(this.m_allApp, this.m_appID);
                     // A null request means the request builder swallowed an error. Nothing is
-                    // sent, and the result falls through to WIM_OTHER_ERROR below.
+                    // sent, and the result falls through to Others below.
                     if (request != null) {
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Debug, "##### URL is {0}. [{1}] #####", this.Proxy.Endpoint.Address, System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Debug, "##### EraseDataA Start. [{0}] #####", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
@@ -241,14 +241,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
 
                     // Only a non-empty request ID switches to polling. A null or empty ID ends the
-                    // job as WIM_OTHER_ERROR.
+                    // job as Others.
                     if (retRequest) {
                         this.m_polling = true;
 
-                        this.ExecTarget.Result = ApplicationResultType.INPROGRESS;
+                        this.ExecTarget.Result = ApplicationResultType.Executing;
                         this.Status = (UInt32)ItemBase.StatusKind.Suspend;
                     } else {
-                        this.ExecTarget.Result = ApplicationResultType.WIM_OTHER_ERROR;
+                        this.ExecTarget.Result = ApplicationResultType.Others;
                         this.Status = (UInt32)ItemBase.StatusKind.Finished;
                     }
 
@@ -281,7 +281,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // then records the user cancel.
                 if (this.Status == (UInt32)ItemBase.StatusKind.Terminate) {
                     this.ExecuteTermination(true, m_requestID);
-                    this.ExecTarget.Result = ApplicationResultType.USER_ERROR_CANCEL;
+                    this.ExecTarget.Result = ApplicationResultType.Terminate;
                     // キャンセルがリクエストされた
                     this.Status = (UInt32)ItemBase.StatusKind.Finished;
                     result = true;
@@ -309,7 +309,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // termination for the request before the result is recorded.
                         this.ExecuteTermination(false, m_requestID);
 
-                        this.ExecTarget.Result = ApplicationResultType.NORMAL;
+                        this.ExecTarget.Result = ApplicationResultType.Success;
                         this.Status = (UInt32)ItemBase.StatusKind.Finished;
                         result = true;
 
@@ -362,8 +362,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// </summary>
         /// <returns>アプリケーションのエラーコード</returns>
         private ApplicationResultType soapFaultError(string i_sp, string i_s) {
-            // Every fault maps to WIM_OTHER_ERROR whatever detail and message are passed in.
-            Common.Definition.ApplicationResultType result = Common.Definition.ApplicationResultType.WIM_OTHER_ERROR;
+            // Every fault maps to Others whatever detail and message are passed in.
+            Common.Definition.ApplicationResultType result = Common.Definition.ApplicationResultType.Others;
             try {
             }
             finally {

@@ -115,7 +115,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 				// A null Token means authentication failed, so the auth detail becomes the result;
 				// the exception is a target already marked as having no applications, which keeps
 				// that result instead.
-				if (this.Token == null && ExecTarget.Result != ApplicationResultType.InvalidTargetApplicationOption_32)
+				if (this.Token == null && ExecTarget.Result != ApplicationResultType.OptionNone)
 				{
 					ExecTarget.Result = GetVerifyPasswordDetail(this.AuthResult);
 					this.Status = (uint)ItemBase.StatusKind.Finished;
@@ -225,9 +225,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			{
 				stepTask = new TaskLogBackup();
 				stepTask.Type = TaskType.RetrieveBackup;
-				// TargetNone_21 is the starting result and is replaced once the request or polling
+				// NoTarget is the starting result and is replaced once the request or polling
 				// reaches an outcome.
-				stepTask.Result = ApplicationResultType.TargetNone_21;
+				stepTask.Result = ApplicationResultType.NoTarget;
 				stepTask.AppUniqueIDList = i_appList;
 
 				// When every application is targeted, m_appIDList stays empty and the request is
@@ -246,11 +246,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 					}
 
 					// None of the selected IDs matched an installed application, so the target is
-					// marked InvalidTargetApplicationOption_32; executeRequest then ends without
+					// marked OptionNone; executeRequest then ends without
 					// contacting the device.
 					if (m_appIDList.Count == 0)
 					{
-						stepTask.Result = ApplicationResultType.InvalidTargetApplicationOption_32;
+						stepTask.Result = ApplicationResultType.OptionNone;
 					}
 				}
 			}
@@ -281,7 +281,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			bool bEnd = false;
 			try
 			{
-				if (ExecTarget.Result != ApplicationResultType.InvalidTargetApplicationOption_32)
+				if (ExecTarget.Result != ApplicationResultType.OptionNone)
 				{
 					if (this.Status != (uint)ItemBase.StatusKind.Terminate)
 					{
@@ -301,7 +301,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 								SrvcTrace.WriteLine(SrvcTrace.TraceLevel.REQUEST_DATA_TRACE, "##### ExportDataA End. [{0}] #####", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 							}
 							// A null or empty request ID is treated as a failed request, so no
-							// polling starts and the result is UnknowError_40.
+							// polling starts and the result is Others.
 							if (!string.IsNullOrEmpty(this.m_requestID))
 							{
 								bRequest = true;
@@ -314,19 +314,19 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 							// which is expected to call Execute again; m_polling must be set here
 							// or the next call would send a second export request.
 							m_polling = true;
-							ExecTarget.Result = ApplicationResultType.NowProcessing_31;
+							ExecTarget.Result = ApplicationResultType.Executing;
 							this.Status = (uint)ItemBase.StatusKind.Suspend;
 						}
 						else
 						{
-							ExecTarget.Result = ApplicationResultType.UnknowError_40;
+							ExecTarget.Result = ApplicationResultType.Others;
 							this.Status = (uint)ItemBase.StatusKind.Finished;
 						}
 						bEnd = true;
 					}
 					else 
 					{
-						ExecTarget.Result = ApplicationResultType.Cancel_15;
+						ExecTarget.Result = ApplicationResultType.Terminate;
 						this.Status = (uint)ItemBase.StatusKind.Finished;
 						bEnd = true;
 					}
@@ -381,7 +381,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 						// Success
 						getExportResult(this.m_requestID);
 						ExecuteTermination(false, this.m_requestID);
-						ExecTarget.Result = ApplicationResultType.Success_0;
+						ExecTarget.Result = ApplicationResultType.Success;
 						this.Status = (uint)ItemBase.StatusKind.Finished;
 						bEnd = true;
 						if (this.Proxy != null)
@@ -424,7 +424,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 					// A cancel seen while polling still terminates the device-side job, passing
 					// true so the device treats it as a cancellation rather than a normal finish.
 					ExecuteTermination(true, this.m_requestID);
-					ExecTarget.Result = ApplicationResultType.Cancel_15;
+					ExecTarget.Result = ApplicationResultType.Terminate;
 					this.Status = (uint)ItemBase.StatusKind.Finished;
 					bEnd = true;
 				}
@@ -447,7 +447,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 			ApplicationResultType info;
 
 			// unknown error
-			info = ApplicationResultType.UnknowError_40;
+			info = ApplicationResultType.Others;
 			return info;
 		}
 

@@ -116,7 +116,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // from the stored AuthResult and the step ends without contacting the device. When
                 // there is no target application, control goes to the else branch instead, and
                 // executeRequest ends the step there.
-                if (this.Token == null && this.ExecTarget.Result != ApplicationResultType.TargetApplicationNone)
+                if (this.Token == null && this.ExecTarget.Result != ApplicationResultType.NoTarget)
                 {
                     this.ExecTarget.Result = this.GetVerifyPasswordDetail(this.AuthResult);
                     this.Status = (uint)ItemBase.StatusKind.Finished;
@@ -246,7 +246,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 lRes = new TaskLogBackup();
                 lRes.Type = TaskType.RetrieveBackup;
-                lRes.Result = ApplicationResultType.Waiting;
+                lRes.Result = ApplicationResultType.Executing;
 
                 // The unique IDs are kept in the task log unchanged, even when none of them
                 // resolve to an application.
@@ -272,7 +272,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // so executeRequest will end it without sending anything.
                     if (this.m_appIDList.Count == 0)
                     {
-                        lRes.Result = ApplicationResultType.TargetApplicationNone;
+                        lRes.Result = ApplicationResultType.NoTarget;
                     }
                 }
             }
@@ -304,7 +304,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             try
             {
-                if (this.ExecTarget.Result != ApplicationResultType.TargetApplicationNone)
+                if (this.ExecTarget.Result != ApplicationResultType.NoTarget)
                 {
                     // A stop requested before the export starts ends the step as Stop without any
                     // call to the device.
@@ -314,7 +314,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         string lSeed = this.CreateSeed();
                         // An empty seed, a null request body or an empty request ID all leave
-                        // lResult false. Each of these ends the step with TargetApplicationError,
+                        // lResult false. Each of these ends the step with Others,
                         // and no exception is raised.
                         if (string.IsNullOrEmpty(lSeed) == false)
                         {
@@ -354,14 +354,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         }
                         else
                         {
-                            this.ExecTarget.Result = ApplicationResultType.TargetApplicationError;
+                            this.ExecTarget.Result = ApplicationResultType.Others;
                             this.Status = (uint)ItemBase.StatusKind.Finished;
                         }
                         lRes = true;
                     }
                     else
                     {
-                        this.ExecTarget.Result = ApplicationResultType.Stop;
+                        this.ExecTarget.Result = ApplicationResultType.Terminate;
                         this.Status = (uint)ItemBase.StatusKind.Finished;
                         lRes = true;
                     }
@@ -427,7 +427,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         this.ExecuteTermination(false, this.m_requestID);
 
-                        this.ExecTarget.Result = ApplicationResultType.Normal;
+                        this.ExecTarget.Result = ApplicationResultType.Success;
                         this.Status = (uint)ItemBase.StatusKind.Finished;
                         lRes = true;
 
@@ -470,7 +470,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // A stop requested while polling passes true to ExecuteTermination, unlike the
                     // normal ending paths, which pass false.
                     this.ExecuteTermination(true, m_requestID);
-                    this.ExecTarget.Result = ApplicationResultType.Stop;
+                    this.ExecTarget.Result = ApplicationResultType.Terminate;
                     this.Status = (uint)ItemBase.StatusKind.Finished;
                     lRes = true;
                 }
@@ -495,9 +495,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// <returns>処理結果</returns>
         private ApplicationResultType soapFaultError(string i_faultString)
         {
-            // Every fault text maps to TargetApplicationError. The argument does not affect the
+            // Every fault text maps to Others. The argument does not affect the
             // result.
-            ApplicationResultType lRes = ApplicationResultType.TargetApplicationError;
+            ApplicationResultType lRes = ApplicationResultType.Others;
 
             try
             {

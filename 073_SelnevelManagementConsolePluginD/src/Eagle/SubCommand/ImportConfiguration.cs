@@ -100,7 +100,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // completes without contacting the device. This is skipped when the result is
                 // already the authentication error.
                 if (null == Token 
-                    && ApplicationResultType.E3402_30002_AUTHEN_ERROR != ExecTarget.Result)
+                    && ApplicationResultType.VerifyPassword != ExecTarget.Result)
                 {
                     ExecTarget.Result = GetVerifyPasswordDetail(AuthResult); 
                     Status = (uint)ItemBase.StatusKind.Finished;
@@ -220,7 +220,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             data.Type = TaskType.DistributeSetting;
             // The reserved result stays in the task log until the request or polling pass replaces
             // it.
-            data.Result = ApplicationResultType.E3402_30020_CONFIG_RESERVED;
+            data.Result = ApplicationResultType.DistributeConfiguration;
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.L4_ENTER, SrvcTrace.TraceOutString());
 
             return data;
@@ -305,13 +305,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // Execute again. That next call goes to executePolling with the stored
                             // request ID.
                             m_polling = true;
-                            ExecTarget.Result = ApplicationResultType.E3402_30131_OVERWRITE_UP;
+                            ExecTarget.Result = ApplicationResultType.Executing;
                             Status = (uint)ItemBase.StatusKind.Suspend;
 
                         }
                         else
                         {
-                            ExecTarget.Result = ApplicationResultType.E3402_30032_OVERWRITE_ERROR;
+                            ExecTarget.Result = ApplicationResultType.DistributeConfiguration;
                             Status = (uint)ItemBase.StatusKind.Finished;
                         }
                         // Every branch of the request pass reports true. Whether polling follows
@@ -320,14 +320,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
                     else
                     {
-                        ExecTarget.Result = ApplicationResultType.BCC_RNUMRANGE_UNEXECUTION;
+                        ExecTarget.Result = ApplicationResultType.NoExecuted;
                         Status = (uint)ItemBase.StatusKind.Finished;
                         complete = true;
                     }
                 }
                 else
                 {
-                    ExecTarget.Result = ApplicationResultType.E3402_30002_AUTHEN_ERROR;
+                    ExecTarget.Result = ApplicationResultType.VerifyPassword;
                     Status = (uint)ItemBase.StatusKind.Finished;
                     complete = true;
                 }
@@ -443,7 +443,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // A suspend that arrives while polling still ends the device-side request
                     // before the task is marked unexecuted.
                     ExecuteTermination(true, m_requestID);
-                    ExecTarget.Result = ApplicationResultType.BCC_RNUMRANGE_UNEXECUTION;
+                    ExecTarget.Result = ApplicationResultType.NoExecuted;
                     Status = (uint)ItemBase.StatusKind.Finished;
                     complete = true;
                 }
@@ -472,13 +472,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             // Any prefix other than the size prefix keeps the overwrite error. A size fault is
             // reported as the device user authentication result.
-            ApplicationResultType result = ApplicationResultType.E3402_30032_OVERWRITE_ERROR;
+            ApplicationResultType result = ApplicationResultType.DistributeConfiguration;
             try
             {
                 // The comparison is case-insensitive, and a null prefix simply does not match.
                 if (0 == string.Compare(i_sp, SUBCODEPREFIX_SIZE, true))
                 {
-                    result = ApplicationResultType.E3402_36007_DEVICE_USER_AUTH_ERROR;
+                    result = ApplicationResultType.VerifyPassword;
                 }
             }
             catch

@@ -99,7 +99,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // A missing token normally means authentication failed and the result comes from
                 // the password check. The file-not-found result is excluded so it is kept rather
                 // than overwritten by an authentication result.
-                if ((this.Token == null) && (this.ExecTarget.Result != ApplicationResultType.Type_SRVC_E_FILENOTFOUND))
+                if ((this.Token == null) && (this.ExecTarget.Result != ApplicationResultType.File))
                 {
                     this.ExecTarget.Result = this.GetVerifyPasswordDetail(this.AuthResult);
                     // Status 3 marks this subcommand as finished; every terminal path in this
@@ -128,7 +128,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         // The proxy is closed after the first call even when the request was
                         // accepted. A later polling call then meets a null Proxy, and that
-                        // surfaces through the general Exception handler into stepError.
+                        // surfaces through the general Others handler into stepError.
                         if (this.Proxy != null)
                         {
                             this.Proxy.Close();
@@ -246,7 +246,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             TaskLogSettingData result = new TaskLogSettingData();
             result.Type = TaskType.DistributeSetting;
-            result.Result = ApplicationResultType.Type_NON_EXECUTION;
+            result.Result = ApplicationResultType.NoExecuted;
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.PROCESS_STEP, SrvcTrace.TraceOutString());
             return result;
@@ -269,7 +269,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // cancelled task never reaches the device.
                     if (4 == this.Status)
                     {
-                        this.ExecTarget.Result = ApplicationResultType.Type_CANCEL;
+                        this.ExecTarget.Result = ApplicationResultType.Terminate;
                         this.Status = 3;
                         bFinish = true;
                     }
@@ -319,14 +319,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (check)
                         {
                             this.m_polling = true;
-                            this.ExecTarget.Result = ApplicationResultType.Type_SRVC_S_IPA_UNDER_DIST;
+                            this.ExecTarget.Result = ApplicationResultType.Executing;
                             // Status 1 with true returned means this step has ended but the task
                             // must be called again to poll.
                             this.Status = 1;
                         }
                         else
                         {
-                            this.ExecTarget.Result = ApplicationResultType.Type_SRVC_E_FAILED_REQUEST;
+                            this.ExecTarget.Result = ApplicationResultType.Others;
                             this.Status = 3;
                         }
                         // Both outcomes return true; success versus failure is carried by Result
@@ -338,7 +338,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     // A missing settings file ends the task without contacting the device.
                     // Execute's token check skips this result so it is preserved.
-                    this.ExecTarget.Result = ApplicationResultType.Type_SRVC_E_FILENOTFOUND;
+                    this.ExecTarget.Result = ApplicationResultType.File;
                     this.Status = 3;
                     bFinish = true;
                 }
@@ -371,7 +371,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // On cancel the device request is terminated with the cancel flag before the
                     // local result is set to cancelled.
                     this.ExecuteTermination(true, this.m_requestID);
-                    this.ExecTarget.Result = ApplicationResultType.Type_CANCEL;
+                    this.ExecTarget.Result = ApplicationResultType.Terminate;
                     this.Status = 3;
                     bFinish = true;
                 }
@@ -398,7 +398,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // On success or any failure the device request is terminated without the
                         // cancel flag before the final result is recorded.
                         this.ExecuteTermination(false, this.m_requestID);
-                        this.ExecTarget.Result = ApplicationResultType.Type_SRVC_S_COMPLETION;
+                        this.ExecTarget.Result = ApplicationResultType.Success;
                         this.Status = 3;
                         bFinish = true;
                     }
@@ -460,7 +460,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         private ApplicationResultType soapFaultError(string i_sp, string i_s)
         {
             // Every fault maps to a failed request unless the subcode prefix marks a size error.
-            ApplicationResultType result = ApplicationResultType.Type_SRVC_E_FAILED_REQUEST;
+            ApplicationResultType result = ApplicationResultType.Others;
 
             try
             {
@@ -468,7 +468,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // back to a failed request.
                 if (string.Compare(i_sp, EagleSubCommandBase.SUBCODEPREFIX_SIZE, true) == 0)
                 {
-                    result = ApplicationResultType.Type_SRVC_E_IPA_SIZE;
+                    result = ApplicationResultType.CapacityFull;
                 }
             }
             catch

@@ -257,10 +257,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 retval = new TaskLogSettingData();
-                // The overall result starts as DeviceProcessing and only changes once a request or
+                // The overall result starts as Executing and only changes once a request or
                 // fault is handled.
                 retval.Type = TaskType.DeleteSetting;
-                retval.Result = ApplicationResultType.DeviceProcessing;
+                retval.Result = ApplicationResultType.Executing;
 
                 // Execution by “Specific apps to be deleted”.
                 if (!i_allApp)
@@ -275,9 +275,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             TaskLogSettingData taskLogSettingData = new TaskLogSettingData();
                             taskLogSettingData.ApplicationID = app.ApplicationID;
-                            // Each entry starts as FinishError, so any app the device never
+                            // Each entry starts as Others, so any app the device never
                             // reports on keeps an error result.
-                            taskLogSettingData.Result = ApplicationResultType.FinishError;                            
+                            taskLogSettingData.Result = ApplicationResultType.Others;                            
                             this.m_executeTargetList.Add(taskLogSettingData);
 
                             appIdList.Add(app.ApplicationID);
@@ -288,7 +288,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (appIdList.Count != 0)
                     {
                         // If no non-blank app was chosen, m_appIdList stays null. In specific-app
-                        // mode the request step then ends with FinishError without calling the
+                        // mode the request step then ends with Others without calling the
                         // device.
                         this.m_appIdList = appIdList.ToArray();
                     }
@@ -379,7 +379,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 // Check No Application Error.
-                if (this.ExecTarget.Result != ApplicationResultType.NoAppFoundError)
+                if (this.ExecTarget.Result != ApplicationResultType.ApplicationNotInstalled)
                 {
                     // This cast holds because initResult always builds ExecTarget as a
                     // TaskLogSettingData.
@@ -428,25 +428,25 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 // Polling.
                                 this.m_polling = true;
-                                taskLogSetting.Result = ApplicationResultType.DeviceExecuting;
+                                taskLogSetting.Result = ApplicationResultType.Executing;
                                 this.Status = STATUS_POLLING;
                             }
                             else
                             {
-                                taskLogSetting.Result = ApplicationResultType.FinishError;
+                                taskLogSetting.Result = ApplicationResultType.Others;
                                 this.Status = STATUS_END;
                             }
                         }
                         else
                         {
-                            taskLogSetting.Result = ApplicationResultType.FinishError;
+                            taskLogSetting.Result = ApplicationResultType.Others;
                             this.Status = STATUS_END;
                         }
                         retval = true;
                     }
                     else
                     {
-                        taskLogSetting.Result = ApplicationResultType.DeviceAbortedByUser;
+                        taskLogSetting.Result = ApplicationResultType.Terminate;
                         this.Status = STATUS_END;
                         retval = true;
                     }
@@ -545,9 +545,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // Sends the TermA.
                         this.ExecuteTermination(false, this.m_requestID);
 
-                        // The overall result is Successful even if some per-app entries hold an
+                        // The overall result is Success even if some per-app entries hold an
                         // error.
-                        this.ExecTarget.Result = ApplicationResultType.Successful;
+                        this.ExecTarget.Result = ApplicationResultType.Success;
                         this.Status = STATUS_END;
                         retval = true;
                     }
@@ -603,7 +603,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // Sends the TermA.
                     this.ExecuteTermination(true, this.m_requestID);
 
-                    this.ExecTarget.Result = ApplicationResultType.DeviceAbortedByUser;
+                    this.ExecTarget.Result = ApplicationResultType.Terminate;
                     this.Status = STATUS_END;
                     retval = true;
                 }
@@ -662,7 +662,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     // Judges whether processing is success or not.
                                     if (LEASubCommandBase.APPLICATION_RESULT_OK.CompareTo(appResult.Result) == 0)
                                     {
-                                        target.Result = ApplicationResultType.Successful;
+                                        target.Result = ApplicationResultType.Success;
                                     }
                                     else
                                     {
@@ -702,8 +702,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         private ApplicationResultType soapFaultError(string i_sp,
                                                      string i_sc)
         {
-            // Any fault that matches no rule below stays FinishError.
-            ApplicationResultType retval = ApplicationResultType.FinishError;
+            // Any fault that matches no rule below stays Others.
+            ApplicationResultType retval = ApplicationResultType.Others;
             try
             {
                 // AccessError.
@@ -714,7 +714,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         // HTTPS-required is reported as its own result, whatever the connection
                         // type.
-                        retval = ApplicationResultType.LEAHTTPSRequired;
+                        retval = ApplicationResultType.HttpsRequiredError;
                     }
 
                     // Other.
@@ -722,8 +722,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     else if (!this.IsWLS)
                     {
                         // Other access faults count as authentication errors only for SMS. Under
-                        // WLS they remain FinishError.
-                        retval = ApplicationResultType.AuthenticateError;
+                        // WLS they remain Others.
+                        retval = ApplicationResultType.VerifyPassword;
                     }
                 }
 
@@ -756,7 +756,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                                               string i_sc,
                                                               string i_reason)
         {
-            ApplicationResultType retval = ApplicationResultType.FinishError;
+            ApplicationResultType retval = ApplicationResultType.Others;
             try
             {
                 // Only state-prefix faults map to a specific per-app result.
@@ -766,22 +766,22 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     if (string.Compare(LEASubCommandBase.SUBCODE_APPNOTEXIST, i_sc, true) == 0)
                     {
                         // An app the device no longer has counts as erased, so it is reported as
-                        // Successful.
-                        retval = ApplicationResultType.Successful;
+                        // Success.
+                        retval = ApplicationResultType.Success;
                     }
 
                     // Application Status Error.
                     else if (string.Compare(LEASubCommandBase.SUBCODE_APPSTATEERROR, i_sc, true) == 0)
                     {
-                        // An app that is still running maps to AppRunning, so it is reported apart
+                        // An app that is still running maps to ApplicationRunning, so it is reported apart
                         // from a general failure.
-                        retval = ApplicationResultType.AppRunning;
+                        retval = ApplicationResultType.ApplicationRunning;
                     }
                 }
 
                 // The fault is traced only when the app ends in a non-success result, so apps
                 // already gone leave no fault trace.
-                if (retval != ApplicationResultType.Successful)
+                if (retval != ApplicationResultType.Success)
                 {
                     //TraceSoapFaultMessage
                     this.TraceSoapFaultMessage(this.GetType().Name, i_sp, i_sc, i_reason);

@@ -208,7 +208,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             var th = new TaskLogBackup();
 
             th.Type = TaskType.RetrieveBackup;
-            th.Result = ApplicationResultType.APP_RESULT_CODE_NA;
+            th.Result = ApplicationResultType.NoExecuted;
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CallBackFunc, SrvcTrace.TraceOutString(), new object[] { });
 
             return th;
@@ -340,25 +340,25 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (boolresult)
                         {
                             m_polling = true;
-                            ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_INPROGRESS;
+                            ExecTarget.Result = ApplicationResultType.Executing;
                             Status = (uint)ItemBase.StatusKind.Suspend;
                         }
                         else
                         {
-                            ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_OTHER;
+                            ExecTarget.Result = ApplicationResultType.Others;
                             Status = (uint)ItemBase.StatusKind.Finished;
                         }
                     }
                     else
                     {
-                        ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_EXPORTLEA_TARGET_APPLICATIONNONE;
+                        ExecTarget.Result = ApplicationResultType.NoTarget;
                         Status = (uint)ItemBase.StatusKind.Finished;
                     }
                     boolcontinue = true;
                 }
                 else
                 {
-                    ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_USR_BREAK;
+                    ExecTarget.Result = ApplicationResultType.Terminate;
                     Status = (uint)ItemBase.StatusKind.Finished;
                     boolcontinue = true;
                 }
@@ -439,7 +439,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (string.Compare(stateobj.Message, STATE_SUCCESS, true) == 0)
                         {
                             //成功
-                            ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_OK;
+                            ExecTarget.Result = ApplicationResultType.Success;
                             //----------------------------------------
                             //--GetReault
                             //----------------------------------------
@@ -503,7 +503,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     //Terminate
                     ExecuteTermination(true, m_requestID);
 
-                    ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_USR_BREAK;
+                    ExecTarget.Result = ApplicationResultType.Terminate;
 
                     Status = (uint)ItemBase.StatusKind.Finished;
                     boolcontinue = true;
@@ -526,7 +526,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// <returns>保存するエラーコード</returns>
         private ApplicationResultType soapFaultError(string i_sp, string i_s, string i_reson)
         {
-            var returnType = ApplicationResultType.APP_RESULT_CODE_OTHER;
+            var returnType = ApplicationResultType.Others;
 
             try
             {
@@ -537,13 +537,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     if (String.Compare(i_s, SUBCODE_HTTPSREQUIRED, true) == 0)
                     {
-                        returnType = ApplicationResultType.APP_RESULT_CODE_EXPORTLEA_WLSWEBSERVERREQUIREDHTTPS;
+                        returnType = ApplicationResultType.HttpsRequiredError;
                     }
                     else
                     {
                         if (IsWLS == false)
                         {
-                            returnType = ApplicationResultType.APP_RESULT_CODE_EXPORTLEA_SMSWEBSERVERAUTHORIZERROR;
+                            returnType = ApplicationResultType.VerifyPassword;
                         }
                     }
                 }
@@ -552,7 +552,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         && String.Compare(i_s, SUBCODE_SETTINGFILEPASSERROR, true) == 0
                         && String.Compare(i_reson, REASON_SETTINGFILEPASSERROR, true) == 0)
                     {
-                        returnType = ApplicationResultType.APP_RESULT_CODE_EXPORTLEA_PASSPHRASEINVALID;
+                        returnType = ApplicationResultType.SettingsFileInvalid;
                     }
             }
             catch
@@ -605,7 +605,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 if (allOKFlag == false)
                 {
-                    ExecTarget.Result = ApplicationResultType.APP_RESULT_CODE_OTHER;
+                    ExecTarget.Result = ApplicationResultType.Others;
                 }
                 else
                 {

@@ -74,7 +74,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         // LEA temporary file path
         string made_import_file = Path.Combine( Path.Combine( Temp.GetTempFilePath() , i_uniqueKey ) , string.Format( FileNameTemplate , i_targetID.ToString() ) ) ;
 
-        // initResult builds the temp file when it is absent, and it sets Result to LeaInfoNotFound
+        // initResult builds the temp file when it is absent, and it sets Result to NoEntryData
         // when there is no data, so executeRequest can skip the send.
         ExecTarget               = initResult( i_leaData , made_import_file  );
 
@@ -214,7 +214,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
     }
 
     /// <summary>
-    /// Returns a result that starts as InstallWaiting. Null or empty data gives LeaInfoNotFound,
+    /// Returns a result that starts as Executing. Null or empty data gives NoEntryData,
     /// and in that case no file is written and RequestPath stays empty.
     /// </summary>
     private DataModel.TaskLogTarget initResult( List< DataModel.LEAInfo > i_leaData , 
@@ -226,7 +226,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
       try
       {
         resutl                     = new DataModel.TaskLogSettingData();
-        resutl.Result              = CommonDefinition.ApplicationResultType.InstallWaiting;
+        resutl.Result              = CommonDefinition.ApplicationResultType.Executing;
 
         if( ( i_leaData != null ) &&
             ( i_leaData.Count != 0 )
@@ -269,7 +269,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         else
         {
           SrvcTrace.WriteLine( SrvcTrace.TraceLevel.SYSTEM , "LEA has already been deleted.[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
-          resutl.Result = CommonDefinition.ApplicationResultType.LeaInfoNotFound;
+          resutl.Result = CommonDefinition.ApplicationResultType.NoEntryData;
         }
       }
       catch( SrvcException )
@@ -342,10 +342,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
         // Checks in order: data was present at construction, the file still exists, and the
         // command is not being stopped. Each failed check ends the step with Failed.
-        if( ExecTarget.Result != CommonDefinition.ApplicationResultType.LeaInfoNotFound )
+        if( ExecTarget.Result != CommonDefinition.ApplicationResultType.NoEntryData )
         {
           // The temp file can be missing by the time of sending, and that case is reported as
-          // LeaInfoNotFound.
+          // NoEntryData.
           if( File.Exists( m_RequestPath ) )
           {
             if (Status != (uint)ItemBase.StatusKind.Terminate)
@@ -410,21 +410,21 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
               }
               else
               {
-                ExecTarget.Result = CommonDefinition.ApplicationResultType.InstallFailure;
+                ExecTarget.Result = CommonDefinition.ApplicationResultType.InstallApplication;
                 Status = ( uint )ItemBase.StatusKind.Finished;
               }
               flag = true;
             }
             else
             {
-              ExecTarget.Result = CommonDefinition.ApplicationResultType.Suspend;
+              ExecTarget.Result = CommonDefinition.ApplicationResultType.Terminate;
               Status = ( uint )ItemBase.StatusKind.Finished;
               flag = true;
             }
           }
           else
           {
-            ExecTarget.Result = CommonDefinition.ApplicationResultType.LeaInfoNotFound;
+            ExecTarget.Result = CommonDefinition.ApplicationResultType.NoEntryData;
             Status = ( uint )ItemBase.StatusKind.Finished;
             flag = true;
           }
@@ -576,7 +576,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
           // Stopping cancels the request on the device with ExecuteTermination(true) and records
           // Suspend.
           ExecuteTermination(true, m_requestID);
-          ExecTarget.Result = CommonDefinition.ApplicationResultType.Suspend;
+          ExecTarget.Result = CommonDefinition.ApplicationResultType.Terminate;
           Status = (uint)ItemBase.StatusKind.Finished;
           flag = true;
 
@@ -596,13 +596,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
     /// <summary>
     /// Folds the per-application results. Any error other than app-not-exist makes the result
-    /// InstallFailure, as does app-not-exist with none imported. Otherwise the result stays
+    /// InstallApplication, as does app-not-exist with none imported. Otherwise the result stays
     /// Initial, including when the result list is null or empty.
     /// </summary>
     private CommonDefinition.ApplicationResultType getImportResult( string i_reqID )
     {
       SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
-      CommonDefinition.ApplicationResultType result = CommonDefinition.ApplicationResultType.Initial;
+      CommonDefinition.ApplicationResultType result = CommonDefinition.ApplicationResultType.NoExecuted;
       try
       {
         Proxy.SmsCredential smsCredential = null;
@@ -654,10 +654,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
           }
 
           // For example, results [OK, APPNOTEXIST] give Initial, while [APPNOTEXIST] alone gives
-          // InstallFailure.
+          // InstallApplication.
           if ( flg_other_than || ( !flg_imported && flg_not_exist ) )
           {
-            result = CommonDefinition.ApplicationResultType.InstallFailure;
+            result = CommonDefinition.ApplicationResultType.InstallApplication;
           }
         }
       }
@@ -672,19 +672,19 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
     }
 
     /// <summary>
-    /// Maps a fault prefix and subcode to a result. A size fault gives InstallCancel. An access
-    /// fault gives SslReferrence for HTTPS-required, or AuthIncorrect outside WLS. Anything else
-    /// gives InstallFailure.
+    /// Maps a fault prefix and subcode to a result. A size fault gives Terminate. An access
+    /// fault gives HttpsRequiredError for HTTPS-required, or VerifyPassword outside WLS. Anything else
+    /// gives InstallApplication.
     /// </summary>
     private CommonDefinition.ApplicationResultType soapFaultError( string i_sp , string i_s )
     {
-      CommonDefinition.ApplicationResultType result = CommonDefinition.ApplicationResultType.InstallFailure;
+      CommonDefinition.ApplicationResultType result = CommonDefinition.ApplicationResultType.InstallApplication;
       try
       {
 
         if( String.Compare( i_sp , SUBCODEPREFIX_SIZE , true ) == 0 )
         {
-          result = CommonDefinition.ApplicationResultType.InstallCancel;
+          result = CommonDefinition.ApplicationResultType.Terminate;
         }
         else
         {
@@ -694,15 +694,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             if (String.Compare(i_s, SUBCODE_HTTPSREQUIRED, true) == 0)
             {
               // 接続先をHTTPSにリトライ
-              result = CommonDefinition.ApplicationResultType.SslReferrence;
+              result = CommonDefinition.ApplicationResultType.HttpsRequiredError;
             }
             else
             {
-              // Under WLS an access fault stays InstallFailure, because credentials come from the
+              // Under WLS an access fault stays InstallApplication, because credentials come from the
               // token.
               if (!IsWLS)
               {
-                result = CommonDefinition.ApplicationResultType.AuthIncorrect;
+                result = CommonDefinition.ApplicationResultType.VerifyPassword;
               }
             }
           }
@@ -718,7 +718,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
     private CommonDefinition.ApplicationResultType soapAppResultFaultError( string i_sp, string i_s )
     {
-      CommonDefinition.ApplicationResultType result = CommonDefinition.ApplicationResultType.InstallFailure;
+      CommonDefinition.ApplicationResultType result = CommonDefinition.ApplicationResultType.InstallApplication;
       try
       {
       }
