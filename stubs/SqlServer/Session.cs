@@ -41,12 +41,50 @@ namespace SqlServerStandIn
         {
             var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = dbPath, DefaultTimeout = 30, Pooling = false }.ToString());
             c.Open();
+            // LIKE as T-SQL has it: [abc], [a-z], [^a] and [%] classes, case-insensitive
+            c.CreateFunction("like", (string pattern, string value) => Like(pattern, value, null), true);
+            c.CreateFunction("like", (string pattern, string value, string escape) => Like(pattern, value, escape), true);
             using (var cmd = c.CreateCommand())
             {
                 cmd.CommandText = "PRAGMA foreign_keys = ON; PRAGMA busy_timeout = 30000;";
                 cmd.ExecuteNonQuery();
             }
             return c;
+        }
+
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<string, System.Text.RegularExpressions.Regex> likeCache =
+            new System.Collections.Concurrent.ConcurrentDictionary<string, System.Text.RegularExpressions.Regex>();
+
+        static bool? Like(string pattern, string value, string escape)
+        {
+            if (pattern == null || value == null) return null;
+            var re = likeCache.GetOrAdd(escape + "\u0000" + pattern, _ =>
+            {
+                var sb = new StringBuilder("^");
+                for (int i = 0; i < pattern.Length; i++)
+                {
+                    char ch = pattern[i];
+                    if (escape != null && escape.Length == 1 && ch == escape[0] && i + 1 < pattern.Length)
+                        sb.Append(System.Text.RegularExpressions.Regex.Escape(pattern[++i].ToString()));
+                    else if (ch == '%') sb.Append(".*");
+                    else if (ch == '_') sb.Append('.');
+                    else if (ch == '[' && pattern.IndexOf(']', i + 2) > 0)
+                    {
+                        int end = pattern.IndexOf(']', i + 2);
+                        string set = pattern.Substring(i + 1, end - i - 1);
+                        sb.Append('[');
+                        if (set.StartsWith("^")) { sb.Append('^'); set = set.Substring(1); }
+                        foreach (char sc in set) sb.Append(sc == '-' ? "-" : System.Text.RegularExpressions.Regex.Escape(sc.ToString()).Replace("]", "\\]"));
+                        sb.Append(']');
+                        i = end;
+                    }
+                    else sb.Append(System.Text.RegularExpressions.Regex.Escape(ch.ToString()));
+                }
+                sb.Append('$');
+                return new System.Text.RegularExpressions.Regex(sb.ToString(),
+                    System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
+            });
+            return re.IsMatch(value);
         }
 
         public void Dispose()
