@@ -421,8 +421,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         private bool continueWebException(WebException i_ex)
         {
             bool ret = false;
-            // Only ConnectFailure and Timeout get their own result codes; every other status is
-            // reported as a general communication error. The method always returns false.
+            // Timeout gets its own result code; ConnectFailure and every other status are
+            // reported as a network error. The method always returns false.
             switch (i_ex.Status)
             {
                 case WebExceptionStatus.ConnectFailure:
