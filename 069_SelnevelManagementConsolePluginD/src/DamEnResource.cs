@@ -8,7 +8,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource
         /// <summary>
         /// Constant for Constant Name
         /// </summary>
-        public const string ASSEMBLY_NAME = "Valrotro.Dam.Resource";
+        public const string ASSEMBLY_NAME = "Cmcp.Dam.Resource";
 
         /// <summary>
         /// Constant for Constant

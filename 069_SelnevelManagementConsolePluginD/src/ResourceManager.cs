@@ -90,8 +90,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource
         {
             // The names given here must match the embedded resource name and the assembly name, or
             // lookups will find nothing.
-            m_l10nResource = new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Valrotro.Dam.Resource");
-            m_enResource = new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.EnResource", "Valrotro.Dam.Resource");
+            m_l10nResource = new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Cmcp.Dam.Resource");
+            m_enResource = new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.EnResource", "Cmcp.Dam.Resource");
             // The localized set comes first so its strings win, with the English set as the
             // fallback when a key is missing there. Swapping the two would make English text
             // shadow every translation.
