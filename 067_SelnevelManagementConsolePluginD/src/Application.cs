@@ -101,7 +101,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 				}
                 else
 				{
-					result = ImportResult.WrongApp;
+					result = ImportResult.InvalidKind;
 				}
 
 				if (result.Equals(ImportResult.Success))
@@ -118,20 +118,20 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 							// archive is removed or saved.
 							switch (appInfo.AppType)  
 							{
-								case MEAPApplicationCategoryType.General:
-								case MEAPApplicationCategoryType.SingleBilling:
-								case MEAPApplicationCategoryType.VASP_Provided:
+								case MEAPApplicationCategoryType.Normal:
+								case MEAPApplicationCategoryType.System:
+								case MEAPApplicationCategoryType.LoginService:
 									break;
 								// Case ELSE
 								default:
-									tempResult = ImportResult.WrongApp;					// set return code WrongApp
+									tempResult = ImportResult.InvalidKind;					// set return code WrongApp
 									break;
 							}
 						}
 						// On Duplication the stored archive under the same name is deleted first,
 						// and the new file is then saved under that same ArchiveName, which
 						// replaces the package.
-						if (tempResult.Equals(ImportResult.Duplication) && appInfo != null && appInfo.ArchiveName != null)
+						if (tempResult.Equals(ImportResult.AlreadyExisted) && appInfo != null && appInfo.ArchiveName != null)
 						{
 							List<string> tempFiles = new List<string>();
 							tempFiles.Add(appInfo.ArchiveName);
@@ -150,7 +150,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 							}
 							else
 							{
-								tempResult = ImportResult.WrongApp;
+								tempResult = ImportResult.InvalidKind;
 							}
 						}
 					}
@@ -161,7 +161,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             }
             catch (SrvcException)
             {
-                result = ImportResult.FileAccessError;
+                result = ImportResult.Other;
             }
             catch (Exception e)
             {                  
@@ -228,7 +228,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         private ImportResult readApplicationManifest(string i_manifest, long i_key,
                             out DataAccess.Model.Application o_application)
         {
-            ImportResult result = ImportResult.WrongApp;
+            ImportResult result = ImportResult.InvalidKind;
             o_application = null;
             ApplicationReaderHelper helper = new ApplicationReaderHelper();
             ApplicationType manafest = helper.setObjectToClass(i_manifest);
@@ -239,7 +239,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             {
                 return result;
             }
-            ApplicationLicense license = new ApplicationLicense();
+            DataAccess.BLL.ApplicationLicense license = new DataAccess.BLL.ApplicationLicense();
             DataAccess.Model.Application tempApp = license.GetApplication(manafest.appID, manafest.version);
 
             // A Key of 0 counts as "not registered", so a new model takes i_key as both Key and
@@ -308,7 +308,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 }
                 else
                 {
-                    result = ImportResult.Duplication;			// set return code "Duplication"
+                    result = ImportResult.AlreadyExisted;			// set return code "Duplication"
                 }
                 ApplicationFilter appFilter = new ApplicationFilter();
                 appFilter.IsArchive = true;					// Enum return only archived data
@@ -318,7 +318,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 if (license.EnumApplication(appFilter).Count >=
                      DamSetting.GetApplicationLimit() && isNewArchive)
                 {
-                    result = ImportResult.LimitOver;		// LimitOver
+                    result = ImportResult.OverMaxCount;		// LimitOver
                 }
             }
             
@@ -450,7 +450,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                 Constants.CLOSEDAPP_XML);
                 }
                 using (FileStream closeXmlFs = new FileStream(path,
-                                                              FileMode.Open, FileAccess.Read, FileShare.Read))
+                                                              FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
                 {
                     XmlSerializer serializer =
                     new XmlSerializer(typeof(ClosedApplications));
@@ -489,7 +489,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 		    {
 				reData = new List<string>();
                 using (FileStream infoXmlFs = new FileStream(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.SEARCH_PATH), Constants.INFOMATION_XML_FILE_NAME),
-														     FileMode.Open, FileAccess.Read, FileShare.Read))
+														     FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
 				{
 					using (XmlReader reader = new XmlTextReader(infoXmlFs) { XmlResolver = null })
 					{

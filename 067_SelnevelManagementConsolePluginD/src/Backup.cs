@@ -468,7 +468,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INFO, SrvcTrace.TraceInString());
             // Files that are neither DBG nor XML, and XML files with neither tag, are reported as
             // Non.
-            BackupType o_type = BackupType.Non;
+            BackupType o_type = BackupType.None;
             string ext = Path.GetExtension(i_filePath);
             // The extension comparison ignores case, so ".DBG" and ".dbg" give the same result.
             if (string.Compare(ext, Constants.EXTENSION_DBG, true) == 0)
@@ -497,7 +497,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             {
                                 o_type = BackupType.Preference;
                             }
-                            if (!o_type.Equals(BackupType.Non))
+                            if (!o_type.Equals(BackupType.None))
                             {
                                 break;
                             }

@@ -202,6 +202,26 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         /// '='
         /// </summary>
         public static readonly char CHAR_EQUALS = '=';
+
+        /// <summary>
+        /// 数値0（件数・位置の比較）
+        /// </summary>
+        public static readonly int IZERO = 0;
+
+        /// <summary>
+        /// 数値1
+        /// </summary>
+        public static readonly int ICONE = 1;
+
+        /// <summary>
+        /// 数値2
+        /// </summary>
+        public static readonly int ITWO = 2;
+
+        /// <summary>
+        /// 配列の先頭位置
+        /// </summary>
+        public static readonly int ICZERO = 0;
         /// <summary>
         /// Dir-Name setup
         /// </summary>

@@ -184,7 +184,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 						if (device != null && nativeListTable.ContainsKey(device.DeviceID))
 						{
 							// installed application native information.
-							List<Application> devAppList = null;
+							List<DataAccess.Model.Application> devAppList = null;
 							// installed application information
 							List<InstalledApplication> devAppInstalledInfoList = null;
 							// installed application key information
@@ -258,7 +258,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 			Hashtable returntable = new Hashtable();
 			try
 			{
-				ApplicationLicense appBll = new ApplicationLicense();
+				DataAccess.BLL.ApplicationLicense appBll = new DataAccess.BLL.ApplicationLicense();
 
 				int reccnt = i_deviceIdList.Count;
 				int loopcnt = 0;
@@ -295,11 +295,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 						devIdList = loopIdList;
 						appSeachCondition.DeviceIDs = devIdList;
 
-						List<Application> appList = appBll.EnumApplication(appSeachCondition);
+						List<DataAccess.Model.Application> appList = appBll.EnumApplication(appSeachCondition);
 
 						if (appList != null && appList.Count > 0)
 						{
-							foreach (Application app in appList)
+							foreach (DataAccess.Model.Application app in appList)
 							{
 								// The first application found for an AppUniqueID is kept, so a
 								// repeat from another device or batch is dropped.
@@ -336,7 +336,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 			{
 				if (i_deviceIdList != null && i_deviceIdList.Count > 0)
 				{
-					ApplicationLicense appBll = new ApplicationLicense();
+					DataAccess.BLL.ApplicationLicense appBll = new DataAccess.BLL.ApplicationLicense();
 					// One call covers every device, with no batching. The result is expected to
 					// map a device ID to a List<InstalledApplication>.
 					returntable = appBll.EnumInstalledApplication(i_deviceIdList);
@@ -366,12 +366,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 		private void getDeviceInstalledAppNativeInfo(
 			List<InstalledApplication> i_appNativeList, 
 			Hashtable i_appInfoTalbe,
-			out List<Application> o_appList,
+			out List<DataAccess.Model.Application> o_appList,
 			out List<InstalledApplication> o_nativeList,
 			out Dictionary<long, InstalledApplication> o_appInstalledInfoList)
 		{
 			SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Verbose, SrvcTrace.TraceInString());
-			o_appList = new List<Application>();
+			o_appList = new List<DataAccess.Model.Application>();
 			o_nativeList = new List<InstalledApplication>();
 			o_appInstalledInfoList = new Dictionary<long, InstalledApplication>();
 
@@ -381,19 +381,19 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 				{
 					if (appInstInfo != null)
 					{
-						if (appInstInfo.AppKind.Equals(AppKind.Selnevel))
+						if (appInstInfo.AppKind.Equals(AppKind.Meap))
 						{
 							// Add-on entries with no detail record are left out, so they never
 							// reach the row.
 							if (i_appInfoTalbe.ContainsKey(appInstInfo.AppUniqueID))
 							{
-								o_appList.Add((Application)i_appInfoTalbe[appInstInfo.AppUniqueID]);
+								o_appList.Add((DataAccess.Model.Application)i_appInfoTalbe[appInstInfo.AppUniqueID]);
 								// Dictionary.Add throws if a device lists the same AppUniqueID
 								// twice.
 								o_appInstalledInfoList.Add(appInstInfo.AppUniqueID, appInstInfo);
 							}
 						}
-						else if (appInstInfo.AppKind.Equals(AppKind.Native))
+						else if (appInstInfo.AppKind.Equals(AppKind.OptionProduct))
 						{
 							o_nativeList.Add(appInstInfo);
 						}
@@ -413,7 +413,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 		/// separator followed by its name.
 		/// </summary>
 		private string[] getCsvRowData(DeviceApplicationManagement.DataAccess.Model.Device i_devInfo,
-										List<Application> i_appList,
+										List<DataAccess.Model.Application> i_appList,
 										Dictionary<long, InstalledApplication> i_installedAppLicInfoList,
 										List<InstalledApplication> i_nativeList,
 										Dictionary<int, string> i_appTypeString,
@@ -490,7 +490,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 
 			if (i_appList.Count > 0)
 			{
-				foreach (Application appdata in i_appList)
+				foreach (DataAccess.Model.Application appdata in i_appList)
 				{
 					if (appdata != null)
 					{
@@ -543,7 +543,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 								// Application License Status
 								if (i_licStatusString.ContainsKey((int)installedAppData.LicenseStatus))
 								{
-									if (installedAppData.LicenseStatus.Equals(LicenseStatusType.Enabled))
+									if (installedAppData.LicenseStatus.Equals(LicenseStatusType.Installed))
 									{
 										List<string> elapsedInfo = i_licStatusString[(int)installedAppData.LicenseStatus] as List<string>;
 

@@ -61,7 +61,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString());
             
-            ImportResult result = ImportResult.Normal;
+            ImportResult result = ImportResult.Success;
             o_licenseList = new List<ApplicationLicense>();
             o_nativeOptionLicenseList = new List<NativeOptionLicense>();
             o_licensePackageList = new List<LicensePackage>();
@@ -93,7 +93,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 bool isZipFile = false;
                 result = getReadFileList(tempFullPath, extractPath, out fileList, out isZipFile);
                 
-                if (result == ImportResult.Normal)
+                if (result == ImportResult.Success)
                 {
                     ///Setting file is read.
                     Hashtable appLicenseTable = null;
@@ -112,15 +112,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                         if (licFileTable.Count == 0)
                         {
                             ///no import target
-                            result = ImportResult.NOT_FUNCTION;
+                            result = ImportResult.AddDataEmpty;
                         }
                         else 
                         {
-                            result = ImportResult.Normal;
+                            result = ImportResult.Success;
                         }
                     }
                     ///Change from archive data to information.
-                    if (result == ImportResult.Normal)
+                    if (result == ImportResult.Success)
                     {
                         Hashtable DeleteArchiveTable = new Hashtable();
 
@@ -255,12 +255,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             if (licCnt == 0)
                             {
                                 ///no import target
-                                result = ImportResult.NOT_FUNCTION;
+                                result = ImportResult.AddDataEmpty;
                             }
                             else if (licCnt != fileCnt || licFileTableCnt != fileCnt)
                             {
                                 ///skip license exists
-                                result = ImportResult.Skip;
+                                result = ImportResult.PartErrorInZip;
                             }
                         }
                         else
@@ -270,7 +270,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             if (licCnt != 1 || licFileTableCnt != 1)
                             {
                                 ///no valid license file
-                                result = ImportResult.InvalidData;
+                                result = ImportResult.InvalidKind;
                             }
                         }
                     }
@@ -278,7 +278,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             }
             catch (SrvcException)
             {
-               result = ImportResult.ERROR_IMPORT;
+               result = ImportResult.Other;
             }
             catch (Exception ex)
             {
@@ -309,7 +309,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 		private ImportResult getReadFileList(string i_filePath, string i_dirPath, out List<string> o_fileList, out bool o_isZipFile)
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString());
-            ImportResult result = ImportResult.Normal;
+            ImportResult result = ImportResult.Success;
             o_fileList = new List<string>();
             o_isZipFile = false;
             // An empty path returns Normal with an empty list and isZipFile false.
@@ -342,7 +342,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     }
                     else
                     {
-                        result = ImportResult.InvalidData;
+                        result = ImportResult.InvalidKind;
                     }
                 }
                 else
@@ -371,7 +371,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString());
             // The result holds the outcome of the last file read only; earlier failures are
             // overwritten, and an empty list returns InvalidData.
-            ImportResult result = ImportResult.InvalidData;
+            ImportResult result = ImportResult.InvalidKind;
             o_appLicenseTable = new Hashtable();
             o_nativeLicenseTable = new Hashtable();
             o_licensePackageTable = new Hashtable();
@@ -406,7 +406,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             isExtracted = true;
                             result = readPackageManifest( fileName, extractPath, Constants.DEFAULT_MODEL_KEY, out licensePack);
 
-                            if (result == ImportResult.Normal && licensePack != null)
+                            if (result == ImportResult.Success && licensePack != null)
                             {
                                 licFilekey = licensePack.PackageID;
                                 // It is same key license...compare the archive name value.
@@ -444,7 +444,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     if(!isExtracted)
                     {
                         result = readLicenseFile(filePath, Constants.DEFAULT_MODEL_KEY, out customerLicenseInfo, out nativeLicInfo, false);
-                        if (result == ImportResult.Normal)
+                        if (result == ImportResult.Success)
                         {
                             if (customerLicenseInfo != null)
                             {
@@ -514,7 +514,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                                 out NativeOptionLicense o_nativelicense, bool isInPackage)
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString());
-            ImportResult result = ImportResult.InvalidData;
+            ImportResult result = ImportResult.InvalidKind;
             o_applicense = null;
             o_nativelicense = null;
 
@@ -540,7 +540,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             o_nativelicense.LicenseFileVersion = lr.licenseFileVersion;
                             o_nativelicense.LicenseName = Path.GetFileName(i_filePath);
                             o_nativelicense.DeviceSerialNoList = getSerialNoList(lr.serialNo);
-                            o_nativelicense.Type = LicenseType.NativeOption;
+                            o_nativelicense.Type = LicenseType.Native;
                             o_nativelicense.ApplicationID = lr.NativeOptionFunctionId;
                             // Package members get no archive name of their own; they are stored
                             // inside the package archive.
@@ -551,7 +551,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             }
                             o_nativelicense.OptionLicenseID = lr.NativeOptionLicenseKey;
 
-                            result = ImportResult.Normal;
+                            result = ImportResult.Success;
                         }
                     }
                     // Selnevel application
@@ -574,7 +574,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                         }
 
                         // set Application License info
-                        o_applicense.IsUsed = LicenseUsed.None;
+                        o_applicense.IsUsed = LicenseUsed.NotUse;
                         o_applicense.ExpiresAfter = lr.validatedPeriod;
                         o_applicense.CounterInfo = ConvertToLicenseCounterInfo(lr);
 
@@ -582,7 +582,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                         o_applicense.ContractEndDate = lr.ContractEndDate;
                         o_applicense.LicenseType = lr.LicenseType;
                         
-                        result = ImportResult.Normal;
+                        result = ImportResult.Success;
                     }
                 }
             }
@@ -767,7 +767,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         private ImportResult readPackageManifest(string i_packFileName, string i_filePath, long i_key, out LicensePackage o_package)
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString());
-            ImportResult result = ImportResult.InvalidData;
+            ImportResult result = ImportResult.InvalidKind;
             o_package = null;
 
             try
@@ -810,11 +810,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                 // treated as a config package.
                                 if (pr.PackageType.CompareTo(Constants.PACKAGETYPE_LICENSE_PACKAGE) == 0)
                                 {
-                                    o_package.PackageType = PackageType.PackageLicense;
+                                    o_package.PackageType = PackageType.LicensePackage;
                                 }
                                 else
                                 {
-                                    o_package.PackageType = PackageType.PackageConfig;
+                                    o_package.PackageType = PackageType.UnKnown;
                                 }
                                 
                                 o_package.ArchiveName = System.Guid.NewGuid().ToString(Constants.GUID_CREATE_FORME);
@@ -841,11 +841,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                             // treated as a demo.
                                             if (ifr.OrderType.CompareTo(Constants.PACKAGE_ORDER_TYPE) == 0)
                                             {
-                                                o_package.OrderType = OrderType.Order;
+                                                o_package.OrderType = OrderType.install;
                                             }
                                             else
                                             {
-                                                o_package.OrderType = OrderType.Demo;
+                                                o_package.OrderType = OrderType.UnKnown;
                                             }
 
                                             o_package.OrderVersion = ifr.OrderVersion;
@@ -866,7 +866,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                                         NativeOptionLicense nativeLicInfo = null;
 
                                                         if (readLicenseFile(filePath, Constants.DEFAULT_MODEL_KEY,
-                                                                out customerLicenseInfo, out nativeLicInfo, true).Equals(ImportResult.Normal))
+                                                                out customerLicenseInfo, out nativeLicInfo, true).Equals(ImportResult.Success))
                                                         {
                                                             // Only native-option licenses are collected from a
                                                             // package; application licenses read from it are
@@ -905,7 +905,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                                     {
                                                         o_package.LicenseList.Add(license);
                                                     }
-                                                    result = ImportResult.Normal;
+                                                    result = ImportResult.Success;
                                                 }
                                             }
                                         }
@@ -919,7 +919,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             }
             catch
             {
-                result = ImportResult.InvalidData;
+                result = ImportResult.InvalidKind;
 
             }
             finally
@@ -943,7 +943,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 List<string> licFileIdList = new List<string>();
                 string licFileId = null;
                 List<string> serList = null; 
-                LicenseEncryptType licEncType = LicenseEncryptType.NonUnique;  // Set dummy for same creteria
+                LicenseEncryptType licEncType = LicenseEncryptType.None;  // Set dummy for same creteria
 
                 // Check the exist data in DB
                 foreach (string key in io_applicenseTable.Keys)
@@ -1158,7 +1158,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     // exists.
                     ImportResult lresult = readLicenseFile(tempfullPath, 0, out customerLicenseInfo, out unused, false);
 
-                    if( lresult.Equals(ImportResult.Normal) && (i_userId > 0) && i_StoreArchive )
+                    if( lresult.Equals(ImportResult.Success) && (i_userId > 0) && i_StoreArchive )
                     {
                         // ImportPageでみたライセンスをDBに登録やスタックするための属性を禁止しない。
                         o_licenses.Add(customerLicenseInfo);
@@ -1176,7 +1176,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             if (customerLicenseInfo.ExpiresAfter.Trim().CompareTo(STR_ZERO) == 0)
                             {
                                 // change result
-                                lresult = ImportResult.INVALID_EXTEND;
+                                lresult = ImportResult.AlreadyExisted;
                                 isInvalidExtend = true;
                             }
                         }
@@ -1209,7 +1209,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 }
                 catch (Exception)
                 {
-                    o_Result = ImportResult.ERROR_IMPORT;
+                    o_Result = ImportResult.Other;
                 }    
                 finally
                 {
@@ -1430,7 +1430,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     {
                         foreach (NativeOptionLicense license in i_nativeOptionLicenseList)
                         {
-                            if (license.Type.Equals(LicenseType.NativeOption))
+                            if (license.Type.Equals(LicenseType.Native))
                             {
                                 archive = Util.GetArchivedDocument(license.ArchiveName, Archive.ARCHIVE_GROUPTYPE_LIC);
                                 if (archive != null)
@@ -2017,7 +2017,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         {
             o_licFileId = string.Empty;
             o_serList = new List<string>();
-            o_licEncType = LicenseEncryptType.NonUnique; // 0:error
+            o_licEncType = LicenseEncryptType.None; // 0:error
 
             string key = i_appLicUniqeKey;
             // The serial part is cut off first because it comes last in the key; the encrypt type
@@ -2058,7 +2058,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         private Common.Definition.LicenseEncryptType getLicEncryptType(FileReader.EncryptType i_encryptType)
         {
             // Any reader type other than the three mapped ones becomes NonUnique.
-            Common.Definition.LicenseEncryptType enc = Common.Definition.LicenseEncryptType.NonUnique;
+            Common.Definition.LicenseEncryptType enc = Common.Definition.LicenseEncryptType.None;
 
             switch (i_encryptType)
             {
@@ -2066,7 +2066,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     enc = Common.Definition.LicenseEncryptType.Critical;
                     break;
                 case FileReader.EncryptType.Non_Critical:
-                    enc = Common.Definition.LicenseEncryptType.NonCritical;
+                    enc = Common.Definition.LicenseEncryptType.Non_Critical;
                     break;
                 case FileReader.EncryptType.Hybrid:
                     enc = Common.Definition.LicenseEncryptType.Hybrid;

@@ -56,7 +56,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 
             // The initial object is replaced by whatever Deserialize returns through the out
             // parameter.
-            this.Deserialize(i_data, out exportResPrefData);
+            this.Deserialize(i_data, ref exportResPrefData);
 
             return exportResPrefData;
         }
@@ -72,7 +72,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         {
             dbSet.PreferenceData exportResData_PrefData = new dbSet.PreferenceData();
 
-            this.Deserialize(i_data, out exportResData_PrefData);
+            this.Deserialize(i_data, ref exportResData_PrefData);
 
             return exportResData_PrefData;
         }
@@ -155,7 +155,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             {
                 using (FileStream fs = new FileStream(i_xmlPath, FileMode.Open))
                 {
-                    this.Deserialize(fs, out dbPrefData);
+                    this.Deserialize(fs, ref dbPrefData);
                 }
             }
 
@@ -546,7 +546,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 string tmp = System.Guid.NewGuid().ToString(Constants.GUID_CREATE_FORME) + Constants.EXTENSION_ZIP;
 
                 Utility utility = new Utility();
-                utility.SaveFileToTemp(i_data, tmp, out destFile, out destPath);
+                utility.SaveFileToTemp(i_data, tmp, ref destFile, ref destPath);
 
                 // The folder path is returned, not the file name.
                 return destPath;
@@ -745,7 +745,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     xmlRes.PreferenceData exportResData_PrefData = new xmlRes.PreferenceData();
                     using (FileStream fs = new FileStream(srcFile[0], FileMode.Open))
                     {
-                        this.Deserialize<xmlRes.PreferenceData>(fs, out exportResData_PrefData);
+                        this.Deserialize<xmlRes.PreferenceData>(fs, ref exportResData_PrefData);
                     }
 
                     if (exportResData_PrefData != null && exportResData_PrefData.PreferenceEntry != null)
@@ -885,7 +885,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                         xmlRes.PreferenceData src_PrefData = new xmlRes.PreferenceData();
                         using (FileStream fs = new FileStream(srcFile[0], FileMode.Open))
                         {
-                            this.Deserialize<xmlRes.PreferenceData>(fs, out src_PrefData);
+                            this.Deserialize<xmlRes.PreferenceData>(fs, ref src_PrefData);
                         }
 
                         if (src_PrefData != null && src_PrefData.PreferenceEntry != null)

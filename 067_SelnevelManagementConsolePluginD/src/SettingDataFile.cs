@@ -89,11 +89,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     // callers cannot tell the two apart from the result alone.
                     if (false == i_fileName.EndsWith(EXTENSION_DEF, StringComparison.CurrentCultureIgnoreCase))
                     {
-                        settingDataFileAddData.OperationResult = SettingDataFileAddResult.NOT_DEF_FILE;
+                        settingDataFileAddData.OperationResult = SettingDataFileAddResult.InvalidFileError;
                     }
                     else if (i_streamFile.Length > MAX_FILE_LENGTH)
                     {
-                        settingDataFileAddData.OperationResult = SettingDataFileAddResult.NOT_DEF_FILE;
+                        settingDataFileAddData.OperationResult = SettingDataFileAddResult.InvalidFileError;
                     }
                     else
                     {
@@ -184,7 +184,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             SettingDataFileAddResult checkResult = checkSettingDataFile(in_formatVersion, in_author, in_lastUpdate, in_applicationId, in_applicationVersion, in_applicationSignature,
                                 out out_appIdList, out out_appVerList);
 
-                            if (checkResult == SettingDataFileAddResult.OPERATED)
+                            if (checkResult == SettingDataFileAddResult.Success)
                             {
                                 // ファイルのバイト数をキャッシュ
                                 byte[] fileBytes = new byte[i_streamFile.Length];
@@ -233,11 +233,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                     // インポートに必要な情報を取得
                                     settingDataFileAddData.TempFilePath = in_importTmpFilePath;
                                     settingDataFileAddData.SettingDataFileClass = settingDataFile;
-                                    settingDataFileAddData.OperationResult = SettingDataFileAddResult.OPERATED;
+                                    settingDataFileAddData.OperationResult = SettingDataFileAddResult.Success;
                                 }
                                 else
                                 {
-                                    settingDataFileAddData.OperationResult = SettingDataFileAddResult.FAILED_SAVE;
+                                    settingDataFileAddData.OperationResult = SettingDataFileAddResult.SaveFileError;
                                 }
                             }
                             else
@@ -262,7 +262,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 // The temporary folder is removed on any outcome other than OPERATED, including
                 // thrown exceptions; on success it is left in place for SaveSettingDataFile or
                 // DeleteTmpImportFile to remove later.
-                if (!settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.OPERATED)
+                if (!settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.Success)
                     && (!String.IsNullOrEmpty(in_importTmpFilePath) && System.IO.File.Exists(in_importTmpFilePath)))
                 {
                     // 一時ファイルの削除
@@ -314,7 +314,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 
             // Starts as NOT_DEF_FILE so every failed check below falls through to that result
             // without setting it again.
-            SettingDataFileAddResult result = SettingDataFileAddResult.NOT_DEF_FILE;
+            SettingDataFileAddResult result = SettingDataFileAddResult.InvalidFileError;
             o_appIdList = new List<string>();
             o_appVerList = new List<string>();
 
@@ -389,7 +389,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             if(isValidityAppIDList)
                             {
                                 // 操作結果に成功をセット
-                                result = SettingDataFileAddResult.OPERATED;
+                                result = SettingDataFileAddResult.Success;
                             }
                         }
                     }
@@ -448,7 +448,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     // アーカイブテーブル保険処理
                     if (!utility.SaveArchivedDocument(i_tmpFilePath, i_userId, in_archiveName, Common.Definition.Archive.ARCHIVE_GROUPTYPE_SETTINGDATAFILE))
                     {
-                        settingDataFileAddData.OperationResult = SettingDataFileAddResult.FAILED_SAVE;
+                        settingDataFileAddData.OperationResult = SettingDataFileAddResult.SaveFileError;
                     }
                     else
                     {
@@ -465,7 +465,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                         // A returned ID of zero is treated as the database insert having failed.
                         if (in_settingDataFileID == 0)
                         {
-                            settingDataFileAddData.OperationResult = SettingDataFileAddResult.FAILED_SAVE;
+                            settingDataFileAddData.OperationResult = SettingDataFileAddResult.SaveFileError;
                         }
                         else
                         {
@@ -489,7 +489,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             {
                 // Rollback runs on any non-OPERATED result, including exceptions; WATCH also
                 // counts as a failure here and triggers database and archive removal.
-                if (!settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.OPERATED))
+                if (!settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.Success))
                 {
                     //エラー決定、アーカイブ削除
                     List<String> out_archiveNameList = new List<String>();
@@ -516,8 +516,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 }
 
                 // ※正常完了もアラーム発生の場合も、一時ファイルの削除
-                if (settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.OPERATED) ||
-                    settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.WATCH))
+                if (settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.Success) ||
+                    settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.SelectedAppNoData))
                 {
                     if (!String.IsNullOrEmpty(i_tmpFilePath) && System.IO.File.Exists(i_tmpFilePath))
                     {
@@ -625,12 +625,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 // depends on EnumApplication.
                 applicationFilter.AppUniqIDs = i_appUniqueIDs;
 
-                List<Application> applicationList = applicationLicenseBLL.EnumApplication(applicationFilter);
+                List<DataAccess.Model.Application> applicationList = applicationLicenseBLL.EnumApplication(applicationFilter);
 
                 // アプリケーションのリストより設定格納ファイルのIDリストを作成
                 List<long> settingDataFileIdList = new List<long>();
 
-                foreach (Application application in applicationList)
+                foreach (DataAccess.Model.Application application in applicationList)
                 {
                     // Zero means the application has no settings file linked; the list is kept
                     // free of duplicates so each file is fetched once.
@@ -674,7 +674,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 
                 // Several applications sharing one settings file each get their own entry pointing
                 // at the same archive.
-                foreach (Application application in applicationList)
+                foreach (DataAccess.Model.Application application in applicationList)
                 {
                     if (0 != application.SettingDataFileUniqueID && archiveInfoDic.ContainsKey(application.SettingDataFileUniqueID))
                     {

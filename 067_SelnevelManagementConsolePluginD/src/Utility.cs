@@ -42,7 +42,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.MethodInOut, SrvcTrace.TraceInString());
 
             //戻り値初期化
-            ImportResult result = ImportResult.不正なファイルである;
+            ImportResult result = ImportResult.InvalidKind;
             o_eulaList = new List<EulaData>();
 
             //取込みファイルを一時格納
@@ -73,16 +73,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                         }
 
                         //正常終了
-                        result = ImportResult.正常終了;
+                        result = ImportResult.Success;
                     }
                     else
                     {
-                        result = ImportResult.manifestが無い;
+                        result = ImportResult.NonManifest;
                     }
 
                     // EULA files are looked for only after a manifest was read. A package without
                     // a manifest returns manifestが無い and its EULA list stays empty.
-                    if (result.Equals(ImportResult.正常終了))
+                    if (result.Equals(ImportResult.Success))
                     {
                         //EULAデータを取得
                         string strEulaPath = Path.Combine(tmp, Constants.EULA_PATH);
@@ -122,7 +122,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.MethodInOut, SrvcTrace.TraceInString());
 
             //戻り値初期化
-            ImportResult result = ImportResult.正常終了;
+            ImportResult result = ImportResult.Success;
             o_eulaList = new List<EulaData>();
 
             try
@@ -199,7 +199,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             }
             catch
             {
-                result = ImportResult.不正なファイルである;
+                result = ImportResult.InvalidKind;
             }
             finally
             {
@@ -335,7 +335,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.MethodInOut, SrvcTrace.TraceInString());
             
             //戻り値用変数を初期化(エラーで)
-            ImportResult resultData = ImportResult.不正なファイルである;
+            ImportResult resultData = ImportResult.InvalidKind;
 
             try
             {
@@ -371,7 +371,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 // checked when both exist.
                 if ( eulaFileArray.Length == Constants.IZERO || signatureFileArray.Length == Constants.IZERO ) // eula.propertiesか、*.RSAファイルが無くてもＯＫ
                 {
-                    resultData = ImportResult.正常終了;
+                    resultData = ImportResult.Success;
                 }
                 else
                 {
@@ -428,7 +428,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                         // hashValueとデコードしたサインが一致するか、チェック
                         if (verifier.VerifySignature(hashValue, sigValue))
                         {
-                            resultData = ImportResult.正常終了;
+                            resultData = ImportResult.Success;
                         }
                     }
                     else

@@ -1,6 +1,5 @@
 using System;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.DAL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.FileUtils;

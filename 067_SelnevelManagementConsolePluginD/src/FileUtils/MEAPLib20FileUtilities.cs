@@ -145,17 +145,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             // A missing type counts as a user application; an unrecognized string becomes Unknown.
             if (i_ar.systemApplicationType == null)
             {
-                appType.systemApplicationType = DataAccess.XML.MEAPApplicationCategoryType.UserApplication;
+                appType.systemApplicationType = DataAccess.XML.MEAPApplicationCategoryType.Normal;
             }
             else
             {
                 switch ((string)i_ar.systemApplicationType)
                 {
                     case "SystemApplication":
-                        appType.systemApplicationType = DataAccess.XML.MEAPApplicationCategoryType.SystemApplication;
+                        appType.systemApplicationType = DataAccess.XML.MEAPApplicationCategoryType.System;
                         break;
                     case "SystemApplication-UpGrade":
-                        appType.systemApplicationType = DataAccess.XML.MEAPApplicationCategoryType.SystemApplication_UpGrade;
+                        appType.systemApplicationType = DataAccess.XML.MEAPApplicationCategoryType.SystemUpgrade;
                         break;
                     case "Installer":
                         appType.systemApplicationType = DataAccess.XML.MEAPApplicationCategoryType.Installer;
