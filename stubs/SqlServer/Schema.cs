@@ -353,6 +353,9 @@ namespace SqlServerStandIn
                     if (c.NotNull) d += " NOT NULL";
                     if (c.Default != null) d += " DEFAULT " + c.Default;
                     if (c.Type.IsText) d += " COLLATE NOCASE";
+                    // SQL Server refuses a value longer than the column (error 8152)
+                    if (c.Type.Length > 0 && (c.Type.IsText || c.Type.Name.Contains("binary")))
+                        d += " CHECK (length(\"" + c.Name + "\") <= " + c.Type.Length + ")";
                 }
                 foreach (var e in c.Extra) d += " " + e;
                 defs.Add(d);

@@ -340,6 +340,11 @@ namespace SqlServerStandIn
                 if (se.SqliteExtendedErrorCode == 1555 || se.SqliteExtendedErrorCode == 2067) number = 2627;       // PRIMARY KEY / UNIQUE
                 else if (se.SqliteExtendedErrorCode == 787) number = 547;                                          // FOREIGN KEY
                 else if (se.SqliteExtendedErrorCode == 1299) number = 515;                                         // NOT NULL
+                else if (se.SqliteExtendedErrorCode == 275 && message.Contains("length("))
+                {
+                    number = 8152;
+                    message = "String or binary data would be truncated.";
+                }
                 else if (message.Contains("no such table")) number = 208;
                 else if (message.Contains("no such column")) number = 207;
                 else if (message.Contains("syntax error")) number = 102;
