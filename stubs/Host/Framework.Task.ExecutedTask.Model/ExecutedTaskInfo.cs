@@ -1,6 +1,7 @@
 // Stand-in for Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Model.ExecutedTaskInfo of the console (host):
 // one run of a registered task, as the task scheduler hands it to a plug-in's task service and keeps it.
 using System;
+using System.Xml.Serialization;
 
 namespace Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Model
 {
@@ -20,7 +21,16 @@ namespace Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Model
         /// <summary>Ids of the run as the requesting console knows them.</summary>
         public TaskIds ClientTaskIds { get; set; }
 
+        [XmlIgnore]
         public ExecutedTaskStatus Status { get; set; }
+
+        /// <summary>The status as its one-letter code (the form the console stores).</summary>
+        [XmlElement("Status")]
+        public string StatusCode
+        {
+            get { return Status == null ? null : Status.ToString(); }
+            set { Status = string.IsNullOrEmpty(value) ? null : ExecutedTaskStatus.FromChar(value[0]); }
+        }
 
         public string TaskName { get; set; }
 
