@@ -34,5 +34,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.E
 		///V2.0.4
 		///</summary>
 		v204,
+
+		///<summary>
+		///V1.0.0
+		///</summary>
+		Version100,
 	}
 }
