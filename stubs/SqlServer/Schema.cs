@@ -21,8 +21,8 @@ namespace SqlServerStandIn
         }
         public override string ToString() => Name + (Length != 0 ? "(" + (Length < 0 ? "max" : Length.ToString()) + ")" : "");
 
-        /// <summary>Reads "type [(n | max | p, s)]" at <paramref name="i"/>.</summary>
-        public static SqlType Read(List<Tok> l, ref int i)
+        /// <summary>Reads "type [(n | max | p, s)]" at <paramref name="i"/>; a length left out is <paramref name="defaultLength"/> (1 in a declaration, 30 in CAST).</summary>
+        public static SqlType Read(List<Tok> l, ref int i, int defaultLength = 1)
         {
             string name = l[i].Text;
             i++;
@@ -52,7 +52,7 @@ namespace SqlServerStandIn
                 }
             }
             if ((t.Name == "decimal" || t.Name == "numeric") && t.Precision == 0) t.Precision = 18;
-            if ((t.Name == "varchar" || t.Name == "nvarchar" || t.Name == "char" || t.Name == "nchar" || t.Name == "varbinary" || t.Name == "binary") && t.Length == 0) t.Length = 1;
+            if ((t.Name == "varchar" || t.Name == "nvarchar" || t.Name == "char" || t.Name == "nchar" || t.Name == "varbinary" || t.Name == "binary") && t.Length == 0) t.Length = defaultLength;
             return t;
         }
 

@@ -739,7 +739,7 @@ namespace SqlServerStandIn
             if ((f.Is("CAST") || f.Is("CONVERT")) && item.Count > 2)
             {
                 int i = f.Is("CAST") ? TSql.FindTop(item.GetRange(2, item.Count - 2), 0, "AS") + 3 : 2;
-                if (i < item.Count) return SqlType.Read(item, ref i);
+                if (i < item.Count) return SqlType.Read(item, ref i, 30);
             }
             if ((f.Is("MAX") || f.Is("MIN") || f.Is("SUM") || f.Is("ISNULL")) && item.Count > 2 && item[1].IsSym("("))
             {
