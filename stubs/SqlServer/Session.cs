@@ -255,7 +255,8 @@ namespace SqlServerStandIn
         {
             if (!inTran)
                 throw new TSqlException(commit ? 3902 : 3903, "The " + (commit ? "COMMIT" : "ROLLBACK") + " TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-            Exec(commit ? "COMMIT" : "ROLLBACK");
+            if (SQLitePCL.raw.sqlite3_get_autocommit(db.Handle) == 0)   // SQLite may have ended it on an error already
+                Exec(commit ? "COMMIT" : "ROLLBACK");
             inTran = false;
             w?.EnvChangeBytes((byte)(commit ? 9 : 10), new byte[0], BitConverter.GetBytes(tranId));
         }
