@@ -4,7 +4,7 @@
 //   <TraceSetting><Level>3</Level><File>Trace/Dam.trace.log</File></TraceSetting>
 // Level is the highest level weight written (0 = nothing, see TraceLevel); File is the trace file,
 // relative to the settings file's folder. Without a settings file nothing is written.
-// WriteLine appends "time [thread] level message" lines to that file.
+// WriteLine appends "time [thread] weight-name message" lines to that file.
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -23,6 +23,8 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
         public static readonly TraceLevel FLOW_LEVEL = TraceLevel.FLOW;
         public static readonly TraceLevel VERBOSE_LEVEL = TraceLevel.VERBOSE;
         public static readonly TraceLevel LEVEL_6 = TraceLevel.DETAIL;
+
+        private static readonly string[] s_levelNames = { "NONE", "ERROR", "WARNING", "INFO", "METHOD", "DETAIL" };
 
         private static readonly object s_lock = new object();
         private static string s_settingsFile;
@@ -85,7 +87,7 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
                 }
                 file = s_traceFile;
                 string line = string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss.fff} [{1}] {2} {3}{4}",
-                    DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, i_level, i_message, Environment.NewLine);
+                    DateTime.Now, System.Threading.Thread.CurrentThread.ManagedThreadId, s_levelNames[weight], i_message, Environment.NewLine);
                 try
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(file));
