@@ -6,6 +6,7 @@ using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 
+using Definition = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.CommandQueue
 {
     ///<summary>
@@ -327,7 +328,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // Tracing is started before the first WriteLine so that the constructor's own
                 // trace lines are recorded.
                 SrvcTrace.TraceStart(typeof(CommandQueue),
-                    Definition.InfoXMLFilePath.GetInfoXmlFilePath(Definition.InfoXMLFilePath.InfoXmlFileType.CommandQueue));
+                    Definition.InfoXMLFilePath.GetInfoXmlFilePath(Definition.InfoXMLFilePath.InfoXmlFileType.Wp));
 
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.METHOD, SrvcTrace.TraceInString());
 

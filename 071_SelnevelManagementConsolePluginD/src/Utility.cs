@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 
+using Definition = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.CommandQueue
 {
     public sealed class Utility

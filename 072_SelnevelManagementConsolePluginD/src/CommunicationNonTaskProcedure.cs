@@ -27,7 +27,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             try
             {
                 // メソッド開始
-                SrvcTrace.TraceStart(typeof(CommunicationNonTaskProcedure), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.DeviceApplicationManagementWorkerProcess));
+                SrvcTrace.TraceStart(typeof(CommunicationNonTaskProcedure), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString());
             }
             catch (SrvcException)
@@ -406,7 +406,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 connector.Connect(true, out action, out stubObject);
 
                 // ExportFileData()メソッド実行
-                fileAccessResult = stubObject.ExportFileData(FileDataKind.backup, i_backupID, i_passcode);
+                fileAccessResult = stubObject.ExportFileData(FileDataKind.Backup, i_backupID, i_passcode);
 
                 return fileAccessResult;
             }
@@ -494,7 +494,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
 
                 // ImportFileData()メソッド実行
                 importFileAccessResult = stubObject.ImportFileData(
-                    FileDataKind.backup, i_filePath, i_backupName, i_check, i_passcode);
+                    FileDataKind.Backup, i_filePath, i_backupName, i_check, i_passcode);
 
                 return importFileAccessResult;
             }

@@ -1,8 +1,6 @@
 using Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Model;
 using Selnevel.ManagementConsole.Plugin.Common.Remoting;
-using Selnevel.ManagementConsole.Plugin.Common.Remoting.ProcessCheck;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.Common.Srvc.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Communication.ApiCode;
@@ -27,7 +25,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.TraceStart(
                     typeof(CommunicationSystemTaskProcedure),
-                    InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.WpInfo));
+                    InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(
                     SrvcTrace.TraceLevel.Std,
                     SrvcTrace.TraceInString());

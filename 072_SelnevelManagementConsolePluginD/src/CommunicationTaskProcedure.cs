@@ -33,7 +33,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // so the later trace calls in this instance have a configured destination.
                 SrvcTrace.TraceStart(
                     typeof(CommunicationTaskProcedure),
-                    InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.WPSettingInfo));
+                    InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
 
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Verbose, SrvcTrace.TraceInString());
             }

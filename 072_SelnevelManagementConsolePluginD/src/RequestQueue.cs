@@ -69,7 +69,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             try
             {
                 // Starting trace
-                SrvcTrace.TraceStart(typeof(RequestQueue), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.CENTRALSERVERINFO_WP));
+                SrvcTrace.TraceStart(typeof(RequestQueue), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FLOW, SrvcTrace.TraceInString());
 
                 // Getting timer time

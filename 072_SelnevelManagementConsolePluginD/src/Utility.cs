@@ -35,7 +35,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FLOW, SrvcTrace.TraceInString());
 
                 // Reading configuration file
-                using (FileStream fs = new FileStream(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.INFORMATION_XML_FILE_NAME), FileMode.Open, FileAccess.Read, FileShare.Read))
+                using (FileStream fs = new FileStream(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.INFORMATION_XML_FILE_NAME), FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
                 {
                     // Create serializer
                     XmlSerializer xs = new XmlSerializer(typeof(CommunicationInfo));

@@ -3,7 +3,6 @@ using System;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Helper;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccessLayer.ApiCode;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
@@ -34,7 +33,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 			{
 				// Tracing for this class is started here, before any other trace line, so the
 				// entry trace that follows is written with the file-target trace settings.
-				SrvcTrace.TraceStart(typeof(FileAccessTarget), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.FileTarget));
+				SrvcTrace.TraceStart(typeof(FileAccessTarget), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
 				SrvcTrace.WriteLine (SrvcTrace.TraceLevel.ENTRY_EXIT, SrvcTrace.TraceInString());
 			}
 			catch (SrvcException) {
@@ -201,7 +200,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 					}
 				}
 				else {
-					result.State = FileAccessState.OtherError;
+					result.State = FileAccessState.General;
 				}
 			}
 			catch (SrvcException) {
@@ -280,14 +279,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 			try {
 				
 				switch (i_command.FileKind) {
-					case FileDataKind.AllData:
+					case FileDataKind.Backup:
 						// An AllData backup reports only its first path. If the list is empty,
 						// BackupPath is left as it was.
 						if (i_command.FilePath.Count > 0) {
 							i_res.BackupPath = i_command.FilePath[0];
 						}
 						break;
-					case FileDataKind.ConfigsAndPreferences:
+					case FileDataKind.BackupDetail:
 						// The lists are handed over by reference, not copied, so the result shares
 						// them with the command.
 						i_res.ConfigAppIdList = i_command.ConfigAppIdList;
@@ -311,20 +310,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 				i_res.TargetID = i_command.TargetID;
 				
 				switch (i_command.FileKind) {
-					case FileDataKind.AllData:
+					case FileDataKind.Backup:
 						// 不要
 						break;
-					case FileDataKind.ConfigsFile:
+					case FileDataKind.Configuration:
 						// 不要
 						break;
-					case FileDataKind.PreferencesFile:
+					case FileDataKind.Preference:
 						// 不要 
-						break;
-					case FileDataKind.License:
-						// 不要
-						break;
-					case FileDataKind.FileSetup:
-						// 不要
 						break;
 				}
 			}

@@ -34,7 +34,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 
 				// The check uses the numeric order, so Other and every value after it are
 				// rejected. This relies on Other being the last valid member of the enum.
-				if ((int)i_kind >= (int)FileDataKind.Other) {
+				if ((int)i_kind >= (int)FileDataKind.Others) {
 					// パラメータ無し
 					SrvcTrace.WriteLine (SrvcTrace.TraceLevel.Exception, SrvcTrace.ErrorString());
 					SrvcTrace.WriteLine (SrvcTrace.TraceLevel.Exception, "FileDataKind is Other.[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
@@ -100,7 +100,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 				SrvcTrace.WriteLine (SrvcTrace.TraceLevel.Exception, SrvcTrace.ErrorString(i_ex));
 				// A thread-pool failure is recorded only as OnEndCommand-free state: the state
 				// becomes OtherError, no callback is raised and nothing is thrown.
-				this.m_faState = FileAccessState.OtherError;
+				this.m_faState = FileAccessState.General;
 			}
 			catch (Exception ex) {
 				SrvcTrace.WriteLine (SrvcTrace.TraceLevel.Exception, SrvcTrace.ErrorString(ex));
@@ -278,9 +278,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 		/// <summary>Session limit</summary>
 		private bool mSessionLimit;
 		/// <summary>File data kind</summary>
-		private FileDataKind mFileDataKind = FileDataKind.Other;
+		private FileDataKind mFileDataKind = FileDataKind.Others;
 		/// <summary>状態</summary>
-		private FileAccessState m_faState = FileAccessState.OtherError;
+		private FileAccessState m_faState = FileAccessState.General;
 
 		#endregion Field
 	}

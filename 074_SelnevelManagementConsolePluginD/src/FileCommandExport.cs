@@ -44,7 +44,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(FileCommandExport), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Log));
+                SrvcTrace.TraceStart(typeof(FileCommandExport), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // Ids start at one, so zero or a negative id is refused here. Execute therefore
@@ -88,7 +88,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                 // Only a command still waiting runs. Any other status means it was stopped or
                 // already run, and it is only traced, leaving FAState unset by this method.
-                if (Status == CommandStatus.Wait)
+                if (Status == CommandStatus.UnExecution)
                 {
                     Status = CommandStatus.Executing;
 
@@ -106,7 +106,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                 "FileKind is Invalid.");
                             // An unsupported kind is not an exception. The caller learns of it
                             // only through FAState.
-                            FAState = FileAccessState.FileAccessStateInvalid;
+                            FAState = FileAccessState.InvalidParameter;
                             break;
                     }
                 }
@@ -214,16 +214,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     m_filePath.Add(backup.ExportBackup(backupInfo, m_passcode, filePath, workPath));
                     
                     //设置状态
-                    FAState = FileAccessState.FileAccessStateOK;
+                    FAState = FileAccessState.Success;
                 }
                 else
                 {
-                    FAState = FileAccessState.FileAccessStateNotExist;
+                    FAState = FileAccessState.NoTarget;
                 }
             }
             catch (Exception e)
             {
-                FAState = FileAccessState.FileAccessStateError;
+                FAState = FileAccessState.General;
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
             }
             finally
@@ -273,16 +273,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     }
 
                     //设置状态
-                    FAState = FileAccessState.FileAccessStateOK;
+                    FAState = FileAccessState.Success;
                 }
                 else
                 {
-                    FAState = FileAccessState.FileAccessStateNotExist;
+                    FAState = FileAccessState.NoTarget;
                 }
             }
             catch (Exception e)
             {
-                FAState = FileAccessState.FileAccessStateError;
+                FAState = FileAccessState.General;
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
             }
             finally

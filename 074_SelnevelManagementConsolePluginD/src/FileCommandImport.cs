@@ -47,7 +47,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             {
                 // Tracing is started under the export type's name, so both commands write through
                 // the same trace setup.
-                SrvcTrace.TraceStart(typeof(FileCommandExport), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Log));
+                SrvcTrace.TraceStart(typeof(FileCommandExport), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // Only null and empty are refused here. Whether the file exists and can be read is
@@ -90,7 +90,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString() + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                 // Only a waiting command runs. Other statuses are traced and FAState is left
                 // unchanged.
-                if (Status == CommandStatus.Wait)
+                if (Status == CommandStatus.UnExecution)
                 {
                     Status = CommandStatus.Executing;
 
@@ -105,7 +105,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString());
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error,
                                 "FileKind is Invalid.");
-                            FAState = FileAccessState.FileAccessStateInvalid;
+                            FAState = FileAccessState.InvalidParameter;
                             break;
                     }
                 }
@@ -161,7 +161,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 String leaData = String.Empty;
                 // Extract fills three out-values with paths of the parts inside workPath. If the
                 // file lacks a part, that value stays an empty string.
-                backup.BackupFileExtract(m_filePath, m_passcode, workPath, ref preferenceData, ref configurationData, ref leaData);
+                backup.BackupFileExtract(m_filePath, m_passcode, workPath, out preferenceData, out configurationData, out leaData);
 
                 //转换LEA文件为数据集合
                 LEA lea = new LEA();
@@ -203,17 +203,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 // preferences gets the Preference flag alone.
                 if (backupInfo.PreferenceData != null)
                 {
-                    ((BackupInfo)backupInfo).Type |= BackupType.BackupType_Preference;
+                    ((BackupInfo)backupInfo).Type |= BackupType.Preference;
                 }
                 if (backupInfo.ConfigurationData != null)
                 {
-                    ((BackupInfo)backupInfo).Type |= BackupType.BackupType_Configuration;
+                    ((BackupInfo)backupInfo).Type |= BackupType.Configuration;
                 }
                 // License data that is present but empty does not count as a license part.
                 if ((backupInfo.LEAData != null)
                     && (backupInfo.LEAData.Count != 0))
                 {
-                    ((BackupInfo)backupInfo).Type |= BackupType.BackupType_License;
+                    ((BackupInfo)backupInfo).Type |= BackupType.LEA;
                 }
 
                 //保存到数据库
@@ -222,40 +222,40 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 //设置状态
                 if (bk > 0)
                 {
-                    FAState = FileAccessState.FileAccessStateOK;
+                    FAState = FileAccessState.Success;
                     m_targetId = bk;
                 }
                 else if (bk == SettingDataRegisterResult.ExistSameName)
                 {
-                    FAState = FileAccessState.FileAccessStateNameExist;
+                    FAState = FileAccessState.SameData;
                 }
                 else if (bk == SettingDataRegisterResult.OverLimit)
                 {
-                    FAState = FileAccessState.FileAccessStateOverLimit;
+                    FAState = FileAccessState.OverFull;
                 }
                 else
                 {
-                    FAState = FileAccessState.FileAccessStateError;
+                    FAState = FileAccessState.General;
                 }
             }
             catch (SrvcEncryptionException e)
             {
-                FAState = FileAccessState.FileAccessStateErrorPassword;
+                FAState = FileAccessState.InvalidPasscode;
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Worning, SrvcTrace.ErrorString(e) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
             }
             catch (SrvcInvalidFileException e)
             {
-                FAState = FileAccessState.FileAccessStateInvalidFile;
+                FAState = FileAccessState.InvalidFile;
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Worning, SrvcTrace.ErrorString(e) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
             }
             catch (SrvcSerializeException e)
             {
-                FAState = FileAccessState.FileAccessStateDeserialize;
+                FAState = FileAccessState.InvalidData;
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Worning, SrvcTrace.ErrorString(e) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
             }
             catch (Exception e)
             {
-                FAState = FileAccessState.FileAccessStateError;
+                FAState = FileAccessState.General;
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Worning, SrvcTrace.ErrorString (e) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
             }
             finally

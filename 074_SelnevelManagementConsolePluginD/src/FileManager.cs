@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Threading;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccessLayer.ApiCode;
@@ -103,7 +102,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         {
             try
             {
-                SrvcTrace.TraceStart(typeof(FileManager), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.DeviceManagementPlugIn));
+                SrvcTrace.TraceStart(typeof(FileManager), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DetailedFlow, SrvcTrace.TraceInString());
 
                 // Messages posted to this thread are handled one at a time by messageProc, so the

@@ -2,7 +2,6 @@ using System;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 
-using Selnevel.ManagementConsole.Plugin.Common.Srvc.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MigrateLayer

@@ -45,7 +45,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MigrateL
         public Migrate(PluginVersion i_pluginVersion)
         {
             //---------- << IN FUNC >> TRACE ----------/
-            SrvcTrace.TraceStart(typeof(Migrate), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Migration3));
+            SrvcTrace.TraceStart(typeof(Migrate), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Detail, SrvcTrace.TraceInString());
             m_pluginVersion = i_pluginVersion;
             //---------- << OUT FUNC >> TRACE ----------/
@@ -247,8 +247,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MigrateL
                 }
                 //Version1.10 (pluginStatus=uninstall or pluginStatus=upgrade)
                 else if (m_pluginVersion.Version == Definition.INSTALL_VERSION_V110
-                       && m_pluginVersion.Status != PluginStatus.Uninstall
-                   && m_pluginVersion.Status == PluginStatus.Upgrade)
+                       && m_pluginVersion.Status != PluginStatus.Install
+                   && m_pluginVersion.Status == PluginStatus.Migration)
                 {
                     result.Add(new MigrateBegin());
                     result.Add(new MigrateData());
@@ -259,7 +259,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MigrateL
                 //Version1.10(on Emb), Version2.0.0
                 if (m_pluginVersion.Version < Definition.INSTALL_VERSION_V200
                     || (m_pluginVersion.Version == Definition.INSTALL_VERSION_V200
-                        && m_pluginVersion.Status == PluginStatus.Upgrade))
+                        && m_pluginVersion.Status == PluginStatus.Migration))
                 {
                     result.Add(new MigrateBegin_from110());
                     result.Add(new MigrateData_from110());
@@ -267,16 +267,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MigrateL
                 }
                 //Version1.00,Version1.10(on Emb), Version2.0.0
                 if (m_pluginVersion.Version == Definition.INSTALL_VERSION_V100
-                    || (m_pluginVersion.Version == Definition.INSTALL_VERSION_V110 && m_pluginVersion.Status != PluginStatus.Uninstall)
+                    || (m_pluginVersion.Version == Definition.INSTALL_VERSION_V110 && m_pluginVersion.Status != PluginStatus.Install)
                     || (m_pluginVersion.Version == Definition.INSTALL_VERSION_V200
-                        && m_pluginVersion.Status == PluginStatus.Upgrade))
+                        && m_pluginVersion.Status == PluginStatus.Migration))
                 {
                     result.Add(new MigrateAnalyzeApp());
                 } 
                 //Version2.0.0, Version2.0.1(on Emb)
                 if (m_pluginVersion.Version < Definition.INSTALL_VERSION_V201
                     || (m_pluginVersion.Version == Definition.INSTALL_VERSION_V201
-                        && m_pluginVersion.Status == PluginStatus.Upgrade))
+                        && m_pluginVersion.Status == PluginStatus.Migration))
                 {
                     result.Add(new MigrateBegin_from200());
                     result.Add(new MigrateData_from200());
@@ -286,14 +286,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MigrateL
                 //Version2.0.0, Version2.0.1(on Emb), Version2.0.2(CAD use)
                 if (m_pluginVersion.Version < Definition.INSTALL_VERSION_V202
                     || (m_pluginVersion.Version == Definition.INSTALL_VERSION_V202
-                        && m_pluginVersion.Status == PluginStatus.Upgrade))
+                        && m_pluginVersion.Status == PluginStatus.Migration))
                 {
                     result.Add(new Migrate_from201());
                 }
                 //Version2.0.0(on Emb), Version2.0.1, Version2.0.2(on Emb), Version2.0.3
                 if (m_pluginVersion.Version < Definition.INSTALL_VERSION_V203
                     || (m_pluginVersion.Version == Definition.INSTALL_VERSION_V203
-                        && m_pluginVersion.Status == PluginStatus.Upgrade))
+                        && m_pluginVersion.Status == PluginStatus.Migration))
                 {
                     result.Add(new Migrate_from202());
                 }
@@ -331,23 +331,23 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MigrateL
                 {
                     installer.MigrateErrorProcess();
                 }
-                else if (ExecuteMigrateVersion.Version110OnEmb.Equals(i_version))
+                else if (ExecuteMigrateVersion.v110.Equals(i_version))
                 {
                     installer.MigrateErrorProcess_from110();
                 }
-                else if (ExecuteMigrateVersion.Version200.Equals(i_version))
+                else if (ExecuteMigrateVersion.v200.Equals(i_version))
                 {
                     installer.MigrateErrorProcess_from200();
                 }
-                else if (ExecuteMigrateVersion.Version201.Equals(i_version))
+                else if (ExecuteMigrateVersion.v201.Equals(i_version))
                 {
                     installer.MigrateErrorProcess_from201();
                 }
-                else if (ExecuteMigrateVersion.Version202.Equals(i_version))
+                else if (ExecuteMigrateVersion.v202.Equals(i_version))
                 {
                     installer.MigrateErrorProcess_from202();
                 }
-                else if (ExecuteMigrateVersion.Version203.Equals(i_version))
+                else if (ExecuteMigrateVersion.v203.Equals(i_version))
                 {
                     installer.MigrateErrorProcess_from203();
                 }

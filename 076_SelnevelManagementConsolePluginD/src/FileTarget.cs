@@ -260,7 +260,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 this.m_commandStatus = CommandStatus.Terminate;
 
                 // 中止処理
-                this.m_outputResult.State = FileAccessState.Canceled;
+                this.m_outputResult.State = FileAccessState.Terminate;
                 // The cancel request is sent to the file-access layer only when Execute has stored
                 // an IAsyncResult; before that the state change alone marks the command as
                 // stopped.

@@ -87,7 +87,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "SubReq is not FileSubRequestBase");
                         // A sub-request of any other type has no file output, so the default
                         // result is marked as failed rather than returned as if empty.
-                        result.State = FileAccessState.Failure;
+                        result.State = FileAccessState.General;
                     }
                     break;
                 }
@@ -96,7 +96,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 if (SubRequestList.Count == 0)
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "SubReq is none");
-                    result.State = FileAccessState.Failure;
+                    result.State = FileAccessState.General;
                 }
             }
             catch (SrvcException)

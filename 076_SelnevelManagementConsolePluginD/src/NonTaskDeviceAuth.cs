@@ -70,7 +70,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
 
                 // Cancel is the starting value so that an empty task log list gives false rather
                 // than success.
-                DeviceResultType kind = DeviceResultType.Cancel;
+                DeviceResultType kind = DeviceResultType.Terminate;
                 // Only the first device log entry is checked, since this request targets a single
                 // device.
                 foreach (TaskLogDevice taskLogDevice in GetTaskLogDeviceList())

@@ -85,7 +85,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "SubReq is not FileSubRequestBase");
                         // A sub-request of another type carries no file output, so the default
                         // result is marked failed.
-                        result.State = FileAccessState.Failure;
+                        result.State = FileAccessState.General;
                     }
                     break;
                 }
@@ -94,7 +94,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 if (SubRequestList.Count == 0)
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "SubReq is none");
-                    result.State = FileAccessState.Failure;
+                    result.State = FileAccessState.General;
                 }
             }
             catch (SrvcException)

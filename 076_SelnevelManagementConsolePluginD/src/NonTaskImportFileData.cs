@@ -87,7 +87,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                     else
                     {
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "SubReq is not FileSubRequestBase");
-                        result.State = FileAccessState.FatalError;
+                        result.State = FileAccessState.General;
                         break;
                     }
                 }
@@ -98,7 +98,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 if (SubRequestList.Count == 0)
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "SubReq is none");
-                    result.State = FileAccessState.FatalError;
+                    result.State = FileAccessState.General;
                 }
 
             }

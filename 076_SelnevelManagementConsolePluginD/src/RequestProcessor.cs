@@ -31,7 +31,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.TraceStart(
                     typeof(RequestProcessor),
                     InfoXMLFilePath.GetInfoXmlFilePath(
-                        InfoXMLFilePath.InfoXmlFileType.TransactionErrorSetting
+                        InfoXMLFilePath.InfoXmlFileType.Wp
                     )
                 );
 
@@ -651,11 +651,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
 
             // This rule depends on AuthKind. UserAndCard needs a known UseNowAuthType, and UserId
             // needs a non-null AuthSms. Any other AuthKind passes without either check. For
-            // example, AuthKind.UserId with AuthSms null is rejected here, even if UseNowAuthType
+            // example, AuthKind.Sms with AuthSms null is rejected here, even if UseNowAuthType
             // is known.
-            if (((authInfo.AuthKind == AuthKind.UserAndCard)
+            if (((authInfo.AuthKind == AuthKind.Wls)
                 && (authInfo.UseNowAuthType == WlsAuthType.Unknown))
-                || ((authInfo.AuthKind == AuthKind.UserId)
+                || ((authInfo.AuthKind == AuthKind.Sms)
                     && (null == authInfo.AuthSms)))
             {
                 SrvcTrace.WriteLine(
@@ -821,9 +821,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             #endregion [TraceStart]
 
             #region [Input Parameter Check]
-            // KindNum counts the FileDataKind values, so any value at or above it is rejected.
+            // Others is the last FileDataKind value, so any value above it is rejected.
             // Only this upper bound is checked here.
-            if (FileDataKind.KindNum <= i_kind)
+            if (FileDataKind.Others < i_kind)
             {
                 SrvcTrace.WriteLine(
                     SrvcTrace.TraceLevel.Error,
@@ -921,7 +921,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             #region [Input Parameter Check]
 
             // The same upper-bound rule on FileDataKind applies as in ExportFileData.
-            if (FileDataKind.KindNum <= i_kind)
+            if (FileDataKind.Others < i_kind)
             {
                 SrvcTrace.WriteLine(
                     SrvcTrace.TraceLevel.Error,

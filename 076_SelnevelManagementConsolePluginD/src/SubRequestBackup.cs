@@ -28,9 +28,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 TaskType = type;
                 // Print, walk-in and WMT devices are all eligible; the flags are OR-ed so a device
                 // matching any of them is included.
-                DeviceTargetType deviceTargetType = (DeviceTargetType.FEATURE_PRINT_DEVICE |
-                                                     DeviceTargetType.FEATURE_WALK_IN_DEVICE |
-                                                     DeviceTargetType.FEATURE_WMT_DEVICE);
+                DeviceTargetType deviceTargetType = (DeviceTargetType.WLS |
+                                                     DeviceTargetType.Eagle |
+                                                     DeviceTargetType.LEA);
                 List<long> listDeviceID = base.GetExecutionDevices(userId, listDevice, listGroup, deviceTargetType);
                 this.CreateTargetAndCommand(userId, type, targetAll, listAppID, targetType, listDeviceID, checkVersion, threadObj, uniqueKey);
             }
@@ -74,7 +74,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
 
                 // When BACKUP_APPLICATION is not set, leaTargetFiles stays empty and every device
                 // gets an empty file list.
-                if ((targetType & BackupType.BACKUP_APPLICATION) == BackupType.BACKUP_APPLICATION)
+                if ((targetType & BackupType.LEA) == BackupType.LEA)
                 {
                     if (targetAll)
                     {

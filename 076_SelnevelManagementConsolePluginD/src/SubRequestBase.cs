@@ -7,6 +7,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Defin
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer;
+using Target = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.RequestLayer.Target;
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.RequestLayer.ApiCode;
 #endregion
@@ -63,7 +64,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString());
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, "target is null.");
                             throw new SrvcBadValueException(
-                                (int)ModuleErrId.RequestProcessor,
+                                ModuleErrId.RequestProcessor,
                                 ApiCode.SubRequestBase.Execute,
                                 "target is null."
                                 );
@@ -89,7 +90,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(
-                    (int)ModuleErrId.RequestProcessor,
+                    ModuleErrId.RequestProcessor,
                     ApiCode.SubRequestBase.Execute,
                     e.Message, e
                     );
@@ -120,7 +121,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString());
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, "target is null.");
                         throw new SrvcBadValueException(
-                            (int)ModuleErrId.RequestProcessor,
+                            ModuleErrId.RequestProcessor,
                             ApiCode.SubRequestBase.Terminate,
                             "target is null."
                             );
@@ -141,7 +142,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(
-                    (int)ModuleErrId.RequestProcessor,
+                    ModuleErrId.RequestProcessor,
                     ApiCode.SubRequestBase.Terminate,
                     e.Message, e
                     );
@@ -208,37 +209,31 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // listed cases also maps to Nop.
                 switch ((uint)type)
                 {
-                    case (uint)TaskType.Register:
+                    case (uint)TaskType.InstallApp:
                         returnValue = (uint)CommandType.Install;
                         break;
-                    case (uint)TaskType.UnRegister:
+                    case (uint)TaskType.UninstallApp:
                         returnValue = (uint)CommandType.Uninstall;
                         break;
-                    case (uint)TaskType.SetLicense:
+                    case (uint)TaskType.UpdateLicense:
                         returnValue = (uint)CommandType.SetLicense;
                         break;
-                    case (uint)TaskType.Start:
+                    case (uint)TaskType.StartApp:
                         returnValue = (uint)CommandType.Start;
                         break;
-                    case (uint)TaskType.Stop:
+                    case (uint)TaskType.StopApp:
                         returnValue = (uint)CommandType.Stop;
                         break;
-                    case (uint)TaskType.Lock:
-                        returnValue = (uint)CommandType.Lock;
+                    case (uint)TaskType.DeleteSetting:
+                        returnValue = (uint)CommandType.DeleteSetting;
                         break;
-                    // Release is the task name for the device Unlock command.
-                    case (uint)TaskType.Release:
-                        returnValue = (uint)CommandType.Unlock;
+                    // A backup is read from the device by the Backup command.
+                    case (uint)TaskType.RetrieveBackup:
+                        returnValue = (uint)CommandType.Backup;
                         break;
                     // A setting file update is sent to the device as UpdateConfigureFile.
-                    case (uint)TaskType.UpdateSettingFile:
+                    case (uint)TaskType.DistributeSetting:
                         returnValue = (uint)CommandType.UpdateConfigureFile;
-                        break;
-                    case (uint)TaskType.UpdateXmlFile:
-                        returnValue = (uint)CommandType.UpdateXmlFile;
-                        break;
-                    case (uint)TaskType.UpdateLicenseFile:
-                        returnValue = (uint)CommandType.UpdateLicenseFile;
                         break;
                     default:
                         returnValue = (uint)CommandType.Nop;
@@ -253,7 +248,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(
-                    (int)ModuleErrId.RequestProcessor,
+                    ModuleErrId.RequestProcessor,
                     ApiCode.SubRequestBase.GetCommandType,
                     e.Message, e
                     );
@@ -284,7 +279,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                     // written.
                     if ((null != target) && (0 != this.TaskLogId))
                     {
-                        var taskLog = new TaskLog();
+                        var taskLog = new DataAccess.BLL.TaskLog();
                         // The recover flag is derived from the device result before the result is
                         // stored, so the stored row carries both.
                         target.TaskLogDevice.IsRecover = Tool.RecoverCheck_DeviceResult(target.TaskLogDevice.Result);
@@ -306,7 +301,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString());
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, "target is null.");
                             throw new SrvcBadValueException(
-                                (int)ModuleErrId.RequestProcessor,
+                                ModuleErrId.RequestProcessor,
                                 ApiCode.SubRequestBase.SubRequestCallback,
                                 "target is null."
                                 );
@@ -325,7 +320,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(
-                    (int)ModuleErrId.RequestProcessor,
+                    ModuleErrId.RequestProcessor,
                     ApiCode.SubRequestBase.SubRequestCallback,
                     e.Message, e
                     );
@@ -354,7 +349,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString());
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, "target is null.");
                         throw new SrvcBadValueException(
-                            (int)ModuleErrId.RequestProcessor,
+                            ModuleErrId.RequestProcessor,
                             ApiCode.SubRequestBase.IsItemAllFinished,
                             "target is null."
                             );
@@ -376,7 +371,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(
-                    (int)ModuleErrId.RequestProcessor,
+                    ModuleErrId.RequestProcessor,
                     ApiCode.SubRequestBase.IsItemAllFinished,
                     e.Message, e
                     );
@@ -415,7 +410,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString());
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, "targetDevice is null.");
                             throw new SrvcBadValueException(
-                                (int)ModuleErrId.RequestProcessor,
+                                ModuleErrId.RequestProcessor,
                                 ApiCode.SubRequestBase.GetExecutionDevices,
                                 "targetDevice is null."
                                 );
@@ -437,7 +432,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString());
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, "targetGroup is null.");
                             throw new SrvcBadValueException(
-                                (int)ModuleErrId.RequestProcessor,
+                                ModuleErrId.RequestProcessor,
                                 ApiCode.SubRequestBase.GetExecutionDevices,
                                 "targetGroup is null."
                                 );
@@ -462,7 +457,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(
-                    (int)ModuleErrId.RequestProcessor,
+                    ModuleErrId.RequestProcessor,
                     ApiCode.SubRequestBase.GetExecutionDevices,
                     e.Message, e
                     );
@@ -489,7 +484,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 targetDevices.Add(i_device);
                 // A single device is run through the same lookup with no groups, and any returned
                 // entry counts as permission.
-                List<Int64> list = this.GetExecutionDevices(i_userId, targetDevices, null, DeviceTargetType.NotConsider);
+                List<Int64> list = this.GetExecutionDevices(i_userId, targetDevices, null, DeviceTargetType.All);
                 if (0 != list.Count)
                 {
                     returnValue = true;
@@ -503,7 +498,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(
-                    (int)ModuleErrId.RequestProcessor,
+                    ModuleErrId.RequestProcessor,
                     ApiCode.SubRequestBase.CheckExecutionDevice,
                     e.Message, e
                     );

@@ -36,9 +36,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 m_targetAll = targetAll;
                 
                 // The same device kinds as backup are eligible for deletion.
-                DeviceTargetType deviceTargetType = (DeviceTargetType.FEATURE_PRINT_DEVICE |
-                                                     DeviceTargetType.FEATURE_WALK_IN_DEVICE |
-                                                     DeviceTargetType.FEATURE_WMT_DEVICE);
+                DeviceTargetType deviceTargetType = (DeviceTargetType.WLS |
+                                                     DeviceTargetType.Eagle |
+                                                     DeviceTargetType.LEA);
                 List<long> listDeviceID = base.GetExecutionDevices(userId, listDevice, listGroup, deviceTargetType);
                 this.CreateTargetAndCommand(userId, type, targetAll, listAppID, targetType, listDeviceID, threadObj);
             }

@@ -68,7 +68,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 this.TaskType = type;
 
                 //Get exectution devices;
-                DeviceTargetType deviceTargetType = DeviceTargetType.DISTRIBUTE;
+                DeviceTargetType deviceTargetType = DeviceTargetType.All;
                 // The devices and groups are expanded to device IDs here using the DISTRIBUTE
                 // target type, so the loop below only ever sees device IDs, never groups.
                 List<Int64> listTargetDevice = this.GetExecutionDevices(userId, listDevice, listGroup, deviceTargetType);
@@ -98,7 +98,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.Constract
+                    , ApiCode.SubRequestDistributeSetting.Constract
                     , ex.Message
                     , ex
                 );
@@ -199,7 +199,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.CreateTargetAndCommand
+                    , ApiCode.SubRequestDistributeSetting.CreateTargetAndCommand
                     , ex.Message
                     , ex
                 );

@@ -44,7 +44,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.Constract
+                    , ApiCode.SubRequestExportFileData.Constract
                     , ex.Message
                     , ex
                 );
@@ -93,7 +93,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.createFileTarget
+                    , ApiCode.SubRequestExportFileData.createFileTarget
                     , ex.Message
                     , ex
                 );

@@ -43,7 +43,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.Constract
+                    , ApiCode.SubRequestImportFileData.Constract
                     , ex.Message
                     , ex
                 );
@@ -93,7 +93,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.createFileTarget
+                    , ApiCode.SubRequestImportFileData.createFileTarget
                     , ex.Message
                     , ex
                 );

@@ -44,7 +44,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.Constract
+                    , ApiCode.SubRequestMigration.Constract
                     , ex.Message
                     , ex
                 );
@@ -75,7 +75,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "target is null.");
                     throw new SrvcBadValueException(
                         ModuleErrId.RequestProcessor
-                        , ApiCode.Execute
+                        , ApiCode.SubRequestMigration.Execute
                         , "MigrateTarget is null."
                     );
                 }
@@ -93,7 +93,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.Execute
+                    , ApiCode.SubRequestMigration.Execute
                     , ex.Message
                     , ex
                 );
@@ -141,7 +141,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.SubRequestCallback
+                    , ApiCode.SubRequestMigration.SubRequestCallback
                     , ex.Message
                     , ex
                 );
@@ -199,7 +199,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // trace entries from here carry that code.
                 throw new SrvcGeneralException(
                     ModuleErrId.RequestProcessor
-                    , ApiCode.createFileTarget
+                    , ApiCode.SubRequestMigration.createFileTarget
                     , ex.Message
                     , ex
                 );

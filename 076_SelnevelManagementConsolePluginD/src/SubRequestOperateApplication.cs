@@ -67,7 +67,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(
-                    (int)ModuleErrId.RequestProcessor,
+                    ModuleErrId.RequestProcessor,
                     ApiCode.SubRequestOperateApplication.Constract,
                     e.Message, e
                     );
@@ -104,7 +104,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
 
                 // Devices chosen directly and through groups come back as one list; the same
                 // device ID can appear more than once.
-                List<Int64> listExecutionDevice = GetExecutionDevices(userId, listDevice, listGroup, DeviceTargetType.NotConsider);
+                List<Int64> listExecutionDevice = GetExecutionDevices(userId, listDevice, listGroup, DeviceTargetType.All);
                 // Loop processing for the execution device list
                 foreach (Int64 deviceId in listExecutionDevice)
                 {
@@ -158,7 +158,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.enApp, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(
-                    (int)ModuleErrId.RequestProcessor,
+                    ModuleErrId.RequestProcessor,
                     ApiCode.SubRequestOperateApplication.CreateTargetAndCommand,
                     e.Message, e
                     );

@@ -162,11 +162,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         }
 
                         // TaskLogDevice.Resultのインクリメント
-                        if (taskLogDevice.Result == DeviceResultType.Done)
+                        if (taskLogDevice.Result == DeviceResultType.Success)
                         {
                             succeeded++;
                         }
-                        else if (taskLogDevice.Result == DeviceResultType.AbortedByOperator)
+                        else if (taskLogDevice.Result == DeviceResultType.Terminate)
                         {
                             aborted++;
                         }

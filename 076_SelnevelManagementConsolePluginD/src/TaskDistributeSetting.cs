@@ -234,7 +234,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                             // 成功件数としてカウントアップ
                             successCount += 1;
                         }
-                        else if (taskLogDevice.Result == DeviceResultType.MaintenanceMode )
+                        else if (taskLogDevice.Result == DeviceResultType.StopForDeviceShutdown )
                         {
                             // 中断件数としてカウントアップ
                             abortCount += 1;

@@ -4,7 +4,6 @@ using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.Common.MailUtil;
 using Selnevel.ManagementConsole.Plugin.Common.SrvcData.ScenarioConfiguration;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.MailUtil;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.TaskLayer;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using MailID = Selnevel.ManagementConsole.Plugin.Common.MailUtil.MailUtil.MailID;
@@ -55,7 +54,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, STR_TASKDATA_ERR);
-                    throw new SrvcGeneralException(ModuleErrId.RequestProcessor, (int)ApiCode.TaskInstallApp.CreateSubRequestData, STR_TASKDATA_ERR);
+                    throw new SrvcGeneralException(ModuleErrId.RequestProcessor, ApiCode.TaskInstallApp.CreateSubRequestData, STR_TASKDATA_ERR);
                 }
 
 
@@ -79,7 +78,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             catch (Exception e)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, SrvcTrace.ErrorString(e));
-                throw new SrvcGeneralException(ModuleErrId.RequestProcessor, (int)ApiCode.TaskInstallApp.CreateSubRequestData, e.Message, e);
+                throw new SrvcGeneralException(ModuleErrId.RequestProcessor, ApiCode.TaskInstallApp.CreateSubRequestData, e.Message, e);
             }
             finally
             {
@@ -101,13 +100,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, STR_MAILCONFIGDATA_ERR);
-                    throw new SrvcGeneralException(ModuleErrId.RequestProcessor, (int)ApiCode.TaskInstallApp.SendMail, STR_MAILCONFIGDATA_ERR);
+                    throw new SrvcGeneralException(ModuleErrId.RequestProcessor, ApiCode.TaskInstallApp.SendMail, STR_MAILCONFIGDATA_ERR);
                 }
                 if (nowExecInfo == null)
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, STR_TASKDATA_ERR);
-                    throw new SrvcGeneralException(ModuleErrId.RequestProcessor, (int)ApiCode.TaskInstallApp.SendMail, STR_TASKDATA_ERR);
+                    throw new SrvcGeneralException(ModuleErrId.RequestProcessor, ApiCode.TaskInstallApp.SendMail, STR_TASKDATA_ERR);
                 }
 
 
@@ -137,7 +136,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         {
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, SrvcTrace.ErrorString());
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, "taskLogDevice is null.");
-                            throw new SrvcBadValueException(ModuleErrId.RequestProcessor, (int)ApiCode.TaskInstallApp.SendMail, "taskLogDevice is null.");
+                            throw new SrvcBadValueException(ModuleErrId.RequestProcessor, ApiCode.TaskInstallApp.SendMail, "taskLogDevice is null.");
                         }
                         else
                         {
@@ -150,12 +149,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                             {
                                 successNum++;
                             }
-                            else if (taskLogDevice.Result == DeviceResultType.ConfirmToReboot)
+                            else if (taskLogDevice.Result == DeviceResultType.SuccessNecessaryToReboot)
                             {
                                 successNum++;
                                 reboot = true;
                             }
-                            else if (taskLogDevice.Result == DeviceResultType.Canceled)
+                            else if (taskLogDevice.Result == DeviceResultType.Terminate)
                             {
                                 abortNum++;
                             }
@@ -217,7 +216,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, STR_MAILID_ERR);
-                    throw new SrvcGeneralException(ModuleErrId.RequestProcessor, (int)ApiCode.TaskInstallApp.SendMail, STR_MAILID_ERR);
+                    throw new SrvcGeneralException(ModuleErrId.RequestProcessor, ApiCode.TaskInstallApp.SendMail, STR_MAILID_ERR);
                 }
             }
             catch (SrvcException)
@@ -227,7 +226,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             catch (Exception e)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Catch, SrvcTrace.ErrorString(e));
-                throw new SrvcGeneralException(ModuleErrId.RequestProcessor, (int)ApiCode.TaskInstallApp.SendMail, e.Message, e);
+                throw new SrvcGeneralException(ModuleErrId.RequestProcessor, ApiCode.TaskInstallApp.SendMail, e.Message, e);
             }
             finally
             {

@@ -15,11 +15,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
     using ConfResource = Selnevel.ManagementConsole.Plugin.SystemSettings.Configurations.Resource;
     using SeBLL  = Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Bll;
     using SeMODEL= Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Model;
-    using SrvcModules = Selnevel.ManagementConsole.Plugin.Common.Srvc.Modules;
     // Import namespace.
     using BLL    = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
     using System.Configuration;
-    using Selnevel.ManagementConsole.Plugin.Common.Srvc.Modules;
     using Selnevel.ManagementConsole.Framework.WebService.TaskService;
     /// <summary>
     /// class TaskManager
@@ -153,7 +151,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(ModuleErrId.RequestProcessor,
-                        (int)ApiCode.TaskManager.Constract,  e.Message, e);
+                        ApiCode.TaskManager.Constract,  e.Message, e);
             }
             finally
             {
@@ -176,7 +174,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 {
                     throw new SrvcObjectDisposedException(
                         ModuleErrId.RequestProcessor,
-                        (int)ApiCode.TaskManager.Execute,
+                        ApiCode.TaskManager.Execute,
                         MODULE_NAME);
                 }
 
@@ -194,7 +192,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(ModuleErrId.RequestProcessor,
-                            (int)ApiCode.TaskManager.Execute, e.Message, e);
+                            ApiCode.TaskManager.Execute, e.Message, e);
             }
             finally
             {
@@ -217,7 +215,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 {
                     throw new SrvcObjectDisposedException(
                         ModuleErrId.RequestProcessor,
-                        (int)ApiCode.TaskManager.Terminate,
+                        ApiCode.TaskManager.Terminate,
                         MODULE_NAME);
                 }
 
@@ -234,7 +232,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(ModuleErrId.RequestProcessor,
-                            (int)ApiCode.TaskManager.Terminate, e.Message, e);
+                            ApiCode.TaskManager.Terminate, e.Message, e);
             }
             finally
             {
@@ -256,7 +254,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 {
                     throw new SrvcObjectDisposedException(
                         ModuleErrId.RequestProcessor,
-                        (int)ApiCode.TaskManager.KeepAlive,
+                        ApiCode.TaskManager.KeepAlive,
                         MODULE_NAME);
                 }
                 lock (m_taskListlock)
@@ -277,7 +275,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(ModuleErrId.RequestProcessor,
-                            (int)ApiCode.TaskManager.KeepAlive, e.Message, e);
+                            ApiCode.TaskManager.KeepAlive, e.Message, e);
             }
             finally
             {
@@ -312,7 +310,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(ModuleErrId.RequestProcessor,
-                            (int)ApiCode.TaskManager.GetTaskCount, e.Message, e);
+                            ApiCode.TaskManager.GetTaskCount, e.Message, e);
             }
             finally
             {
@@ -461,7 +459,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(ModuleErrId.RequestProcessor,
-                        (int)ApiCode.TaskManager.PreDispose,  e.Message, e);
+                        ApiCode.TaskManager.PreDispose,  e.Message, e);
             }
             finally
             {
@@ -543,7 +541,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(ModuleErrId.RequestProcessor,
-                            (int)ApiCode.TaskManager.IsDispose, e.Message, e);
+                            ApiCode.TaskManager.IsDispose, e.Message, e);
             }
             finally
             {
@@ -619,42 +617,42 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 switch( (int)task.Type )
                 {
                 /* Install Application */
-                case (int)DAMM.TaskType.DAM_INSTALL_APP :
+                case (int)TaskType.InstallApp :
                     req = new TaskInstallApp( i_taskInfo, task, 0, ManagerCallback );
                     break;
                 /* Uninstall Application */
-                case (int)DAMM.TaskType.DAM_UNINSTALL_APP :
+                case (int)TaskType.UninstallApp :
                     req = new TaskUninstallApp( i_taskInfo, task, 0, ManagerCallback );
                     break;
                 /* Update License */
-                case (int)DAMM.TaskType.DAM_UPDATE_LICENSE :
+                case (int)TaskType.UpdateLicense :
                     req = new TaskUpdateLicense( i_taskInfo, task, 0, ManagerCallback );
                     break;
                 /* Start Application */
-                case (int)DAMM.TaskType.DAM_START_APP :
+                case (int)TaskType.StartApp :
                     req = new TaskStartApp( i_taskInfo, task, 0, ManagerCallback );
                     break;
                 /* Stop Application */
-                case (int)DAMM.TaskType.DAM_STOP_APP :
+                case (int)TaskType.StopApp :
                     req = new TaskStopApp( i_taskInfo, task, 0, ManagerCallback );
                     break;
                 /* Distribute settings */
-                case (int)DAMM.TaskType.DAM_DISTRIBUTE_SETTING :
+                case (int)TaskType.DistributeSetting :
                     req = new TaskDistributeSetting( i_taskInfo, task, 0, ManagerCallback );
                     break;
                 /* Delete settings */
-                case (int)DAMM.TaskType.DAM_DELETE_SETTING :
+                case (int)TaskType.DeleteSetting :
                     req = new TaskDeleteSetting( i_taskInfo, task, 0, ManagerCallback );
                     break;
                 /* Backup settings */
-                case ((int)DAMM.TaskType.DAM_BACKUP) :
+                case ((int)TaskType.RetrieveBackup) :
                     req = new TaskBackup( i_taskInfo, task, 0, ManagerCallback);
                     break;
                 default:
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "Invalid Tasktype.");
                     throw new SrvcGeneralException(ModuleErrId.RequestProcessor,
-                                                   (int)ApiCode.TaskManager.onExecute,
+                                                   ApiCode.TaskManager.onExecute,
                                                    "Invalid Tasktype.");
                 }
 
@@ -763,7 +761,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString());
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "req is null.");
                                 throw new SrvcBadValueException(ModuleErrId.RequestProcessor,
-                                    (int)ApiCode.TaskManager.OnShutdown,
+                                    ApiCode.TaskManager.OnShutdown,
                                     "req is null.");
                             }
                             if (req.Terminate())
@@ -948,7 +946,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
                 throw new SrvcGeneralException(ModuleErrId.RequestProcessor,
-                            (int)ApiCode.TaskManager.RemoveTask, e.Message, e);
+                            ApiCode.TaskManager.RemoveTask, e.Message, e);
             }
             finally
             {

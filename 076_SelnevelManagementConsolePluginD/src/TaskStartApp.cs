@@ -142,7 +142,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                             // device list leaves all three at zero.
                             successCount++;
                         }
-                        else if (taskLogDevice.Result == DeviceResultType.SuccessNeedRestart)
+                        else if (taskLogDevice.Result == DeviceResultType.SuccessNecessaryToReboot)
                         {
                             // StartAppタスクは「成功-再起動必要」な機器に対して無条件に再起動するので、
                             // 「成功-再起動必要」となった機器も「成功」としてカウントします。
@@ -153,7 +153,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                             // reset during the loop.
                             rebootFlg = true;
                         }
-                        else if (taskLogDevice.Result == DeviceResultType.DeviceAbort)
+                        else if (taskLogDevice.Result == DeviceResultType.Terminate)
                         {
                             cancelCount++;
                         }

@@ -137,7 +137,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         {
                             successCount++;
                         }
-                        else if (taskLogDevice.Result == DeviceResultType.DeviceAbort)
+                        else if (taskLogDevice.Result == DeviceResultType.Terminate)
                         {
                             // Devices aborted on the device side are counted apart from failures
                             // so the CANCEL mail can report them.

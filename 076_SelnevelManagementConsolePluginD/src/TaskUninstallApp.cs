@@ -127,11 +127,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         }
                         // Any result other than SUCCESS or USER_CANCEL is counted as an error, so
                         // a new result type lands in errorCount.
-                        if (Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.SUCCESS == taskLogDevice.Result)
+                        if (Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.Success == taskLogDevice.Result)
                         {
                             successCount++;
                         }
-                        else if (Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.USER_CANCEL == taskLogDevice.Result)
+                        else if (Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.Terminate == taskLogDevice.Result)
                         {
                             cancelCount++;
                         }

@@ -119,11 +119,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                                 "taskLogDevice is null.");
                         }
                         // Results other than SUCCESS and USER_CANCEL all count as errors.
-                        if (Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.SUCCESS == taskLogDevice.Result)
+                        if (Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.Success == taskLogDevice.Result)
                         {
                             successCount++;
                         }
-                        else if (Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.USER_CANCEL == taskLogDevice.Result)
+                        else if (Plugin.DeviceApplicationManagement.Common.Definition.DeviceResultType.Terminate == taskLogDevice.Result)
                         {
                             cancelCount++;
                         }

@@ -48,7 +48,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // 異常終了時の動作を設定
                 AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(TopLevelErrorHandler);
 
-                SrvcTrace.TraceStart(typeof(Core), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.WorkerProcess));
+                SrvcTrace.TraceStart(typeof(Core), InfoXMLFilePath.GetInfoXmlFilePath(InfoXMLFilePath.InfoXmlFileType.Wp));
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Verbose, SrvcTrace.TraceInString());
 
                 // サービス開始
@@ -153,7 +153,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
                 // Every non-service exception leaves start as a SrvcGeneralException, so Main's
                 // SrvcException handler skips logging it a second time.
-                throw new SrvcGeneralException(ModuleErrId.CmcpDam, ApiCode.Core.start, e.Message, e);
+                throw new SrvcGeneralException(ModuleErrId.ValrotroDam, ApiCode.Core.start, e.Message, e);
             }
             finally{ 
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Verbose, SrvcTrace.TraceOutString()); 
@@ -266,7 +266,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             catch (Exception e)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e));
-                throw new SrvcGeneralException(ModuleErrId.CmcpDam, ApiCode.Core.DeleteInTempFolderFiles, e.Message, e);
+                throw new SrvcGeneralException(ModuleErrId.ValrotroDam, ApiCode.Core.DeleteInTempFolderFiles, e.Message, e);
             }
             finally
             {

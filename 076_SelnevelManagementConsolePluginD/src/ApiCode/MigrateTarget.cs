@@ -1,4 +1,3 @@
-using Selnevel.ManagementConsole.Application.Advance;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.RequestLayer.ApiCode
 {
