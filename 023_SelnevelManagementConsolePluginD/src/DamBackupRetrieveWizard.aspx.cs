@@ -37,7 +37,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
     ///     The class DamBackupRetrieveWizard code-behind file for DamBackupRetrieveWizard.aspx.
     /// That class implements an activity of backup/retrieve backup wizard.
     /// </summary>
-    public class DamBackupRetrieveWizard : System.Web.UI.Page, IRequiresSessionState, Utility.IPageChange, Framework.Plugin.Model.IMenuWithTask
+    public partial class DamBackupRetrieveWizard : System.Web.UI.Page, IRequiresSessionState, Utility.IPageChange, Framework.Plugin.Model.IMenuWithTask
     {
         #region Fields
 

@@ -38,7 +38,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
     /// <summary>
     /// 機器設定配布ページ(メニュー表示から呼ばれるページ)
     /// </summary>
-    public class DamDistributeSettingDataWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState, IMenuWithTask, DamUiLibrary.Utility.IPageChange
+    public partial class DamDistributeSettingDataWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState, IMenuWithTask, DamUiLibrary.Utility.IPageChange
     {
         #region 定数
         /// <summary>

@@ -52,7 +52,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 	/// <summary>
 	///アプリケーション配布ウィザードのメインロジックを持つページです。
 	/// </summary>
-	public class DamInstallApplicationWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState, IMenuWithTask, IPageChange
+	public partial class DamInstallApplicationWizard : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState, IMenuWithTask, IPageChange
 	{
 		#region 定数定義
 

@@ -41,7 +41,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
     /// Device application management unit start
     /// application management unit wizard web form
     /// </summary>
-    public class DamStartApplicationWizard : Page, IRequiresSessionState, DamUiLibrary.Utility.IPageChange, IMenuWithTask
+    public partial class DamStartApplicationWizard : Page, IRequiresSessionState, DamUiLibrary.Utility.IPageChange, IMenuWithTask
     {
         /// <summary>
         /// The total number of steps.
