@@ -3,7 +3,7 @@
 // console's authentication-settings store keeps in the table AuthInfoTableName.
 namespace Selnevel.ManagementConsole.Plugin.AuthenticationSettings.Generic.Model
 {
-    public interface ISerializableAuthenticationInformation
+    public partial interface ISerializableAuthenticationInformation
     {
         /// <summary>Table the information is kept in.</summary>
         string AuthInfoTableName { get; }
