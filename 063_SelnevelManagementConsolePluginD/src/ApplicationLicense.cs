@@ -438,7 +438,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
             // This is the initial value. On success it is overwritten by the data layer result,
             // and on failure an exception is thrown instead.
-            ServletUpdateResult servletUpdateResult = ServletUpdateResult.UPDATE_FAILED;
+            ServletUpdateResult servletUpdateResult = ServletUpdateResult.OtherError;
 
             // The key must be positive. The servlet address is passed through unchecked, so null
             // or empty values reach the data layer.

@@ -79,18 +79,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.WriteLine(Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceLevel.DETAILED, Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceInString());
 			// DELETE_OFF is the result for every stored value except an exact DELETE_ON match.
 			// This also covers the branch that stores the default when nothing is configured.
-			Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS result = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.DELETE_OFF;
+			Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS result = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.AutoDeleteOff;
 			try {
 				string sConfig = Selnevel.ManagementConsole.Framework.SystemConfig.Bll.SystemConfig.CurrentConfig[Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.Definition.AUTO_DELETE_KEY];
 				// The stored text is matched against the decimal string of DELETE_ON's integer
 				// value. SetAutoDeleteStatus writes that same string. Any other text, including an
 				// unparsable or differently formatted number, falls through and leaves the result
 				// as DELETE_OFF.
-				if (String.Compare(sConfig, ((int)Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.DELETE_ON).ToString()) == 0) {
-					result = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.DELETE_ON;
+				if (String.Compare(sConfig, ((int)Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.AutoDeleteOn).ToString()) == 0) {
+					result = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.AutoDeleteOn;
 				} else if (sConfig == null) {
 					//AutoDelete not configured yet: store the default
-					SetAutoDeleteStatus(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.DELETE_OFF);
+					SetAutoDeleteStatus(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.AutoDeleteOff);
 				}
 			} catch (Exception exception) {
 				Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.WriteLine(Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceLevel.ERROR, Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.ErrorString(exception));

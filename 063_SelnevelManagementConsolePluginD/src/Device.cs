@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc.Constraint;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Config;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.DALFactory;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.IDAL;
@@ -17,16 +16,11 @@ using Selnevel.ManagementConsole.Plugin.Common.DeviceDBAccessor.Model;
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.Utility;
 using Selnevel.ManagementConsole.Plugin.Common.SrvcUtil;
 using Selnevel.ManagementConsole.Plugin.Common.AuthTypeDevDBAccessor.Bll;
-using Selnevel.ManagementConsole.Plugin.Common.AuthTypeDevDBAccessor.Model;
-using Selnevel.ManagementConsole.Plugin.AuthenticationSetting.Bll;
 using Selnevel.ManagementConsole.Framework.UserManagement.Model;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc.Constraint.CodeDataDefinition;
-using Selnevel.ManagementConsole.Plugin.Common.Srvc.Constraint.ErrorDefinition;
 
 using Selnevel.ManagementConsole.Framework.GroupManagement.Model;
 using Selnevel.ManagementConsole.Framework.DeviceGroupManagement.Bll;
-using Selnevel.ManagementConsole.Framework.DeviceGroupManagement.Model;
-using Selnevel.ManagementConsole.Framework.GroupManagement.Bll;
 using Selnevel.ManagementConsole.Framework.SystemConfig.Bll;
 
 using DeviceFilter = Selnevel.ManagementConsole.Plugin.Common.DeviceDBAccessor.Model.DeviceFilter;
@@ -232,7 +226,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
 
                         bool addFlg = false;
-                        if (i_Filter.DevType.Equals(DeviceTargetType.ALL))
+                        if (i_Filter.DevType.Equals(DeviceTargetType.All))
                         {//i_Filter.DevType == ALL
                             // With DevType ALL and no application IDs, a device is included even
                             // without a data-layer record. In that case it keeps a new Device that
@@ -255,7 +249,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                     // ALL accepts a matched record unconditionally. Otherwise
                                     // DevType is treated as a bit set, and a device is added if
                                     // any requested feature bit matches its flag.
-                                    if (i_Filter.DevType.Equals(DeviceTargetType.ALL))
+                                    if (i_Filter.DevType.Equals(DeviceTargetType.All))
                                     {//i_Filter.DevType == ALL
                                         addFlg = true;      //デバイスタイプ指定無し機種に追加
                                         break;
@@ -264,7 +258,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                     {
                                         addFlg = true;      //WLS対象に追加
                                     }
-                                    if (((int)(i_Filter.DevType & DeviceTargetType.EAGLE) == (int)DeviceTargetType.EAGLE) && _dev.IsEagle)
+                                    if (((int)(i_Filter.DevType & DeviceTargetType.Eagle) == (int)DeviceTargetType.Eagle) && _dev.IsEagle)
                                     {
                                         addFlg = true;      //eAGLE対象に追加
                                     }
@@ -360,8 +354,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 }
 
                             }
-                            else if (i_Filter.FilterInfo.WlsAuthType.Equals(WlsAuthType.NONE))
-                            {//i_Filter.FilterInfo.WlsAuthType == (int)WlsAuthType.NONE
+                            else if (i_Filter.FilterInfo.WlsAuthType.Equals(WlsAuthType.Unknown))
+                            {//i_Filter.FilterInfo.WlsAuthType == (int)WlsAuthType.Unknown
                                 tmpRes.Add(_dev);
                             }
                         }
@@ -826,26 +820,26 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                      i_DeviceType.deviceFunctionInfo.ecommSupportServices.Length != 0)
                                 {
                                     applicationSettingServiceType[] appSett = i_DeviceType.deviceFunctionInfo.ecommSupportServices;
-                                    EagleServiceType iAppSett = EagleServiceType.NONE;
+                                    EagleServiceType iAppSett = EagleServiceType.None;
                                     // Each service adds its own bit: STORE 1, SECURE 2, RECEIVE 4,
                                     // PRINT 8. Example: STORE and PRINT give 9. A service listed
                                     // twice is added twice, so the input is expected to have no
                                     // duplicates.
                                     for (int _index = 0; _index < appSett.Length; _index++)
                                     {
-                                        if (appSett[_index].Equals(applicationSettingServiceType.STORE))
+                                        if (appSett[_index].Equals(applicationSettingServiceType.UserPreferences))
                                         {
                                             iAppSett = iAppSett + 1;
                                         }
-                                        else if (appSett[_index].Equals(applicationSettingServiceType.SECURE))
+                                        else if (appSett[_index].Equals(applicationSettingServiceType.Configuration))
                                         {
                                             iAppSett = iAppSett + 2;
                                         }
-                                        else if (appSett[_index].Equals(applicationSettingServiceType.RECEIVE))
+                                        else if (appSett[_index].Equals(applicationSettingServiceType.Log))
                                         {
                                             iAppSett = iAppSett + 4;
                                         }
-                                        else if (appSett[_index].Equals(applicationSettingServiceType.PRINT))
+                                        else if (appSett[_index].Equals(applicationSettingServiceType.AccountRepository))
                                         {
                                             iAppSett = iAppSett + 8;
                                         }
@@ -1370,7 +1364,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
             // The feature flags are needed only when filtering by type. For ALL this list stays
             // null and is never read.
-            if (!i_DeviceType.Equals(DeviceTargetType.ALL))
+            if (!i_DeviceType.Equals(DeviceTargetType.All))
             {
 
 
@@ -1399,7 +1393,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                         // 機器のタイプでデバイス情報を設定する
                         bool flg = false;
-                        if (i_DeviceType.Equals(DeviceTargetType.ALL))
+                        if (i_DeviceType.Equals(DeviceTargetType.All))
                         {//i_DeviceType == ALL
                             flg = true;
                         }
@@ -1418,7 +1412,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                         break;
                                     }
 
-                                    if (((int)(i_DeviceType & DeviceTargetType.EAGLE) == (int)DeviceTargetType.EAGLE) && dev.IsEagle)
+                                    if (((int)(i_DeviceType & DeviceTargetType.Eagle) == (int)DeviceTargetType.Eagle) && dev.IsEagle)
                                     {
                                         flg = true;
                                         break;

@@ -165,16 +165,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // fetched.
                 switch (result.UseNowAuthType)
                 { 
-                    case WlsAuthType.BASIC:
+                    case WlsAuthType.Basic:
                         result.AuthBasic = getBasicAuth(i_LoginUserID, i_DeviceID);
                         break;
-                    case WlsAuthType.CPCA:
+                    case WlsAuthType.Da:
                         result.AuthCpca = getDaAuth(i_LoginUserID, i_DeviceID);
                         break;
-                    case WlsAuthType.NTLM:
+                    case WlsAuthType.Ntlm:
                         result.AuthNtlm = getNtlmAuth(i_LoginUserID, i_DeviceID);
                         break;
-                    case WlsAuthType.SDL:
+                    case WlsAuthType.Sdl:
                         result.AuthSdl = getSdlAuth(i_LoginUserID, i_DeviceID);
                         break;
                     default:
@@ -225,7 +225,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     AuthKind l_AuthKindt = i_DeviceAuthentication.AuthKind;
                     switch (l_AuthKindt)
                     {
-                    case AuthKind.SMS:// SMS認証
+                    case AuthKind.Sms:// SMS認証
                             {
                                 // 認証情報を構築
                                 SmsAuthInfo l_SmsAuthInfo = new SmsAuthInfo(i_DeviceAuthentication.UserID, 
@@ -237,7 +237,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             }
                         // Credentials are written before the type is merged, so the type record is
                         // only updated after its credentials were saved.
-                        case AuthKind.WLS:// WLS認証
+                        case AuthKind.Wls:// WLS認証
                             {
                                 int l_AuthType;
                                 // Only the credential object matching UseNowAuthType is read; the
@@ -245,7 +245,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 // written but the type is still merged.
                                 switch (i_DeviceAuthentication.UseNowAuthType)
                                 {
-                                    case WlsAuthType.BASIC:
+                                    case WlsAuthType.Basic:
                                         {
                                             // 認証情報を構築
                                             WlsBasicAuthInfo l_WlsBasicAuthInfo = new WlsBasicAuthInfo(i_DeviceAuthentication.UserID,
@@ -257,7 +257,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                             new AuthenticationSetting<WlsBasicAuthInfo>().SetAuthInfo(l_WlsBasicAuthInfo);
                                             break;
                                         }
-                                    case WlsAuthType.CPCA:
+                                    case WlsAuthType.Da:
                                         {
                                             // 認証情報を構築
                                             CpcaAuthInfo l_CpcaAuthInfo = new CpcaAuthInfo (i_DeviceAuthentication.UserID,
@@ -268,7 +268,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                             new AuthenticationSetting<CpcaAuthInfo>().SetAuthInfo(l_CpcaAuthInfo);
                                             break;
                                         }
-                                    case WlsAuthType.NTLM:
+                                    case WlsAuthType.Ntlm:
                                         {
                                             // 認証情報を構築
                                             NtlmAuthInfo l_NtlmAuthInfo = new NtlmAuthInfo(i_DeviceAuthentication.UserID,
@@ -280,7 +280,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                             new AuthenticationSetting<NtlmAuthInfo>().SetAuthInfo(l_NtlmAuthInfo);
                                             break;
                                         }
-                                    case WlsAuthType.SDL:
+                                    case WlsAuthType.Sdl:
                                         {
                                             // 認証情報を構築
                                             WlsSdlAuthInfo l_WlsSdlAuthInfo = new WlsSdlAuthInfo(i_DeviceAuthentication.UserID,
@@ -419,32 +419,32 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.LOOP, SrvcTrace.TraceInString());
             switch (i_devAuth.UseNowAuthType)
             {
-                case WlsAuthType.NTLM:
+                case WlsAuthType.Ntlm:
                     // NTLM認証
                     if ((i_devAuth.AuthNtlm) == null)
                     {
-                        i_devAuth.UseNowAuthType = WlsAuthType.NONE;
+                        i_devAuth.UseNowAuthType = WlsAuthType.Unknown;
                     }
                     break;
-                case WlsAuthType.SDL:
+                case WlsAuthType.Sdl:
                     // SDL認証
                     if (i_devAuth.AuthSdl == null)
                     {
-                        i_devAuth.UseNowAuthType = WlsAuthType.NONE;
+                        i_devAuth.UseNowAuthType = WlsAuthType.Unknown;
                     }
                     break;
-                case WlsAuthType.CPCA:
+                case WlsAuthType.Da:
                     // CPCA認証
                     if (i_devAuth.AuthCpca == null)
                     {
-                        i_devAuth.UseNowAuthType = WlsAuthType.NONE;
+                        i_devAuth.UseNowAuthType = WlsAuthType.Unknown;
                     }
                     break;
-                case WlsAuthType.BASIC:
+                case WlsAuthType.Basic:
                     // BASIC認証
                     if (i_devAuth.AuthBasic == null)
                     {
-                        i_devAuth.UseNowAuthType = WlsAuthType.NONE;
+                        i_devAuth.UseNowAuthType = WlsAuthType.Unknown;
                     }
                     break;
                 default:
@@ -460,7 +460,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         /// <returns>対象機器・ユーザーにセットされた認証方式</returns>
         private WlsAuthType getAuthType(long i_deviceID, long i_userID)
         {
-            WlsAuthType result = WlsAuthType.NONE;
+            WlsAuthType result = WlsAuthType.Unknown;
 
             // Looks up the web-service category (WLS_AUTH) for this device and user.
             int authTypeId = authTypeDBA.GetAuthType(i_deviceID, i_userID, WLS_AUTH);
@@ -473,7 +473,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             }
             else
             {
-                result = WlsAuthType.NONE;
+                result = WlsAuthType.Unknown;
             }
             return result;
         }

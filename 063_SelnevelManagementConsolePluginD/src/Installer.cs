@@ -250,7 +250,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					}
 					// This status is forced here because a record built in this method has no
 					// stored status.
-					pluginVersion.Status = PluginStatus.NotInstalled;
+					pluginVersion.Status = PluginStatus.Install;
 				}
 					//case x-B
 				else if (
@@ -259,7 +259,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					// テーブルありおよびバージョン情報レコードあり
 					// 状態が正常
 					if (pluginVersion.Status.Equals(
-						PluginStatus.Normal))
+						PluginStatus.Success))
 					{
 						// A stored Normal status is trusted only if the 1.1 schema check also
 						// passes. Otherwise the plugin is reported as not installed, and a fresh
@@ -268,7 +268,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 						{
 							// 異常のため、プラグイン未インストールと判断
 							pluginVersion.Version = Definition.INSTALL_VERSION_NOT_INSTALLED;
-							pluginVersion.Status  = PluginStatus.NotInstalled;
+							pluginVersion.Status  = PluginStatus.Install;
 						}
 					}
 				}
@@ -280,7 +280,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					// テーブルありおよび2.0系バージョン情報レコードあり
 					// 状態が正常
 					if (pluginVersion.Status.Equals(
-						PluginStatus.Normal))
+						PluginStatus.Success))
 					{
 						// Same rule as for 1.1: a Normal record with a failing 2.0 schema check is
 						// downgraded to not installed.
@@ -288,7 +288,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 						{
 							// 異常のため、プラグイン未インストールと判断
 							pluginVersion.Version = Definition.INSTALL_VERSION_NOT_INSTALLED;
-							pluginVersion.Status  = PluginStatus.NotInstalled;
+							pluginVersion.Status  = PluginStatus.Install;
 						}
 					}
 				}
@@ -300,7 +300,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					// テーブルありおよび2.0.1レコードあり
 					// 状態が正常
 					if (pluginVersion.Status.Equals(
-						PluginStatus.Normal))
+						PluginStatus.Success))
 					{
 						// Same rule for 2.0.1: a Normal record with a failing schema check is
 						// downgraded to not installed.
@@ -308,7 +308,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 						{
 							// 異常のため、プラグイン未インストールと判断
 							pluginVersion.Version = Definition.INSTALL_VERSION_NOT_INSTALLED;
-							pluginVersion.Status = PluginStatus.NotInstalled;
+							pluginVersion.Status = PluginStatus.Install;
 						}
 					}
 				}
@@ -320,7 +320,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					// テーブルありおよびV2.0.2レコードあり
 					// 状態が正常
 					if (pluginVersion.Status.Equals(
-						PluginStatus.Normal))
+						PluginStatus.Success))
 					{
 						// Same rule for 2.0.2: a Normal record with a failing schema check is
 						// downgraded to not installed.
@@ -328,7 +328,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 						{
 							// 異常のため、プラグイン未インストールと判断
 							pluginVersion.Version = Definition.INSTALL_VERSION_NOT_INSTALLED;
-							pluginVersion.Status = PluginStatus.NotInstalled;
+							pluginVersion.Status = PluginStatus.Install;
 						}
 					}
 				}
@@ -340,7 +340,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					// テーブルありおよびV2.0.3レコードあり
 					// 状態が正常
 					if (pluginVersion.Status.Equals(
-						PluginStatus.Normal))
+						PluginStatus.Success))
 					{
 						// Same rule for 2.0.3: a Normal record with a failing schema check is
 						// downgraded to not installed.
@@ -348,7 +348,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 						{
 							// 異常のため、プラグイン未インストールと判断
 							pluginVersion.Version = Definition.INSTALL_VERSION_NOT_INSTALLED;
-							pluginVersion.Status = PluginStatus.NotInstalled;
+							pluginVersion.Status = PluginStatus.Install;
 						}
 					}
 				}
@@ -445,7 +445,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateBeginning,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_1_0);
+					ExecuteMigrateVersion.Version100);
 			}
 			catch (Exception e)
 			{
@@ -485,7 +485,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateData,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_1_0);
+					ExecuteMigrateVersion.Version100);
 			}
 			catch (Exception e)
 			{
@@ -525,7 +525,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateTask,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_1_0);
+					ExecuteMigrateVersion.Version100);
 			}
 			catch (Exception e)
 			{
@@ -565,7 +565,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateTermination,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_1_0);
+					ExecuteMigrateVersion.Version100);
 			}
 			catch (Exception e)
 			{
@@ -644,7 +644,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateBeginning_from110,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_1_1);
+					ExecuteMigrateVersion.v110);
 			}
 			catch (Exception e)
 			{
@@ -684,7 +684,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateData_from110,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_1_1);
+					ExecuteMigrateVersion.v110);
 			}
 			catch (Exception e)
 			{
@@ -724,7 +724,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateTermination_from110,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_1_1);
+					ExecuteMigrateVersion.v110);
 			}
 			catch (Exception e)
 			{
@@ -802,7 +802,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateBeginning_from200,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0);
+					ExecuteMigrateVersion.v200);
 			}
 			catch (Exception e)
 			{
@@ -842,7 +842,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateData_from200,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0);
+					ExecuteMigrateVersion.v200);
 			}
 			catch (Exception e)
 			{
@@ -882,7 +882,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateTermination_from200,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0);
+					ExecuteMigrateVersion.v200);
 			}
 			catch (Exception e)
 			{
@@ -960,7 +960,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateBeginning_from201,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0_1);
+					ExecuteMigrateVersion.v201);
 			}
 			catch (Exception e)
 			{
@@ -1000,7 +1000,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateData_from201,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0_1);
+					ExecuteMigrateVersion.v201);
 			}
 			catch (Exception e)
 			{
@@ -1040,7 +1040,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateTermination_from201,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0_1);
+					ExecuteMigrateVersion.v201);
 			}
 			catch (Exception e)
 			{
@@ -1120,7 +1120,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateData_from202,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0_2);
+					ExecuteMigrateVersion.v202);
 			}
 			catch (Exception e)
 			{
@@ -1196,7 +1196,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateBeginning_from203,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0_3);
+					ExecuteMigrateVersion.v203);
 			}
 			catch (Exception e)
 			{
@@ -1236,7 +1236,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateData_from203,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0_3);
+					ExecuteMigrateVersion.v203);
 			}
 			catch (Exception e)
 			{
@@ -1276,7 +1276,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					ApiCode.Installer.MigrateTermination_from203,
 					ERR_MIGRATE,
 					except,
-					ExecuteMigrateVersion.V_2_0_3);
+					ExecuteMigrateVersion.v203);
 			}
 			catch (Exception e)
 			{
@@ -1361,7 +1361,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		private void migration_Auth()
 		{
 			// 使用中認証方式取得
-			List<DeviceAuthentication> useNowAuthModelList = m_dal.GetUseNowAuthModelList();
+			List<Model.DeviceAuthentication> useNowAuthModelList = m_dal.GetUseNowAuthModelList();
 
 			// ローカルユーザ一覧取得
 			List<Int64> userIDList = getUserIDList();
@@ -1371,7 +1371,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			 && (useNowAuthModelList.Count > 0))
 			{
 				//上記取得結果に、認証方式情報取得（[AuthTypeDevDBAccessor]）を行う
-				List<DeviceAuthentication> setModelList = useNowAuth_UserCheck(userIDList, useNowAuthModelList);
+				List<Model.DeviceAuthentication> setModelList = useNowAuth_UserCheck(userIDList, useNowAuthModelList);
 				// 認証方式情報取得（[AuthTypeDevDBAccessor]）を行う
 				if (setModelList != null)
 				{
@@ -1436,23 +1436,23 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		/// <param name="i_userIDList"> ローカルユーザ一覧 </param>
 		/// <param name="i_useNowAuthList"> 使用中認証情報</param>
 		/// <returns>List<> Insert対象GetUseNowAuthModelListモデルデータ群</returns>
-		private List<DeviceAuthentication> useNowAuth_UserCheck(
+		private List<Model.DeviceAuthentication> useNowAuth_UserCheck(
 					   List<Int64> i_userIDList,
-					   List<DeviceAuthentication> i_useNowAuthList)
+					   List<Model.DeviceAuthentication> i_useNowAuthList)
 		{
 			// A new list is always returned, even when nothing matches, so the caller's null check
 			// never skips on an empty result here.
-			List<DeviceAuthentication> useNowAuthList
-				= new List<DeviceAuthentication>();
+			List<Model.DeviceAuthentication> useNowAuthList
+				= new List<Model.DeviceAuthentication>();
 			try
 			{
 				// 使用中認証情報のUserIDループ開始
-				foreach (DeviceAuthentication useNowAuthModel in i_useNowAuthList)
+				foreach (Model.DeviceAuthentication useNowAuthModel in i_useNowAuthList)
 				{
 					// Each match gets a fresh model holding only UserID, DeviceID and
 					// UseNowAuthType. No other fields of the source record are carried into the
 					// merge step.
-					DeviceAuthentication setUseNowAuthModel = new DeviceAuthentication();
+					Model.DeviceAuthentication setUseNowAuthModel = new Model.DeviceAuthentication();
 					// ローカルユーザのUserIDと一致するか確認
 					if (i_userIDList.Contains(useNowAuthModel.UserID))
 					{
@@ -1495,13 +1495,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		/// を行い、データが存在しない場合、Insertを実行する
 		/// </summary>
 		/// <param name="i_authTypeList"> 認証方式情報 </param>
-		private void setAuthType(List<DeviceAuthentication> i_authTypeList)
+		private void setAuthType(List<Model.DeviceAuthentication> i_authTypeList)
 		{
 			// Any failure, including one in the accessor, is wrapped as a general error under the
 			// MigrateData_from202 API code. Pairs merged before the failing one stay written.
 			try
 			{
-				foreach (DeviceAuthentication i_authType in i_authTypeList)
+				foreach (Model.DeviceAuthentication i_authType in i_authTypeList)
 				{
 					// Only a device/user pair whose authentication type for WLS_AUTH reads 0 gets
 					// a value written. A setting already present is never overwritten, so running
@@ -1511,7 +1511,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 												WLS_AUTH) == 0)
 					{
 						// 認証方式の設定
-						DeviceAuthentication setAuthModel = new DeviceAuthentication();
+						Model.DeviceAuthentication setAuthModel = new Model.DeviceAuthentication();
 						// The stored in-use authentication type is cast to int so it can be passed
 						// to MergeAuthType as the value for the WLS_AUTH type.
 						int wlsAuth = (int)(i_authType.UseNowAuthType);
