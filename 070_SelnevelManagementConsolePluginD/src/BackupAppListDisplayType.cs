@@ -23,6 +23,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 		/// <summary>
 		/// 登録済みアプリリスト　バックアップ詳細 情報表示
 		/// </summary>
-		RegistedTaskDetail
+		RegistedTaskDetail,
+
+		// The pages name the same display types in their own words. The list control looks the
+		// applications up (keeping unknown ones as placeholders) for the backup detail, shows the
+		// conf./pref. check boxes for the distribution setting and shows the given list as it
+		// stands for the distribution confirmation.
+		MANAGED_TARGETED = BackupDetail, confOnly = BackupDetail,
+		COUNTER = DistTaskSetting, DistributeSelect = DistTaskSetting,
+		ALL = DistTaskConfirm, AddDistribution = DistTaskConfirm,
+		DATA_DIST_RESULT = RegistedTaskDetail
 	}
 }

@@ -352,7 +352,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 			/// <summary>
 			/// 結果なし
 			/// </summary>
-			NoData
+			NoData,
+
+			/// <summary>
+			/// ログイン失敗（失敗と同じ値）
+			/// </summary>
+			LoginFailer = Failure,
+
+			/// <summary>
+			/// 通信失敗（タイムアウトと同じ値）
+			/// </summary>
+			CommFailer = Timeout
 		}
 
 		/// <summary>

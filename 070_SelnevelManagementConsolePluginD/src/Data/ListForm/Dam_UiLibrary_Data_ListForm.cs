@@ -149,7 +149,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             All,
             Configuration,                       // Configuration
             Preference,                          // Preference
-            None                                 // None
+            None,                                // None
+            // The task pages name the same targets in their own words.
+            ALL = All, CONFIG = Configuration, Configration = Configuration, PREF = Preference, Preferences = Preference, NONE = None
         }
 
         /// <summary>

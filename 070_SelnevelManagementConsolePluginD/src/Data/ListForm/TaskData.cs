@@ -36,7 +36,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             /// <summary>
             /// Task recovery
             /// </summary>
-            RECOVER
+            RECOVER,
+            /// <summary>
+            /// Copy of a registered task, registered as a new task
+            /// </summary>
+            COPY,
+            // The wizards and task pages name the same states in their own words.
+            NEW = ADDED, NewEntry = ADDED, NONE = ADDED, TASK_REGIST = ADDED, TASK_STATE_CREATE = ADDED, ON_CREATE = ADDED,
+            TASKEDIT = EDIT, TASK_EDIT = EDIT, ON_EDIT = EDIT, Update = EDIT, TASK_STATE_EXECUTE = EDIT,
+            TASKRECOVER = RECOVER, TASK_RECOVER = RECOVER, ON_RECOVERY = RECOVER, Recovery = RECOVER,
+            Copy = COPY, TASK_COPY = COPY, TASK_STATE_COPY = COPY, TASKBACKUPON = COPY
         };
 
         /// <summary>
