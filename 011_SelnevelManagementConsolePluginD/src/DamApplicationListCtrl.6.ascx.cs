@@ -405,7 +405,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     // other type is dropped.
                     if (item != null && item.Length > 0)
                     {
-                        DamUIUtility.GetTypeAndIdAndArchive(item, out appType, out ID, out archiveName);
+                        DamUIUtility.GetTypeAndIdAndArchive(item, ref appType, ref ID, ref archiveName);
                         if (string.Compare(appType, ((DamUiLibrary.Constants.Constants_Common.AppType)DamUiLibrary.Constants.Constants_Common.AppType.Application).ToString(), false) == Constants_Common.INT_ZERO)
                         {
                             // Application and system-application IDs must parse as Int64; a key
