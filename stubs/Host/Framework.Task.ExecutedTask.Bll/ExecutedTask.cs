@@ -71,7 +71,8 @@ namespace Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Bll
             File.Delete(temp);
         }
 
-        internal List<ExecutedTaskInfo> GetAll()
+        /// <summary>Every recorded run.</summary>
+        public List<ExecutedTaskInfo> GetAll()
         {
             List<ExecutedTaskInfo> list = new List<ExecutedTaskInfo>();
             foreach (string path in Directory.GetFiles(Folder(), "*.xml"))

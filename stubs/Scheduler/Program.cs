@@ -1,0 +1,43 @@
+// Stand-in for the console's task scheduler: the runner. Without arguments it hands due runs to the
+// plug-in's task service every few seconds and asks it about running ones (keep-alive) until stopped;
+//   --once            hands due runs over once and exits
+//   --terminate <id>  asks the task service to stop the run <id>
+//   --stop-plugin     runs the plug-in's system task "terminate" (the worker process is shut down)
+using System;
+using System.IO;
+using System.Threading;
+
+namespace Selnevel.ManagementConsole.Framework.Scheduler
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            AppDomain domain;
+            if (args.Length == 1 && args[0] == "--stop-plugin")
+            {
+                TaskScheduler system = SchedulerHost.Create(bin, SchedulerHost.DAM_SYSTEM_TASK_SERVICE, out domain);
+                Console.WriteLine(system.TerminateSystemTask());
+                return 0;
+            }
+            TaskScheduler scheduler = SchedulerHost.Create(bin, SchedulerHost.DAM_TASK_SERVICE, out domain);
+            if (args.Length == 2 && args[0] == "--terminate")
+            {
+                Console.WriteLine(scheduler.Terminate(int.Parse(args[1])));
+                return 0;
+            }
+            do
+            {
+                foreach (int id in scheduler.RunDue())
+                {
+                    Console.WriteLine("run {0}: {1}", id, scheduler.GetStatus(id));
+                }
+                scheduler.KeepAlive();
+                if (args.Length == 1 && args[0] == "--once") break;
+                Thread.Sleep(5000);
+            } while (true);
+            return 0;
+        }
+    }
+}
