@@ -7,10 +7,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using Selnevel.ManagementConsole.Framework.UI.PluginUiControl.FilterEx;
 using Selnevel.ManagementConsole.Framework.UI.PluginUiControl.PagingNavigator;
-using Selnevel.ManagementConsole.Framework.Common.Internal;
-using Selnevel.ManagementConsole.Framework.Common.Logging;
 
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
@@ -18,11 +15,9 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Control;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.ListForm;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.ExceptionLogic;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Access;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Framework.UI.PluginUiControl.RadioButtonEx;
-using Selnevel.ManagementConsole.WebPage.Resource.PredefinedErrorMessage;
+using static Selnevel.ManagementConsole.WebPage.Resource.PredefinedErrorMessage;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Application
 {

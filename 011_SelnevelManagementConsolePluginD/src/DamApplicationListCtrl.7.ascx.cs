@@ -15,7 +15,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
-using WebPage.Resource;
+using Selnevel.ManagementConsole.WebPage.Resource;
 using Constants_Common = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants.Constants_Common;
 using Model = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.ListForm;

@@ -2,7 +2,6 @@ using System;
 
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic;

@@ -1,27 +1,7 @@
 using System;
-using Selnevel.ManagementConsole.Plugin.Common.Bll;
-using Selnevel.ManagementConsole.Plugin.Common.Bll.Controls;
-using Selnevel.ManagementConsole.Plugin.Common.Model;
-using Selnevel.ManagementConsole.Plugin.Common.Model.Access;
-using Selnevel.ManagementConsole.Plugin.Common.Model.Device;
-using Selnevel.ManagementConsole.Plugin.Common.Model.Auth;
-using Selnevel.ManagementConsole.Plugin.Common.Model.Task;
-using Selnevel.ManagementConsole.Plugin.Common.Bll.Controls.Pager;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.ComponentLibrary.DeviceSelect.DBAccesser.Model;
-using Selnevel.ManagementConsole.Plugin.ComponentLibrary.DeviceSelect.ControlsWebCommon;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamDataAccess.Model;
-using Selnevel.ManagementConsole.Plugin.Library;
-using Selnevel.ManagementConsole.Plugin.ComponentLibrary.DeviceSelect;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Library;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamDataAccess.Model.Utility;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamBll.RegisteredTask;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamModel.RegisteredTask;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamBll.ExecutedTask;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamModel.ExecutedTask;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
-using Selnevel.ManagementConsole.Plugin.ComponentLibrary.DeviceSelect.Component.V20;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSettingDistributeAndDelete
 {

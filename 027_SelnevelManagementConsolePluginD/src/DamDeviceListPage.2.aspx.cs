@@ -1,22 +1,8 @@
 using System;
-using Framework.Access.Model;
-using Framework.Bizmodel.Utils.Pagination;
-using Framework.L10n;
-using Framework.UI;
-using Framework.UI.WebControls;
-using Selnevel.ManagementConsole.Common.Constants;
+using Selnevel.ManagementConsole.Framework.Access.Model;
+using Selnevel.ManagementConsole.Framework.UI;
 using Selnevel.ManagementConsole.Plugin.Common;
-using Selnevel.ManagementConsole.Plugin.Common.Constants;
-using Selnevel.ManagementConsole.Plugin.Common.Exception;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.Common.UI.WizardControl;
-using Cmcp.Dam.Constants;
-using Selnevel.ManagementConsole.Plugin.Common.UI.Controls;
-using Selnevel.ManagementConsole.Plugin.Common.UI.WebPage;
-using Selnevel.ManagementConsole.Model.Search.DeviceGroup;
-using Selnevel.ManagementConsole.Model.Search.Device;
-using Selnevel.ManagementConsole.Bll;
-using Selnevel.ManagementConsole.Model.Exception;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDeviceInfoManagement 
 {

@@ -40,7 +40,6 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSettingP
 
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Common;
 
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect;
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebCommon.Constants;

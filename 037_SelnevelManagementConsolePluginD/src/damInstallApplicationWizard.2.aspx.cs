@@ -5,28 +5,17 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using Selnevel.ManagementConsole.Framework.Plugin;
-using Selnevel.ManagementConsole.Framework.Plugin.View;
 using Selnevel.ManagementConsole.Framework.AccessPrivilege;
 using Selnevel.ManagementConsole.Framework.Access.Model;
 using Selnevel.ManagementConsole.Framework.Plugin.Bll;
-using Selnevel.ManagementConsole.Framework.Task.Model;
 using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Model;
 using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Bll;
 using DataAccess = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Utility;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Web.UiLibrary;
-using Selnevel.ManagementConsole.Web.UiLibrary.Wizard;
-using Selnevel.ManagementConsole.Web.UiLibrary.Task;
 
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 
-using Selnevel.ManagementConsole.Plugin.C_jp_439229908j_0_20_420aa874_aa01.DeviceSelect.Web;
-using Selnevel.ManagementConsole.Plugin.C_jp_439229908j_0_20_420aa874_aa01.DeviceSelect.Web.Tasks;
-using Selnevel.ManagementConsole.Plugin.C_jp_439229908j_0_20_420aa874_aa01.ControlsWebCommon;
-using Selnevel.ManagementConsole.Plugin.C_jp_439229908j_0_20_420aa874_aa01.ControlsWebCommon.DevSel;
-using reg = Selnevel.ManagementConsole.Plugin.C_jp_439229908j_0_20_420aa874_aa01.WebPage.Resource;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDistributeAndDelete
 {

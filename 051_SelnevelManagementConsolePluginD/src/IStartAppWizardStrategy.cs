@@ -1,4 +1,3 @@
-using Selnevel.ManagementConsole.Plugin.ManagedDevice;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuApplicationMaintenance
 {

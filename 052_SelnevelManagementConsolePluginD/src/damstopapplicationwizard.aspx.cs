@@ -5,10 +5,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-using Selnevel.ManagementConsole.Dam.Common;
-using Selnevel.ManagementConsole.Dam.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Access;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 

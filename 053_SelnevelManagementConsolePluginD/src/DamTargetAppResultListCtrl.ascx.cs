@@ -9,7 +9,6 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
     using System.Web.UI.WebControls;
     using Selnevel.ManagementConsole.Plugin.Common.Srvc;
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
-    using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.DamPagingNavigator;
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Control;
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.ListForm;

@@ -18,7 +18,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.WebPage.Component.AddressInput;
 using Selnevel.ManagementConsole.WebPage.Component.AddressInput.Library;
-using Selnevel.ManagementConsole.WebPage.Resource.PredefinedErrorMessage;
+using static Selnevel.ManagementConsole.WebPage.Resource.PredefinedErrorMessage;
 using Selnevel.ManagementConsole.Framework.UI.ScheduleSet;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSettingPages

@@ -1,10 +1,10 @@
-using Framework.Access.Model;
-using Framework.AccessPrivilege;
-using Framework.Task.ExecutedTask.Bll;
-using Framework.Task.ExecutedTask.Model;
-using Framework.Task.RegisteredTask.Bll;
-using Framework.Task.RegisteredTask.Model;
-using WebPage.Library;
+using Selnevel.ManagementConsole.Framework.Access.Model;
+using Selnevel.ManagementConsole.Framework.AccessPrivilege;
+using Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Bll;
+using Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Model;
+using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Bll;
+using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Model;
+using Selnevel.ManagementConsole.WebPage.Library;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDistributeAndDelete
 {

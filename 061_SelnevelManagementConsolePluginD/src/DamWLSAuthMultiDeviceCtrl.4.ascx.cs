@@ -1,12 +1,7 @@
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Common;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Common.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.DeviceXmlSetting;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Persistence;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;

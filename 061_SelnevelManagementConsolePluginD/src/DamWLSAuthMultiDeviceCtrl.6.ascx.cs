@@ -6,20 +6,11 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamDataAccess;
-using Selnevel.ManagementConsole.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Business;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Control.Ap;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.ManageDeviceInfo;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.L10nAssist;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.BusinessCommon;
-using Selnevel.ManagementConsole.Plugin.Common.Exceptions;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamCommon.Constants;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Wls;
 
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Device

@@ -9,32 +9,19 @@ using System.Web.UI.WebControls;
 
 using Selnevel.ManagementConsole.WebPage;
 using Selnevel.ManagementConsole.WebPage.Resource;
-using Selnevel.ManagementConsole.WebPage.Session;
 
 using Selnevel.ManagementConsole.Framework.UI.PluginUiControl.PagingNavigator;
-using Selnevel.ManagementConsole.Framework.UI.PluginUiControl.JsSideScriptManager;
-using Selnevel.ManagementConsole.Framework.UI.PluginUiControl.GridViewWithPlaceHolder;
-using Selnevel.ManagementConsole.Framework.UI.PluginUiControl.Message;
 
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Logic.Device.B_Auth;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.ManagementDataAccess.CommonAccessHandler;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.ManagementDataAccess.Data.CommonAccessData;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Logic;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Security;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.ListForm;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Utility;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Device.B_Auth;
 
 //ここからは手動
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Control.Device.B_Auth;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Device
 {
