@@ -374,7 +374,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // NATIVE_LICENSE looks up an existing row by LicenseID only when the package ID is
                 // -1. In every other case liLicUniqueId stays 0 and the procedure gets 0, so the
                 // row is treated as new.
-                if (licInfo.Type == LicenseType.NATIVE_LICENSE)
+                if (licInfo.Type == LicenseType.Native)
                 {
                     if (i_packUniqueId == (long)-1)
                     {
@@ -459,14 +459,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     iUsedCnt = (int)htLicUsed[lLicUniqId];
                 }
 
-                liUsed = LicenseUsed.NOT_ALL_USED;
+                liUsed = LicenseUsed.PartUsed;
                 // A "*" serial means any device. Such a license is USED once at least one device
                 // uses it, and it never becomes ALL_USED.
                 if (bContainsAster)
                 {
                     if (iUsedCnt > 0)
                     {
-                        liUsed = LicenseUsed.USED;
+                        liUsed = LicenseUsed.Used;
                     }
                 }
                 else
@@ -477,17 +477,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     }
                     else if (iUsedCnt < lstDevSerNo.Count)
                     {
-                        liUsed = LicenseUsed.USED;
+                        liUsed = LicenseUsed.Used;
                     }
                     else if (iUsedCnt == lstDevSerNo.Count)
                     {
-                        liUsed = LicenseUsed.ALL_USED;
+                        liUsed = LicenseUsed.All;
                     }
                 }
 
                 // NOT_ALL_USED is never written, so this method can only raise a license's usage
                 // state. It never resets the state to unused.
-                if (liUsed != LicenseUsed.NOT_ALL_USED)
+                if (liUsed != LicenseUsed.PartUsed)
                 {
                     setUsedLicense(i_Tran, lLicUniqId, liUsed);
                 }

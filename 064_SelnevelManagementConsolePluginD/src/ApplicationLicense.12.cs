@@ -6,11 +6,10 @@ using System.Data.SqlClient;
 
 using Selnevel.ManagementConsole.DbUtility;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
-using Selnevel.ManagementConsole.Plugin.Common.Resources;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Resources;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
+using Definition = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Dal.SqlServerDal
 {

@@ -114,7 +114,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         private MEAPApplicationCategoryType intToMEAPApplicationCategoryType(int i_appType)
         {
             // default type mecap application
-            MEAPApplicationCategoryType appType = MEAPApplicationCategoryType.MECAP;
+            MEAPApplicationCategoryType appType = MEAPApplicationCategoryType.Unknown;
             // Unknown category numbers fall back to MECAP rather than throwing, so a bad stored
             // value reads as MECAP.
             if (Enum.IsDefined(typeof(MEAPApplicationCategoryType), i_appType))
@@ -128,29 +128,29 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ITRC_KEY_POINT_FLOW, SrvcTrace.TraceInString());
             string where = null;
-            // AppType.All adds no filter and returns null, and so does any value not listed below;
+            // AppType.AllApplication adds no filter and returns null, and so does any value not listed below;
             // callers must handle a null clause.
-            if (typ != AppType.All)
+            if (typ != AppType.AllApplication)
             {
                 // Each application type maps to a fixed list of category numbers placed in
                 // WHERE_APPTYPE with the column prefix; for example, Login gives "3,4".
-                if (typ == AppType.Application)
+                if (typ == AppType.GeneralApp)
                 {
                     where = String.Format(WHERE_APPTYPE, "0,1", namePfx);
                 }
-                else if (typ == AppType.Login)
+                else if (typ == AppType.LoginApp)
                 {
                     where = String.Format(WHERE_APPTYPE, "3,4", namePfx);
                 }
-                else if (typ == AppType.System)
+                else if (typ == AppType.ExtendedApp)
                 {
                     where = String.Format(WHERE_APPTYPE, "2,5", namePfx);
                 }
-                else if (typ == AppType.Mecap)
+                else if (typ == AppType.FragmentBundle)
                 {
                     where = String.Format(WHERE_APPTYPE, "6", namePfx);
                 }
-                else if (typ == AppType.Native)
+                else if (typ == AppType.ApplicationPackage)
                 {
                     where = SQL_NOSELECT;
                 }

@@ -49,7 +49,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     string sAPP_STATE_INSTALLING = ((uint)LifeCycleState.AppState.Installing).ToString();
                     string sAPP_STATE_INSTALLED = ((uint)LifeCycleState.AppState.Installed).ToString();
 
-                    if (i_getAppListFilter.GetAppListType.Equals(AppListType.APP_ALLLIST))//"AllList"
+                    if (i_getAppListFilter.GetAppListType.Equals(AppListType.AppList))//"AllList"
                     {
                         sqlCmd = SELECT_APP
                                + string.Format(WHERE_APP_LIST,
@@ -66,7 +66,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         // Get the application list from application management table.
                         apps = appEnum(sqlCmd, sqlparam, false);
                     }
-                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.APP_APPINSTALLED_LIST))
+                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.Install))
                     {
                         sqlCmd = string.Format(SELECT_APP_INSTALL, sAPP_STATE_INSTALLED + "," + sAPP_STATE_REGISTERED,
                                                ConvAppTypeToMeapAppCateType(i_getAppListFilter.AppInfoType, null));
@@ -81,7 +81,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         // Get the application list from application management table.
                         apps = appEnum(sqlCmd, sqlparam, false);
                     }
-                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.APP_APPUNINSTALLED_LIST))
+                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.UnInstall))
                     {
                         sqlCmd = string.Format(SELECT_APP_UNINSTALL, sAPP_STATE_INSTALLED + "," + sAPP_STATE_REGISTERED,
                                                ConvAppTypeToMeapAppCateType(i_getAppListFilter.AppInfoType, null));
@@ -89,7 +89,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         // Get the application list from application management table.
                         apps = appEnum(sqlCmd, sqlparam, false);
                     }
-                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.APP_LICUNLIMITED_LIST))
+                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.License))
                     {
                         sqlCmd =  string.Format(SELECT_LICENSEUP,
                                                 sAPP_STATE_INSTALLED,
@@ -98,7 +98,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         // Get the application list from application management table.
                         apps = appEnum(sqlCmd, sqlparam, false);
                     }
-                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.APP_UPDATE_LIST))
+                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.AppList))
                     {
                         sqlCmd = SELECT_APP
                                + string.Format(WHERE_APP_LIST,
@@ -115,7 +115,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         // Get the application list from application management table.
                         apps = appEnum(sqlCmd, sqlparam, false);
                     }
-                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.APP_STOP_LIST))
+                    else if (i_getAppListFilter.GetAppListType.Equals(AppListType.StopApp))
                     {
                         sqlCmd =  string.Format(SELECT_STOPAPP,
                                                 sAPP_STATE_INSTALLED,
@@ -124,7 +124,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         // Get the application list from application management table.
                         apps = appEnum(sqlCmd, sqlparam, false);
                     }
-                    else if ((i_getAppListFilter.GetAppListType.Equals(AppListType.APP_DEVICE_INSTALL_LIST)) || (i_getAppListFilter.GetAppListType.Equals(AppListType.APP_DEVICE_UNINSTALL_LIST)))
+                    else if ((i_getAppListFilter.GetAppListType.Equals(AppListType.StartApp)) || (i_getAppListFilter.GetAppListType.Equals(AppListType.StartApp)))
                     {
                         if ((i_getAppListFilter.DevIDList != null) && (i_getAppListFilter.DevIDList.Count > 0))
                         {

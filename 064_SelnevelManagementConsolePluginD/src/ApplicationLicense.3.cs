@@ -204,7 +204,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Level16, SrvcTrace.TraceInString());
             // The result stays UnexpectedError if the update reports more than one affected row.
-            ServletUpdateResult result = ServletUpdateResult.UnexpectedError;      //  返却情報
+            ServletUpdateResult result = ServletUpdateResult.OtherError;      //  返却情報
             try
             {
                 SqlParameter[ ] prms = 
@@ -231,7 +231,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // UpdateError, not as an exception.
                 if (resCount == 0)
                 {
-                    result = ServletUpdateResult.UpdateError;
+                    result = ServletUpdateResult.AppNotExists;
                 }
                 else if (resCount == 1)
                 {
@@ -341,7 +341,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 // keys.
                                 if (result.ErrorAppKeyList.Count > 0)
                                 {
-                                    result.OperationResult = SettingDataFileAddResult.ErrorAppDataFileIsUsed;
+                                    result.OperationResult = SettingDataFileAddResult.AppHavedSettingDataFile;
                                     bUpdate = false;
                                 }
                             }
@@ -349,7 +349,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     }
                     else
                     {
-                        result.OperationResult = SettingDataFileAddResult.ErrorSettingDataFileNotExist;
+                        result.OperationResult = SettingDataFileAddResult.SettingDataFileNotExists;
                         bUpdate = false;
                     }
                 }
@@ -388,7 +388,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 // still committed rather than rolled back.
                                 if (s == 0)
                                 {
-                                    result.OperationResult = SettingDataFileAddResult.NoAppAdditionalSettingDataFileUpdate;
+                                    result.OperationResult = SettingDataFileAddResult.SelectedAppNoData;
                                 }
                                 else
                                 {

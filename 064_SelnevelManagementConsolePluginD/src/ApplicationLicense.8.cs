@@ -346,9 +346,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 				string applicationStatusType;
 				string unexecutedStatusType;
 				//make sql
-				bundleCardStatusType = ((int)DeviceApplicationManagement.DataAccess.XML.ApplicationCategoryType.BundleApplicationCard).ToString();
-				applicationStatusType = ((int)DeviceApplicationManagement.DataAccess.XML.ApplicationCategoryType.Application).ToString();
-				unexecutedStatusType = ((int)DeviceApplicationManagement.DataAccess.XML.ApplicationCategoryType.UnmigratedApplication).ToString();
+				bundleCardStatusType = ((int)DeviceApplicationManagement.DataAccess.XML.MEAPApplicationCategoryType.JavaUI).ToString();
+				applicationStatusType = ((int)DeviceApplicationManagement.DataAccess.XML.MEAPApplicationCategoryType.Normal).ToString();
+				unexecutedStatusType = ((int)DeviceApplicationManagement.DataAccess.XML.MEAPApplicationCategoryType.Unknown).ToString();
 
 				// Only the three category numbers are put into the SQL text, and they come from
 				// enum values, not from input. The device ID is still bound as a parameter.

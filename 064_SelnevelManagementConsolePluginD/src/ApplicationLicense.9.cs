@@ -152,8 +152,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // in the list, and the caller is left to handle the transaction.
                 if (result == -1)
                 {
-                    SrvcTrace.WriteLine(SrvcTrace.ERROR_LEVEL, SrvcTrace.ErrorString());
-                    SrvcTrace.WriteLine(SrvcTrace.ERROR_LEVEL, ERR_MSG_OVERLIMIT);
+                    SrvcTrace.WriteLine(SrvcTrace.ErrorLevel, SrvcTrace.ErrorString());
+                    SrvcTrace.WriteLine(SrvcTrace.ErrorLevel, ERR_MSG_OVERLIMIT);
                     throw new SrvcOverLimitException(ERR_MSG_OVERLIMIT);
                 }
 

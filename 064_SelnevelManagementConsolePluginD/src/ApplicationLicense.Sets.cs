@@ -321,7 +321,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             // setAppKind and setNativeApplicationName are declared outside the loop. An app type
             // that is neither standard nor native inherits the previous entry's kind and native
             // name, with unique ID 0.
-            AppKind setAppKind = AppKind.Standard;
+            AppKind setAppKind = AppKind.Meap;
             String setNativeApplicationName = null;
 
             const int UNIQUE_ZERO = 0;
@@ -344,7 +344,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     installDate = DateTime.MinValue;
                 }
                 int appStatus = (int)i_DeviceType.installedApplication[i].appDevInfo.status;
-                LicenseStatusType licStatus = LicenseStatusType.none;
+                LicenseStatusType licStatus = LicenseStatusType.Unknown;
                 bool licenseReqd = false;
                 String expiresAfter = null;
                 DateTime contractEndDate = DateTime.MinValue;
@@ -370,23 +370,23 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                 // Check standard application
                 if (i_DeviceType.installedApplication[i].appDevInfo.appType
-                    == MEAPApplicationCategoryType.BasicApplication
+                    == MEAPApplicationCategoryType.Normal
                     || i_DeviceType.installedApplication[i].appDevInfo.appType
-                    == MEAPApplicationCategoryType.ServiceApplication
+                    == MEAPApplicationCategoryType.System
                     || i_DeviceType.installedApplication[i].appDevInfo.appType
-                    == MEAPApplicationCategoryType.StandardApplication
+                    == MEAPApplicationCategoryType.SystemUpgrade
                     || i_DeviceType.installedApplication[i].appDevInfo.appType
-                    == MEAPApplicationCategoryType.MFPApplication
+                    == MEAPApplicationCategoryType.LoginService
                     || i_DeviceType.installedApplication[i].appDevInfo.appType
-                    == MEAPApplicationCategoryType.DirectSendInstApplication
+                    == MEAPApplicationCategoryType.CpLogin
                     || i_DeviceType.installedApplication[i].appDevInfo.appType
-                    == MEAPApplicationCategoryType.DirectSendOprApplication
+                    == MEAPApplicationCategoryType.Installer
                     || i_DeviceType.installedApplication[i].appDevInfo.appType
-                    == MEAPApplicationCategoryType.AlwaysOn
+                    == MEAPApplicationCategoryType.JavaUI
                   )
                 {
                     // Set AppKind as standard app kind
-                    setAppKind = AppKind.Standard;
+                    setAppKind = AppKind.Meap;
                     // Create new application structer
                     Application app = new Application();
                     app.ApplicationID = i_DeviceType.installedApplication[i].appDevInfo.id;
@@ -422,11 +422,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                 }
                 else if (i_DeviceType.installedApplication[i].appDevInfo.appType
-                    == MEAPApplicationCategoryType.NativeApplication
+                    == MEAPApplicationCategoryType.OptionProduct
                 )
                 {
                     // Set AppKind as native app kind
-                    setAppKind = AppKind.Native;
+                    setAppKind = AppKind.OptionProduct;
                     setNativeApplicationName = i_DeviceType.installedApplication[i].appDevInfo.name;
                     // Native apps have no application row; -1 marks them, and NativeAppName
                     // identifies them instead.

@@ -1,6 +1,4 @@
 using System;
-using Selnevel.Valrotro.Server.Task.ExecutedTask.DataAccess.Dal.SqlServerDal;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Dal.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.IDAL;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess;

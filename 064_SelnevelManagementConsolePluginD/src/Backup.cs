@@ -499,7 +499,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         }
                     }
                 }
-                else if (i_EnableAutoDel == Definition.AUTO_DELETE_STATUS.ON)
+                else if (i_EnableAutoDel == Definition.AUTO_DELETE_STATUS.AutoDeleteOn)
                 {
                     // At the limit with auto-delete on, the oldest backup is deleted and the new
                     // one is added in the same transaction, so a failed add also restores the
@@ -677,7 +677,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                 // バックアップ取得タイプ
                 //   INFO
-                if (filter.BackupListType.Equals(Definition.BackupListType.INFO))
+                if (filter.BackupListType.Equals(Definition.BackupListType.GetFromDevice))
                 {
                     // INFO lists only rows with ImportFlag false. PULL lists only rows with
                     // ImportFlag true. Any other list type adds no flag filter.
@@ -688,7 +688,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     cnt++;
                 }
                 //   PULL
-                else if (filter.BackupListType.Equals(Definition.BackupListType.PULL))
+                else if (filter.BackupListType.Equals(Definition.BackupListType.ImportFile))
                 {
                     Array.Resize(ref paramTable, cnt + 1);
                     paramTable[cnt] = new SqlParameter(PRM_PFX + COL_IMPORTFLAG, SqlDbType.Bit);
@@ -802,7 +802,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 }
 
                 //--バックアップタイプ
-                if (!filter.GetDataType.Equals(BackupType.NONE))
+                if (!filter.GetDataType.Equals(BackupType.None))
                 {
                     int param = 1, tmpCnt = cnt;
                     StringBuilder buildType = new StringBuilder();
@@ -810,24 +810,24 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     // Each requested type bit becomes its own parameter and test. A row matches
                     // when it has all bits of that one type. The tests are ORed, so any selected
                     // type matches.
-                    if ((filter.GetDataType & BackupType.ENVIRONMENT) == BackupType.ENVIRONMENT)
+                    if ((filter.GetDataType & BackupType.Preference) == BackupType.Preference)
                     {
                         Array.Resize(ref paramTable, tmpCnt + 1);
                         paramTable[tmpCnt] = new SqlParameter(PRM_PFX + string.Format(PARA_BACKUPTYPE, param),
                                                                                       SqlDbType.Int);
                         // Matches rows whose BackupType has this flag set, even if other flags are
                         // also set.
-                        paramTable[tmpCnt].Value = (int)BackupType.ENVIRONMENT;
+                        paramTable[tmpCnt].Value = (int)BackupType.Preference;
                         buildType.Append(string.Format(SQL_BACKUPTYPE, param));
                         tmpCnt++;
                         param++;
                     }
-                    if ((filter.GetDataType & BackupType.CONFIG) == BackupType.CONFIG)
+                    if ((filter.GetDataType & BackupType.Configuration) == BackupType.Configuration)
                     {
                         Array.Resize(ref paramTable, tmpCnt + 1);
                         paramTable[tmpCnt] = new SqlParameter(PRM_PFX + string.Format(PARA_BACKUPTYPE, param),
                                                                                       SqlDbType.Int);
-                        paramTable[tmpCnt].Value = (int)BackupType.CONFIG;
+                        paramTable[tmpCnt].Value = (int)BackupType.Configuration;
                         // cnt == tmpCnt means no type term has been written yet, so no OR goes in
                         // front of this one.
                         if (cnt == tmpCnt)
@@ -841,12 +841,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         tmpCnt++;
                         param++;
                     }
-                    if ((filter.GetDataType & BackupType.EXPORT) == BackupType.EXPORT)
+                    if ((filter.GetDataType & BackupType.LEA) == BackupType.LEA)
                     {
                         Array.Resize(ref paramTable, tmpCnt + 1);
                         paramTable[tmpCnt] = new SqlParameter(PRM_PFX + string.Format(PARA_BACKUPTYPE, param),
                                                                                       SqlDbType.Int);
-                        paramTable[tmpCnt].Value = (int)BackupType.EXPORT;
+                        paramTable[tmpCnt].Value = (int)BackupType.LEA;
                         if (cnt == tmpCnt)
                         {
                             buildType.Append(string.Format(SQL_BACKUPTYPE, param));
@@ -1156,7 +1156,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     new SqlParameter(PRM_PFX + COL_BACKUPTYPE, SqlDbType.Int)
                 };
-                paramTable[0].Value = (int)BackupType.EXPORT;
+                paramTable[0].Value = (int)BackupType.LEA;
 
                 using (SqlDataReader rdr = SqlHelper.ExecuteReader(SqlHelper.SQL_CONNECTION_NAME,
                                                                    CommandType.Text,
@@ -1693,7 +1693,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                                 LEADataParamTable[0].Value = backupLEAId;
                                 LEADataParamTable[1].Value = ++idx;
-                                LEADataParamTable[2].Value = (int)Definition.LEADataType.RDLData;
+                                LEADataParamTable[2].Value = (int)Definition.LEADataType.RDL;
                                 LEADataParamTable[3].Value = add;
                                 // Every chunk reuses the same parameter array, with its values
                                 // overwritten per row.
@@ -2151,7 +2151,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             byte[] add = (byte[])i_rdr.GetValue(i_rdr.GetOrdinal(COL_LEADATA));
                             exportmem.Write(add, 0, add.Length);
                         }
-                        else if (dataType == Definition.LEADataType.RDLData)
+                        else if (dataType == Definition.LEADataType.RDL)
                         {
                             byte[] add = (byte[])i_rdr.GetValue(i_rdr.GetOrdinal(COL_LEADATA));
                             mem.Write(add, 0, add.Length);

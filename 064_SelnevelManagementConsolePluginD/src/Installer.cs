@@ -2443,7 +2443,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             // committed together with the temp-table setup, so a failed later step
                             // leaves a visible INSTALLING state.
                             version.Version = Definition.INSTALL_VERSION_V110;
-                            version.Status = PluginStatus.INSTALLING;
+                            version.Status = PluginStatus.Install;
                             // The temp-table scripts and the version row are committed together in
                             // one transaction.
                             this.setPluginVersion(version, trn);
@@ -2655,7 +2655,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             // The parameter is declared as Int but given a string value; SQL
                             // Server converts it. Rows whose Result is 23 are remapped to
                             // ERR_INPUT.
-                            Params[0].Value = ((int)TaskDeviceResultStatus.ERR_INPUT).ToString();
+                            Params[0].Value = ((int)TaskLogResult.NG).ToString();
                             SqlHelper.ExecuteNonQuery(
                                 trn,
                                 CommandType.Text,
@@ -2678,8 +2678,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             SqlParameter[] Params2 = new SqlParameter[] {
                                 new SqlParameter(SQL_PFX + COL_RESULT, SqlDbType.Int)
                             };
-                            // Rows whose Result is 22 are remapped to TaskAppResultStatus.NG.
-                            Params2[0].Value = ((int)TaskAppResultStatus.NG).ToString();
+                            // Rows whose Result is 22 are remapped to TaskLogResult.NG.
+                            Params2[0].Value = ((int)TaskLogResult.NG).ToString();
                             SqlHelper.ExecuteNonQuery(
                                 trn,
                                 CommandType.Text,
@@ -2815,7 +2815,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             // The same version number is written as NORMAL, which marks the
                             // migration that began in MigrateBeginning as finished.
                             version.Version = Definition.INSTALL_VERSION_V110;
-                            version.Status = PluginStatus.NORMAL;
+                            version.Status = PluginStatus.Success;
                             this.setPluginVersion(version, trn);
                             
                             // コミットする
@@ -2980,7 +2980,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             // Migration starts at version V200 with status INSTALLING.
                             // MigrateTermination_from110 later sets NORMAL.
                             version.Version = Definition.INSTALL_VERSION_V200;
-                            version.Status = PluginStatus.INSTALLING;
+                            version.Status = PluginStatus.Install;
                             this.setPluginVersion(version, trn);
 
                             // コミットする
@@ -3166,7 +3166,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             /* 移行後バージョン情報を設定、ステータスは「正常」 */
                             PluginVersion version = new PluginVersion();
                             version.Version = Definition.INSTALL_VERSION_V200;
-                            version.Status = PluginStatus.NORMAL;
+                            version.Status = PluginStatus.Success;
                             this.setPluginVersion(version, trn);
 
                             // コミットする
@@ -3331,7 +3331,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             // Version V201 is marked INSTALLING until MigrateTermination_from200
                             // commits.
                             version.Version = Definition.INSTALL_VERSION_V201;
-                            version.Status = PluginStatus.INSTALLING;
+                            version.Status = PluginStatus.Install;
                             this.setPluginVersion(version, trn);
 
                             // コミットする
@@ -3501,7 +3501,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             /* 移行後バージョン情報を設定、ステータスは「正常」 */
                             PluginVersion version = new PluginVersion();
                             version.Version = Definition.INSTALL_VERSION_V201;
-                            version.Status = PluginStatus.NORMAL;
+                            version.Status = PluginStatus.Success;
                             this.setPluginVersion(version, trn);
 
                             // コミットする
@@ -3665,7 +3665,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             // Version V202 is marked INSTALLING until MigrateTermination_from201
                             // commits.
                             version.Version = Definition.INSTALL_VERSION_V202;
-                            version.Status = PluginStatus.INSTALLING;
+                            version.Status = PluginStatus.Install;
                             this.setPluginVersion(version, trn);
 
                             // コミットする
@@ -3840,7 +3840,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             /* 移行後バージョン情報を設定、ステータスは「正常」 */
                             PluginVersion version = new PluginVersion();
                             version.Version = Definition.INSTALL_VERSION_V202;
-                            version.Status = PluginStatus.NORMAL;
+                            version.Status = PluginStatus.Success;
                             this.setPluginVersion(version, trn);
 
                             // コミットする
@@ -4014,7 +4014,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             // Version 2.0.3 is written straight as NORMAL; this path has no
                             // INSTALLING phase.
                             version.Version = Definition.INSTALL_VERSION_V203;
-                            version.Status = PluginStatus.NORMAL;
+                            version.Status = PluginStatus.Success;
                             this.setPluginVersion(version, trn);
 
                             // コミットする
@@ -4200,7 +4200,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 /* 全てのstatusの定義範囲内か状態チェック */
                             if (Enum.IsDefined(typeof(WlsAuthType), intAuthType))
                             {
-                                // An unknown authentication type becomes WlsAuthType.NONE instead
+                                // An unknown authentication type becomes WlsAuthType.Unknown instead
                                 // of failing.
                                 devAuth.UseNowAuthType
                                     = (WlsAuthType)intAuthType;
@@ -4208,7 +4208,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             else
                             {
                                 devAuth.UseNowAuthType
-                                    = WlsAuthType.NONE;
+                                    = WlsAuthType.Unknown;
                             }
 
                             dataList.Add(devAuth);
@@ -4286,7 +4286,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             // Version V204 is marked INSTALLING until MigrateTermination_from203
                             // commits.
                             version.Version = Definition.INSTALL_VERSION_V204;
-                            version.Status = PluginStatus.INSTALLING;
+                            version.Status = PluginStatus.Install;
                             this.setPluginVersion(version, trn);
 
                             // コミットする
@@ -4463,7 +4463,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             // The version is written as NORMAL in the same transaction as the
                             // rename and the keys.
                             version.Version = Definition.INSTALL_VERSION_V204;
-                            version.Status = PluginStatus.NORMAL;
+                            version.Status = PluginStatus.Success;
                             this.setPluginVersion(version, trn);
                                                         
                             // コミットする

@@ -377,42 +377,42 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     // getTaskInfo set their flags for that type.
                     switch (tasktype)
                     {
-                        case TaskType.TaskTypeAlert:
+                        case TaskType.GetAppInfo:
                             ret.Add(rec);
                             break;
-                        case TaskType.TaskTypeInstall:
+                        case TaskType.InstallApp:
                             DataAccess.Model.InstallTask installTask = (DataAccess.Model.InstallTask)rec;
                             this.convToInstallVal(ref installTask, lstInstall);
                             installTask.TargetList = this.convToDistributeInfoList(taskid, lstTgDev);
                             ret.Add(installTask);
                             break;
-                        case TaskType.TaskTypeUninstall:
+                        case TaskType.UninstallApp:
                             DataAccess.Model.UninstallTask uninsta = (DataAccess.Model.UninstallTask)rec;
                             uninsta.ApplicationIdList = this.convToAppList(taskid, lstTgApp);
                             uninsta.DeviceList = this.convToDeviceList(taskid, lstTgDev);
                             uninsta.GroupList = this.convToGroupList(taskid, lstGroup);
                             ret.Add(uninsta);
                             break;
-                        case TaskType.TaskTypeUpdate:
+                        case TaskType.UpdateLicense:
                             DataAccess.Model.UpdateLicenseTask upd = (DataAccess.Model.UpdateLicenseTask)rec;
                             upd.TargetList = convToDistributeInfoList(taskid, lstTgDev);
                             ret.Add(upd);
                             break;
-                        case TaskType.TaskTypeStart:
+                        case TaskType.StartApp:
                             DataAccess.Model.StartTask st = (DataAccess.Model.StartTask)rec;
                             st.ApplicationIdList = convToAppList(taskid, lstTgApp);
                             st.DeviceList = convToDeviceList(taskid, lstTgDev);
                             st.GroupList = convToGroupList(taskid, lstGroup);
                             ret.Add(st);
                             break;
-                        case TaskType.TaskTypeStop:
+                        case TaskType.StopApp:
                             DataAccess.Model.StopTask sp = (DataAccess.Model.StopTask)rec;
                             sp.ApplicationIdList = this.convToAppList(taskid, lstTgApp);
                             sp.DeviceList = this.convToDeviceList(taskid, lstTgDev);
                             sp.GroupList = this.convToGroupList(taskid, lstGroup);
                             ret.Add(sp);
                             break;
-                        case TaskType.TaskTypeBackupData:
+                        case TaskType.RetrieveBackup:
                             DataAccess.Model.BackupTask backup = (DataAccess.Model.BackupTask)rec;
                             this.convToTargetSelectVal(lstSelect, ref backup);
                             backup.DeviceList = convToDeviceList(taskid, lstTgDev);
@@ -420,7 +420,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             backup.AppUniqueIDList = convToAppList(taskid, lstTgApp);
                             ret.Add(backup);
                             break;
-                        case TaskType.TaskTypeDistributeConfing:
+                        case TaskType.DistributeSetting:
                             DataAccess.Model.DistributeSettingDataTask distsetting = (DataAccess.Model.DistributeSettingDataTask)rec;
                             this.convToDisSettingVal(lstBackupData, ref distsetting);
                             distsetting.DeviceList = convToDeviceList(taskid, lstTgDev);
@@ -432,7 +432,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             distsetting.PrefAppIDList = prefAppIDList;
                             ret.Add(distsetting);
                             break;
-                        case TaskType.TaskTypeDeleteConfing:
+                        case TaskType.DeleteSetting:
                             DataAccess.Model.DeleteSettingDataTask deletesetting = (DataAccess.Model.DeleteSettingDataTask)rec;
                             this.convToTargetSelectVal(lstSelect, ref deletesetting);
                             deletesetting.DeviceList = convToDeviceList(taskid, lstTgDev);
@@ -538,36 +538,36 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             // non-null, because the writers loop over it directly.
             switch (i_task.Type)
             {
-                case TaskType.TaskTypeInstall:
+                case TaskType.InstallApp:
                     // Install is the only type that also writes DamTask_Install and the per-device
                     // native option rows.
                     DataAccess.Model.InstallTask install = (DataAccess.Model.InstallTask)i_task;
                     this.setToInstall(i_tran, install);
-                    this.setToTargetInfo(i_tran, install.TargetList, taskID, TaskType.TaskTypeInstall);
+                    this.setToTargetInfo(i_tran, install.TargetList, taskID, TaskType.InstallApp);
                     break;
-                case TaskType.TaskTypeUninstall:
+                case TaskType.UninstallApp:
                     DataAccess.Model.UninstallTask uninsta = (DataAccess.Model.UninstallTask)i_task;
                     this.setToTargetDevice(i_tran, uninsta.DeviceList, taskID);
                     this.setToTargetGroup(i_tran, uninsta.GroupList, taskID);
                     this.setToTaskApp(i_tran, uninsta.ApplicationIdList, taskID);
                     break;
-                case TaskType.TaskTypeUpdate:
+                case TaskType.UpdateLicense:
                     DataAccess.Model.UpdateLicenseTask upd = (DataAccess.Model.UpdateLicenseTask)i_task;
-                    this.setToTargetInfo(i_tran, upd.TargetList, taskID, TaskType.TaskTypeUpdate);
+                    this.setToTargetInfo(i_tran, upd.TargetList, taskID, TaskType.UpdateLicense);
                     break;
-                case TaskType.TaskTypeStart:
+                case TaskType.StartApp:
                     DataAccess.Model.StartTask st = (DataAccess.Model.StartTask)i_task;
                     this.setToTargetDevice(i_tran, st.DeviceList, taskID);
                     this.setToTargetGroup(i_tran, st.GroupList, taskID);
                     this.setToTaskApp(i_tran, st.ApplicationIdList, taskID);
                     break;
-                case TaskType.TaskTypeStop:
+                case TaskType.StopApp:
                     DataAccess.Model.StopTask sp = (DataAccess.Model.StopTask)i_task;
                     this.setToTargetDevice(i_tran, sp.DeviceList, taskID);
                     this.setToTargetGroup(i_tran, sp.GroupList, taskID);
                     this.setToTaskApp(i_tran, sp.ApplicationIdList, taskID);
                     break;
-                case TaskType.TaskTypeBackupData:
+                case TaskType.RetrieveBackup:
                     DataAccess.Model.BackupTask backup = (DataAccess.Model.BackupTask)i_task;
                     this.setToTargetDevice(i_tran, backup.DeviceList, taskID);
                     this.setToTargetGroup(i_tran, backup.GroupList, taskID);
@@ -576,7 +576,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     this.setToTargetAppSelectType(i_tran, backup, taskID);
                     this.setToTaskApp(i_tran, backup.AppUniqueIDList, taskID);
                     break;
-                case TaskType.TaskTypeDistributeConfing:
+                case TaskType.DistributeSetting:
                     DataAccess.Model.DistributeSettingDataTask distsetting = (DataAccess.Model.DistributeSettingDataTask)i_task;
                     this.setToTargetDevice(i_tran, distsetting.DeviceList, taskID);
                     this.setToTargetGroup(i_tran, distsetting.GroupList, taskID);
@@ -585,7 +585,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     this.setToTargetBackupData(i_tran, distsetting, taskID);
                     this.setToTaskAppID(i_tran, distsetting.ConfAppIDList, distsetting.PrefAppIDList, taskID);
                     break;
-                case TaskType.TaskTypeDeleteConfing:
+                case TaskType.DeleteSetting:
                     DataAccess.Model.DeleteSettingDataTask deletesetting = (DataAccess.Model.DeleteSettingDataTask)i_task;
                     this.setToTargetDevice(i_tran, deletesetting.DeviceList, taskID);
                     this.setToTargetGroup(i_tran, deletesetting.GroupList, taskID);
@@ -761,14 +761,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             foreach (var item in prefonlyIDList)
             {
                 sqlParms[1].Value = item;
-                sqlParms[2].Value = (int)BackupType.Preferences;
+                sqlParms[2].Value = (int)BackupType.Preference;
                 // クエリ発行
                 SqlHelper.ExecuteNonQuery(i_tran, CommandType.Text, INSERT_APPID, sqlParms);
             }
             foreach (var item in confANDprefIDList)
             {
                 sqlParms[1].Value = item;
-                sqlParms[2].Value = (int)BackupType.ConfAndPref;
+                sqlParms[2].Value = (int)(BackupType.Configuration | BackupType.Preference);
                 // クエリ発行
                 SqlHelper.ExecuteNonQuery(i_tran, CommandType.Text, INSERT_APPID, sqlParms);
             }
@@ -792,7 +792,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 //DamTask_TargetApplicationWithLicenseテーブルへの更新は配布の時だけ
                 switch (i_type)
                 {
-                    case TaskType.TaskTypeInstall:
+                    case TaskType.InstallApp:
                         // 配布アプリケーションの情報を登録
                         this.setToAppWithLicense(i_tran, target.DistributeApplicationList, lTargetDevId);
                         // ネイティブ連携ライセンスの情報を登録
@@ -803,7 +803,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     // A license update stores only the application license rows. The native option
                     // lists on the same target are not written for this type, so on reading they
                     // come back empty.
-                    case TaskType.TaskTypeUpdate:
+                    case TaskType.UpdateLicense:
                         // 配布アプリケーションの情報を登録
                         this.setToAppWithLicense(i_tran, target.DistributeApplicationList, lTargetDevId);
                         break;
@@ -1112,33 +1112,33 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         //サブテーブル情報を取得するかのフラグを設定する
                         switch (taskRec.Type)
                         {
-                            case TaskType.TaskTypeInstall:
+                            case TaskType.InstallApp:
                                 i_getInfo.install = true;
                                 i_getInfo.targetInfo = true;
                                 break;
-                            case TaskType.TaskTypeUpdate:
+                            case TaskType.UpdateLicense:
                                 i_getInfo.targetInfo = true;
                                 break;
-                            case TaskType.TaskTypeUninstall:
-                            case TaskType.TaskTypeStart:
-                            case TaskType.TaskTypeStop:
+                            case TaskType.UninstallApp:
+                            case TaskType.StartApp:
+                            case TaskType.StopApp:
                                 i_getInfo.targetDevice = true;
                                 i_getInfo.targetGroup = true;
                                 i_getInfo.appli = true;
                                 break;
-                            case TaskType.TaskTypeBackupData:
+                            case TaskType.RetrieveBackup:
                                 i_getInfo.TargetType = true;
                                 i_getInfo.targetDevice = true;
                                 i_getInfo.targetGroup = true;
                                 i_getInfo.appli = true;
                                 break;
-                            case TaskType.TaskTypeDistributeConfing:
+                            case TaskType.DistributeSetting:
                                 i_getInfo.targetDevice = true;
                                 i_getInfo.targetGroup = true;
                                 i_getInfo.targetBackupData = true;
                                 i_getInfo.distAppID = true;
                                 break;
-                            case TaskType.TaskTypeDeleteConfing:
+                            case TaskType.DeleteSetting:
                                 i_getInfo.TargetType = true;
                                 i_getInfo.targetDevice = true;
                                 i_getInfo.targetGroup = true;
@@ -1188,28 +1188,28 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             }
             switch (type)
             {
-                case TaskType.TaskTypeInstall:
+                case TaskType.InstallApp:
                     taskInfo = new DataAccess.Model.InstallTask();
                     break;
-                case TaskType.TaskTypeUninstall:
+                case TaskType.UninstallApp:
                     taskInfo = new DataAccess.Model.UninstallTask();
                     break;
-                case TaskType.TaskTypeUpdate:
+                case TaskType.UpdateLicense:
                     taskInfo = new DataAccess.Model.UpdateLicenseTask();
                     break;
-                case TaskType.TaskTypeStart:
+                case TaskType.StartApp:
                     taskInfo = new DataAccess.Model.StartTask();
                     break;
-                case TaskType.TaskTypeStop:
+                case TaskType.StopApp:
                     taskInfo = new DataAccess.Model.StopTask();
                     break;
-                case TaskType.TaskTypeBackupData:
+                case TaskType.RetrieveBackup:
                     taskInfo = new DataAccess.Model.BackupTask();
                     break;
-                case TaskType.TaskTypeDistributeConfing:
+                case TaskType.DistributeSetting:
                     taskInfo = new DataAccess.Model.DistributeSettingDataTask();
                     break;
-                case TaskType.TaskTypeDeleteConfing:
+                case TaskType.DeleteSetting:
                     taskInfo = new DataAccess.Model.DeleteSettingDataTask();
                     break;
                 default:
@@ -1537,8 +1537,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 wk.confAppIDList.Add(sAppID);
                             }
 
-                            if ((distType & Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.BackupType.Preferences) == 
-                                Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.BackupType.Preferences)
+                            if ((distType & Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.BackupType.Preference) == 
+                                Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.BackupType.Preference)
                             {
                                 wk.prefAppIDList.Add(sAppID);
                             }

@@ -783,15 +783,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 switch (i_TaskType)
                                 {
                                     // Installタスクの場合
-                                    case TaskType.Install:
+                                    case TaskType.InstallApp:
                                     // Uninstallタスクの場合
-                                    case TaskType.Uninstall:
+                                    case TaskType.UninstallApp:
                                     // UpDateLicenseタスクの場合
-                                    case TaskType.UpDateLicense:
+                                    case TaskType.UpdateLicense:
                                     // Startタスクの場合
-                                    case TaskType.Start:
+                                    case TaskType.StartApp:
                                     // Stopタスクの場合
-                                    case TaskType.Stop:
+                                    case TaskType.StopApp:
                                         foreach (TaskLogTarget Target in i_Device.TaskLogTargetList)
                                         {
                                             //アプリタテーブル登録
@@ -799,9 +799,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                         }
                                         break;
                                     //Backupタスクの場合
-                                    case TaskType.Backup:
+                                    case TaskType.RetrieveBackup:
                                     // Distributeの場合
-                                    case TaskType.Distribute:
+                                    case TaskType.DistributeSetting:
                                         foreach (TaskLogTarget Target in i_Device.TaskLogTargetList)
                                         {
                                             //バックアップテーブル登録
@@ -809,7 +809,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                         }
                                         break;
                                     // DeleteSettingDataタスクの場合
-                                    case TaskType.DeleteSettingData:
+                                    case TaskType.DeleteSetting:
                                         foreach (TaskLogTarget Target in i_Device.TaskLogTargetList)
                                         {
                                             //設定データテーブル登録
@@ -1081,7 +1081,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             SrvcTrace.WriteLine(SrvcTraceLevel.INFORMATIONAL, SrvcTrace.TraceInString());
 
             // The method returns null when no log exists for the ID.
-            Task Ret = null;
+            DataAccess.Model.Task Ret = null;
 
             try
             {
@@ -1095,7 +1095,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     switch (targetTask)
                     {
                         // インストールタスク
-                        case TaskType.Install:
+                        case TaskType.InstallApp:
                             Ret = new InstallTask()
                             {
                                 StartOnInstall = LogInfo.StartOnInstall,
@@ -1104,7 +1104,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             break;
 
                         // アンインストールタスク
-                        case TaskType.Uninstall:
+                        case TaskType.UninstallApp:
                             UninstallTask uninstallTask = new UninstallTask();
                             // Uninstall, Start and Stop share one query. They need only device IDs
                             // and application unique IDs.
@@ -1117,7 +1117,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             break;
 
                         // ライセンスアップデートタスク
-                        case TaskType.UpDateLicense:
+                        case TaskType.UpdateLicense:
                             Ret = new UpdateLicenseTask()
                             {
                                 TargetList = getRecoverTargetInfo(i_taskLogID)
@@ -1125,7 +1125,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             break;
 
                         // 起動タスク
-                        case TaskType.Start:
+                        case TaskType.StartApp:
                             StartTask startTask = new StartTask();
 
                             taskTarget start = getRecoverTarget(i_taskLogID);
@@ -1136,7 +1136,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             break;
 
                         // 起動しないタスク
-                        case TaskType.Stop:
+                        case TaskType.StopApp:
                             StopTask stopTask = new StopTask();
 
                             taskTarget stop = getRecoverTarget(i_taskLogID);
@@ -1147,7 +1147,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             break;
 
                         //Backup
-                        case TaskType.Backup:
+                        case TaskType.RetrieveBackup:
                             BackupTask bTask = new BackupTask();
 
                             backupTaskTarget bTarget = getRecoverTarget_BackupTask(i_taskLogID);
@@ -1160,7 +1160,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             Ret = bTask;
                             break;
                         //Distribute
-                        case TaskType.Distribute:
+                        case TaskType.DistributeSetting:
                             DistributeSettingDataTask dTask = new DistributeSettingDataTask();
 
                             distributeTaskTarget dBTarget = getRecoverTarget_DistributeTask(i_taskLogID);
@@ -1178,7 +1178,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             Ret = dTask;
                             break;
                         //設定データ削除
-                        case TaskType.DeleteSettingData:
+                        case TaskType.DeleteSetting:
                             DeleteSettingDataTask dsTask = new DeleteSettingDataTask();
 
                             deleteTaskTarget dsTarget = getRecoverTarget_DeleteTask(i_taskLogID);
@@ -1435,29 +1435,29 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             switch (i_type)
             {
                 // Installタスクの場合
-                case TaskType.Install:
+                case TaskType.InstallApp:
                 // Uninstallタスクの場合
-                case TaskType.Uninstall:
+                case TaskType.UninstallApp:
                 // UpDateLicenseタスクの場合
-                case TaskType.UpDateLicense:
+                case TaskType.UpdateLicense:
                 // Startタスクの場合
-                case TaskType.Start:
+                case TaskType.StartApp:
                 // Stopタスクの場合
-                case TaskType.Stop:
+                case TaskType.StopApp:
                     //アプリタテーブル登録
                     setTargetApp(i_tran, i_taskLogDevId, (TaskLogApplication)i_target);
                     break;
 
                 //Backupタスクの場合
-                case TaskType.Backup:
+                case TaskType.RetrieveBackup:
                 // Distributeの場合
-                case TaskType.Distribute:
+                case TaskType.DistributeSetting:
                     //バックアップテーブル登録
                     setTargetBackup(i_tran, i_taskLogDevId, (TaskLogBackup)i_target);
                     break;
 
                 // DeleteSettingDataタスクの場合
-                case TaskType.DeleteSettingData:
+                case TaskType.DeleteSetting:
                     //設定データテーブル登録
                     setTargetSettingData(i_tran, i_taskLogDevId, (TaskLogSettingData)i_target);
                     break;
@@ -1586,12 +1586,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             // Backup and Distribute share the backup table but keep their targets in different
             // child tables. The model's own Type decides which child table is written. Any other
             // type writes only the backup row.
-            if (i_backup.Type.Equals(TaskType.Backup))
+            if (i_backup.Type.Equals(TaskType.RetrieveBackup))
             {
                 //実行ログバックアップ対象登録
                 setBackupTarget(i_tran, distribute);
             }
-            else if(i_backup.Type.Equals(TaskType.Distribute))
+            else if(i_backup.Type.Equals(TaskType.DistributeSetting))
             {
                 setDistributeTarget(i_tran, distribute);
             }
@@ -1681,7 +1681,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             foreach (string ConfAppId in insertConf)
             {
                  paramArray[1].Value = ConfAppId;
-                 paramArray[2].Value = (int)BackupType.ConfData;
+                 paramArray[2].Value = (int)BackupType.Configuration;
 
                  SqlHelper.ExecuteNonQuery(i_tran,
                      CommandType.Text, INSERT_DISTRIBUTETARGET, paramArray);
@@ -1691,7 +1691,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             foreach (string prefAppId in insertPref)
             {
                 paramArray[1].Value = prefAppId;
-                paramArray[2].Value = (int)BackupType.PrefData;
+                paramArray[2].Value = (int)BackupType.Preference;
 
                 SqlHelper.ExecuteNonQuery(i_tran,
                                     CommandType.Text, INSERT_DISTRIBUTETARGET, paramArray);
@@ -1704,7 +1704,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // The combined flag is split back into both lists by
                 // getTargetDistribute_Application. Any change to this encoding has to be made on
                 // both sides.
-                paramArray[2].Value = (int)(BackupType.ConfData | BackupType.PrefData);
+                paramArray[2].Value = (int)(BackupType.Configuration | BackupType.Preference);
 
                 SqlHelper.ExecuteNonQuery(i_tran,
                                     CommandType.Text, INSERT_DISTRIBUTETARGET, paramArray);
@@ -1924,28 +1924,28 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             switch (type)
             {
                 // Installタスクの場合
-                case TaskType.Install:
+                case TaskType.InstallApp:
                 // Uninstallタスクの場合
-                case TaskType.Uninstall:
+                case TaskType.UninstallApp:
                 // UpDateLicenseタスクの場合
-                case TaskType.UpDateLicense:
+                case TaskType.UpdateLicense:
                 // Startタスクの場合
-                case TaskType.Start:
+                case TaskType.StartApp:
                 // Stopタスクの場合
-                case TaskType.Stop:
+                case TaskType.StopApp:
                     lstTarget = getTargetApp(type, parameters);
                     break;
 
                 //Backupタスクの場合
-                case TaskType.Backup:
+                case TaskType.RetrieveBackup:
                 //Distributeタスクの場合
-                case TaskType.Distribute:
+                case TaskType.DistributeSetting:
 
                     lstTarget = getTargetBackup(type, parameters);
                     break;
 
                 // DeleteSettingDataタスクの場合
-                case TaskType.DeleteSettingData:
+                case TaskType.DeleteSetting:
                     lstTarget = getTargetSettingData(type, parameters);
                     break;
 
@@ -2190,11 +2190,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                 // The task type passed in decides which child table supplies the target list,
                 // matching how setTargetBackup wrote it.
-                if (i_type == TaskType.Backup)
+                if (i_type == TaskType.RetrieveBackup)
                 {
                     taskLogBackup.AppUniqueIDList = getTargetBackup_Application(taskLogBackupID);
                 }
-                else if(i_type == TaskType.Distribute)
+                else if(i_type == TaskType.DistributeSetting)
                 {
                     List<string> confAppIDList = null;
                     List<string> prefAppIDList = null;
@@ -2297,12 +2297,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         if (!Reader.IsDBNull(Reader.GetOrdinal(COLNM_APPID)))
                         {
                             //共通設定の場合
-                            if ((int)(distType & BackupType.ConfData) == (int)BackupType.ConfData)
+                            if ((int)(distType & BackupType.Configuration) == (int)BackupType.Configuration)
                             {
                                 o_confAppIDList.Add(Reader.GetString(Reader.GetOrdinal(COLNM_APPID)));
                             }
                             //優先の場合
-                            if ((int)(distType & BackupType.PrefData) == (int)BackupType.PrefData)
+                            if ((int)(distType & BackupType.Preference) == (int)BackupType.Preference)
                             {
                                 o_prefAppIDList.Add(Reader.GetString(Reader.GetOrdinal(COLNM_APPID)));
                             }
@@ -2402,7 +2402,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         /// <param name="logInfo">実行ログ情報</param>
         /// <param name="task">タスク情報</param>
         /// </summary>
-        private void convToRecoverInfo(DataAccess.Model.TaskLog logInfo, ref Task task)
+        private void convToRecoverInfo(DataAccess.Model.TaskLog logInfo, ref DataAccess.Model.Task task)
         {
             SrvcTrace.WriteLine(SrvcTraceLevel.INFORMATIONAL, SrvcTrace.TraceInString());
 
@@ -2447,7 +2447,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // 再適用するデータの取得
                 while (Reader.Read())
                 {
-                    ApplicationResultType result = ApplicationResultType.nothing;
+                    ApplicationResultType result = ApplicationResultType.NoExecuted;
                     ApplicationCategory type;
 
                     //結果取得
@@ -2464,7 +2464,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     }
 
                     //再適用が必要か判定
-                    if (result == ApplicationResultType.nothing)
+                    if (result == ApplicationResultType.NoExecuted)
                     {
                         // nothingの場合は、実行しなかったのでスルー
                         continue;
@@ -2475,7 +2475,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     {
                         // When the application type is NULL or not defined, the row falls back to
                         // MEAPApplication and is handled as an ordinary application.
-                        type = ApplicationCategory.MEAPApplication;
+                        type = ApplicationCategory.Normal;
 
                         //機器ID取得
                         if ((!Reader.IsDBNull(Reader.GetOrdinal(DEVNM_DEVICEID))))
@@ -2530,25 +2530,23 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             // A EULA row adds nothing to the lists. It can still open a new device
                             // entry through the device ID check above.
-                            case ApplicationCategory.EULA:
-                                break;
 
                             //MEAPアプリ
-                            case ApplicationCategory.MEAPApplication:
+                            case ApplicationCategory.Normal:
                             //ServicePackApp
-                            case ApplicationCategory.ServicePackApp:
+                            case ApplicationCategory.System:
                             //ServicePlan
-                            case ApplicationCategory.ServicePlan:
+                            case ApplicationCategory.SystemUpgrade:
                             //Language
-                            case ApplicationCategory.Language:
+                            case ApplicationCategory.LoginService:
                             //EosApplication,
-                            case ApplicationCategory.EosApplication:
+                            case ApplicationCategory.CpLogin:
                             //ServicePack
-                            case ApplicationCategory.ServicePack:
+                            case ApplicationCategory.Installer:
                             //EosSoftWareVersion
-                            case ApplicationCategory.EosSoftWareVersion:
+                            case ApplicationCategory.Unknown:
                             //なし
-                            case ApplicationCategory.None:
+                            case ApplicationCategory.AllApplication:
 
                                 // 取得した情報をモデルクラスに格納
                                 TargetApplication metArray = convToTargetApp(Reader);
@@ -2605,7 +2603,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // 再適用するデータの取得
                 while (Reader.Read())
                 {
-                    ApplicationResultType result = ApplicationResultType.nothing;
+                    ApplicationResultType result = ApplicationResultType.NoExecuted;
 
                     //結果取得
                     if (!Reader.IsDBNull(Reader.GetOrdinal(COLNM_RESULT)))
@@ -2619,7 +2617,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     }
 
                     //再適用が必要か判定
-                    if (result == ApplicationResultType.nothing)
+                    if (result == ApplicationResultType.NoExecuted)
                     {
                         // nothingの場合は、実行しなかったのでスルー
                         continue;

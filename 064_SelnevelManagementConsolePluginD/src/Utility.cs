@@ -209,7 +209,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString());
 
-            TaskLogResult retResult = TaskLogResult.Invalid;
+            TaskLogResult retResult = TaskLogResult.Unknown;
 
             try
             {
@@ -217,7 +217,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // converted. The (int) cast makes a uint above int.MaxValue wrap to a negative
                 // number, and that number is looked up instead.
                 if (((System.Enum.IsDefined(typeof(TaskLogResult), (int)i_result))) &&
-                                (Convert.ToUInt32(TaskLogResult.Invalid) != i_result))
+                                (Convert.ToUInt32(TaskLogResult.Unknown) != i_result))
                 {
                     retResult = (TaskLogResult)i_result;
                 }

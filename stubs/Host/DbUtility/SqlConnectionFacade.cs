@@ -15,6 +15,11 @@ namespace Selnevel.ManagementConsole.DbUtility
             m_connection = i_connection;
         }
 
+        internal SqlConnection Connection
+        {
+            get { return m_connection; }
+        }
+
         public SqlTransaction BeginTransaction()
         {
             return m_connection.BeginTransaction();

@@ -91,6 +91,15 @@ namespace Selnevel.ManagementConsole.DbUtility
             return rows;
         }
 
+        /// <summary>Runs a command on an open connection of OpenConnection, outside any transaction.</summary>
+        public static int ExecuteNonQuery(SqlConnectionFacade i_connection, CommandType i_commandType, string i_commandText, params SqlParameter[] i_parameters)
+        {
+            SqlCommand command = PrepareCommand(i_connection.Connection, null, i_commandType, i_commandText, i_parameters);
+            int rows = command.ExecuteNonQuery();
+            command.Parameters.Clear();
+            return rows;
+        }
+
         public static object ExecuteScalar(string i_connectionName, CommandType i_commandType, string i_commandText, params SqlParameter[] i_parameters)
         {
             using (SqlConnection connection = new SqlConnection(GetConnectionString(i_connectionName)))
