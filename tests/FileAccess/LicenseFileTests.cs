@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.FileUtils;
 using Xunit;
+using FA = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
+using Model = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 
 namespace Valrotro.Dam.Tests.FileAccess
 {
@@ -73,6 +77,23 @@ namespace Valrotro.Dam.Tests.FileAccess
         public void LicenseFile_MissingFileThrows()
         {
             Assert.Throws<FileNotFoundException>(() => new LicenseReaderHelper().setObjectToClass(Path.Combine(m_dir, "none.lic")));
+        }
+
+        [Fact]
+        public void Import_FileWithoutLicenceIdAndZipWithoutLicencesAreRejected()
+        {
+            FA.License license = new FA.License();
+            List<Model.ApplicationLicense> apps;
+            List<Model.NativeOptionLicense> natives;
+            List<Model.LicensePackage> packages;
+
+            byte[] noId = Encoding.ASCII.GetBytes(LicenseText(string.Empty).Replace("LicenseFile-Id: LIC-0001\r\n", string.Empty));
+            Assert.Equal(ImportResult.InvalidKind, license.Import(noId, "a.lic", 1, out apps, out natives, out packages));
+            Assert.Empty(apps);
+
+            byte[] zip = ApplicationFileTests.Jar(new Dictionary<string, string> { { "readme.txt", "no licence" } });
+            Assert.Equal(ImportResult.AddDataEmpty, license.Import(zip, "licences.zip", 1, out apps, out natives, out packages));
+            Assert.Equal(ImportResult.InvalidKind, license.Import(Encoding.ASCII.GetBytes("no zip"), "licences.zip", 1, out apps, out natives, out packages));
         }
 
         [Fact]
