@@ -34,5 +34,77 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         
         /// <remarks/>
         Unknown,
+        
+        /// <remarks/>
+        Aborted,
+        
+        /// <remarks/>
+        ApplicationStatusBusy,
+        
+        /// <remarks/>
+        ApplicationStatusInstalled,
+        
+        /// <remarks/>
+        ApplicationStatusNull,
+        
+        /// <remarks/>
+        ApplicationStatusStop,
+        
+        /// <remarks/>
+        DISABLED,
+        
+        /// <remarks/>
+        InstallFailure,
+        
+        /// <remarks/>
+        LICENSEEXPIRED,
+        
+        /// <remarks/>
+        MaxApp,
+        
+        /// <remarks/>
+        NoLicense,
+        
+        /// <remarks/>
+        NoResponse,
+        
+        /// <remarks/>
+        NotCertified,
+        
+        /// <remarks/>
+        NotInstalled,
+        
+        /// <remarks/>
+        Registered,
+        
+        /// <remarks/>
+        Running,
+        
+        /// <remarks/>
+        StartError,
+        
+        /// <remarks/>
+        Stop,
+        
+        /// <remarks/>
+        Unconfirmed,
+        
+        /// <remarks/>
+        Undefined,
+        
+        /// <remarks/>
+        Unregistered,
+        
+        /// <remarks/>
+        Unsupport,
+        
+        /// <remarks/>
+        Verifing,
+        
+        /// <remarks/>
+        WaitingStart,
+        
+        /// <remarks/>
+        WaitingStop,
     }
 }
