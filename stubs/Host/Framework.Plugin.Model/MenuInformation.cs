@@ -9,6 +9,8 @@ namespace Selnevel.ManagementConsole.Framework.Plugin.Model
     {
         public int PluginMenuId { get; set; }
         public int ParentMenuId { get; set; }
+        /// <summary>The plug-in the menu belongs to.</summary>
+        public int PluginId { get; set; }
         /// <summary>Lowest privilege (an AccessInformation.Privilege value) that may open the menu.</summary>
         public int MinimumPrivilege { get; set; }
     }
