@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
+using Xunit;
+using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
+
+namespace Valrotro.Dam.Tests.DataAccess
+{
+    /// <summary>Applications and licence packages through the BLL, the DAL and the SQL Server stand-in.</summary>
+    public class ApplicationLicenseTests
+    {
+        internal static Application NewApp(string i_id, string i_version)
+        {
+            Application app = new Application();
+            app.ApplicationID = i_id;
+            app.AppVersion = i_version;
+            app.AppName = "Name of " + i_id;
+            app.AppType = MEAPApplicationCategoryType.Normal;
+            app.LicenseReqd = true;
+            app.ArchiveName = i_id + ".zip";
+            app.ArchiveDate = new DateTime(2026, 1, 2, 3, 4, 5);
+            return app;
+        }
+
+        [Fact]
+        public void AddedApplications_AreListedThroughAKeyFilter()
+        {
+            string id = Guid.NewGuid().ToString("N").Substring(0, 12);
+            Application first = NewApp(id + "A", "1.0.0");
+            Application second = NewApp(id + "B", "2.0.0");
+            ApplicationLicense bll = new ApplicationLicense();
+
+            bll.SetApplication(new List<Application> { first, second });
+
+            Assert.True(first.AppUniqueID > 0);
+            Assert.True(second.AppUniqueID > first.AppUniqueID);
+            ApplicationFilter filter = new ApplicationFilter();
+            filter.AppUniqIDs = new List<long> { second.AppUniqueID };
+            List<Application> listed = bll.EnumApplication(filter);
+            Application read = Assert.Single(listed);
+            Assert.Equal(id + "B", read.ApplicationID);
+            Assert.Equal("2.0.0", read.AppVersion);
+            Assert.Equal("Name of " + id + "B", read.AppName);
+            Assert.Equal(MEAPApplicationCategoryType.Normal, read.AppType);
+            Assert.True(read.LicenseReqd);
+            Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), read.ArchiveDate);
+            Assert.Equal(first.AppUniqueID, bll.GetApplication(id + "A", "1.0.0").AppUniqueID);
+        }
+
+        [Fact]
+        public void AddedLicencePackage_IsListedAndRemovedWithItsLicences()
+        {
+            string id = Guid.NewGuid().ToString("N").Substring(0, 12);
+            NativeOptionLicense licence = new NativeOptionLicense();
+            licence.LicenseID = "LIC-" + id;
+            licence.LicenseName = "Option " + id;
+            licence.ApplicationID = "OPT-" + id;
+            licence.LicenseFileVersion = "1.0";
+            licence.Type = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.LicenseType.Native;
+            licence.OptionLicenseID = "OPTLIC-" + id;
+            licence.DeviceSerialNoList = new List<string> { "SERIAL" + id };
+            LicensePackage package = new LicensePackage();
+            package.PackageID = "PKG-" + id;
+            package.LicPackageName = "package-" + id + ".lic";
+            package.ArchiveName = "package-" + id + ".zip";
+            package.LicenseList = new List<License> { licence };
+            ApplicationLicense bll = new ApplicationLicense();
+
+            bll.SetLicensePackage(package);
+
+            Assert.True(package.LicensePackageUniqueID > 0);
+            LicensePackage read = Assert.Single(bll.EnumNativeOptionLicPackage(new List<long> { package.LicensePackageUniqueID }));
+            Assert.Equal("PKG-" + id, read.PackageID);
+            License readLicence = Assert.Single(read.LicenseList);
+            Assert.Equal("LIC-" + id, readLicence.LicenseID);
+
+            bll.RemovelicensePackage(new List<long> { package.LicensePackageUniqueID });
+
+            Assert.Empty(bll.EnumNativeOptionLicPackage(new List<long> { package.LicensePackageUniqueID }));
+            Assert.Empty(bll.EnumLicense(new List<string> { "LIC-" + id }));
+        }
+    }
+}
