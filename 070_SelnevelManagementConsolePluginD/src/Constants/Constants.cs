@@ -73,7 +73,22 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 	        /// <summary>ステータス</summary>
 	        Status = 6,
 	        /// <summary>有効期限</summary>
-	        ExpirationDate = 7
+	        ExpirationDate = 7,
+	        // The pages name these columns, types and results in their own words too.
+	        COLUMN_LASTUPDATEDATE,
+	        DETAIL_ICON,
+	        VENDOR,
+	        LICENSE_COUNT,
+	        COLUMN_STATE = Status,
+	        COLUMN_APPLICATIONID = ApplicationID,
+	        COLUMN_INSTALLDATE = InstalledDate,
+	        COLUMN_EXPIRATIONDATE = ExpirationDate,
+	        COLUMN_APPLICATIONTYPE = AppType,
+	        COLUMN_APPVERSION = Version,
+	        STT_STATUS = Status,
+	        APP_NAME = ApplicationName,
+	        VERSION = Version,
+	        TYPE = AppType
         }
         #endregion
 

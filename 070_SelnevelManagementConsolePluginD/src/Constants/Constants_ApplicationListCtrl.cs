@@ -24,7 +24,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             /// order.
             /// </summary>
             RadioButton,
-            CheckBox
+            CheckBox,
+            // The pages name these columns, types and results in their own words too.
+            NONE,
+            CHECKED = CheckBox,
+            CheckButton = CheckBox,
+            TABLE = CheckBox,
+            BUTTON_4 = CheckBox,
+            EnableSelect = CheckBox,
+            ServiceMenu = CheckBox,
+            Radio = RadioButton,
+            Ordinary = NONE
         }
 
         /// <summary>
@@ -40,7 +50,22 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             SettingFileAdd,
             Delete,
             SettingDataFileDelete,
-            SettingDataFileAdd
+            SettingDataFileAdd,
+            // The pages name these columns, types and results in their own words too.
+            BackupRestore,
+            DefinitionFilePostProcessing,
+            SortCondition,
+            Search,
+            AttributeItem,
+            Affair,
+            View,
+            SEPARATOR = Separator,
+            SELECTALL = SelectAll,
+            CLEARALL = ClearAll,
+            ADD = Add,
+            DELETE = Delete,
+            SETTING_DATAFILE_ADD = SettingDataFileAdd,
+            SETTING_DATAFILE_DELETE = SettingDataFileDelete
         }
 
         /// <summary>
@@ -70,7 +95,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         public enum AppLicationNameType
         {
             LinkButton,
-            Label
+            Label,
+            // The pages name these columns, types and results in their own words too.
+            AlwaysLongName,
+            INVALID,
+            Clickable = LinkButton,
+            NonClickable = Label
         }
 
         /// <summary>
@@ -90,7 +120,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             /// <summary>
             /// アプリケーションIDが異なる
             /// </summary>
-            NotSameAppID = 2
+            NotSameAppID = 2,
+            // The pages name these columns, types and results in their own words too.
+            TOOMANY = OverLimit,
+            MaxCountErr = OverLimit,
+            ArchiveFileMaximumReached = OverLimit,
+            NoUpdateCsr = SettingDataFileExist,
+            DataFileSettingsRead = SettingDataFileExist
             
         }
 
@@ -110,7 +146,42 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             SettingDataFile,
             AddDateTime,
             WebURLSetting,
-            ItemID
+            ItemID,
+            // The pages name these columns, types and results in their own words too.
+            DummyColum,
+            UseGuidanceFlag,
+            na_uf_appICON,
+            na_appCompatibleMODELLIST,
+            na_appCommentDISPLAY,
+            na_verKindNAME,
+            _AppIcon,
+            _Language,
+            _DeviceName,
+            AprosNo,
+            Charactor,
+            Relation,
+            Status,
+            AppCategory,
+            CertStatus,
+            Publisher,
+            iScan_Ver,
+            Vendor,
+            Comment,
+            FUNC_DEVICE_APP,
+            FUNC_UPDATE_LICENSE,
+            AppID = ApplicationID,
+            AppName = ApplicationName,
+            APPLICATION_NAME = ApplicationName,
+            _AppName = ApplicationName,
+            na_appNAME = ApplicationName,
+            Application = ApplicationName,
+            VERSION = Version,
+            _Version = Version,
+            na_appVERSION = Version,
+            na_appKeyVALUE = ApplicationID,
+            na_appKindNAME = AppType,
+            na_appServletUrl = WebURLSetting,
+            PUBLISHER = Publisher
         }
 
         #endregion

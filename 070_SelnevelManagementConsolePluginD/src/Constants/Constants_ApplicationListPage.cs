@@ -28,7 +28,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             /// <summary>
             /// 記録する設定データ情報がない場合
             /// </summary>
-            None
+            None,
+            // The pages name these columns, types and results in their own words too.
+            ERROR,
+            Edit,
+            FILEIMPORT = ImportSettingDataFile,
+            LISTSELECT = ExistSettingDataFile,
+            Noop = None
         }
 
         /// <summary>

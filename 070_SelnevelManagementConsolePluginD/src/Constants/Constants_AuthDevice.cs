@@ -31,7 +31,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 	    public enum ErrorType
 	    {
 	        isPasswordRegexError,
-	        isPasswordDeleteError
+	        isPasswordDeleteError,
+	        // The pages name these columns, types and results in their own words too.
+	        PASSWORD_REGEX_ERROR = isPasswordRegexError,
+	        PASSWORD_INVALID = isPasswordDeleteError
 	    }
 
         #endregion

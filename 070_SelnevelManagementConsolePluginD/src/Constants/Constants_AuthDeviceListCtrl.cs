@@ -36,7 +36,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             Success = 0,    //成功
             Failure,        //失敗
             Timeout,        //タイムアウト
-            NoData          //データ無し
+            NoData,          //データ無し
+            // The pages name these columns, types and results in their own words too.
+            AuthenticationSucceeded = Success,
+            AuthenticationFaild = Failure,
+            CouldNotConnect = Timeout,
+            Undetermined = NoData
         }
 
         #endregion

@@ -184,7 +184,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 			/// <summary>ボタンタイプ（RadioButton）</summary>
 			RadioButton = 0,
 			/// <summary>ボタンタイプ（CheckBox）</summary>
-			CheckBox = 1
+			CheckBox = 1,
+			// The pages name these columns, types and results in their own words too.
+			COMMON = RadioButton,
+			Restore_Delete = RadioButton,
+			Comment = RadioButton
 		}
 
 		/// <summary>行表示タイプ列値定義</summary>
@@ -213,7 +217,36 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 			/// <summary>ボタンタイプ（バックアップタイプ）</summary>
 			BackupType = 10,
 			/// <summary>ボタンタイプ（バックアップID）</summary>
-			BackupID = 11
+			BackupID = 11,
+			// The pages name these columns, types and results in their own words too.
+			Memo,
+			Version,
+			HardWare,
+			Security,
+			Format,
+			Filesize,
+			AutoBackup,
+			model,
+			allnumber,
+			status,
+			comment,
+			COLUMN_BACKUPLIST_BACKUPNAME = BackupName,
+			COLUMN_BACKUPLIST_GETFROM = GetBackupFrom,
+			COLUMN_BACKUPLIST_DEVICENAME = DeviceName,
+			COLUMN_BACKUPLIST_IPV4ADDRESS = IpAddress,
+			COLUMN_BACKUPLIST_IPV6ADDRESS = Ipv6Address,
+			COLUMN_BACKUPLIST_SETTYPE = Configuration,
+			COLUMN_BACKUPLIST_PRIORITYTYPE = Preference,
+			COLUMN_BACKUPLIST_ADDDATE = AddDateTime,
+			COLUMN_BACKUPLIST_JOBRESULT = BackupType,
+			COLUMN_BACKUPLIST_ERROROCCURTIME = BackupID,
+			BackupFile = BackupName,
+			SettingDate = AddDateTime,
+			ip = IpAddress,
+			getdatetime = AddDateTime,
+			getmethod = GetBackupFrom,
+			backupName = BackupName,
+			systemName = DeviceName
 		}
 		#endregion
 
@@ -226,7 +259,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 			/// <summary>データ存在なしエラー</summary>
 			DataNotExists = 1,
 			/// <summary>対象なしエラー</summary>
-			NoSelectedData = 2
+			NoSelectedData = 2,
+			// The pages name these columns, types and results in their own words too.
+			OVERLIMIT_ERROR_TYPE = OverLimit,
+			NO_DATA_ERROR_TYPE = DataNotExists,
+			NO_SELECT_ERROR_TYPE = NoSelectedData
 		}
 		#endregion////////////////////////////////////////////////////////////////////////////
 
@@ -241,7 +278,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 			/// <summary>ボタン：取込み/エクスポート</summary>
 			Export = 2,
 			/// <summary>ボタン：取込み/インポート</summary>
-			Import = 3
+			Import = 3,
+			// The pages name these columns, types and results in their own words too.
+			PART,
+			AutoBackup,
+			Separpator = Separator,
+			DELETE_BUTTON = Delete,
+			EXPORT_BUTTON = Export,
+			IMPORT_BUTTON = Import
 		}
 		#endregion////////////////////////////////////////////////////////////////////////////
 
@@ -279,7 +323,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 			/// <summary>バックアップファルが機器のタイプ</summary>
 			Device = 0,
 			/// <summary>インポートファイルがタイプ</summary>
-			ImportFile = 1
+			ImportFile = 1,
+			// The pages name these columns, types and results in their own words too.
+			GET_FROM_DEVICE = Device,
+			IMPORT_FILE = ImportFile
 		}
 		/// <summary>絞込み条件種類定義</summary>
 		public enum FILTER_INDEX
@@ -287,7 +334,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 			/// <summary>なし</summary>
 			None = 0,
 			/// <summary>簡易絞込み</summary>
-			Simple = 1
+			Simple = 1,
+			// The pages name these columns, types and results in their own words too.
+			NONE = None,
+			SIMPLE = Simple
 		}
 		/// <summary>バックアップ名フィルター用url定義</summary>
 		public static readonly string url_DamBackupInfoPage = "/Plugin/DeviceApplicationManagement/InformationPages/DamBackupInfoPage.aspx";

@@ -25,6 +25,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// </summary>
         public static readonly string TblColumn_Summary = "Summary";
 
+        /// <summary>表示項目ID 全デバイス（グループIDは正の値、表示項目の固定コードは負の値）</summary>
+        public const int AllDevice = -1;
+        /// <summary>表示項目ID 未登録デバイス</summary>
+        public const int UnRegistDeviceGroup = -2;
+        /// <summary>表示項目ID デバイスグループ表示</summary>
+        public const int Key_DevGrpView = -3;
+        /// <summary>表示項目ID サーバ（CMC）のデバイス</summary>
+        public const int CmcDevGrpView = -4;
+
         /// <summary>
         /// デバイス選択画面の機能
         /// </summary>

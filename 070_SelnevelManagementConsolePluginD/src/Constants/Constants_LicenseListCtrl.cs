@@ -120,7 +120,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             /// <summary>
             /// CheckBox is 2.
             /// </summary>
-            CheckBox
+            CheckBox,
+            // The pages name these columns, types and results in their own words too.
+            NONE = None,
+            RADIO = RadioButton,
+            CHECK = CheckBox,
+            LicenseImport = CheckBox
         }
         #endregion
 
@@ -152,7 +157,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             /// </summary>
             Delete,
             /// <summary>出力</summary>
-            Export
+            Export,
+            // The pages name these columns, types and results in their own words too.
+            Import,
+            Refresh,
+            Filter,
+            UserFilter,
+            SEPARATER = Separator,
+            SELECT_ALL = SelectAll,
+            CLEAR_ALL = ClearAll,
+            ADD = Add,
+            DELETE = Delete,
+            EXPORT = Export
         }
         #endregion
 
@@ -182,6 +198,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             LicenseKey,
             /// <summary>アーカイブ名</summary>
             ArchiveName,
+            // The pages name these columns, types and results in their own words too.
+            Service,
+            Group,
+            AccessPrivilege,
+            ImportedBy,
+            TargetDevice = TargetDeviceNumber,
+            AddDate = AddDateTime,
+            LicenseType = LicenseTypeName,
+            ImportedOn = AddDateTime,
+            ExpireDate = ExpirationDate
 
         }
         #endregion
@@ -214,7 +240,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             /// <summary> OPパッケージライセンス </summary>
             LicensePackage  = 2,
             /// <summary> 全ライセンスタイプ </summary>
-            All             = 3
+            All             = 3,
+            // The pages name these columns, types and results in their own words too.
+            NORMAL = AppLicense,
+            NATIVE_OPTION = NativeLicense,
+            NATIVE_OPTION_PACKAGE = LicensePackage,
+            ALL = All
         }
         #endregion
 

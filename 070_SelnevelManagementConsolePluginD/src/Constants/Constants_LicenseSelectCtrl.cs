@@ -224,6 +224,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             NoNeed,
             /// <summary> 存在しない </summary>
             None,
+            // The pages name these columns, types and results in their own words too.
+            NOTREQUIRED = NoNeed,
+            NONEXISTENCE = None
         }
         #endregion
 
@@ -237,6 +240,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             SelectAll,
             /// <summary> 全解除 </summary>
             ClearAll,
+            // The pages name these columns, types and results in their own words too.
+            CHECK_BUTTON,
+            NO_CHECK_BUTTON,
+            TB_MYFILTER,
+            TB_FILTER_START,
+            SELECTALL = SelectAll,
+            CLEARALL = ClearAll
         }
         #endregion
 
@@ -270,6 +280,25 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             ItemId,          
             /// <summary>アプリケーションタイプ</summary>
             AppType,         
+            // The pages name these columns, types and results in their own words too.
+            Page,
+            AprosVersion,
+            AprosSerial,
+            LicenseStatus,
+            LicenseError,
+            LICENSED_DEVICE_NUM,
+            REQUIRED_DEVICE_NUM,
+            UNUSED_LICENCES_NUM,
+            PRODUCT_ID,
+            SITE_ID,
+            VENDOR,
+            DESCRIPTION,
+            Checkbox = CheckBox,
+            License = LicenseControl,
+            SerialNumber = SerialNo,
+            IPAddress = IPv4Address,
+            LICENSE_NAME = ApplicationName,
+            LICENSE_EXPIRY = ExpirationDate
         }
         #endregion
         # endregion

@@ -157,7 +157,21 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             /// <summary> 場所 </summary>
             Location,
             /// <summary> 設定状態 </summary>
-            UseState
+            UseState,
+            // The pages name these columns, types and results in their own words too.
+            COLUMN_LASTSENTDATE,
+            COLUMN_SERIALNO_NEEDLINK,
+            COLUMN_MODELNAME_NEEDLINK,
+            MODEL_VERSION,
+            MODEL_LANGUAGE,
+            COLUMN_SERIALNO = SerialNo,
+            COLUMN_MODELNAME = ProductName,
+            COLUMN_IPADDRESS = IPAddress,
+            COLUMN_DEVICENAME = DeviceName,
+            MODEL_NAME = ProductName,
+            DEVICE_NAME = DeviceName,
+            IP_ADDRESS = IPAddress,
+            SERIAL_NUMBER = SerialNo
         }
         #endregion
 
@@ -171,6 +185,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             Label,
             /// <summary> リンクボタン </summary>
             LinkButton,
+            // The pages name these columns, types and results in their own words too.
+            Label0 = Label,
+            Link1 = LinkButton
         }
         # endregion
         #region 登録デバイス

@@ -65,6 +65,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 
             /// <summary>ライセンスキー</summary>
             LicenseKey,
+            // The pages name these columns, types and results in their own words too.
+            DeviceName,
+            LicenseName = NativeLicenseName
         }
         #endregion
         #endregion

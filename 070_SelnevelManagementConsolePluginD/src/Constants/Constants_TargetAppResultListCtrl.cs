@@ -83,6 +83,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             AppType,
             /// <summary>アイテムのID</summary>
             ItemID,
+            // The pages name these columns, types and results in their own words too.
+            ResultDetail,
+            LicenseFile,
+            Result = ApplicationExecuteResult,
+            EXECUTE_RESULT = ApplicationExecuteResult,
+            OBJECT_ID = ApplicationID,
+            ITEM_ID = ItemID,
+            ITEM_TYPE = AppType,
+            VERSION = Version
         }
         #endregion
         #endregion

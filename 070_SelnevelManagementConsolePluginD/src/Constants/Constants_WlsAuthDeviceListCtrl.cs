@@ -178,7 +178,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             /// <summary> タイムアウト </summary>
             Timeout,
             /// <summary> 表示するデータがない </summary>
-            NoData
+            NoData,
+            // The pages name these columns, types and results in their own words too.
+            AUTH_RESTRICTED,
+            OK = Success,
+            NG = Failure
         }
         #endregion
         #endregion

@@ -381,7 +381,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 			/// <summary>
 			/// 区切り線
 			/// </summary>
-			Separator
+			Separator,
+			// The pages name these columns, types and results in their own words too.
+			CheckInPlaceSettings,
+			ClearError
 		}
 
 		/// <summary>
@@ -470,7 +473,26 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 			/// <summary>
 			/// 認証テスト結果情報取得・表示用ラベル
 			/// </summary>
-			AuthResult
+			AuthResult,
+			// The pages name these columns, types and results in their own words too.
+			Visible,
+			ModelName,
+			AuthType,
+			AuthInfo,
+			Check = CheckBox,
+			PrimaryIpAddress = IPAddress,
+			DomainNameNtlm = DomainAuthNetBios,
+			AccountNameNtlm = DomainAuthAccount,
+			PasswordNtlm = DomainAuthPassword,
+			AccountNameSdl = LocalAuthAccount,
+			PasswordSdl = LocalAuthPassword,
+			AccountNameDa = DaAuthAccount,
+			PasswordDa = DaAuthPassword,
+			DomainNameBasic = BasicAuthDomain,
+			AccountNameBasic = BasicAuthAccount,
+			PasswordBasic = BasicAuthPassword,
+			TestAuthentication = TestAuth,
+			Result = AuthResult
 		}
 	}
 }
