@@ -1,8 +1,11 @@
 #!/usr/bin/env bash
-# Stand-in for Microsoft SQL Server: stops the stand-in that start.sh started (pid in bin/sqlserver.pid).
+# Stand-in for Microsoft SQL Server: stops the stand-in that start.sh started with the same settings
+# (pid in bin/sqlserver.<port>.pid). Usage: stop.sh [settings.json]
 set -uo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
-pidfile="$here/bin/sqlserver.pid"
+settings="${1:-$here/settings.json}"
+port=$(grep -o '"Port"[^,}]*' "$settings" | tr -dc 0-9)
+pidfile="$here/bin/sqlserver.$port.pid"
 [ -f "$pidfile" ] || exit 0
 pid=$(cat "$pidfile")
 if kill "$pid" 2>/dev/null; then
