@@ -33,7 +33,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// </summary>
         private static ResourceManagerAdapter m_resourceManager = new ResourceManagerAdapter(
                                                                             "Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource",
-                                                                            "Valrotro.Dam.Resource");
+                                                                            "Cmcp.Dam.Resource");
 
         /// <summary>
         /// Exposed through the interface type so callers depend only on IL10nResourceManager. The
