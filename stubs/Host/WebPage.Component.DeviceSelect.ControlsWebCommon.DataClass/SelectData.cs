@@ -9,6 +9,8 @@ namespace Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebC
     public partial class SelectDeviceData_ipv6
     {
         public long DeviceID { get; set; }
+        /// <summary>The group the device was picked in (0: picked from all devices).</summary>
+        public int BelongGroupID { get; set; }
         public string DeviceName { get; set; }
         public string IPAddress { get; set; }
         public string IPv6Address { get; set; }
