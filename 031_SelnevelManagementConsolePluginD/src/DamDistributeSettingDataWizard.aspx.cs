@@ -1366,7 +1366,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                     Constants_DistributeSettingDataWizard.SESSION_SELECTDEVICEGROUPLIST, selectGroupList, this.Page);
 
                 DeviceLogic logic = new DeviceLogic();
-                DeviceTargetType type = DeviceTargetType.Fenrir_Vega; //タスク設定ページでターゲットを決める為、ここの条件はなんでもよい
+                DeviceTargetType type = DeviceTargetType.All; //タスク設定ページでターゲットを決める為、ここの条件はなんでもよい
                 // The returned table is keyed by device ID as a string, which the loop below
                 // parses back to long.
                 Hashtable deviceAuthList = logic.GetDeviceAuthList(UserID, selectDeviceList, selectGroupList, type);
@@ -1389,11 +1389,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 bool isAllLeaDevice = logic.CheckIsALLLEADevice(deviceFilter);
                 if(isAllLeaDevice)
                 {
-                    BackupSelectPage.GetDataType = BackupType.Eagle_CommonData;
+                    BackupSelectPage.GetDataType = BackupType.LEA;
                 }
                 else
                 {
-                    BackupSelectPage.GetDataType = BackupType.FullBackup;
+                    BackupSelectPage.GetDataType = BackupType.Configuration | BackupType.Preference | BackupType.LEA;
                 }
                 //初期起動時のタスク作成・編集・リカバリ時のみ、TASKIDをつかって変更を行うことを防止するため、
                 //一度選択したデバイスの情報操作してしまったら、そのフラグを削除する。
@@ -1564,7 +1564,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
             //ログイン中のユーザーID
             //Session["user id"]のキーが見つからない場合は0
             taskData.TaskInfo.UserID = UserID;
-            taskData.TaskInfo.Type = Common.Definition.TaskType.DistributeSettingData;
+            taskData.TaskInfo.Type = Common.Definition.TaskType.DistributeSetting;
             //セッション保存
             SessionAccesser.SetData(Constants_Common.SESSION_TASKDATA, taskData, this.Page);
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Info, SrvcTrace.TraceOutString());
@@ -1775,7 +1775,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                     BackupSelectPage.VisibleColumnList = disColumn;
                     BackupSelectPage.EnableFilter = true;
                     BackupSelectPage.VisibleAutoDelete = false;
-                    BackupSelectPage.BackupListType = Common.Definition.BackupListType.DistributeSettingDataWizard;
+                    BackupSelectPage.BackupListType = Common.Definition.BackupListType.All;
 
                     //編集タスク、リカバーで、選択済みのバックアップを保持する場合
                     if (TaskMode.Equals(Constants_Common.TaskMode.EditTask) || TaskMode.Equals(Constants_Common.TaskMode.RecoveryTask))
@@ -1998,7 +1998,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
 
                         //値の設定
                         DistributeSettingData logic = new DistributeSettingData();
-                        BackupType type = BackupType.FullBackup;
+                        BackupType type = BackupType.Configuration | BackupType.Preference | BackupType.LEA;
                         List<string> confList = new List<string>();
                         List<string> prefList = new List<string>();
                         //true　= リスト化したID　をApplication 配布する
@@ -2053,7 +2053,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
 
             try
             {
-                BackupType type = BackupType.FullBackup ;
+                BackupType type = BackupType.Configuration | BackupType.Preference | BackupType.LEA ;
                 List<string> confList = new List<string>();
                 List<string> prefList = new List<string>();
                 List<Application> disAppInfo = new List<Application>();
@@ -2262,7 +2262,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                         backupInfo = new BackupInfo();
                     }
                     //配布タイプ取得
-                    BackupType type = BackupType.FullBackup;
+                    BackupType type = BackupType.Configuration | BackupType.Preference | BackupType.LEA;
                     object Type = SessionAccesser.GetData(m_sessionkey +
                         Constants_DistributeSettingDataWizard.SESSION_SELECTBACKUPTYPE, this.Page);
                     if ((Type != null)
@@ -2481,7 +2481,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 {
                     backupInfo = new BackupInfo();
                 }
-                BackupType type = BackupType.FullBackup;
+                BackupType type = BackupType.Configuration | BackupType.Preference | BackupType.LEA;
                 object Type = SessionAccesser.GetData(m_sessionkey +
                     Constants_DistributeSettingDataWizard.SESSION_SELECTBACKUPTYPE, this.Page);
                 if ((Type != null)

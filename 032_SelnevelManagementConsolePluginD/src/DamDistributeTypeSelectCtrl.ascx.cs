@@ -521,12 +521,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 if (o_selConfAppIDList.Count > 0 && o_selPrefAppIDList.Count > 0)
                 {
                     // バックアップ対象が一つ以上のときは配信対象
-                    o_backupType = BackupType.ConfigPreference;
+                    o_backupType = BackupType.Configuration | BackupType.Preference;
                 }
                 else if (o_selConfAppIDList.Count > 0 && o_selPrefAppIDList.Count == 0)
                 {
                     // バックアップ対象が一つ以上のときは配信対象
-                    o_backupType = BackupType.Config;
+                    o_backupType = BackupType.Configuration;
                 }
                 else if (o_selConfAppIDList.Count == 0 && o_selPrefAppIDList.Count > 0)
                 {

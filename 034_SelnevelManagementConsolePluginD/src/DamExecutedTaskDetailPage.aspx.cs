@@ -241,21 +241,21 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
                         // タスク種類毎で有効データが取得できた場合、「端末リスト」を表示する
                         switch (TaskLogData.Type) {
                             // ファームウェア更新
-                            case TaskType.FirmwareUpdate:
+                            case TaskType.NativeInstall:
                             // アプリケーションリストア
-                            case TaskType.AppRestore:
+                            case TaskType.DistributeSetting:
                             // アプリケーションインストール
-                            case TaskType.AppInstall:
+                            case TaskType.InstallApp:
                             //  Jadeファームウェア更新
-                            case TaskType.FirmwareUpdateJade:
+                            case TaskType.UninstallApp:
                             // Jadeパラメータ編集
-                            case TaskType.AdjustParameterJade:
+                            case TaskType.UpdateLicense:
                             // 共通詳細設定
-                            case TaskType.AppCommonDetailSettings:
+                            case TaskType.StartApp:
                             // 共通環境設定
-                            case TaskType.AppCommonEnvSettings:
+                            case TaskType.StopApp:
                             // 共通ジョブ制御
-                            case TaskType.AppCommonJobCtrl:
+                            case TaskType.DeleteSetting:
                                 // 端末リスト表示制限を解除する
                                 divGridview.Visible = true;
                                 break;
@@ -505,8 +505,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
                             DeviceResultType resultType = (DeviceResultType)DeviceResult[deviceID];
 
                             // 機器不足の制御
-                            if (resultType.Equals(DeviceResultType.DeviceShortage) ||
-                               resultType.Equals(DeviceResultType.TargetDeviceDeleted)) {
+                            if (resultType.Equals(DeviceResultType.NoExecuted) ||
+                               resultType.Equals(DeviceResultType.NoTarget)) {
                                 normalControl.Visible = true;
                                 changeControl.Visible = false;
                             } else {

@@ -105,7 +105,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement {
                         // version the failed migration was moving to.
                         pluginVersion.Version = Definition.INSTALL_VERSION_V204;
                         // Errorが発生したので、Statusをinstall failedへ変更して、元に戻ることができないようにする。
-                        pluginVersion.Status = PluginStatus.INSTALL_FAILED;
+                        pluginVersion.Status = PluginStatus.Install;
                         setupPlugin.SetPluginVersion(pluginVersion);
                         // Rethrown after the failed state is saved, so the outer handlers log it
                         // and show the error page instead of a success result.
@@ -117,7 +117,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INFO, "Install start.");
                     pluginControl.Install();
                     pluginVersion.Version = Definition.INSTALL_VERSION_V204;
-                    pluginVersion.Status = PluginStatus.INSTALL_COMPLETE;
+                    pluginVersion.Status = PluginStatus.Success;
                     // The completed status is written only after Install returns, so a throwing
                     // install leaves the previous record unchanged.
                     setupPlugin.SetPluginVersion(pluginVersion);

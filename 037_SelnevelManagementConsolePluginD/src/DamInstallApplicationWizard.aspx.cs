@@ -883,7 +883,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 					AppSelectPage.VisibleColumnList = visent_column_list;
 
 					AppSelectPage.DisplayButton = Constants_ApplicationListCtrl.DisplayButtonType.CHECKED;
-					AppSelectPage.AppListType = AppListType.SELECTABLE_ONLY;
+					AppSelectPage.AppListType = AppListType.Install;
 				}
 			}
 			catch (SrvcDataBaseException dbe)
@@ -981,7 +981,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 			// The owner and the type are set in every mode, overwriting whatever was loaded from
 			// the database.
 			taskdata.TaskInfo.UserID = this.UserID;
-			taskdata.TaskInfo.Type = TaskType.DISTRIBUTION;
+			taskdata.TaskInfo.Type = TaskType.InstallApp;
 
 			// This is the single place where SESSION_TASKDATA is created in the wizard. Later
 			// steps fall back to a new TaskData when it is missing.
@@ -1293,7 +1293,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 				this.LicSelectPage.SelectDeviceList = selectedList;
 
 				// 選択した機器の認証情報を作成
-				DeviceTargetType deviceTargetType = DeviceTargetType.UNKNOWN;
+				DeviceTargetType deviceTargetType = DeviceTargetType.None;
 				Hashtable targetList = log.GetDeviceAuthList( this.UserID, selectFilteredList, selectedGroupList, deviceTargetType );
 				this.DeviceAuthPage.SelectedDeviceList = targetList;
 
@@ -1640,7 +1640,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 				List<string> licensechecklist = null;
 				// OnNextButton returns true when the selection is invalid. Its outputs are stored
 				// only when it returns false.
-				isError = this.LicSelectPage.OnNextButton( TaskType.DISTRIBUTION, out selectlicensetable, out licensechecklist );
+				isError = this.LicSelectPage.OnNextButton( TaskType.InstallApp, out selectlicensetable, out licensechecklist );
 				if( isError == false ) {
 					SessionAccesser.SetData(m_sessionkey + Constants_InstallApplicationWizard.SESSION_SELECTLICENSETABLE, selectlicensetable, this.Page);
 					SessionAccesser.SetData(m_sessionkey + Constants_InstallApplicationWizard.SESSION_LICENSECHECKLIST, licensechecklist, this.Page);

@@ -161,8 +161,8 @@ public partial class DamLicDownloadPage : System.Web.UI.Page
             }
             else
             {
-                key = Constants.Constants_Common.url_query_EncodeAmpersand + Constants_Common.QUERY_ENCRIPT_KEY;
-                keyLicenseStr = Constants.Constants_Common.url_query_EncodeAmpersand + Constants_Common.QUERY_LICENSE_PACKAGE_ID + Constants_Common.QUERY_KEY;
+                key = Constants_Common.url_query_EncodeAmpersand + Constants_Common.QUERY_ENCRIPT_KEY;
+                keyLicenseStr = Constants_Common.url_query_EncodeAmpersand + Constants_Common.QUERY_LICENSE_PACKAGE_ID + Constants_Common.QUERY_KEY;
             }
             string strEncriptKey = Request.QueryString[key];
             if (!string.IsNullOrEmpty(strEncriptKey))

@@ -338,7 +338,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
 				//取込件数
 				int importCount = 0;
 				//取込結果
-				ImportResult importResult = ImportResult.OK;
+				ImportResult importResult = ImportResult.Success;
 				//取り込み
 				bool isFirstPage = FileImportPage.SaveImportData( ref importCount, ref importResult );
 				//viewstateに格納
@@ -449,7 +449,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
 			try
 			{
 				//取り込み結果がOKではない場合
-				if ( !Result.Equals( ImportResult.OK ) )
+				if ( !Result.Equals( ImportResult.Success ) )
 				{
 					//ライセンスファイル選択へボタン
 					m_operationBars.AddButton( resourceManager.GetL10nString("OperationBar_Button_ReturnLicenseFileSelect"), new EventHandler( ResultPageReturnFileSelectClicked ) );
@@ -567,7 +567,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
 					//ガイダンス非表示
 					asp_guidance.Visible = false;
 					//取込結果がOKの場合は成功アイコン表示
-					if( Result.Equals( ImportResult.OK ) )
+					if( Result.Equals( ImportResult.Success ) )
 					{
 						//ライセンスキー追加
 						asp_lblResult.Text = String.Format( resourceManager.GetL10nString( "LicenseList_importResult_success_License" ), ImportCount );
@@ -617,19 +617,19 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
 			switch ( Result )
 			{
 				//拡張子が「xml」「zip」以外の場合
-				case ImportResult.NG_InvalidKind:
+				case ImportResult.InvalidKind:
 					errorMsg = resourceManager.GetL10nString( "LicenseList_importResult_ErrorMsg_InvalidKind" );
 					break;
 				//取込件数が0件の場合
-				case ImportResult.NG_AddDataEmpty:
+				case ImportResult.AddDataEmpty:
 					errorMsg = resourceManager.GetL10nString( "LicenseList_importResult_ErrorMsg_AddDataEmpty" );
 					break;
 				//ZIPファイル内にエラーファイルあり
-				case ImportResult.NG_PartErrorInZip:
+				case ImportResult.PartErrorInZip:
 					errorMsg = resourceManager.GetL10nString( "LicenseList_importResult_ErrorMsg_PartErrorInZip" );
 					break;
 				//「InvalidKind」「AddDataEmpty」「PartErrorInZip」以外は「その他のエラー」を返す
-				case ImportResult.NG_Other:
+				case ImportResult.Other:
 				// NG_Other and any value not listed above both map to the general error message.
 				default:
 					errorMsg = resourceManager.GetL10nString( "LicenseList_importResult_ErrorMsg_Other" );
@@ -934,7 +934,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
 			{
 				// Defaults to OK when the view state holds nothing or holds another type. A result
 				// page without a stored result therefore shows success.
-				ImportResult result = ImportResult.OK;
+				ImportResult result = ImportResult.Success;
 				if ( ViewState[Constants_LicenseListPage.VIEWSTATE_IMPORT_RESULT]
 					 != null
 					 && ViewState[Constants_LicenseListPage.VIEWSTATE_IMPORT_RESULT] is ImportResult )

@@ -36,6 +36,8 @@ using Selnevel.ManagementConsole.Utility;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.License
 {
+    using Device = DataAccess.Model.Device;
+    using Application = DataAccess.Model.Application;
     /// <summary>
     /// DamLicenseSelectCtrl
     /// </summary>
@@ -2210,7 +2212,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     // Check that a login application duplicates.
                     bool isAppError = false;
                     // The login-application conflict is checked only for the bind-licence task.
-                    if (LicSelectTaskType.Equals(TaskType.BIND_LICENSE))
+                    if (LicSelectTaskType.Equals(TaskType.InstallApp))
                     {
                         isAppError = checkSelectLoginApp();
                     }
@@ -2285,8 +2287,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                                         // only when a licence is listed for them and they are
                                         // ticked. More than one such candidate on the same device
                                         // marks all of them as errors.
-                                        if (app.AppType.Equals(MEAPApplicationCategoryType.Login)
-                                            || app.AppType.Equals(MEAPApplicationCategoryType.Logout)
+                                        if (app.AppType.Equals(MEAPApplicationCategoryType.LoginService)
+                                            || app.AppType.Equals(MEAPApplicationCategoryType.CpLogin)
                                             )
                                         {
                                             string key = DamUIUtility.ConcatAppTypeAndAppKeyAndDevID(Constants_Common.AppType.APPLICATION.ToString(), app.Key.ToString(), device.DeviceID.ToString());
@@ -2631,11 +2633,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
             if (NoneSelectedError)
             {
-                if (LicSelectTaskType.Equals(TaskType.BIND_LICENSE))
+                if (LicSelectTaskType.Equals(TaskType.InstallApp))
                 {
                     messageList.Add(resourceManager.GetL10nString("TaskWizard_SelectLic_NoSelect"));
                 }
-                else if (LicSelectTaskType.Equals(TaskType.UPDATE_LICENSE))
+                else if (LicSelectTaskType.Equals(TaskType.UpdateLicense))
                 {
                     messageList.Add(resourceManager.GetL10nString("TaskWizard_UpdateLicense_SelectLic_NoSelect"));
                 }

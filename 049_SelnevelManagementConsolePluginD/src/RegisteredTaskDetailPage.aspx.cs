@@ -426,49 +426,49 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
                 {
                     switch (i_taskData.TaskInfo.Type)
                     {
-                        case TaskType.StartTask:
+                        case TaskType.StartApp:
                             //起動
                             this.setStartTask(i_taskData);
 
                             break;
 
-                        case TaskType.StopTask:
+                        case TaskType.StopApp:
                             //停止
                             this.setStopTask(i_taskData);
 
                             break;
 
-                        case TaskType.UninstallTask:
+                        case TaskType.UninstallApp:
                             //削除
                             this.setUninstallTask(i_taskData);
 
                             break;
 
-                        case TaskType.InstallTask:
+                        case TaskType.InstallApp:
                             //インストール
                             this.setInstallTask(i_taskData);
 
                             break;
 
-                        case TaskType.UpdateLicenseTask:
+                        case TaskType.UpdateLicense:
                             //ライセンス更新
                             this.setUpdateLicenseTask(i_taskData);
 
                             break;
 
-                        case TaskType.BackupTask:
+                        case TaskType.RetrieveBackup:
                             //バックアップ取得
                             this.setRetrieveBackupTask(i_taskData);
 
                             break;
 
-                        case TaskType.DistributeSettingDataTask:
+                        case TaskType.DistributeSetting:
                             //設定配布
                             this.setDistSettingDataTask(i_taskData);
 
                             break;
 
-                        case TaskType.DeleteSettingDataTask:
+                        case TaskType.DeleteSetting:
                             //設定削除
                             this.setDeleteSettingDataTask(i_taskData);
 

@@ -1502,12 +1502,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     }
                         else
                         {
-                            result.OperationResult = SettingDataFileAddResult.AddResult_Registed;
+                            result.OperationResult = SettingDataFileAddResult.AppHavedSettingDataFile;
                         }
                     }
                     else
                     {
-                        result.OperationResult = SettingDataFileAddResult.AddResult_AppNotFound;
+                        result.OperationResult = SettingDataFileAddResult.AppNotExists;
                     }
                     
                     
@@ -1515,11 +1515,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 }
                 else if (this.SettingDataFileApplicationList.Count == 0)
                 {
-                    result.OperationResult = SettingDataFileAddResult.AddResult_AppNotFound;
+                    result.OperationResult = SettingDataFileAddResult.AppNotExists;
                 }
                 else 
                 {
-                    result.OperationResult = SettingDataFileAddResult.NoData;
+                    result.OperationResult = SettingDataFileAddResult.SelectedAppNoData;
                 }
 
                 // s
@@ -1573,16 +1573,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
             switch (i_result)
             {
-                case SettingDataFileAddResult.AddResult_Registed:
+                case SettingDataFileAddResult.AppHavedSettingDataFile:
                     result = resourceManager.GetL10nString("SettingDataFileAppList_ErrorMsg_SettingDataFileRegisted");
                     break;
-                case SettingDataFileAddResult.AddResult_NotFound:
+                case SettingDataFileAddResult.SettingDataFileNotExists:
                     result = resourceManager.GetL10nString("SettingDataFileAppList_ErrorMsg_SettingDataFileNotExists");
                     break;
-                case SettingDataFileAddResult.AddResult_AppNotFound:
+                case SettingDataFileAddResult.AppNotExists:
                     result = resourceManager.GetL10nString("SettingDataFileAppList_ErrorMsg_SelectedAppNotExists");
                     break;
-                case SettingDataFileAddResult.NoData:
+                case SettingDataFileAddResult.SelectedAppNoData:
                     result = resourceManager.GetL10nString("SettingDataFileAppList_SelectedApp_NoData");
                     break;
                 default:

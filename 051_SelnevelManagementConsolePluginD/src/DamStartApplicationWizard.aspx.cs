@@ -1243,7 +1243,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
             // User and task type are overwritten in every mode, so a loaded task is always saved
             // as a start-application task of the current user.
             taskData.TaskInfo.UserID = this.UserID;
-            taskData.TaskInfo.Type = Common.Definition.TaskType.StartApplication;
+            taskData.TaskInfo.Type = Common.Definition.TaskType.StartApp;
             SessionAccesser.SetData(Constants_Common.SESSION_TASKDATA, taskData, this.Page);
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Function, SrvcTrace.TraceOutString());
@@ -1665,7 +1665,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                     this.AppSelectPage.DisplayButton = Constants_ApplicationListCtrl.DisplayButtonType.Radio;
 
                     // show start function application
-                    this.AppSelectPage.AppListType = AppListType.TaskWizardStartApplicationSelectApp;
+                    this.AppSelectPage.AppListType = AppListType.StartApp;
 
                     if (this.TaskMode.Equals(Constants_Common.TaskMode.Update)
                         || this.TaskMode.Equals(Constants_Common.TaskMode.Recovery))
@@ -1767,7 +1767,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                             // application plus a login-service application counts as 2 and is
                             // rejected; one of them plus an ordinary application counts as 1 and
                             // is accepted. Null entries are not counted.
-                            if (app.AppType.Equals(MEAPApplicationCategoryType.Authentication)
+                            if (app.AppType.Equals(MEAPApplicationCategoryType.CpLogin)
                                 || app.AppType.Equals(MEAPApplicationCategoryType.LoginService))
                             {
                                 number++;

@@ -1131,7 +1131,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
             // Every mode stamps the current user and the stop-application type, overwriting any
             // stored values.
             taskData.TaskInfo.UserID = UserID;
-            taskData.TaskInfo.Type = TaskType.StopApplication;
+            taskData.TaskInfo.Type = TaskType.StopApp;
 
 
             // This session entry is what every later step reads, updates and writes back.
@@ -1258,7 +1258,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                 DeviceLogic deviceLogic = new DeviceLogic();
                 // BROADCAST decides which credential entries GetDeviceAuthList returns for the
                 // chosen devices and groups.
-                DeviceTargetType deviceType = DeviceTargetType.BROADCAST;
+                DeviceTargetType deviceType = DeviceTargetType.All;
                 Hashtable devAuthList = deviceLogic.GetDeviceAuthList(this.UserID, devList, groupList, deviceType);
                 DamAuthDevice.SelectedDeviceList = devAuthList;
 
@@ -1514,7 +1514,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
 
                     AppSelectPage.VisibleColumnList = visibleColumnList;
                     AppSelectPage.DisplayButton = Constants_ApplicationListCtrl.DisplayButtonType.BUTTON_4;
-                    AppSelectPage.AppListType = AppListType.REGISTER;
+                    AppSelectPage.AppListType = AppListType.StopApp;
 
                     //In this setting, get AppID from TaskData. TaskData is null at First.
                     TaskData taskData = new TaskData();
@@ -1700,7 +1700,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
             {
                 if (!this.Page.IsPostBack)
                 {
-                    AppSelectPage.SetGridViewTitle(AppType.INSTALLED);
+                    AppSelectPage.SetGridViewTitle(AppType.AllApplication);
                 }
             }
             catch (SrvcDataBaseException DBOcx)

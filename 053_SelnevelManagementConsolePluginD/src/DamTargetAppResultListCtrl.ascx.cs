@@ -118,7 +118,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             {
                 // The default is INSTALL when no task type has been set, or when the stored value
                 // has a different type.
-                TaskType returnValue = TaskType.INSTALL;
+                TaskType returnValue = TaskType.InstallApp;
                 if (this.ViewState[Constants_TargetAppResultListCtrl.viewstate_ExecTaskType] != null &&
                     this.ViewState[Constants_TargetAppResultListCtrl.viewstate_ExecTaskType] is TaskType)
                 {
@@ -413,7 +413,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         e.Row.Cells[cell].CssClass = sortData.SortCss;
                     }
                     //メッセージグループの編集時はオブジェクトIDと機種名の表示はないため、列を削除する
-                    if (ExecuteTaskType.Equals(TaskType.MSG_GROUP_INSTALL) || ExecuteTaskType.Equals(TaskType.MSG_GROUP_UNINSTALL))
+                    if (ExecuteTaskType.Equals(TaskType.InstallApp) || ExecuteTaskType.Equals(TaskType.UninstallApp))
                     {
                         // For message group tasks the header loses its second cell and the first
                         // cell spans two columns. This keeps the header aligned with the data

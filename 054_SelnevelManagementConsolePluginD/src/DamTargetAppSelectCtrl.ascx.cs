@@ -17,6 +17,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.M
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Application
 {
+    using Application = DataAccess.Model.Application;
     /// <summary>
     /// DamTargetAppSelectCtrl
     /// </summary>
@@ -195,13 +196,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DEBUG, SrvcTrace.TraceInString());
 
             // Control Text
-            if (AppListType.Equals(AppListType.InstallBackup))
+            if (AppListType.Equals(AppListType.RetrieveBackup))
             {
                 asp_lblSelectAppTitle.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_lblBackupApplicationTargetTitle");
                 asp_rdbAllApplication.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_radBackupAllApplication");
                 asp_rdbSelectApplication.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_radBackupSelectApplication");
             }
-            else if (AppListType.Equals(AppListType.StandardStorageBackup))
+            else if (AppListType.Equals(AppListType.DeleteSettingValue))
             {
                 asp_lblSelectAppTitle.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_lblDeleteApplicationTargetTitle");
                 asp_rdbAllApplication.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_radDeleteAllApplication");

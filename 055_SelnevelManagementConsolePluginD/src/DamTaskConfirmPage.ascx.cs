@@ -506,7 +506,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
                     // タスク情報
                     if (i_taskData.TaskInfo != null)
                     {
-                        if (i_taskData.TaskInfo.Type.Equals(TaskType.INSTALL_TASK))
+                        if (i_taskData.TaskInfo.Type.Equals(TaskType.InstallApp))
                         {
                             // インストールタスク
                             asp_pnlStartOnInstall.Visible = true;
@@ -523,7 +523,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
                                 asp_lblStartOnInstallValue.Text = resourceManager.GetL10nString("TaskConfirm_StartOnInstall_Off");
                             }
                         }
-                        else if (i_taskData.TaskInfo.Type.Equals(TaskType.DConfDELETE))
+                        else if (i_taskData.TaskInfo.Type.Equals(TaskType.DeleteSetting))
                         {
                             #region D-Conf削除タスク
                             asp_pnlDeleteSettingData.Visible = true;
@@ -585,7 +585,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
                             }
                             #endregion
                         }
-                        else if (i_taskData.TaskInfo.Type.Equals(TaskType.DCONF_BACKUP))
+                        else if (i_taskData.TaskInfo.Type.Equals(TaskType.RetrieveBackup))
                         {
                             #region D-Confバックアップタスク
                             asp_pnlGetBackupType.Visible = true;
@@ -636,7 +636,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
                             }
                             #endregion
                         }
-                        else if (i_taskData.TaskInfo.Type.Equals(TaskType.DISTRIBUTE_SETTING_DATA))
+                        else if (i_taskData.TaskInfo.Type.Equals(TaskType.DistributeSetting))
                         {
                             #region 設定データ配信タスク
                             asp_pnlDistributeTarget.Visible = true;
@@ -701,7 +701,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
                         // L Configurator がインストールされているか 各ページの有効化，無効化 
                         if (BackupLogic.LEAExistStatus())
                         {
-                            if (i_taskData.TaskInfo.Type.Equals(TaskType.DCONF_BACKUP))
+                            if (i_taskData.TaskInfo.Type.Equals(TaskType.RetrieveBackup))
                             {
                                 asp_pnlVersionCheck.Visible = true;
 
@@ -718,7 +718,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
                                     asp_lblVersionCheckValue.Text = resourceManager.GetL10nString("TaskConfirm_GetBackupCheckVersion_Off");
                                 }
                             }
-                            else if (i_taskData.TaskInfo.Type.Equals(TaskType.DISTRIBUTE_SETTING_DATA))
+                            else if (i_taskData.TaskInfo.Type.Equals(TaskType.DistributeSetting))
                             {
                                 asp_pnlVersionCheck.Visible = true;
 

@@ -108,13 +108,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 						// The checkbox is inverted against the flag: a ticked asp_chbVersionCheck
 						// stores CheckVersion = false, and the load side sets Checked =
 						// !CheckVersion, so both directions must change together.
-						if (io_taskData.TaskInfo.Type.Equals(Definition.TaskType.INSTALL))
+						if (io_taskData.TaskInfo.Type.Equals(TaskType.InstallApp))
 						{
 							//事前（インストール時実行）を設定する（InstallTask）
 							(((InstallTask)io_taskData.TaskInfo ).StartOnInstall) = asp_chbStartOnInstallTitle.Checked;
 						}
 
-						if (io_taskData.TaskInfo.Type.Equals(Definition.TaskType.GET_BACKUP))
+						if (io_taskData.TaskInfo.Type.Equals(TaskType.RetrieveBackup))
 						{
 							//事前（バージョン情報の確認）を設定する（BackupTask）
 							(((BackupTask)io_taskData.TaskInfo).CheckVersion) = !asp_chbVersionCheck.Checked;
@@ -122,7 +122,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 						// Same inversion as the backup task: ticked means CheckVersion is false.
 						// This is a separate if, not an else, so both type tests run; only one can
 						// match a given task type.
-						if(io_taskData.TaskInfo.Type.Equals(Definition.TaskType.DISTRIBUTE_SETTING_DATA))
+						if(io_taskData.TaskInfo.Type.Equals(TaskType.DistributeSetting))
 						{
 							(((DistributeSettingDataTask)io_taskData.TaskInfo).CheckVersion) = !asp_chbVersionCheck.Checked;
 						}
@@ -440,7 +440,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 				if (data.TaskInfo != null)
 				{
 					//画面制御
-					if (data.TaskInfo.Type.Equals(Definition.TaskType.INSTALL))
+					if (data.TaskInfo.Type.Equals(TaskType.InstallApp))
 					{
 						//インストール以外の場合は非表示とする
 						//事前（インストール時実行）
@@ -474,7 +474,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 						// out for copies.
 						AddressInput1.SetInfo(new AddressInputInfo(data.TaskInfo.NotificationFlg, ArrStr, data.TaskInfo.Language));
 
-						if (data.TaskInfo.Type.Equals(Definition.TaskType.INSTALL))
+						if (data.TaskInfo.Type.Equals(TaskType.InstallApp))
 						{
 							//インストール画面
 							//デフォルトで表示する場合
@@ -487,7 +487,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 						{
 							//LEA：有の場合(false)：チェックなし
 							//LEA：無の場合(true)：チェックあり
-							if (data.TaskInfo.Type.Equals(Definition.TaskType.GET_BACKUP))
+							if (data.TaskInfo.Type.Equals(TaskType.RetrieveBackup))
 							{
 								//バックアップ画面
 								this.asp_lblVersionCheckTitle.Text = resourceManager.GetL10nString("TaskSetting_asp_lblGetBackupCheckVersionTitle");
@@ -495,7 +495,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 								//デフォルトで表示する場合
 								this.asp_chbVersionCheck.Checked = !((BackupTask)data.TaskInfo).CheckVersion;
 							}
-							else if (data.TaskInfo.Type.Equals(Definition.TaskType.DISTRIBUTE_SETTING_DATA))
+							else if (data.TaskInfo.Type.Equals(TaskType.DistributeSetting))
 							{
 								//リストア画面
 								this.asp_lblVersionCheckTitle.Text = resourceManager.GetL10nString("TaskSetting_asp_lblDistSettingCheckVersionTitle");
@@ -526,7 +526,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 				if (data.TaskInfo != null)
 				{
 					//画面制御
-					if (data.TaskInfo.Type.Equals(Definition.TaskType.GET_BACKUP) || data.TaskInfo.Type.Equals(Definition.TaskType.DISTRIBUTE_SETTING_DATA))
+					if (data.TaskInfo.Type.Equals(TaskType.RetrieveBackup) || data.TaskInfo.Type.Equals(TaskType.DistributeSetting))
 					{
 						//LEAの設定によって表示・非表示を切り替える
 						if (BackupLogic.LEAExistStatus())
@@ -534,13 +534,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 							// The panel is shown only for backup and setting-data tasks while LEA
 							// exists; other task types keep the visibility set in markup.
 							this.asp_pnlVersionCheck.Visible = true;
-							if (data.TaskInfo.Type.Equals(Definition.TaskType.GET_BACKUP))
+							if (data.TaskInfo.Type.Equals(TaskType.RetrieveBackup))
 							{
 								//バックアップ画面
 								this.asp_lblVersionCheckTitle.Text = resourceManager.GetL10nString("TaskSetting_asp_lblGetBackupCheckVersionTitle");
 								this.asp_chbVersionCheck.Text = resourceManager.GetL10nString("TaskSetting_asp_chbGetBackupCheckVersion");
 							}
-							if (data.TaskInfo.Type.Equals(Definition.TaskType.DISTRIBUTE_SETTING_DATA))
+							if (data.TaskInfo.Type.Equals(TaskType.DistributeSetting))
 							{
 								//リストア画面
 								this.asp_lblVersionCheckTitle.Text = resourceManager.GetL10nString("TaskSetting_asp_lblDistSettingCheckVersionTitle");

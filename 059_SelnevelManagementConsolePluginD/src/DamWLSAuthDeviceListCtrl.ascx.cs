@@ -781,7 +781,7 @@ public partial class DamWLSAuthDeviceListCtrl : UserControl
         }
         if (asp_drpFilterAuthType.SelectedIndex != 0)
         {
-            WlsAuthType authType = WlsAuthType.None;
+            WlsAuthType authType = WlsAuthType.Unknown;
             string authTypeString = resourceManager.GetL10nString("WLSAuthDeviceListCtrl_Filter_AuthType_NotSet");
             // The indexes follow the item order added in initFilterSetting: 0 no filter, 1 NotSet,
             // 2 NTLM, 3 SDL, 4 DA, 5 Basic. Index 5 exists only when EnableBasic is true.
@@ -789,19 +789,19 @@ public partial class DamWLSAuthDeviceListCtrl : UserControl
             switch (asp_drpFilterAuthType.SelectedIndex)
 	        {
                 case 3:
-                    authType = WlsAuthType.UseSmallDL;
+                    authType = WlsAuthType.Sdl;
                     authTypeString = resourceManager.GetL10nString("WLSAuthDeviceListCtrl_Filter_AuthType_SDL");
                     break;
                 case 2:
-                    authType = WlsAuthType.UseNtlm;
+                    authType = WlsAuthType.Ntlm;
                     authTypeString = resourceManager.GetL10nString("WLSAuthDeviceListCtrl_Filter_AuthType_NTLM");
                     break;
                 case 4:
-                    authType = WlsAuthType.UseDevieAuth;
+                    authType = WlsAuthType.Da;
                     authTypeString = resourceManager.GetL10nString("WLSAuthDeviceListCtrl_Filter_AuthType_DA");
                     break;
                 case 5:
-                    authType = WlsAuthType.UseBasic;
+                    authType = WlsAuthType.Basic;
                     authTypeString = resourceManager.GetL10nString("WLSAuthDeviceListCtrl_Filter_AuthType_Basic");
                     break;
                 // IndexがNotSetの場合はNone
@@ -1142,7 +1142,7 @@ public partial class DamWLSAuthDeviceListCtrl : UserControl
                 DeviceAuthentication device = logic.GetUsingAuthInfo(deviceId, this.UserID);
                 
                 // AuthType.None
-                if (device != null && device.UseNowAuthType !=  WlsAuthType.None)
+                if (device != null && device.UseNowAuthType !=  WlsAuthType.Unknown)
                 {
                     ret = logic.AuthenticationCheck(device);
                 }
@@ -1258,7 +1258,7 @@ public partial class DamWLSAuthDeviceListCtrl : UserControl
         deviceFilter.GetAuthenticate = true;
 
         // 装置のみ対象
-        deviceFilter.DevType = DeviceTargetType.Device;
+        deviceFilter.DevType = DeviceTargetType.WLS;
 
         // フィルタ情報が有った場合の検索条件付加
         if (IsFilterApplay)
@@ -1287,7 +1287,7 @@ public partial class DamWLSAuthDeviceListCtrl : UserControl
         deviceFilter.GetAuthenticate = true;
 
         // 装置のみ対象
-        deviceFilter.DevType = DeviceTargetType.Device;
+        deviceFilter.DevType = DeviceTargetType.WLS;
 
         // フィルタ情報が有った場合の検索条件付加
         if (IsFilterApplay)
@@ -1303,7 +1303,7 @@ public partial class DamWLSAuthDeviceListCtrl : UserControl
             deviceFilter.FilterInfo.ChkIpv6Address = selectFilterInfo.ChkIpv6Address;
             deviceFilter.FilterInfo.IPv6Address = selectFilterInfo.IPv6Address;
             deviceFilter.FilterInfo.ChkWlsAuthType = true;
-            deviceFilter.FilterInfo.WlsAuthType = WlsAuthType.UseBasic;
+            deviceFilter.FilterInfo.WlsAuthType = WlsAuthType.Basic;
         }
 
         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Digest, SrvcTrace.TraceOutString());
@@ -1333,7 +1333,7 @@ public partial class DamWLSAuthDeviceListCtrl : UserControl
             // When a filter is applied with auth type None and Basic is disabled, a second query
             // fetches the same criteria restricted to Basic devices and appends them. Those
             // devices therefore still appear even though Basic is not offered as a filter choice.
-            if (IsFilterApplay && this.FilterInfo.WlsAuthType.Equals(WlsAuthType.None) && !this.EnableBasic)
+            if (IsFilterApplay && this.FilterInfo.WlsAuthType.Equals(WlsAuthType.Unknown) && !this.EnableBasic)
             {
                 // This query is built from the same ViewState filter, but as a separate object, so
                 // the forced Basic type never leaks back into FilterInfo.

@@ -797,7 +797,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             }
             get
             {
-                Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.WlsAuthType CurrentAuthType = Common.Definition.WlsAuthType.Unselect;
+                Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.WlsAuthType CurrentAuthType = Common.Definition.WlsAuthType.Unknown;
                 if ((ViewState[DamUiLibrary.Constants.Constants_WlsAuthMultiDeviceCtrl.VIEWSTATE_CURRENTAUTHTYPE] != null)
                     && (ViewState[DamUiLibrary.Constants.Constants_WlsAuthMultiDeviceCtrl.VIEWSTATE_CURRENTAUTHTYPE] is Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.WlsAuthType))
                 {

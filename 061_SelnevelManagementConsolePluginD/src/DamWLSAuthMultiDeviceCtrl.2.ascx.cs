@@ -75,7 +75,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                                     // With no auth type in effect there is no result slot to write
                                     // to, so the whole test is skipped.
-                                    if (!authType.Equals(WlsAuthType.UndefinedTypeA))
+                                    if (!authType.Equals(WlsAuthType.Unknown))
                                     {
                                         /// チェック中の値を保存
                                         tempValue[(int)authType] = (int)Constants_Common.TestAuthResult.Checking;
@@ -103,7 +103,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                                             List<Constants_Common.WlsErrorType> errorEntry = null;
 
                                             /// ラジオボタンが未選択の場合
-                                            if (deviceAuthEntry.UseNowAuthType == WlsAuthType.UndefinedTypeA)
+                                            if (deviceAuthEntry.UseNowAuthType == WlsAuthType.Unknown)
                                             {
                                                 // The flag is set here but never cleared in this
                                                 // method, so once it is set it blocks the test
@@ -317,7 +317,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         /// 各設定ごと
                         switch (authType)
                         {
-                            case WlsAuthType.NtlmA:
+                            case WlsAuthType.Ntlm:
                                 if (deviceAuthEntry.AuthNtlm == null)
                                 {
                                     // Inside a switch within a foreach, continue moves on to the
@@ -362,7 +362,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                                 break;
 
-                            case WlsAuthType.SdlA:
+                            case WlsAuthType.Sdl:
 
                                 if (deviceAuthEntry.AuthSdl == null)
                                 {
@@ -390,7 +390,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                                 break;
 
-                            case WlsAuthType.CpcaA:
+                            case WlsAuthType.Da:
 
                                 if (deviceAuthEntry.AuthCpca == null)
                                 {
@@ -420,7 +420,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                             // This case reads AuthBasic and fills the basic-auth boxes, which
                             // include a domain field.
-                            case WlsAuthType.Sdl2A:
+                            case WlsAuthType.Basic:
                                 if (deviceAuthEntry.AuthBasic == null)
                                 {
                                     continue;

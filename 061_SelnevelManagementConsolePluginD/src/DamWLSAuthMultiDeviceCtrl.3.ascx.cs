@@ -30,7 +30,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             WlsAuthType authType = CurrentAuthType;
 
             switch (authType) {
-                case WlsAuthType.WLS_NTLM_AUTH:
+                case WlsAuthType.Ntlm:
                     // NTLM認証
                     string textDomainPassword = string.Empty;
 
@@ -47,7 +47,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     // switch.
                     this.asp_txtDomainPassword.Attributes.Add(Constants_WlsAuthMultiDeviceCtrl.HTML_ATTRIBUTES_VALUE, textDomainPassword);
                     break;
-                case WlsAuthType.WLS_SDL_AUTH:
+                case WlsAuthType.Sdl:
                     // SDL認証
                     string textLocalPassword = string.Empty;
 
@@ -58,7 +58,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                     this.asp_txtLocalPassword.Attributes.Add(Constants_WlsAuthMultiDeviceCtrl.HTML_ATTRIBUTES_VALUE, textLocalPassword);
                     break;
-                case WlsAuthType.WLS_DA_AUTH:
+                case WlsAuthType.Da:
                     // アクセス管理認証
                     string textDAPassword = string.Empty;
 
@@ -69,7 +69,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                     this.asp_txtDAPassword.Attributes.Add(Constants_WlsAuthMultiDeviceCtrl.HTML_ATTRIBUTES_VALUE, textDAPassword);
                     break;
-                case WlsAuthType.WLS_BASIC_AUTH:
+                case WlsAuthType.Basic:
                     // BASIC認証
                     string textBasicPassword = string.Empty;
 
@@ -191,10 +191,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             // rather than a real one.
             long deviceId = 0L;
             // Auth kind is forced to device auth on every save, whatever it held before.
-            inputDeviceAuthentication.AuthKind = AuthKind.DEVICE_AUTH;
+            inputDeviceAuthentication.AuthKind = AuthKind.Wls;
 
             switch (authType) {
-                case WlsAuthType.WLS_NTLM_AUTH:
+                case WlsAuthType.Ntlm:
                     // NTLM認証
                     string domain = string.Empty;
                     string account = string.Empty;
@@ -233,10 +233,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     NtlmAuthInfo authNtlm = new NtlmAuthInfo(this.UserID, deviceId, account, password, domain);
 
                     // ドメイン(NTLM)認証情報へまとめて入力した結果を切り替えます。
-                    inputDeviceAuthentication.UseNowAuthType = WlsAuthType.WLS_NTLM_AUTH;
+                    inputDeviceAuthentication.UseNowAuthType = WlsAuthType.Ntlm;
                     inputDeviceAuthentication.AuthNtlm = authNtlm;
                     break;
-                case WlsAuthType.WLS_SDL_AUTH:
+                case WlsAuthType.Sdl:
                     // SDL認証
                     // アカウント名にテキストボックスの値を設定
                     string localAccount = string.Empty;
@@ -262,10 +262,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     SdlAuthInfo authSdl = new SdlAuthInfo(this.UserID, deviceId, localAccount, localPassword);
 
                     // SDL認証情報へまとめて入力した結果を切り替えます。
-                    inputDeviceAuthentication.UseNowAuthType = WlsAuthType.WLS_SDL_AUTH;
+                    inputDeviceAuthentication.UseNowAuthType = WlsAuthType.Sdl;
                     inputDeviceAuthentication.AuthSdl = authSdl;
                     break;
-                case WlsAuthType.WLS_DA_AUTH:
+                case WlsAuthType.Da:
                     // アクセス管理認証
                     // アカウント名にテキストボックスの値を設定
                     string daAccount = string.Empty;
@@ -291,10 +291,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     DaAuthInfo authDa = new DaAuthInfo(this.UserID, deviceId, daAccount, daPassword);
 
                     // アクセス管理認証情報へまとめて入力した結果を切り替えます。
-                    inputDeviceAuthentication.UseNowAuthType = WlsAuthType.WLS_DA_AUTH;
+                    inputDeviceAuthentication.UseNowAuthType = WlsAuthType.Da;
                     inputDeviceAuthentication.AuthCpca = authDa;
                     break;
-                case WlsAuthType.WLS_BASIC_AUTH:
+                case WlsAuthType.Basic:
                     // BASIC認証
                     // netBIOSドメイン名にテキストボックスの値を設定
                     string basicDomain = string.Empty;
@@ -327,7 +327,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     BasicAuthInfo authBasic = new BasicAuthInfo(this.UserID, deviceId, basicAccount, basicPassword, basicDomain);
 
                     // ベーシック認証情報へまとめて入力した結果を切り替えます。
-                    inputDeviceAuthentication.UseNowAuthType = WlsAuthType.WLS_BASIC_AUTH;
+                    inputDeviceAuthentication.UseNowAuthType = WlsAuthType.Basic;
                     inputDeviceAuthentication.AuthBasic = authBasic;
                     break;
                 default:
@@ -368,10 +368,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         }
                         /* END 第7世代対応 Mod */
 
-                        deviceAuthentication.AuthKind = AuthKind.DEVICE_AUTH;
+                        deviceAuthentication.AuthKind = AuthKind.Wls;
 
                         switch (authType) {
-                            case WlsAuthType.WLS_NTLM_AUTH:
+                            case WlsAuthType.Ntlm:
                                 string domain = string.Empty;
                                 string account = string.Empty;
                                 string password = string.Empty;
@@ -409,10 +409,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                                 // makes long.Parse throw and aborts the whole save.
                                 NtlmAuthInfo authNtlm = new NtlmAuthInfo(this.UserID, long.Parse(deviceId), account, password, domain);
 
-                                deviceAuthentication.UseNowAuthType = WlsAuthType.WLS_NTLM_AUTH;
+                                deviceAuthentication.UseNowAuthType = WlsAuthType.Ntlm;
                                 deviceAuthentication.AuthNtlm = authNtlm;
                                 break;
-                            case WlsAuthType.WLS_SDL_AUTH:
+                            case WlsAuthType.Sdl:
                                 string localAccount = string.Empty;
                                 string localPassword = string.Empty;
 
@@ -438,10 +438,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                                 SdlAuthInfo authSdl = new SdlAuthInfo(this.UserID, long.Parse(deviceId), localAccount, localPassword);
 
-                                deviceAuthentication.UseNowAuthType = WlsAuthType.WLS_SDL_AUTH;
+                                deviceAuthentication.UseNowAuthType = WlsAuthType.Sdl;
                                 deviceAuthentication.AuthSdl = authSdl;
                                 break;
-                            case WlsAuthType.WLS_DA_AUTH:
+                            case WlsAuthType.Da:
                                 string daAccount = string.Empty;
                                 string daPassword = string.Empty;
 
@@ -467,10 +467,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                                 DaAuthInfo authDa = new DaAuthInfo(this.UserID, long.Parse(deviceId), daAccount, daPassword);
 
-                                deviceAuthentication.UseNowAuthType = WlsAuthType.WLS_DA_AUTH;
+                                deviceAuthentication.UseNowAuthType = WlsAuthType.Da;
                                 deviceAuthentication.AuthCpca = authDa;
                                 break;
-                            case WlsAuthType.WLS_BASIC_AUTH:
+                            case WlsAuthType.Basic:
                                 string basicDomain = string.Empty;
                                 string basicAccount = string.Empty;
                                 string basicPassword = string.Empty;
@@ -503,13 +503,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                                 BasicAuthInfo authBasic = new BasicAuthInfo(this.UserID, long.Parse(deviceId), basicAccount, basicPassword, basicDomain);
 
-                                deviceAuthentication.UseNowAuthType = WlsAuthType.WLS_BASIC_AUTH;
+                                deviceAuthentication.UseNowAuthType = WlsAuthType.Basic;
                                 deviceAuthentication.AuthBasic = authBasic;
                                 break;
                             // Choosing no auth only switches the active type; stored credentials
                             // for the other types are left as they were.
-                            case WlsAuthType.WLS_NONE_AUTH:
-                                deviceAuthentication.UseNowAuthType = WlsAuthType.WLS_NONE_AUTH;
+                            case WlsAuthType.Unknown:
+                                deviceAuthentication.UseNowAuthType = WlsAuthType.Unknown;
                                 break;
                             default:
                                 break;
@@ -527,7 +527,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     DeviceAuthentication deviceAuthentication = (DeviceAuthentication)deviceAuthenticationTable[deviceId];
 
                     switch (authType) {
-                        case WlsAuthType.WLS_NTLM_AUTH:
+                        case WlsAuthType.Ntlm:
                             // Only a missing entry is filled; devices with existing credentials
                             // for this type keep them and their current active type.
                             if (deviceAuthentication.AuthNtlm == null) {
@@ -535,34 +535,34 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                                 deviceAuthentication.AuthNtlm = new NtlmAuthInfo(UserID, long.Parse(deviceId), string.Empty, string.Empty, string.Empty);
 
                                 /* 未入力のNTLM認証情報に設定した場合はNTLM認証に切り替える */
-                                deviceAuthentication.UseNowAuthType = WlsAuthType.WLS_NTLM_AUTH;
+                                deviceAuthentication.UseNowAuthType = WlsAuthType.Ntlm;
                             }
                             break;
-                        case WlsAuthType.WLS_SDL_AUTH:
+                        case WlsAuthType.Sdl:
                             if (deviceAuthentication.AuthSdl == null) {
                                 /* 未入力のSDL認証情報を作成し設定する */
                                 deviceAuthentication.AuthSdl = new SdlAuthInfo(UserID, long.Parse(deviceId), string.Empty, string.Empty);
 
                                 /* 未入力のSDL認証情報に設定した場合はSDL認証に切り替える */
-                                deviceAuthentication.UseNowAuthType = WlsAuthType.WLS_SDL_AUTH;
+                                deviceAuthentication.UseNowAuthType = WlsAuthType.Sdl;
                             }
                             break;
-                        case WlsAuthType.WLS_DA_AUTH:
+                        case WlsAuthType.Da:
                             if (deviceAuthentication.AuthCpca == null) {
                                 /* 未入力のDA認証情報を作成し設定する */
                                 deviceAuthentication.AuthCpca = new DaAuthInfo(UserID, long.Parse(deviceId), string.Empty, string.Empty);
 
                                 /* 未入力のDA認証情報に設定した場合はDA認証に切り替える */
-                                deviceAuthentication.UseNowAuthType = WlsAuthType.WLS_DA_AUTH;
+                                deviceAuthentication.UseNowAuthType = WlsAuthType.Da;
                             }
                             break;
-                        case WlsAuthType.WLS_BASIC_AUTH:
+                        case WlsAuthType.Basic:
                             if (deviceAuthentication.AuthBasic == null) {
                                 /* 未入力のBasic認証情報を作成し設定する */
                                 deviceAuthentication.AuthBasic = new BasicAuthInfo(UserID, long.Parse(deviceId), string.Empty, string.Empty, string.Empty);
 
                                 /* 未入力のBasic認証情報に設定した場合はBasic認証に切り替える */
-                                deviceAuthentication.UseNowAuthType = WlsAuthType.WLS_BASIC_AUTH;
+                                deviceAuthentication.UseNowAuthType = WlsAuthType.Basic;
                             }
                             break;
                         default:

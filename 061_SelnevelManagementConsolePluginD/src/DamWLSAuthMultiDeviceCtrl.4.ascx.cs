@@ -98,7 +98,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                             // AuthKind is forced to DEVICE on every entry, reused or placeholder,
                             // so that later steps read the values from the screen.
-                            tmpValue.AuthKind = AuthKind.DEVICE;
+                            tmpValue.AuthKind = AuthKind.Wls;
                             newDeviceAuthenticationTable[deviceId] = tmpValue;
 
                             #endregion トランザクション情報の取得
@@ -115,10 +115,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                             }
                             else
                             {
-                                deviceAuthResultList[(int)WlsAuthType.BASIC] = (int)DeviceLogic.WlsAuthResultStatusType.Not;
-                                deviceAuthResultList[(int)WlsAuthType.CPCA] = (int)DeviceLogic.WlsAuthResultStatusType.Not;
-                                deviceAuthResultList[(int)WlsAuthType.NTLM] = (int)DeviceLogic.WlsAuthResultStatusType.Not;
-                                deviceAuthResultList[(int)WlsAuthType.SDL] = (int)DeviceLogic.WlsAuthResultStatusType.Not;
+                                deviceAuthResultList[(int)WlsAuthType.Basic] = (int)DeviceLogic.WlsAuthResultStatusType.Not;
+                                deviceAuthResultList[(int)WlsAuthType.Da] = (int)DeviceLogic.WlsAuthResultStatusType.Not;
+                                deviceAuthResultList[(int)WlsAuthType.Ntlm] = (int)DeviceLogic.WlsAuthResultStatusType.Not;
+                                deviceAuthResultList[(int)WlsAuthType.Sdl] = (int)DeviceLogic.WlsAuthResultStatusType.Not;
                             }
                             newAuthResultList[deviceId] = deviceAuthResultList;
 
@@ -167,7 +167,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                                 if (item != null)
                                 {
                                     // 画面から取得するとき用の認証方式としてPageトランザクションの認証方式で更新する
-                                    item.AuthKind = AuthKind.DEVICE;
+                                    item.AuthKind = AuthKind.Wls;
                                     // The key is rebuilt from DeviceID.ToString() so that it
                                     // matches the string keys used above and overwrites that
                                     // device's placeholder.
@@ -295,18 +295,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                             // stored again without any change.
                             switch (tmpCurrentAuthType)
                             {
-                                case WlsAuthType.NTLM:
+                                case WlsAuthType.Ntlm:
                                     // Each device gets its own instance carrying its own device
                                     // ID, so no object is shared between devices.
                                     tmpAuthInfoList.AuthNtlm = createNewNtlmAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
                                     break;
-                                case WlsAuthType.SDL:
+                                case WlsAuthType.Sdl:
                                     tmpAuthInfoList.AuthSdl = createNewSdlAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
                                     break;
-                                case WlsAuthType.CPCA:
+                                case WlsAuthType.Da:
                                     tmpAuthInfoList.AuthCpca = createNewDaAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
                                     break;
-                                case WlsAuthType.BASIC:
+                                case WlsAuthType.Basic:
                                     tmpAuthInfoList.AuthBasic = createNewBasicAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
                                     break;
                             }
@@ -516,30 +516,30 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         {
             SrvcTrace.WriteLine(TraceLevel.MethodBaseSection, TraceInString());
 
-            WlsAuthType tmpAuthType = WlsAuthType.Error;
+            WlsAuthType tmpAuthType = WlsAuthType.Unknown;
             string selected = asp_drpAuthTypeSelect.SelectedValue;
 
             // The drop-down value must equal the enum name exactly, case included. Any other value
             // gives Error, which hides the bulk-input panel.
-            if (string.Compare(selected, WlsAuthType.BASIC.ToString()) == 0)
+            if (string.Compare(selected, WlsAuthType.Basic.ToString()) == 0)
             {
                 // 認証設定ー認証方式：Basic認証
-                tmpAuthType = WlsAuthType.BASIC;
+                tmpAuthType = WlsAuthType.Basic;
             }
-            else if (string.Compare(selected, WlsAuthType.NTLM.ToString()) == 0)
+            else if (string.Compare(selected, WlsAuthType.Ntlm.ToString()) == 0)
             {
                 // 認証設定ー認証方式：Windows連携（NTLM認証）
-                tmpAuthType = WlsAuthType.NTLM;
+                tmpAuthType = WlsAuthType.Ntlm;
             }
-            else if (string.Compare(selected, WlsAuthType.CPCA.ToString()) == 0)
+            else if (string.Compare(selected, WlsAuthType.Da.ToString()) == 0)
             {
                 // 認証設定ー認証方式：DeviceManagement Repository連携 （CPCA認証）
-                tmpAuthType = WlsAuthType.CPCA;
+                tmpAuthType = WlsAuthType.Da;
             }
-            else if (string.Compare(selected, WlsAuthType.SDL.ToString()) == 0)
+            else if (string.Compare(selected, WlsAuthType.Sdl.ToString()) == 0)
             {
                 // 認証設定ー認証方式：ユーザー管理連携（SDL認証）
-                tmpAuthType = WlsAuthType.SDL;
+                tmpAuthType = WlsAuthType.Sdl;
             }
             
             CurrentAuthType = tmpAuthType;
@@ -559,35 +559,35 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             // hidden, and the inner tables keep their last visibility.
             switch (userNowAuthType)
             {
-                case WlsAuthType.NTLM:
+                case WlsAuthType.Ntlm:
                     asp_pnlAuthTable.Visible = true;
                     asp_tblDomainAuthTable.Visible = true;      //認証設定(NTLM) 表示
                     asp_tblLocalAuthTable.Visible = false;      //認証設定(SDL)
                     asp_tblDAAuthTable.Visible = false;         //認証設定(CPCA)
                     asp_tblBasicAuthTable.Visible = false;      //認証設定(Basic)
                     break;
-                case WlsAuthType.SDL:
+                case WlsAuthType.Sdl:
                     asp_pnlAuthTable.Visible = true;            
                     asp_tblDomainAuthTable.Visible = false;     //認証設定(NTLM) 
                     asp_tblLocalAuthTable.Visible = true;       //認証設定(SDL)　表示
                     asp_tblDAAuthTable.Visible = false;         //認証設定(CPCA)
                     asp_tblBasicAuthTable.Visible = false;      //認証設定(Basic)
                     break;
-                case WlsAuthType.CPCA:
+                case WlsAuthType.Da:
                     asp_pnlAuthTable.Visible = true;
                     asp_tblDomainAuthTable.Visible = false;     //認証設定(NTLM) 
                     asp_tblLocalAuthTable.Visible = false;      //認証設定(SDL)
                     asp_tblDAAuthTable.Visible = true;          //認証設定(CPCA)　表示
                     asp_tblBasicAuthTable.Visible = false;      //認証設定(Basic) 
                     break;
-                case WlsAuthType.BASIC:
+                case WlsAuthType.Basic:
                     asp_pnlAuthTable.Visible = true;
                     asp_tblDomainAuthTable.Visible = false;     //認証設定(NTLM) 
                     asp_tblLocalAuthTable.Visible = false;      //認証設定(SDL)
                     asp_tblDAAuthTable.Visible = false;         //認証設定(CPCA)
                     asp_tblBasicAuthTable.Visible = true;       //認証設定(Basic) 表示
                     break;
-                case WlsAuthType.Error:
+                case WlsAuthType.Unknown:
                     asp_pnlAuthTable.Visible = false;
                     break;
             }

@@ -152,7 +152,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             try
             {
                 //表示中の認証種別の初期化（「選択してください」をセット）
-                CurrentAuthType = WlsAuthType.NotSelect;
+                CurrentAuthType = WlsAuthType.Unknown;
 
                 //入力用データを初期化
                 InputDeviceAuthentication = null;
@@ -269,7 +269,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     List<WlsErrorType> wlsErrorTypeList = new List<WlsErrorType>();
                     // A NotSelect type skips validation, so wlsErrorTypeList stays empty and the
                     // stored errors for the other types are left as they were.
-                    if (inputDeviceAuthentication.UseNowAuthType == WlsAuthType.NotSelect)
+                    if (inputDeviceAuthentication.UseNowAuthType == WlsAuthType.Unknown)
                     {
                         //認証種別が未入力であるかどうかのフラグをTrueに設定
                         UnselectAuthTypeErrorFlag = true;
@@ -323,7 +323,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 //----------------------------------------
                 switch (i_authType)
                 {
-                    case WlsAuthType.Domain:
+                    case WlsAuthType.Ntlm:
                         // Only the entries for the authentication type being validated are removed
                         // and replaced, so errors already recorded for other types stay in the
                         // list. Each error type is removed once; a duplicate entry left over from
@@ -333,12 +333,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         if (io_allErrorTypeList.Contains(WlsErrorType.DomainPassword)) io_allErrorTypeList.Remove(WlsErrorType.DomainPassword);
                         break;
 
-                    case WlsAuthType.Local:
+                    case WlsAuthType.Sdl:
                         if (io_allErrorTypeList.Contains(WlsErrorType.LocalAccount)) io_allErrorTypeList.Remove(WlsErrorType.LocalAccount);
                         if (io_allErrorTypeList.Contains(WlsErrorType.LocalPassword)) io_allErrorTypeList.Remove(WlsErrorType.LocalPassword);
                         break;
 
-                    case WlsAuthType.DigitalAccess:
+                    case WlsAuthType.Da:
                         if (io_allErrorTypeList.Contains(WlsErrorType.DAAccount)) io_allErrorTypeList.Remove(WlsErrorType.DAAccount);
                         if (io_allErrorTypeList.Contains(WlsErrorType.DAPassword)) io_allErrorTypeList.Remove(WlsErrorType.DAPassword);
                         break;
@@ -403,7 +403,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                             if (devAuth != null)
                             {
                                 //エラー情報リストを取得（認証種別が未入力の場合は別処理）
-                                if (devAuth.UseNowAuthType == WlsAuthType.NotSelect)
+                                if (devAuth.UseNowAuthType == WlsAuthType.Unknown)
                                 {
                                     //認証種別が未入力であるかどうかのフラグをTrueに設定
                                     UnselectAuthTypeErrorFlag = true;
@@ -460,7 +460,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             WlsAuthType authType = CurrentAuthType;
             // Grid errors are only shown once an authentication type is chosen, because each
             // device error only makes sense for the fields of that type.
-            if (authType != WlsAuthType.NotSelect)
+            if (authType != WlsAuthType.Unknown)
             {
                 //グリッド内のエラーの表示を行います
                 setGridViewError();
@@ -499,7 +499,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             WlsAuthType authType = CurrentAuthType;
             // With no type chosen, only the missing-type message can appear. Any errors stored in
             // CollectionErrorTypeList stay hidden until a type is selected.
-            if (authType == WlsAuthType.NotSelect)
+            if (authType == WlsAuthType.Unknown)
             {
                 //認証種別が未選択の場合は認証種別のエラー情報
                 if (UnselectAuthTypeErrorFlag)
@@ -517,18 +517,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     //エラー情報を書式に当てはめて、エラー行リストに追加
                     switch (authType)
                     {
-                        case WlsAuthType.Domain:
+                        case WlsAuthType.Ntlm:
                             // The label and message builder for each type only pick out that
                             // type's own entries, because the stored list can also hold errors for
                             // other types.
                             errorMessageList = setCollectiveDomainError(errorList);
                             break;
 
-                        case WlsAuthType.Local:
+                        case WlsAuthType.Sdl:
                             errorMessageList = setCollectiveLocalError(errorList);
                             break;
 
-                        case WlsAuthType.DigitalAccess:
+                        case WlsAuthType.Da:
                             errorMessageList = setCollectiveDAError(errorList);
                             break;
                         case WlsAuthType.Basic:

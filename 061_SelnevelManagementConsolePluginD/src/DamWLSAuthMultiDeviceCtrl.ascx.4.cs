@@ -211,17 +211,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                             // Setting error message
                             switch (authType)
                             {
-                                case WlsAuthType.Domain:
+                                case WlsAuthType.Ntlm:
 
                                     this.setGridViewDomainError(errorList, listRow);
 
                                     break;
-                                case WlsAuthType.Local:
+                                case WlsAuthType.Sdl:
 
                                     this.setGridViewLocalError(errorList, listRow);
                                     break;
 
-                                case WlsAuthType.DeviceAdmin:
+                                case WlsAuthType.Da:
 
                                     this.setGridViewDAError(errorList, listRow);
                                     break;
@@ -277,7 +277,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     // stays empty and the panel is hidden.
                     switch (authType)
                     {
-                        case WlsAuthType.Domain:
+                        case WlsAuthType.Ntlm:
 
                             // domain collective error
                             if (unionErrorList.Contains(Constants_Common.WlsErrorType.DomainError) ||
@@ -290,7 +290,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                             break;
 
-                        case WlsAuthType.Local:
+                        case WlsAuthType.Sdl:
 
                             // local collective error
                             if (unionErrorList.Contains(Constants_Common.WlsErrorType.LocalAccountError) ||
@@ -300,7 +300,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                             }
                             break;
 
-                        case WlsAuthType.DeviceAdmin:
+                        case WlsAuthType.Da:
 
                             // DA collective error
                             if (unionErrorList.Contains(Constants_Common.WlsErrorType.DAAccountError) ||

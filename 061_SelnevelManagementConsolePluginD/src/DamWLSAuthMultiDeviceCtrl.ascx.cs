@@ -36,16 +36,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
             // The blank first entry carries AuthTypeCanComite. While it is selected, RowDataBound
             // disables every per-device test button.
-            asp_drpAuthTypeSelect.Items.Add(new ListItem(String.Empty, WlsAuthType.AuthTypeCanComite.ToString()));
+            asp_drpAuthTypeSelect.Items.Add(new ListItem(String.Empty, WlsAuthType.Unknown.ToString()));
 
-            asp_drpAuthTypeSelect.Items.Add(new ListItem(resourceManager.GetL10nString(@"AuthenticationName_Ntlm"), WlsAuthType.AuthTypeWindowsAuth.ToString()));
-            asp_drpAuthTypeSelect.Items.Add(new ListItem(resourceManager.GetL10nString(@"AuthenticationName_Sdl"), WlsAuthType.AuthTypeSDLAuth.ToString()));
-            asp_drpAuthTypeSelect.Items.Add(new ListItem(resourceManager.GetL10nString(@"AuthenticationName_DA"), WlsAuthType.AuthTypeDeviceLoginAuth.ToString()));
+            asp_drpAuthTypeSelect.Items.Add(new ListItem(resourceManager.GetL10nString(@"AuthenticationName_Ntlm"), WlsAuthType.Ntlm.ToString()));
+            asp_drpAuthTypeSelect.Items.Add(new ListItem(resourceManager.GetL10nString(@"AuthenticationName_Sdl"), WlsAuthType.Sdl.ToString()));
+            asp_drpAuthTypeSelect.Items.Add(new ListItem(resourceManager.GetL10nString(@"AuthenticationName_DA"), WlsAuthType.Da.ToString()));
             // Basic sign-in is offered only when the setting enables it. Without it, no Basic
             // columns can be chosen from this list.
             if (DamSetting.GetEnableBasic())
             {
-                asp_drpAuthTypeSelect.Items.Add(new ListItem(resourceManager.GetL10nString(@"AuthenticationName_Basic"), WlsAuthType.AuthTypeBasic.ToString()));
+                asp_drpAuthTypeSelect.Items.Add(new ListItem(resourceManager.GetL10nString(@"AuthenticationName_Basic"), WlsAuthType.Basic.ToString()));
             }
 
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Detail, SrvcTrace.TraceOutString());
@@ -253,22 +253,22 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             // columns are added. Only the common columns remain.
             switch (CurrentAuthType)
             {
-                case WlsAuthType.AuthTypeWindowsAuth:
+                case WlsAuthType.Ntlm:
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.DomainNameNtlm);
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.AccountNameNtlm);
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.PasswordNtlm);
                     break;
 
-                case WlsAuthType.AuthTypeSDLAuth:
+                case WlsAuthType.Sdl:
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.AccountNameSdl);
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.PasswordSdl);
                     break;
 
-                case WlsAuthType.AuthTypeDeviceLoginAuth:
+                case WlsAuthType.Da:
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.AccountNameDa);
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.PasswordDa);
                     break;
-                case WlsAuthType.AuthTypeBasic:
+                case WlsAuthType.Basic:
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.DomainNameBasic);
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.AccountNameBasic);
                     list.Add(Constants_WlsAuthMultiDeviceCtrl.dt_DeviceColumn.PasswordBasic);
@@ -343,7 +343,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     lnbTestAuth.Text = resourceManager.GetL10nString("Button_AuthenticationTest");
                     // This returns before CommandArgument and result styling are set. Rows with no
                     // chosen method therefore carry no device ID and no failure color.
-                    if (CurrentAuthType.Equals(WlsAuthType.AuthTypeCanComite))
+                    if (CurrentAuthType.Equals(WlsAuthType.Unknown))
                     {
                         lnbTestAuth.Enabled = false;
 
