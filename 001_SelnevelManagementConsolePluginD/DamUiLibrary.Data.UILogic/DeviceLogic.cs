@@ -372,7 +372,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             });
         }
 
-        /// <summary>The messages of the input errors, one for each error, in the order given.</summary>
+        /// <summary>
+        /// The messages of the input errors, in the order given, each message once: a password
+        /// error, or an error of the account (domain, account name).
+        /// </summary>
         public List<string> GetWLSAuthInputErrorMessage(List<Constants_Common.WlsErrorType> i_errorTypes)
         {
             return Call(() =>
@@ -380,7 +383,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                 List<string> messages = new List<string>();
                 foreach (Constants_Common.WlsErrorType error in i_errorTypes ?? new List<Constants_Common.WlsErrorType>())
                 {
-                    string message = resourceManager.GetL10nString("WLSAuthInput_Error_" + error.ToString());
+                    bool isPassword = error == Constants_Common.WlsErrorType.DomainPasswordError
+                        || error == Constants_Common.WlsErrorType.LocalPasswordError
+                        || error == Constants_Common.WlsErrorType.DAPasswordError
+                        || error == Constants_Common.WlsErrorType.BasicPasswordError;
+                    string message = resourceManager.GetL10nString(isPassword
+                        ? "DeviceWLSSetting_ErrorMsg_PasswordError" : "DeviceWLSSetting_ErrorMsg_AccountError");
                     if (!messages.Contains(message))
                     {
                         messages.Add(message);
