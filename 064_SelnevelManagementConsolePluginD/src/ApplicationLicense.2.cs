@@ -339,6 +339,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         sqlCmd.Append(" WHERE ");
                     }
                     sqlCmd.Append(WHERE_ARCHIVE_NOTNULL);
+                    existFlag = true;
                 }
 
                 if (i_filter.REG_IsSettingDataFileRef)

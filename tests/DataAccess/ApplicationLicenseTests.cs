@@ -51,6 +51,25 @@ namespace Valrotro.Dam.Tests.DataAccess
         }
 
         [Fact]
+        public void ArchiveAndSettingDataFileConditions_CombineWithoutKeys()
+        {
+            string id = Guid.NewGuid().ToString("N").Substring(0, 12);
+            Application archived = NewApp(id + "A", "1.0");
+            Application unarchived = NewApp(id + "U", "1.0");
+            unarchived.ArchiveName = null;
+            ApplicationLicense bll = new ApplicationLicense();
+            bll.SetApplication(new List<Application> { archived, unarchived });
+            ApplicationFilter filter = new ApplicationFilter();
+            filter.IsArchive = true;
+            filter.IsSettingDataFileRef = false;
+
+            List<Application> listed = bll.EnumApplication(filter);
+
+            Assert.Contains(listed, a => a.AppUniqueID == archived.AppUniqueID);
+            Assert.DoesNotContain(listed, a => a.AppUniqueID == unarchived.AppUniqueID);
+        }
+
+        [Fact]
         public void AddedLicencePackage_IsListedAndRemovedWithItsLicences()
         {
             string id = Guid.NewGuid().ToString("N").Substring(0, 12);
