@@ -1,4 +1,4 @@
-namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
+namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants
 {
 	/// <summary>
 	/// アプリケーションリスト表示タイプのenum定義
