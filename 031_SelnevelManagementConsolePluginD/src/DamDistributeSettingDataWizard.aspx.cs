@@ -1673,7 +1673,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
             try
             {
                 List<DeviceAuthentication> deviceAuthList = null;
-                bool OnNextButton = AuthDevicePage.OnNextButton(ref deviceAuthList);
+                bool OnNextButton = AuthDevicePage.OnNextButton(out deviceAuthList);
 
                 // OnNextButton returns false when the input is valid. The same convention applies
                 // to the other steps' OnNextButton and From_PageMove.
@@ -1850,7 +1850,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
 
                 // On valid input info holds the chosen backup. Without a selection it stays null
                 // and the page does not move.
-                bool OnNextButton = BackupSelectPage.OnNextButton(ref info);
+                bool OnNextButton = BackupSelectPage.OnNextButton(out info);
                 if (OnNextButton.Equals(false))
                 {
                     BackupSelectPage.VisibleErrorPanel(false);
@@ -2058,8 +2058,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 List<string> prefList = new List<string>();
                 List<Application> disAppInfo = new List<Application>();
                 bool appTargetType = true;
-                bool OnNextButton = DistributeTypeSelectPage.OnNextButton(ref type, ref confList
-                                    , ref prefList, ref disAppInfo, ref appTargetType);
+                bool OnNextButton = DistributeTypeSelectPage.OnNextButton(out type, out confList
+                                    , out prefList, out disAppInfo, out appTargetType);
 
                 if (OnNextButton.Equals(false))
                 {
@@ -2530,7 +2530,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 if (ConfirmPage == false)
                 {
                     //ガイダンスを非表示にする。
-                    ((Control)asp_guidance).Visible = false;
+                    ((System.Web.UI.Control)asp_guidance).Visible = false;
                     changeStrategy(TaskResultPageStrategy);
                 }
             }
@@ -2655,7 +2655,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 if (i_active)
                 {
                     //ガイダンスを非表示にする。
-                    ((Control)asp_guidance).Visible = false;
+                    ((System.Web.UI.Control)asp_guidance).Visible = false;
 
                     PageMaster pageMaster = (PageMaster)this.Page.Master;
                     pageMaster.ClearTopicPath();

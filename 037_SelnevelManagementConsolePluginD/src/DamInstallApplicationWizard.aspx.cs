@@ -1279,7 +1279,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 			{
 				List<SelectDeviceData_ipv6> selectFilteredList = null;
 				List<SelectGroupData> selectedGroupList = null;
-				DeviceSelectPage.GetSelectInfo( out selectedGroupList, out selectFilteredList );
+				DeviceSelectPage.GetSelectInfo( ref selectedGroupList, ref selectFilteredList );
 
 				// The raw selected device data is stored for the register step. The licence step
 				// receives the converted device models instead.

@@ -74,7 +74,7 @@ public partial class DamLicDownloadPage : System.Web.UI.Page
                         if (!string.IsNullOrEmpty(licensepackage.ArchiveName))
                         {
                             byte[] licensepackageData = null;
-                            License licenseAccess = new License();
+                            Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.License licenseAccess = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.License();
                             licensepackageData = licenseAccess.ExportPackageBinary(licensepackage);
 
                             /* Set of license package data should not be null. */

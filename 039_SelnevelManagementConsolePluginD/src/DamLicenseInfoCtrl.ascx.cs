@@ -18,6 +18,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Devi
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.License
 {
+    using Application = DataAccess.Model.Application;
     /// <summary>
     /// ライセンス情報表示部品
     /// </summary>

@@ -1248,7 +1248,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
             {
                 List<SelectDeviceData_ipv6> devList = new List<SelectDeviceData_ipv6>();
                 List<SelectGroupData> groupList = new List<SelectGroupData>();
-                DeviceSelectPage.GetSelectInfo(out groupList, out devList);
+                DeviceSelectPage.GetSelectInfo(ref groupList, ref devList);
 
                 // The selections go into session because later steps and registration read them
                 // from there, not from the controls.

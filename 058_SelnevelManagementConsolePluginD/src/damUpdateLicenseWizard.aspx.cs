@@ -27,6 +27,7 @@ using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebCommo
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebCommon.DataClass;
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebCommon.Constants;
 using Data = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data;
+using Definition = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDistributeAndDelete
 {
@@ -982,7 +983,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
                     // must persist through the control's own view state.
                     AppSelectPage.VisibleColumnList = colList;
                     AppSelectPage.DisplayButton = Constants_ApplicationListCtrl.DisplayButtonType.CheckButton;
-                    AppSelectPage.AppListType = Definition.AppListType.UpdateLicenseApp;
+                    AppSelectPage.AppListType = Definition.AppListType.License;
                 }
             }
             catch (SrvcDataBaseException exDB)
@@ -1262,7 +1263,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
                 if (!Page.IsPostBack)
                 {
                     // 対象アプリリストのグリッドビューのタイトルをセットする
-                    AppSelectPage.SetGridViewTitle(Definition.AppType.Device);
+                    AppSelectPage.SetGridViewTitle(Definition.AppType.AllApplication);
                 }
             }
             catch (SrvcDataBaseException exDB)
@@ -1509,7 +1510,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
                 List<SelectGroupData> grpDataList = new List<SelectGroupData>();
 
                 // デバイスセレクトより情報取得
-                DeviceSelectPage.GetSelectInfo(out grpDataList, out devDataList);
+                DeviceSelectPage.GetSelectInfo(ref grpDataList, ref devDataList);
 
                 // 選択したデバイスをセッションに格納
                 SessionAccesser.SetData(m_sessionkey + Constants_UpdateLicenseWizard.SESSION_SELECTDEVICELIST,

@@ -19,5 +19,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
         protected global::System.Web.UI.WebControls.Label asp_lblRegisterResult;
         protected global::System.Web.UI.WebControls.MultiView asp_mlvWizardPages;
         protected global::System.Web.UI.WebControls.Panel asp_pnlEditTask;
+
+        // Members the ASP.NET page compiler generates into the page class (as in the App_Web_ files of the sibling pages).
+        protected global::System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+
+        protected global::System.Web.HttpApplication ApplicationInstance {
+            get {
+                return ((global::System.Web.HttpApplication)(this.Context.ApplicationInstance));
+            }
+        }
     }
 }

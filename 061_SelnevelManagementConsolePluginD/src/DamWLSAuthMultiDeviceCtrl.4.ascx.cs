@@ -16,6 +16,7 @@ using static Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUi
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Device
 {
+    using Resource = Selnevel.ManagementConsole.WebPage.Resource;
     /// <summary>
     /// DAMマルチ認証情報
     /// 認証情報ページ
