@@ -320,8 +320,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         public static readonly string JS_DEVICE_UPDATE =
             "var grid=document.getElementById('{0}');var inputs=(grid==null)?[]:grid.getElementsByTagName('input');"
             + "for(var i=0;i<inputs.length;i++){{if(inputs[i].type=='checkbox'&&inputs[i].checked){{{1}break;}}}}";
-        /// <summary>JS デバイス未選択時のみ確認を行う {0}:確認スクリプト（デバイス選択コンポーネントの DeviceSelect_IsSelected() を使う）</summary>
-        public static readonly string JS_DEVICE_SELECT_CALL = "if(!DeviceSelect_IsSelected()){{{0}}}";
+        /// <summary>
+        /// JS デバイス未選択時のみ確認を行う {0}:確認スクリプト。選択の有無はデバイス選択コンポーネントの
+        /// DeviceSelect_IsSelected() に問い合わせる（コンポーネントが関数を持たない場合は確認しない）。
+        /// </summary>
+        public static readonly string JS_DEVICE_SELECT_CALL = "if(typeof(DeviceSelect_IsSelected)=='function'&&!DeviceSelect_IsSelected()){{{0}}}";
         /// <summary>JS 閉じるボタン</summary>
         public static readonly string closeSetting = "window.close();return false;";
         #endregion
