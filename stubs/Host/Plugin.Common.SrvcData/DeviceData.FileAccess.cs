@@ -1,6 +1,12 @@
 // Stand-in for Selnevel.ManagementConsole.Plugin.Common.SrvcData.DeviceData of the console (host),
-// the names the plug-in's device exports and BLL read: the machine name and the serial number are
-// the device data's DeviceName and SerialNumber.
+// the names the plug-in's device exports and BLL read. The machine name is the device data's
+// DeviceName. The serial number is kept in the attribute list (AttributeId.DB_SerialNumber), which
+// the plug-in's device BLL shares between a DeviceData and the DeviceInfo built from it; without
+// that attribute it is the device data's SerialNumber.
+using System;
+using System.Globalization;
+using Selnevel.ManagementConsole.Plugin.Common.Srvc.Constraint;
+
 namespace Selnevel.ManagementConsole.Plugin.Common.SrvcData
 {
     public partial class DeviceData
@@ -13,8 +19,23 @@ namespace Selnevel.ManagementConsole.Plugin.Common.SrvcData
 
         public string DeviceSerialNumber
         {
-            get { return SerialNumber; }
-            set { SerialNumber = value; }
+            get
+            {
+                AttrData attr = GetAttrData(AttributeId.DB_SerialNumber);
+                return attr != null ? Convert.ToString(attr.ValData, CultureInfo.InvariantCulture) : SerialNumber;
+            }
+            set
+            {
+                SerialNumber = value;
+                AttrData attr = GetAttrData(AttributeId.DB_SerialNumber);
+                if (attr == null)
+                {
+                    attr = new AttrData();
+                    attr.AttrId = AttributeId.DB_SerialNumber;
+                    AttrList.Add(attr);
+                }
+                attr.ValData = value;
+            }
         }
     }
 }
