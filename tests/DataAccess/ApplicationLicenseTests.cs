@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Xunit;
 using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
+using LicenceModel = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.ApplicationLicense;
 
 namespace Valrotro.Dam.Tests.DataAccess
 {
@@ -70,6 +71,34 @@ namespace Valrotro.Dam.Tests.DataAccess
         }
 
         [Fact]
+        public void DeviceUse_IsCountedOnlyForLicencesThatExpireAfterADuration()
+        {
+            string id = Guid.NewGuid().ToString("N").Substring(0, 12);
+            LicenceModel timed = NewLicence("T" + id, "30");
+            LicenceModel unlimited = NewLicence("U" + id, "*");
+            ApplicationLicense bll = new ApplicationLicense();
+            bll.SetLicense(new List<LicenceModel> { timed, unlimited });
+
+            bll.SetLicUsedInfo("SERIAL" + id, new List<long> { timed.LicenseUniqueID, unlimited.LicenseUniqueID });
+
+            Assert.Equal(new List<string> { "SERIAL" + id }, bll.EnumLicUsedInfo(timed.LicenseUniqueID));
+            Assert.Empty(bll.EnumLicUsedInfo(unlimited.LicenseUniqueID));
+            Assert.Equal(new List<long> { timed.LicenseUniqueID }, bll.EnumLicUsedInfo("SERIAL" + id));
+        }
+
+        private static LicenceModel NewLicence(string i_id, string i_expiresAfter)
+        {
+            LicenceModel licence = new LicenceModel();
+            licence.LicenseID = "LIC-" + i_id;
+            licence.LicenseName = "Licence " + i_id;
+            licence.ApplicationID = "APP-" + i_id;
+            licence.Type = LicenseType.Application;
+            licence.ExpiresAfter = i_expiresAfter;
+            licence.DeviceSerialNoList = new List<string> { "*" };
+            return licence;
+        }
+
+        [Fact]
         public void AddedLicencePackage_IsListedAndRemovedWithItsLicences()
         {
             string id = Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -78,7 +107,7 @@ namespace Valrotro.Dam.Tests.DataAccess
             licence.LicenseName = "Option " + id;
             licence.ApplicationID = "OPT-" + id;
             licence.LicenseFileVersion = "1.0";
-            licence.Type = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.LicenseType.Native;
+            licence.Type = LicenseType.Native;
             licence.OptionLicenseID = "OPTLIC-" + id;
             licence.DeviceSerialNoList = new List<string> { "SERIAL" + id };
             LicensePackage package = new LicensePackage();
