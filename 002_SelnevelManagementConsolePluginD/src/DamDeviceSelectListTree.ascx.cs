@@ -17,6 +17,7 @@ using Selnevel.ManagementConsole.Framework.Access.Model;
 using Selnevel.ManagementConsole.L10nAssist;
 
 using Selnevel.ManagementConsole.Framework.GroupManagement.Model;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Device

@@ -12,6 +12,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
 using Selnevel.ManagementConsole.WebPage.Resource;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Device
 {

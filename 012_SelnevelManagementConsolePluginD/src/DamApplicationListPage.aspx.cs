@@ -22,6 +22,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.WebPage.Resource;
 using Selnevel.ManagementConsole.WebPage;
 using Selnevel.ManagementConsole.WebPage.Library;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuApplicationLibrary.ApplicationListPage
 {

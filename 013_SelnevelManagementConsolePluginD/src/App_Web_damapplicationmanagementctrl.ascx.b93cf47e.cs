@@ -9,6 +9,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.WebPage.Resource;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Application
 {

@@ -62,7 +62,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             new ResourceManagerAdapter
                 ("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Cmcp.Dam.Resource");
 
-        private DamUILib.NotifySaveData m_NotifySaveData = null;
+        private DamUiLibrary.NotifySaveData m_NotifySaveData = null;
 
         protected new System.Web.Profile.DefaultProfile Profile
         {
@@ -219,7 +219,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             }
         }
 
-        public DamUILib.NotifySaveData NotifySaveData
+        public DamUiLibrary.NotifySaveData NotifySaveData
         {
             get
             {
@@ -231,7 +231,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             {
                 if (value != null)
                 {
-                    m_NotifySaveData = new DamUILib.NotifySaveData(value.Invoke);
+                    m_NotifySaveData = new DamUiLibrary.NotifySaveData(value.Invoke);
                 }
                 else
                 {

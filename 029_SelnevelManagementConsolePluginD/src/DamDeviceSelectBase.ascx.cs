@@ -18,6 +18,7 @@ using System.Web.UI.WebControls;
 using Selnevel.ManagementConsole.WebPage.Resource;
 using Selnevel.ManagementConsole.L10nAssist;
 using System.Web.Profile;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Device
 {

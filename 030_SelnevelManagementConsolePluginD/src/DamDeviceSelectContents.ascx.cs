@@ -27,6 +27,8 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.M
 using BllDevice = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Device;
 using Info = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.ListForm;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
+using DeviceGroup = Selnevel.ManagementConsole.Framework.DeviceGroupManagement.Bll.DeviceGroup;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Device
 {
@@ -177,7 +179,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 {
                     // Wraps the caller's delegate in a new one of this type, so a compatible
                     // delegate of another type can be assigned.
-                    m_DispErrorMessage = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants.DispErrorMessage(value.Invoke);
+                    m_DispErrorMessage = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.DispErrorMessage(value.Invoke);
                 }
                 else
                 {
@@ -207,7 +209,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     // Wraps the caller's delegate the same way as DispErrorMessage.
                     // checkCurrentSelectItem invokes it without a null check, so it must be set
                     // before an item can be replaced.
-                    m_ChangeCurrentEvent = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants.ChangeCurrentItem(value.Invoke);
+                    m_ChangeCurrentEvent = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.ChangeCurrentItem(value.Invoke);
                 }
                 else
                 {

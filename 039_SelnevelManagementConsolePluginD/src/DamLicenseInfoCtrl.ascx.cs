@@ -15,6 +15,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Device;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.License
 {

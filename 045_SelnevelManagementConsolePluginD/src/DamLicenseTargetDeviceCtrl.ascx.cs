@@ -20,6 +20,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
     using Selnevel.ManagementConsole.WebPage.Resource;
+    using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 
     #endregion
     /// <summary>

@@ -14,6 +14,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.L10nAssist;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.WebPage.Resource;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.License
 {

@@ -808,14 +808,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         }
 
         // 共通処理後に呼び出す処理格納用デリゲート
-        private DamUiLibrary.Constants.NotifySaveData m_NotifySaveData;
-        public DamUiLibrary.Constants.NotifySaveData NotifySaveData
+        private DamUiLibrary.NotifySaveData m_NotifySaveData;
+        public DamUiLibrary.NotifySaveData NotifySaveData
         {
             set
             {
                 if (value != null)
                 {
-                    m_NotifySaveData = new DamUiLibrary.Constants.NotifySaveData(value);
+                    m_NotifySaveData = new DamUiLibrary.NotifySaveData(value);
                 }
                 else
                 {
