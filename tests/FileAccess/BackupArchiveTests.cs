@@ -20,6 +20,7 @@ namespace Valrotro.Dam.Tests.FileAccess
     {
         private const string SECRET = "s3cret-value";
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "dam-fa-" + Guid.NewGuid().ToString("N"));
+        private string m_exportDir;
 
         public BackupArchiveTests()
         {
@@ -32,6 +33,18 @@ namespace Valrotro.Dam.Tests.FileAccess
             {
                 Directory.Delete(m_dir, true);
             }
+            // The exported file is left for the caller in a folder of its own under the plug-in's temp folder.
+            if (m_exportDir != null && Directory.Exists(m_exportDir))
+            {
+                Directory.Delete(m_exportDir, true);
+            }
+        }
+
+        private string export(FA.Backup i_backup)
+        {
+            string exported = i_backup.ExportBackup(backupData(), "pass1", null, Path.Combine(m_dir, "work1"));
+            m_exportDir = Path.GetDirectoryName(exported);
+            return exported;
         }
 
         /// <summary>A zip (the plug-in's own zip writer) holding one XML file with the given text.</summary>
@@ -76,7 +89,7 @@ namespace Valrotro.Dam.Tests.FileAccess
         public void ExportExtractImport_PasscodeProtectsArchiveAndSecuredValues()
         {
             FA.Backup backup = new FA.Backup();
-            string exported = backup.ExportBackup(backupData(), "pass1", null, Path.Combine(m_dir, "work1"));
+            string exported = export(backup);
             Assert.Equal(Definition.EXTENSION_BACKUP, Path.GetExtension(exported));
             // The exported file is not a readable zip: it is encrypted as a whole.
             Assert.NotEqual(0x50, File.ReadAllBytes(exported)[0]);
@@ -109,7 +122,7 @@ namespace Valrotro.Dam.Tests.FileAccess
         public void BackupFile_WrongPasscodeMissingFileAndWrongContentAreRejected()
         {
             FA.Backup backup = new FA.Backup();
-            string exported = backup.ExportBackup(backupData(), "pass1", null, Path.Combine(m_dir, "work1"));
+            string exported = export(backup);
             string conf, pref, lea;
 
             Assert.Throws<SrvcEncryptionException>(() =>
@@ -129,7 +142,7 @@ namespace Valrotro.Dam.Tests.FileAccess
         public void ImportedPreference_WrongPasscodeFailsOnSecuredValue()
         {
             FA.Backup backup = new FA.Backup();
-            string exported = backup.ExportBackup(backupData(), "pass1", null, Path.Combine(m_dir, "work1"));
+            string exported = export(backup);
             string conf, pref, lea;
             backup.BackupFileExtract(exported, "pass1", Path.Combine(m_dir, "work2"), out conf, out pref, out lea);
 
