@@ -51,7 +51,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                     if (i_getAppListFilter.GetAppListType.Equals(AppListType.AppList))//"AllList"
                     {
-                        sqlCmd = SELECT_APP
+                        sqlCmd = SELECT_APP + WHERE_NOTPACK
                                + string.Format(WHERE_APP_LIST,
                                                sAPP_STATE_INSTALLED + "," + sAPP_STATE_REGISTERED + "," + sAPP_STATE_INSTALLING)
                                + ConvAppTypeToMeapAppCateType(i_getAppListFilter.AppInfoType, null);
@@ -100,7 +100,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     }
                     else if (i_getAppListFilter.GetAppListType.Equals(AppListType.AppList))
                     {
-                        sqlCmd = SELECT_APP
+                        sqlCmd = SELECT_APP + WHERE_NOTPACK
                                + string.Format(WHERE_APP_LIST,
                                                sAPP_STATE_INSTALLED + "," + sAPP_STATE_REGISTERED + "," + sAPP_STATE_INSTALLING)
                                + ConvAppTypeToMeapAppCateType(i_getAppListFilter.AppInfoType, null);
@@ -128,7 +128,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     {
                         if ((i_getAppListFilter.DevIDList != null) && (i_getAppListFilter.DevIDList.Count > 0))
                         {
-                            sqlCmd = SELECT_APP
+                            sqlCmd = SELECT_APP + WHERE_NOTPACK
                                    + string.Format(WHERE_APP_LIST,
                                                    sAPP_STATE_INSTALLED + "," + sAPP_STATE_REGISTERED + "," + sAPP_STATE_INSTALLING)
                                    + ConvAppTypeToMeapAppCateType(i_getAppListFilter.AppInfoType, null);

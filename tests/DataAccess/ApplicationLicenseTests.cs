@@ -52,6 +52,19 @@ namespace Valrotro.Dam.Tests.DataAccess
         }
 
         [Fact]
+        public void FullApplicationList_HoldsTheRegisteredApplications()
+        {
+            Application app = NewApp(Guid.NewGuid().ToString("N").Substring(0, 12), "1.0");
+            ApplicationLicense bll = new ApplicationLicense();
+            bll.SetApplication(new List<Application> { app });
+            GetAppListFilter filter = new GetAppListFilter();
+            filter.GetAppListType = AppListType.AppList;
+            filter.AppInfoType = AppType.AllApplication;
+
+            Assert.Contains(bll.ApplicationFullList(filter), a => a.AppUniqueID == app.AppUniqueID);
+        }
+
+        [Fact]
         public void ArchiveAndSettingDataFileConditions_CombineWithoutKeys()
         {
             string id = Guid.NewGuid().ToString("N").Substring(0, 12);
