@@ -156,7 +156,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement
                     RedirectErrorPage(PredefinedErrorMessage.PluginPaused.ErrorMessage, false, null);
                 }
 
-                Utility.Licensee license_ = new Utility.Licensee();
+                DamUiLibrary.Utility.Licensee license_ = new DamUiLibrary.Utility.Licensee();
                 // Each check runs only while no error page has been shown, so at most one error
                 // message is displayed and the first failure wins: paused plugin, then licence,
                 // then privilege.

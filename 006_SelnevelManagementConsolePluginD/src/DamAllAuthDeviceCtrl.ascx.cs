@@ -492,7 +492,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                 // The WLS page fills wlsAuthList through the ref argument. The list starts as
                 // null, so it may still be null afterwards, and the null check below covers that.
-                wlsPageValidResult = DeviceWLSAuthPage.OnNextButton(ref wlsAuthList);
+                wlsPageValidResult = DeviceWLSAuthPage.OnNextButton(out wlsAuthList);
 
                 // Called strictly check.
                 DeviceAuthPage.SaveData();

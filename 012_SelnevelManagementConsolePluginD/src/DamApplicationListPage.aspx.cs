@@ -978,7 +978,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                 // ResultPageOnPreRender read them back from Result and ImportCount.
                 int count = 0;
                 ImportResult result = ImportResult.Success;
-                bool isRedirect = FileImportPage.SaveImportData(ref count, ref result);
+                bool isRedirect = FileImportPage.SaveImportData(out count, out result);
                 ImportCount = count;
                 Result = result;
                 // When SaveImportData returns true, the strategy is left unchanged and the result

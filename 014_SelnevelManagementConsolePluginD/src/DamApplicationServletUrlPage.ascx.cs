@@ -17,6 +17,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
 using Selnevel.ManagementConsole.WebPage.Resource;
+using Definition = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuApplicationLibrary.ApplicationListPage
 {
@@ -437,7 +438,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                         //更新ボタン押下時用分岐
                         this.ViewState[Constants_Common.VIEWSTATE_IS_RELOADLIST] = true;
 
-                        Control ctl = e.CommandSource as Control;
+                        System.Web.UI.Control ctl = e.CommandSource as System.Web.UI.Control;
 
                         //本来ならFrame Work側でやる方が良いと思われる
                         GridViewRow row = ctl.NamingContainer as GridViewRow;

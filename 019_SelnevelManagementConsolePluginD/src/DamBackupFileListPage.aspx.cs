@@ -27,6 +27,7 @@ using DamConstants = Selnevel.ManagementConsole.Plugin.DeviceApplicationManageme
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Backup;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSettingDataManagement;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSettingDataManagement
 {

@@ -20,6 +20,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Application;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic;
+using Definition = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.InformationPages
 {

@@ -207,7 +207,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 // The strings returned by the application list are treated as error messages and
                 // added after the target-type message, so the target-type error is always listed
                 // first.
-                List<string> appIdList = TargetAppSelectPage.GetSelectInfo(ref o_isAllTargetApplication, ref o_appList);
+                List<string> appIdList = TargetAppSelectPage.GetSelectInfo(out o_isAllTargetApplication, out o_appList);
 
                 if ((appIdList != null) && appIdList.Count > 0)
                 {

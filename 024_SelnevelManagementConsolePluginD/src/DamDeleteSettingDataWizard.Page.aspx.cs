@@ -1417,7 +1417,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
             {
                 List<DataAccess.Model.DeviceAuthentication> list = null;
                 //  Data is saved and confirmed automatically.
-                bool result = AuthDevicePage.OnNextButton(ref list);
+                bool result = AuthDevicePage.OnNextButton(out list);
                 if (!result)
                 {
                     //  Delete here by clicking the Next button raise a collective error that you can not have voted.
@@ -1577,8 +1577,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 Definition.BackupType checkedBackupTargetType = default(Definition.BackupType);
                 // The return value is inverted, as elsewhere: false means the selection passed
                 // validation and the wizard may go on.
-                bool result = DeleteTargetSelectPage.OnNextButton(ref checkedBackupTargetType,
-                                                    ref blAppSelect, ref selectedAppList);
+                bool result = DeleteTargetSelectPage.OnNextButton(out checkedBackupTargetType,
+                                                    out blAppSelect, out selectedAppList);
                 
                 if (!result)
                 {

@@ -827,7 +827,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 					DataAccess.BLL.Device tmpDevice = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Device();
 
 					List<DeviceInfo> tmpDevList = null;
-					tmpDevice.GetDeviceInfo(tmpCmcID, this.UserID, tmpFilterInfo, ref tmpDevList);
+					tmpDevice.GetDeviceInfo(tmpCmcID, this.UserID, tmpFilterInfo, out tmpDevList);
 					// When the selected server no longer has any devices visible to this user, the
 					// view falls back to all devices, so the list is not left on an empty server.
 					if (tmpDevList.Count == 0)

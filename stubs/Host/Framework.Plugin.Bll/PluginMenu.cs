@@ -1,7 +1,7 @@
 // Stand-in for the console's menu BLL (Selnevel.ManagementConsole.Framework.Plugin.Bll.PluginMenu):
 // the console's menu registry, the file named by the appSetting "MenuRegistryFile" (default:
 // Menus.xml in the application base folder):
-//   <Menus><Menu id="11" parent="10" plugin="1" privilege="1" path="Device Application Management/Applications" /></Menus>
+//   <Menus><Menu id="11" parent="10" plugin="1" privilege="Read" path="Device Application Management/Applications" /></Menus>
 // A menu's path is its names from the top, joined by '/'. Without the file no menu is registered.
 using System;
 using System.Collections.Generic;
@@ -9,6 +9,7 @@ using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Xml;
+using Selnevel.ManagementConsole.Framework.Access.Model;
 using Selnevel.ManagementConsole.Framework.Plugin.Model;
 
 namespace Selnevel.ManagementConsole.Framework.Plugin.Bll
@@ -35,7 +36,9 @@ namespace Selnevel.ManagementConsole.Framework.Plugin.Bll
                     info.PluginMenuId = int.Parse(e.GetAttribute("id"), CultureInfo.InvariantCulture);
                     info.ParentMenuId = e.HasAttribute("parent") ? int.Parse(e.GetAttribute("parent"), CultureInfo.InvariantCulture) : 0;
                     info.PluginId = e.HasAttribute("plugin") ? int.Parse(e.GetAttribute("plugin"), CultureInfo.InvariantCulture) : 0;
-                    info.MinimumPrivilege = e.HasAttribute("privilege") ? int.Parse(e.GetAttribute("privilege"), CultureInfo.InvariantCulture) : 0;
+                    info.MinimumPrivilege = e.HasAttribute("privilege")
+                        ? (AccessInformation.Privilege)Enum.Parse(typeof(AccessInformation.Privilege), e.GetAttribute("privilege"), true)
+                        : AccessInformation.Privilege.None;
                     return info;
                 }
             }
