@@ -275,7 +275,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// <summary>
         /// The devices a task will run on (the picked devices and the devices of the picked
         /// groups that the user may use, of the target type), each with the authentication the
-        /// user keeps for it: device id (as text) to DeviceAuthentication.
+        /// user keeps for it in Device.Authentication: device id (as text) to Device.
         /// </summary>
         public Hashtable GetDeviceAuthList(long i_userId, List<SelectDeviceData_ipv6> i_devices, List<SelectGroupData> i_groups, DeviceTargetType i_targetType)
         {
@@ -302,10 +302,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                     }
                 }
                 Hashtable result = new Hashtable();
-                foreach (long id in ids)
+                foreach (Device device in devices)
                 {
                     DeviceAuthentication auth;
-                    result[id.ToString(CultureInfo.InvariantCulture)] = kept.TryGetValue(id, out auth) ? auth : new DeviceAuthentication(i_userId, id);
+                    device.Authentication = kept.TryGetValue(device.DeviceID, out auth) ? auth : new DeviceAuthentication(i_userId, device.DeviceID);
+                    result[device.DeviceID.ToString(CultureInfo.InvariantCulture)] = device;
                 }
                 return result;
             });
