@@ -146,10 +146,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // 引数のコピー
                 using (MemoryStream destStream = new MemoryStream())
                 {
-                    DataContractSerializer serializer = new DataContractSerializer(typeof(Model.Filter.LicenseFilter));
-                    serializer.WriteObject(destStream, i_Filter);
+                    System.Runtime.Serialization.Formatters.Binary.BinaryFormatter serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    serializer.Serialize(destStream, i_Filter);
                     destStream.Position = 0;
-                    lcFilter = (Model.Filter.LicenseFilter)serializer.ReadObject(destStream);
+                    lcFilter = (Model.Filter.LicenseFilter)serializer.Deserialize(destStream);
                 }
                 // A null ID list is treated the same as an empty one, which means "no unique-ID
                 // restriction": the filter is run once without batching.

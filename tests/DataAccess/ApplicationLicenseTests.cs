@@ -97,6 +97,9 @@ namespace Valrotro.Dam.Tests.DataAccess
             Assert.Equal(new List<string> { "SERIAL" + id }, bll.EnumLicUsedInfo(timed.LicenseUniqueID));
             Assert.Empty(bll.EnumLicUsedInfo(unlimited.LicenseUniqueID));
             Assert.Equal(new List<long> { timed.LicenseUniqueID }, bll.EnumLicUsedInfo("SERIAL" + id));
+            LicenceModel read = bll.GetLicense(timed.LicenseUniqueID);
+            Assert.Equal("LIC-T" + id, read.LicenseID);
+            Assert.Equal("30", read.ExpiresAfter);
         }
 
         private static LicenceModel NewLicence(string i_id, string i_expiresAfter)
