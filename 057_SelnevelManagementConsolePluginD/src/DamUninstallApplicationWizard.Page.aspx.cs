@@ -828,7 +828,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 					AppSelectPage.VisibleColumnList = visent_column_list;
 
 					AppSelectPage.DisplayButton = Constants_ApplicationListCtrl.DisplayButtonType.CHECKED;
-					AppSelectPage.AppListType = AppListType.SELECTABLE_ONLY;
+					AppSelectPage.AppListType = AppListType.UnInstall;
 				}
 			}
 			catch (SrvcDataBaseException dbe)
@@ -1198,7 +1198,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 			{
 				List<SelectDeviceData_ipv6> selectFilteredList = null;
 				List<SelectGroupData> selectedGroupList = null;
-				DeviceSelectPage.GetSelectInfo( out selectedGroupList, out selectFilteredList );
+				DeviceSelectPage.GetSelectInfo( ref selectedGroupList, ref selectFilteredList );
 
 				// The selected devices and groups are stored for the register step.
 				SessionAccesser.SetData(m_sessionkey + Constants_UninstallApplicationWizard.SESSION_SELECTDEVICELIST, selectFilteredList, this.Page);
@@ -1211,7 +1211,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 				log.ChangeSelectDeviceToDamModel( selectFilteredList, out selectedList );
 
 				// 選択した機器の認証情報を作成
-				DeviceTargetType deviceTargetType = DeviceTargetType.UNKNOWN;
+				DeviceTargetType deviceTargetType = DeviceTargetType.All;
 				Hashtable targetList = log.GetDeviceAuthList( this.UserID, selectFilteredList, selectedGroupList, deviceTargetType );
 				this.DeviceAuthPage.SelectedDeviceList = targetList;
 
@@ -1512,9 +1512,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
 				// taskdata through ref only when it succeeds.
 				bool isError = TaskSettingPage.From_PageMove( ref taskdata );
 				if( isError == false ) {
+					// The confirm step shows how many applications, devices and device groups
+					// the earlier steps selected.
+					List<Application> selectAppList = SessionAccesser.GetData( m_sessionkey + Constants_UninstallApplicationWizard.SESSION_SELECTAPPLICATIONLIST, this.Page ) as List<Application>;
+					List<SelectDeviceData_ipv6> selectDeviceList = SessionAccesser.GetData( m_sessionkey + Constants_UninstallApplicationWizard.SESSION_SELECTDEVICELIST, this.Page ) as List<SelectDeviceData_ipv6>;
+					List<SelectGroupData> selectGroupList = SessionAccesser.GetData( m_sessionkey + Constants_UninstallApplicationWizard.SESSION_SELECTDEVICEGROUPLIST, this.Page ) as List<SelectGroupData>;
 					UnInstallApplication uninstallApp = new UnInstallApplication();
-					// The display fields are derived from the task data.
-					uninstallApp.SetDispItem( ref taskdata );
+					uninstallApp.SetDispItem( ref taskdata,
+						null == selectAppList ? 0 : selectAppList.Count,
+						null == selectDeviceList ? 0 : selectDeviceList.Count,
+						null == selectGroupList ? 0 : selectGroupList.Count );
 					SessionAccesser.SetData( Constants_Common.SESSION_TASKDATA, taskdata, this.Page );
 					// The confirm step is filled with the same task data just written back to the
 					// session.
