@@ -805,7 +805,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         auth.AuthSms = smsAuth;
                         auth.UserID = this.UserID;
                         auth.DeviceID = deviceID;
-                        auth.AuthKind = AuthKind.SMS;
+                        auth.AuthKind = AuthKind.Sms;
 
                         DeviceLogic deviceLogic = new DeviceLogic();
 
@@ -2189,7 +2189,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         auth.AuthSms = smsAuth;
                         auth.UserID = this.UserID;
                         auth.DeviceID = Convert.ToInt64(deviceID);
-                        auth.AuthKind = AuthKind.SMS;
+                        auth.AuthKind = AuthKind.Sms;
 
                         authList.Add(auth);
                     }

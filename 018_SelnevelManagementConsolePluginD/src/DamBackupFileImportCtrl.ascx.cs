@@ -411,19 +411,19 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Mthd_Enter, SrvcTrace.TraceInString());
             string returnInfo = string.Empty;
-            // Each FileAccessState maps to one resource key, and FileNotExist reuses the message
+            // Each FileAccessState maps to one resource key, and InvalidFile reuses the message
             // that input validation shows for a bad file.
-            if (i_result.State.Equals(FileAccessState.FileNotExist))
+            if (i_result.State.Equals(FileAccessState.InvalidFile))
             {
                 // Not exist file.
                 returnInfo = this.resourceManager.GetL10nString("BackupFileImport_ErrorMsg_FileNotExists");
             }
-            else if (i_result.State.Equals(FileAccessState.Exist))
+            else if (i_result.State.Equals(FileAccessState.SameData))
             {
                 // Registered file.
                 returnInfo = this.resourceManager.GetL10nString("BackupFileImport_ErrorMsg_SameData");
             }
-            else if (i_result.State.Equals(FileAccessState.ExceedMaximumNumberError))
+            else if (i_result.State.Equals(FileAccessState.OverFull))
             {
                 // The number of backup is maximum.
                 string message = this.resourceManager.GetL10nString("BackupFile_ErrorMsg_OverLimit");
@@ -432,7 +432,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 int maxNumber = MaxCount.Backup_MaxCount;
                 returnInfo = string.Format(message, maxNumber.ToString());
             }
-            else if (i_result.State.Equals(FileAccessState.PasscodeIsNotCorrespond))
+            else if (i_result.State.Equals(FileAccessState.InvalidPasscode))
             {
                 // Pass code error.
                 returnInfo = this.resourceManager.GetL10nString("BackupFileImport_ErrorMsg_InvalidPasscode");

@@ -200,7 +200,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 {
                     this.RedirectErrorPage(
                         PredefinedErrorMessage.PluginPaused.ErrorMessage,
-                        resourceManager.GetL10nString(DamL10nResource.menu_plugin_name),
+                        resourceManager.GetL10nString(DamL10nResource.RES_PLUGIN_NAME),
                         false, null);
                 }
 
@@ -213,7 +213,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 {
                     this.RedirectErrorPage(
                        PredefinedErrorMessage.NoLicenseError.ErrorMessage,
-                       resourceManager.GetL10nString(DamL10nResource.menu_plugin_name),
+                       resourceManager.GetL10nString(DamL10nResource.RES_PLUGIN_NAME),
                        false, null);
                 }
 
@@ -230,7 +230,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                         m_isNoPrivilegeError = true;
                         this.RedirectErrorPage(
                             PredefinedErrorMessage.NoPrivilegeError.ErrorMessage,
-                            resourceManager.GetL10nString(DamL10nResource.menu_plugin_name),
+                            resourceManager.GetL10nString(DamL10nResource.RES_PLUGIN_NAME),
                             false, null);
                     }
                 }
@@ -250,7 +250,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.SrvcErrorString(ex));
                 this.RedirectErrorPage(
                     PredefinedErrorMessage.SystemError.ErrorMessage,
-                    resourceManager.GetL10nString(DamL10nResource.menu_backup_mgmt_name),
+                    resourceManager.GetL10nString(DamL10nResource.RES_MENU_BACKUP_MGMT_NAME),
                     true, ex);
             }
             catch (Exception ex)
@@ -258,7 +258,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(ex));
                 this.RedirectErrorPage(
                     PredefinedErrorMessage.SystemError.ErrorMessage,
-                    resourceManager.GetL10nString(DamL10nResource.menu_backup_mgmt_name),
+                    resourceManager.GetL10nString(DamL10nResource.RES_MENU_BACKUP_MGMT_NAME),
                     true, ex);
             }
             finally
@@ -873,7 +873,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                     this.BackupFileListPage.VisibleAutoDelete = true;
 
                     // バックアップタイプ
-                    this.BackupFileListPage.BackupListType = BackupListType.BackupList;                   
+                    this.BackupFileListPage.BackupListType = BackupListType.All;                   
                 }
 
                 // ページロード時処理の使用フラグ

@@ -497,7 +497,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
 
 				//種別を参照し、文字列を設定
 				if ((BackupData.Type & Definition.BackupType.Configuration) > 0 ||
-								(BackupData.Type & Definition.BackupType.All) > 0)
+								(BackupData.Type & (Definition.BackupType.Configuration | Definition.BackupType.Preference)) == (Definition.BackupType.Configuration | Definition.BackupType.Preference))
 				{
 					configurationFlg = true;
 				}

@@ -225,11 +225,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                 // The list type must be set before the first load for the type dropdown to match
                 // it. Any other value leaves the first item selected.
-                if (this.BackupListType.Equals(BackupListType.TYPE_GET_FROM_DEVICE_BACKUP_LIST))
+                if (this.BackupListType.Equals(BackupListType.GetFromDevice))
                 {
                     asp_drpFilterTypeSelect.SelectedIndex = 0;
                 }
-                else if (this.BackupListType.Equals(BackupListType.TYPE_IMPORT_BACKUP_LIST))
+                else if (this.BackupListType.Equals(BackupListType.ImportFile))
                 {
                     asp_drpFilterTypeSelect.SelectedIndex = 1;
                 }
@@ -511,7 +511,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 		{
 			get
 			{
-				BackupType result = BackupType.Type_Undefined;
+				BackupType result = BackupType.None;
 				if (this.ViewState[Constants_BackupListCtrl.VIEWSTATE_GETDATATYPE] != null && this.ViewState[Constants_BackupListCtrl.VIEWSTATE_GETDATATYPE] is BackupType)
 				{
 					result = (BackupType)this.ViewState[Constants_BackupListCtrl.VIEWSTATE_GETDATATYPE];
@@ -1609,14 +1609,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 		private void setFilterType()
 		{
 		    SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Calls, SrvcTrace.TraceInString());
-			if (this.BackupListType.Equals(BackupListType.TYPE_GET_FROM_DEVICE_BACKUP_LIST))
+			if (this.BackupListType.Equals(BackupListType.GetFromDevice))
 			{
 				// Show the "Get from Device" filter.
 				asp_tabGetFromDeviceFilter.Visible = true;
 				asp_tabImportFileFilter.Visible = false;
 				asp_lblGridViewTitle.Text = resourceManager.GetL10nString("BackupFileList_ListTitle_GetFromDevice");
 			}
-			else if (this.BackupListType.Equals(BackupListType.TYPE_IMPORT_BACKUP_LIST))
+			else if (this.BackupListType.Equals(BackupListType.ImportFile))
 			{
 				// Show the "Import File" filter.
 				asp_tabGetFromDeviceFilter.Visible = false;
@@ -1899,11 +1899,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 				{
 					if (drpSender.SelectedValue.CompareTo(Constants_BackupListCtrl.FILTERTYPE_INDEX.GET_FROM_DEVICE.ToString()) == 0)
 					{
-                        this.BackupListType = BackupListType.TYPE_GET_FROM_DEVICE_BACKUP_LIST;
+                        this.BackupListType = BackupListType.GetFromDevice;
 					}
 					else if (drpSender.SelectedValue.CompareTo(Constants_BackupListCtrl.FILTERTYPE_INDEX.IMPORT_FILE.ToString()) == 0)
 					{
-                        this.BackupListType = BackupListType.TYPE_IMPORT_BACKUP_LIST;
+                        this.BackupListType = BackupListType.ImportFile;
 					}
 				}
 			}
@@ -1930,7 +1930,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
 			// Each non-empty text box adds one condition and one tooltip segment. With every box
 			// empty, the filter is cleared instead of applied.
-			if (this.BackupListType.Equals(BackupListType.TYPE_GET_FROM_DEVICE_BACKUP_LIST))
+			if (this.BackupListType.Equals(BackupListType.GetFromDevice))
 			{
 				if (!string.IsNullOrEmpty(asp_txtBackupName.Text))
 				{
@@ -1968,7 +1968,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 					tooltip.Append(string.Format(resourceManager.GetL10nString("BackupFileList_FilterToolTip_Ipv6Address"), asp_txtIPAddressV6.Text));
 				}
 			}
-			else if(this.BackupListType.Equals(BackupListType.TYPE_IMPORT_BACKUP_LIST) && !string.IsNullOrEmpty(asp_txtBackupNameImportFile.Text))
+			else if(this.BackupListType.Equals(BackupListType.ImportFile) && !string.IsNullOrEmpty(asp_txtBackupNameImportFile.Text))
 			{
 				// Backup File name.
 				wkBackupFilter.BackupName = asp_txtBackupNameImportFile.Text;
@@ -2369,11 +2369,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 					// list that contains it.
 					if (i_backupInfo.ImportFlg == false)
 					{
-                        this.BackupListType = BackupListType.TYPE_GET_FROM_DEVICE_BACKUP_LIST;
+                        this.BackupListType = BackupListType.GetFromDevice;
 					}
 					else
 					{
-                        this.BackupListType = BackupListType.TYPE_IMPORT_BACKUP_LIST;
+                        this.BackupListType = BackupListType.ImportFile;
 					}
 				}
 			}

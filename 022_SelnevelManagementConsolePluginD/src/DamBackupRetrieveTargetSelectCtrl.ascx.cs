@@ -121,13 +121,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         private void initSetting()
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INFO, SrvcTrace.TraceInString());
-            if (this.AppListType.Equals(AppListType._BackupTarget))
+            if (this.AppListType.Equals(AppListType.RetrieveBackup))
             {
                 asp_lblSelectAppTitle.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_lblBackupTargetTitle");
                 asp_chkConfiguration.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_chbBackupConfiguration");
                 asp_chkPreference.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_chbBackupPreference");
             }
-            else if (this.AppListType.Equals(AppListType._DeleteTarget))
+            else if (this.AppListType.Equals(AppListType.DeleteSettingValue))
             {
                 asp_lblSelectAppTitle.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_lblDeleteTargetTitle");
                 asp_chkConfiguration.Text = resourceManager.GetL10nString("BackupTargetSelect_asp_chbDeleteConfiguration");
@@ -148,13 +148,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
             // Only an empty target type is checked here. A list type other than backup or delete
             // adds no message, so the check passes.
-            if (i_backupTarget.Equals(BackupType._None))
+            if (i_backupTarget.Equals(BackupType.None))
             {
-                if (this.AppListType.Equals(AppListType._BackupTarget))
+                if (this.AppListType.Equals(AppListType.RetrieveBackup))
                 {
                     errMessageList.Add(resourceManager.GetL10nString("TaskWizard_SelectedBackupTarget_NoData"));
                 }
-                else if (this.AppListType.Equals(AppListType._DeleteTarget))
+                else if (this.AppListType.Equals(AppListType.DeleteSettingValue))
                 {
                     errMessageList.Add(resourceManager.GetL10nString("TaskWizard_SelectedDeleteTarget_NoData"));
                 }
@@ -181,14 +181,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 // The out parameters are assigned before any other work so that they have values
                 // on every path; validation errors are reported through the return value, not by
                 // throwing.
-                o_backupTarget = BackupType._None;
+                o_backupTarget = BackupType.None;
                 o_isAllTargetApplication = true;
                 o_appList = new List<DataAccess.Model.Application>();
 
                 if (this.asp_chkConfiguration.Checked)
                 {
                     // BackupType is built as a bit sum: configuration adds 1 and preference adds
-                    // 2, so both checked gives 3 and neither leaves _None. SetRetriveBackupTarget
+                    // 2, so both checked gives 3 and neither leaves None. SetRetriveBackupTarget
                     // reads the same bits back with masks 1 and 2, so the two methods must keep
                     // the same weights.
                     o_backupTarget++;
@@ -246,7 +246,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             try
             {
                 // Only the bits that are set are applied. A checkbox that is already checked is
-                // never cleared here, so a restored value of _None leaves the current check state
+                // never cleared here, so a restored value of None leaves the current check state
                 // as it is.
                 if (((int)i_backupTarget & 1) == 1)
                 {

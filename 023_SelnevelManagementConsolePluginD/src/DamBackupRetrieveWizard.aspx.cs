@@ -1080,7 +1080,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
             // Owner and type are overwritten in every mode, so the task is saved as a backup task
             // belonging to the current user.
             task.TaskInfo.UserID = this.UserID;
-            task.TaskInfo.Type = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.TaskType.BackupTask;
+            task.TaskInfo.Type = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.TaskType.RetrieveBackup;
             
             // Records a acquired session task.
             Utility.SessionAccesser.SetData(Constants.Constants_Common.SESSION_TASKDATA, task, this.Page);
@@ -1230,8 +1230,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 // The selected device obtains the device authentication content information how many kinds are held.
                 Data.UILogic.DeviceLogic logic = new Data.UILogic.DeviceLogic();
                 DataAccess.Model.Filter.DeviceFilter filter = new DataAccess.Model.Filter.DeviceFilter();
-                // Uses LamyJ as an absolute value of Filter.
-                Definition.DeviceTargetType targetType = Definition.DeviceTargetType.LamyJ;
+                // Uses Eagle as an absolute value of Filter.
+                Definition.DeviceTargetType targetType = Definition.DeviceTargetType.Eagle;
 
                 // The result's keys are device ids as strings. Devices found through the selected
                 // groups are included, so the later steps get the expanded device set.
@@ -1514,7 +1514,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
 
                     // The list type is set only on the first request; the control is expected to
                     // keep it across postbacks.
-                    BackupTargetSelectPage.AppListType = Definition.AppListType.BackupObjectSelect;
+                    BackupTargetSelectPage.AppListType = Definition.AppListType.RetrieveBackup;
 
                 }
             }
@@ -1734,7 +1734,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 {
                     // These defaults (all targets, application selection on, empty lists with
                     // count 0) apply when the session has no values from the earlier steps.
-                    Definition.BackupType checkedBackupTargetType = Definition.BackupType.All;
+                    Definition.BackupType checkedBackupTargetType = Definition.BackupType.Configuration | Definition.BackupType.Preference;
                     Object objRetrieveBackupType = Utility.SessionAccesser.GetData(m_sessionkey + Constants.Constants_BackupRetrieveWizard.SESSION_BACKUPTARGET, this.Page);
                     if (objRetrieveBackupType != null && objRetrieveBackupType is Definition.BackupType)
                     {
@@ -1907,7 +1907,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 Data.ListForm.TaskData task = Utility.SessionAccesser.GetData(Constants.Constants_Common.SESSION_TASKDATA, this.Page) as Data.ListForm.TaskData;
 
                 // Takes the data set to the page from the session.
-                Definition.BackupType checkedBackupTargetType = Definition.BackupType.All;
+                Definition.BackupType checkedBackupTargetType = Definition.BackupType.Configuration | Definition.BackupType.Preference;
                 Object objedBackupType = Utility.SessionAccesser.GetData(m_sessionkey + Constants.Constants_BackupRetrieveWizard.SESSION_BACKUPTARGET, this.Page);
                 if (objedBackupType != null && objedBackupType is Definition.BackupType)
                 {

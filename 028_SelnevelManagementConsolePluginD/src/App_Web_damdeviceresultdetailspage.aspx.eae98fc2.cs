@@ -256,11 +256,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
                                 showApplicationList = false;
                                 setRetrieveBackupInfo(taskLogDevice);
                                 break;
-                            case TaskType.DistributeSettingData:
+                            case TaskType.DistributeSetting:
                                 showApplicationList = false;
                                 setDistSettingDataInfo(taskLogDevice, taskLog.TargetType, taskLog.DistributeType);
                                 break;
-                            case TaskType.DeleteSettingData:
+                            case TaskType.DeleteSetting:
                                 // A delete over all applications has no per-application rows to
                                 // list, so only the summary panel is shown.
                                 if (taskLog.TargetAllApplication) {
@@ -353,7 +353,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
                         DeviceResultType result = i_taskLogDevice.Result;
                         switch (result) {
                         case DeviceResultType.Success:
-                        case DeviceResultType.SuccessNoChange:
+                        case DeviceResultType.SuccessStartAfterReboot:
                             asp_lblSucceedMessage.Text = string.Format(resourceManager.GetL10nString("DeviceResultDetails_ResultMsg_Succeeded"), taskName);
                             // Plain success and cancel hide the extra-note area. The reboot case
                             // keeps it visible to hold the reboot notice.
@@ -365,7 +365,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
                             asp_lblSuccessContents.Text = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_NecessaryToReboot");
                             asp_pnlError.Visible = false;
                             break;
-                        case DeviceResultType.Cancel:
+                        case DeviceResultType.Terminate:
                             asp_lblSucceedMessage.Text = string.Format(resourceManager.GetL10nString("DeviceResultDetails_ResultMsg_Cancel"), taskName);
                             asp_noteSuccessContents.Visible = false;
                             asp_pnlError.Visible = false;
@@ -407,15 +407,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
                 switch (i_taskType) {
                 // Install and licence update also show the licence file before the version. For
                 // example, an Install task yields name, detail, result, licence file, version.
-                case TaskType.Install:
+                case TaskType.InstallApp:
                 case TaskType.UpdateLicense:
                     columns.Add(Constants_TargetAppResultListCtrl.dt_AppColumn.LicenseFile);
                     columns.Add(Constants_TargetAppResultListCtrl.dt_AppColumn.Version);
                     break;
-                case TaskType.Uninstall:
-                case TaskType.Start:
-                case TaskType.Stop:
-                case TaskType.DeleteSettingData:
+                case TaskType.UninstallApp:
+                case TaskType.StartApp:
+                case TaskType.StopApp:
+                case TaskType.DeleteSetting:
                     columns.Add(Constants_TargetAppResultListCtrl.dt_AppColumn.Version);
                     break;
                 }
@@ -595,16 +595,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
         private string getTaskDtlMessage(DeviceResultType i_result, TaskType i_taskType) {
             string message = string.Empty;
             switch (i_taskType) {
-            case TaskType.Install:
+            case TaskType.InstallApp:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Install");
                 break;
-            case TaskType.Uninstall:
+            case TaskType.UninstallApp:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Uninstall");
                 break;
-            case TaskType.Start:
+            case TaskType.StartApp:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Start");
                 break;
-            case TaskType.Stop:
+            case TaskType.StopApp:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Stop");
                 break;
             case TaskType.UpdateLicense:
@@ -613,38 +613,38 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
             case TaskType.RetrieveBackup:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Backup");
                 break;
-            case TaskType.DistributeSettingData:
+            case TaskType.DistributeSetting:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_DistributeSetting");
                 break;
-            case TaskType.DeleteSettingData:
+            case TaskType.DeleteSetting:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_DeleteSetting");
                 break;
             }
             // This switch runs after the task-type one and wins wherever both apply. For example,
             // a NetworkError during Install shows the network text, not the install text.
             switch (i_result) {
-            case DeviceResultType.GetApplicationInfoError:
+            case DeviceResultType.GetApplicationInfo:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_GetApplicationInfo");
                 break;
-            case DeviceResultType.StartOnInstallError:
+            case DeviceResultType.StartApplicationFault:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_StartOnInstall");
                 break;
-            case DeviceResultType.ThreadPoolError:
+            case DeviceResultType.ThreadPool:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_ThreadPool");
                 break;
-            case DeviceResultType.RemotingError:
+            case DeviceResultType.Remoting:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Remoting");
                 break;
-            case DeviceResultType.FileError:
+            case DeviceResultType.File:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_File");
                 break;
-            case DeviceResultType.DBError:
+            case DeviceResultType.DB:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_DB");
                 break;
-            case DeviceResultType.TimeOut:
+            case DeviceResultType.Timeout:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_TimeOut");
                 break;
-            case DeviceResultType.NetworkError:
+            case DeviceResultType.Network:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Network");
                 break;
             case DeviceResultType.LicenseFileSaveError:
@@ -659,57 +659,57 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
             case DeviceResultType.CapacityFull:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_CapacityFull");
                 break;
-            case DeviceResultType.NoAppLicense:
+            case DeviceResultType.NoAppLic:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_NoAppLic");
                 break;
             // These per-operation errors reuse the same keys as the task-type defaults. For
             // example, an InstallError on an Uninstall task shows the install text.
-            case DeviceResultType.InstallError:
+            case DeviceResultType.InstallApplication:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Install");
                 break;
-            case DeviceResultType.UninstallError:
+            case DeviceResultType.UninstallApplication:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Uninstall");
                 break;
-            case DeviceResultType.StartError:
+            case DeviceResultType.StartApplication:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Start");
                 break;
-            case DeviceResultType.StopError:
+            case DeviceResultType.StopApplication:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Stop");
                 break;
-            case DeviceResultType.UpdateError:
+            case DeviceResultType.UpdateLicense:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Update");
                 break;
-            case DeviceResultType.BackupError:
+            case DeviceResultType.Backup:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Backup");
                 break;
-            case DeviceResultType.DistributeSettingError:
+            case DeviceResultType.DistributeSetting:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_DistributeSetting");
                 break;
             case DeviceResultType.NoBackupData:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_NoBackupData");
                 break;
-            case DeviceResultType.DeleteSettingError:
+            case DeviceResultType.DeleteSetting:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_DeleteSetting");
                 break;
-            case DeviceResultType.AuthenticateError:
+            case DeviceResultType.DeviceAuth:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_Authenticate");
                 break;
-            case DeviceResultType.ADError:
+            case DeviceResultType.VerifyPassword_AD:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_AD");
                 break;
-            case DeviceResultType.DeviceTimeError:
+            case DeviceResultType.VerifyPassword_DeviceTime:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_DeviceTime");
                 break;
-            case DeviceResultType.DomainCredentialError:
+            case DeviceResultType.VerifyPassword_DomainCredential:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_DomainCredential");
                 break;
-            case DeviceResultType.LocalCredentialError:
+            case DeviceResultType.VerifyPassword_LocalCredential:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_LocalCredential");
                 break;
-            case DeviceResultType.LockOutError:
+            case DeviceResultType.VerifyPassword_LockOutError:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_LockOutError");
                 break;
-            case DeviceResultType.UnmatchedAuthType:
+            case DeviceResultType.VerifyPassword_UnmatchedAuthType:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_UnmatchedAuthType");
                 break;
             case DeviceResultType.LicenseFileFault:
@@ -742,7 +742,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
             case DeviceResultType.HttpsRequiredError:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_HttpsRequiredError");
                 break;
-            case DeviceResultType.AppDefFilePassCodeInvalid:
+            case DeviceResultType.SettingsFileInvalid:
                 message = resourceManager.GetL10nString("DeviceResultDetails_ResultDetailMsg_AppDefFilePassCodeInvalid");
                 break;
             case DeviceResultType.DeviceShutdown:
@@ -857,28 +857,28 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
             try {
                 MenuInformation menuInfo = null;
                 switch (i_type) {
-                case TaskType.Install:
+                case TaskType.InstallApp:
                     menuInfo = getMenuInfo(Constants_Common.MenuPath_InstallTask);
                     break;
                 case TaskType.UpdateLicense:
                     menuInfo = getMenuInfo(Constants_Common.MenuPath_UpdateLicenseTask);
                     break;
-                case TaskType.Uninstall:
+                case TaskType.UninstallApp:
                     menuInfo = getMenuInfo(Constants_Common.MenuPath_UnInstallTask);
                     break;
-                case TaskType.Start:
+                case TaskType.StartApp:
                     menuInfo = getMenuInfo(Constants_Common.MenuPath_StartTask);
                     break;
-                case TaskType.Stop:
+                case TaskType.StopApp:
                     menuInfo = getMenuInfo(Constants_Common.MenuPath_StopTask);
                     break;
                 case TaskType.RetrieveBackup:
                     menuInfo = getMenuInfo(Constants_Common.MenuPath_RetrieveTask);
                     break;
-                case TaskType.DistributeSettingData:
+                case TaskType.DistributeSetting:
                     menuInfo = getMenuInfo(Constants_Common.MenuPath_DistributeSettingDataTask);
                     break;
-                case TaskType.DeleteSettingData:
+                case TaskType.DeleteSetting:
                     menuInfo = getMenuInfo(Constants_Common.MenuPath_DeleteSettingDataTask);
                     break;
                 }
