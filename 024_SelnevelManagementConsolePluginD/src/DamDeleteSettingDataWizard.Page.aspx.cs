@@ -1231,7 +1231,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 Data.UILogic.DeviceLogic logic = new Data.UILogic.DeviceLogic();
                 DataAccess.Model.Filter.DeviceFilter filter = new DataAccess.Model.Filter.DeviceFilter();
                 // Uses LamyJ as an absolute value of Filter.
-                Definition.DeviceTargetType targetType = Definition.DeviceTargetType.LamyJ;
+                Definition.DeviceTargetType targetType = Definition.DeviceTargetType.Eagle;
 
                 // The result's keys are device ids as strings. Devices found through the selected
                 // groups are included, so the later steps get the expanded device set.
@@ -1734,7 +1734,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 {
                     // These defaults (all targets, application selection on, empty lists with
                     // count 0) apply when the session has no values from the earlier steps.
-                    Definition.BackupType checkedBackupTargetType = Definition.BackupType.All;
+                    Definition.BackupType checkedBackupTargetType = Definition.BackupType.Configuration | Definition.BackupType.Preference;
                     Object objRetrieveBackupType = Utility.SessionAccesser.GetData(m_sessionkey + Constants.Constants_DeleteSettingDataWizard.SESSION_BACKUPTARGET, this.Page);
                     if (objRetrieveBackupType != null && objRetrieveBackupType is Definition.BackupType)
                     {
@@ -1907,7 +1907,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
                 Data.ListForm.TaskData task = Utility.SessionAccesser.GetData(Constants.Constants_Common.SESSION_TASKDATA, this.Page) as Data.ListForm.TaskData;
 
                 // Takes the data set to the page from the session.
-                Definition.BackupType checkedBackupTargetType = Definition.BackupType.All;
+                Definition.BackupType checkedBackupTargetType = Definition.BackupType.Configuration | Definition.BackupType.Preference;
                 Object objedBackupType = Utility.SessionAccesser.GetData(m_sessionkey + Constants.Constants_DeleteSettingDataWizard.SESSION_BACKUPTARGET, this.Page);
                 if (objedBackupType != null && objedBackupType is Definition.BackupType)
                 {
