@@ -154,6 +154,34 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             });
         }
 
+        /// <summary>
+        /// The backup as a file protected with the pass code, written by the worker; null when
+        /// the worker could not write it (the result's state says why through o_state).
+        /// </summary>
+        public byte[] ExportBackupFile(long i_backupId, string i_passCode, out FileAccessState o_state)
+        {
+            FileAccessState state = FileAccessState.None;
+            byte[] data = Call(EnumBackupLogic.ExportBackupFile, () =>
+            {
+                FileAccessResult result = new CommunicationNonTaskProcedure().ExportBackupData(i_backupId, i_passCode);
+                state = result.State;
+                if (result.State != FileAccessState.Success || string.IsNullOrEmpty(result.BackupPath) || !File.Exists(result.BackupPath))
+                {
+                    return null;
+                }
+                try
+                {
+                    return File.ReadAllBytes(result.BackupPath);
+                }
+                finally
+                {
+                    File.Delete(result.BackupPath);
+                }
+            });
+            o_state = state;
+            return data;
+        }
+
         /// <summary>The applications whose data the backup holds, read by the worker from the backup.</summary>
         public FileAccessResult GetBackupDetail(Backup i_backup)
         {
