@@ -20,7 +20,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
     /// Builds the data of the application grids: one row for each application, in the columns
     /// the grids bind (Constants_ApplicationCreate), sorted as the list's sort data says.
     /// </summary>
-    public class ApplicationGridView
+    public partial class ApplicationGridView
     {
         public ApplicationGridView()
         {

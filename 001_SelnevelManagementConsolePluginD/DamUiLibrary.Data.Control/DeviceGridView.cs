@@ -19,7 +19,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
     /// Builds the data of the device grids: one row for each device, in the columns the grids
     /// bind, sorted as the list's sort data says.
     /// </summary>
-    public class DeviceGridView
+    public partial class DeviceGridView
     {
         /// <summary>Image of a device in the device lists.</summary>
         private const string IMAGE_DEVICE = "list_dev.gif";
