@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 
+using Selnevel.ManagementConsole.Framework.DeviceGroupManagement.Bll;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.ListForm;
@@ -139,6 +140,40 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                 disp.GetBackupAppTargetAll = i_allApplications;
                 disp.GetBackupTargetType = toViewType(i_target);
             });
+        }
+
+        /// <summary>
+        /// Get what the registered task page shows: the numbers of device groups and of devices
+        /// (the picked devices plus the members of the picked groups), the kinds of setting data,
+        /// whether all applications are targeted, and the number of applications.
+        /// </summary>
+        public void GetRegisteTaskDetailInfo(TaskData i_taskData, ref int io_groupCount, ref int io_maxDeviceCount,
+            ref TaskConfirmDisplayData.ViewBackupType io_backupType, ref bool io_allApplications, ref int io_applicationCount)
+        {
+            int groupCount = 0;
+            int deviceCount = 0;
+            TaskConfirmDisplayData.ViewBackupType backupType = io_backupType;
+            bool all = io_allApplications;
+            int applicationCount = 0;
+            Call(EnumTaskLogic.GetTaskDataFromDB, () =>
+            {
+                BackupTask task = getTask(i_taskData);
+                DeviceGroupMember member = new DeviceGroupMember();
+                groupCount = task.GroupList.Count;
+                deviceCount = task.DeviceList.Count;
+                foreach (TargetGroup group in task.GroupList)
+                {
+                    deviceCount += member.GetMemberList(group.GroupId).Count;
+                }
+                backupType = toViewType(task.TargetType);
+                all = task.TargetAllApplication;
+                applicationCount = task.AppUniqueIDList.Count;
+            });
+            io_groupCount = groupCount;
+            io_maxDeviceCount = deviceCount;
+            io_backupType = backupType;
+            io_allApplications = all;
+            io_applicationCount = applicationCount;
         }
 
         private static TaskConfirmDisplayData.ViewBackupType toViewType(BackupType i_target)
