@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Web;
+using System.Web.UI;
 
 using Selnevel.ManagementConsole.Framework.KeyRingManagement.Bll;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
+using Selnevel.ManagementConsole.WebPage.Resource;
 
 using ApplicationLicenseBLL = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 using LicenseFile = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.License;
@@ -202,6 +205,35 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                 }
                 return true;
             });
+        }
+
+        /// <summary>
+        /// Registers the licences, native option licences and licence packages of an uploaded
+        /// licence file for the signed-in user; io_count is how many were registered.
+        /// </summary>
+        public ImportResult SaveImportFileInfo(HttpPostedFile i_file, Page i_page, HttpRequest i_request, ref int io_count)
+        {
+            int count = io_count;
+            ImportResult result = Call(EnumLicenseLogic.SaveImportFileInfo, () =>
+            {
+                byte[] data;
+                using (MemoryStream buffer = new MemoryStream())
+                {
+                    i_file.InputStream.CopyTo(buffer);
+                    data = buffer.ToArray();
+                }
+                long userId = HttpContextKey.GetLong(HttpContext.Current, "user id", 0L);
+                List<ApplicationLicense> licenses;
+                List<NativeOptionLicense> nativeLicenses;
+                List<LicensePackage> packages;
+                ImportResult imported = new LicenseFile().Import(data, Path.GetFileName(i_file.FileName), userId,
+                    out licenses, out nativeLicenses, out packages);
+                count = (licenses == null ? 0 : licenses.Count) + (nativeLicenses == null ? 0 : nativeLicenses.Count)
+                    + (packages == null ? 0 : packages.Count);
+                return imported;
+            });
+            io_count = count;
+            return result;
         }
 
         /// <summary>A zip of the licence files; o_count is how many were written.</summary>
