@@ -223,7 +223,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 //Create column to display
                 List<MsControl.dt_LicenseColumn> columns = new List<MsControl.dt_LicenseColumn>();
                 columns.Add(MsControl.dt_LicenseColumn.LicenseName);
-                columns.Add(MsControl.dt_LicenseColumn.LicenseCount);
+                columns.Add(MsControl.dt_LicenseColumn.TargetDeviceNumber);
 
                 //Set column to display
                 PackageTargetLicenseList.VisibleColumnList = columns;

@@ -1482,7 +1482,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         {
                             // A new file is saved from its temporary upload path. An edit only
                             // relinks the applications to the existing file ID.
-                            if (submitType.Equals(SettingDataSubmitType.New))
+                            if (submitType.Equals(SettingDataSubmitType.ImportSettingDataFile))
                             {
                                 SettingDataFile settingDataFile = settingDataFileAddData.SettingDataFileClass;
                                 string tempFilePath = settingDataFileAddData.TempFilePath;
@@ -1658,7 +1658,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 ApplicationLogic logic = new ApplicationLogic();
 
                 // Only a new file has a temporary upload. For an edit, nothing is deleted.
-                if (this.SettingDataSubmitType.Equals(SettingDataSubmitType.New) && !string.IsNullOrEmpty(this.SettingDataFileAddData.TempFilePath))
+                if (this.SettingDataSubmitType.Equals(SettingDataSubmitType.ImportSettingDataFile) && !string.IsNullOrEmpty(this.SettingDataFileAddData.TempFilePath))
                 {
                     logic.DeleteSettingDataTmpFile(this.SettingDataFileAddData.TempFilePath);
                 }
