@@ -1,6 +1,8 @@
 // Rules of the target layer (073) that the device jobs rest on: GetApplicationInfo reads the device's
 // description (dslml.xml) over HTTP, and a device fault (refused connection, no answer) becomes the
 // step's result and stops the command.
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -42,7 +44,7 @@ namespace Valrotro.Dam.Tests.TargetLayer
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            new Thread(() =>
+            new Thread(() => Serve(() =>
             {
                 using (TcpClient client = listener.AcceptTcpClient())
                 {
@@ -65,8 +67,26 @@ namespace Valrotro.Dam.Tests.TargetLayer
                     stream.Write(head, 0, head.Length);
                     stream.Write(body, 0, body.Length);
                 }
-            }) { IsBackground = true }.Start();
+            })) { IsBackground = true }.Start();
             return listener;
+        }
+
+        /// <summary>Runs a device's loop until the test stops its listener.</summary>
+        private static void Serve(Action i_loop)
+        {
+            try
+            {
+                i_loop();
+            }
+            catch (SocketException)
+            {
+            }
+            catch (IOException)
+            {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
         }
 
         private static int Port(TcpListener i_listener)
