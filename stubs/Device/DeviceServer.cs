@@ -3,7 +3,8 @@
 //   POST <DIS url>     the DIS SOAP 1.1 operations of 078's DSLWebService (document/literal, wrapped, namespace
 //                      http://www.selnevel.com/esmwebservice/): GetChallenge, VerifyPassword, InstallApplication,
 //                      UninstallApplication, StartApp, StopApp, UpdateLicense, InstallNativeOptionLicense,
-//                      GetMEAPApplicationInfo; a refused or failed operation answers a SOAP fault (HTTP 500).
+//                      InstallNativeOptionPackage, GetMEAPApplicationInfo; a refused or failed operation
+//                      answers a SOAP fault (HTTP 500).
 //   GET  <DSLMLXML url> the device description (DSLML "device" document: identity, DIS version, installed
 //                      applications with their state and licence information), which 073's GetApplicationInfo reads.
 //   GET  /standin/state               what the device keeps (applications, licences, the operations it was asked
@@ -199,6 +200,25 @@ namespace Valrotro.Dam.Stubs.Device
                             w.WriteElementString("installFormat", DIS_NAMESPACE, "0");
                             w.WriteElementString("result", DIS_NAMESPACE, "0");
                             w.WriteElementString("detail", DIS_NAMESPACE, "installed");
+                            w.WriteEndElement();
+                        };
+                        break;
+                    case "InstallNativeOptionPackage":
+                        if (!i_device.Authentic(arg("auth_credentials"))) { fault = SimulatedDevice.FAULT_AUTH_INSTALL; break; }
+                        List<string[]> installed;
+                        fault = i_device.InstallOptionPackage(arg("licURL"), out installed);
+                        result = w =>
+                        {
+                            w.WriteStartElement("InstallPackageResult", DIS_NAMESPACE);
+                            foreach (string[] item in installed)
+                            {
+                                w.WriteStartElement("InstallResult", DIS_NAMESPACE);
+                                w.WriteElementString("appId", DIS_NAMESPACE, item[0]);
+                                w.WriteElementString("installFormat", DIS_NAMESPACE, "0");
+                                w.WriteElementString("result", DIS_NAMESPACE, item[1]);
+                                w.WriteElementString("detail", DIS_NAMESPACE, item[2]);
+                                w.WriteEndElement();
+                            }
                             w.WriteEndElement();
                         };
                         break;

@@ -39,7 +39,7 @@ namespace Valrotro.Dam.Stubs.Device
         public const string FAULT_RUNNING = "ApplicationOperation-36-application is running";
         public const string FAULT_LICENCE = "ApplicationOperation-37-licence is not valid for this application or device";
         public const string FAULT_DOWNLOAD = "InstallOperation-27-application file could not be downloaded";
-        public const string FAULT_INVALID_APP = "InstallOperation-2-not an application file";
+        public const string FAULT_INVALID_APP = "InstallOperation-2-not a valid application or licence package file";
 
         private const int KEPT_CHALLENGES = 32;
 
@@ -257,6 +257,48 @@ namespace Valrotro.Dam.Stubs.Device
                 };
             }
             return null;
+        }
+
+        /// <summary>
+        /// Downloads a licence package (a zip holding *.lic option licences beside its manifest) and installs each
+        /// licence; o_results holds per licence its function id (or file name), 0 when installed, 1 with the fault when not.
+        /// </summary>
+        public string InstallOptionPackage(string i_url, out List<string[]> o_results)
+        {
+            o_results = new List<string[]>();
+            byte[] file;
+            try
+            {
+                using (WebClient client = new WebClient())
+                {
+                    client.Proxy = null;
+                    file = client.DownloadData(i_url);
+                }
+            }
+            catch (Exception)
+            {
+                return FAULT_DOWNLOAD;
+            }
+            try
+            {
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(file), ZipArchiveMode.Read))
+                {
+                    foreach (ZipArchiveEntry entry in zip.Entries)
+                    {
+                        if (!entry.FullName.EndsWith(".lic", StringComparison.OrdinalIgnoreCase)) continue;
+                        string text;
+                        using (StreamReader reader = new StreamReader(entry.Open(), Encoding.ASCII)) text = reader.ReadToEnd();
+                        string functionId;
+                        string fault = InstallOptionLicence(text, out functionId);
+                        o_results.Add(new[] { functionId ?? entry.Name, fault == null ? "0" : "1", fault ?? "installed" });
+                    }
+                }
+            }
+            catch (InvalidDataException)
+            {
+                return FAULT_INVALID_APP;
+            }
+            return o_results.Count == 0 ? FAULT_INVALID_APP : null;
         }
 
         /// <summary>The installed application with the id (and version, when given), or null (call under Lock).</summary>
