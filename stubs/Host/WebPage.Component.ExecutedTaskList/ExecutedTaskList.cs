@@ -1,5 +1,6 @@
 // Stand-in for the console's executed task list (Selnevel.ManagementConsole.WebPage.Component.ExecutedTaskList.ExecutedTaskList):
 // the list of a plug-in's task runs on its execution log page.
+using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Bll;
@@ -9,7 +10,7 @@ namespace Selnevel.ManagementConsole.WebPage.Component.ExecutedTaskList
 {
     public partial class ExecutedTaskList : WebControl
     {
-        private bool m_reload = true;
+        private List<ExecutedTaskInfo> m_runs;
 
         public ExecutedTaskList() : base(HtmlTextWriterTag.Div)
         {
@@ -18,16 +19,19 @@ namespace Selnevel.ManagementConsole.WebPage.Component.ExecutedTaskList
         public int MenuId { get; set; }
         public int PluginId { get; set; }
 
-        /// <summary>Whether the list is read anew when the page is shown (false keeps the last one).</summary>
-        public bool Reflesh
+        /// <summary>Reads the console's record of runs anew (the page's "update display").</summary>
+        public void Reflesh()
         {
-            get { return m_reload; }
-            set { m_reload = value; }
+            m_runs = new ExecutedTask().GetAll();
         }
 
         protected override void RenderContents(HtmlTextWriter writer)
         {
-            foreach (ExecutedTaskInfo info in new ExecutedTask().GetAll())
+            if (m_runs == null)
+            {
+                Reflesh();
+            }
+            foreach (ExecutedTaskInfo info in m_runs)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Href, "?menu=" + MenuId + "&executedtaskid=" + info.LocalTaskIds.ExecutedTaskId);
                 writer.RenderBeginTag(HtmlTextWriterTag.A);
