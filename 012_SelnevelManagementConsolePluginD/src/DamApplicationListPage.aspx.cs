@@ -1185,7 +1185,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                     // application limit, not with the number that was attempted.
                     errorMsg = string.Format(resourceManager.GetL10nString("ApplicationList_importResult_ErrorMsg_OverMaxCount"), DamSetting.GetApplicationLimit());
                     break;
-                case ImportResult.OtherError:
+                case ImportResult.Other:
                 // OtherError and any result value not listed here fall back to the generic
                 // message.
                 default:

@@ -350,7 +350,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                         Stream fs = SettingDataFileImportControl.FileContent;
                         SettingDataFileAddData analyzeResult = logic.AnalyzeSettingDataFile(fs,fi.Name,PassCode);
 
-                        if (analyzeResult.OperationResult.Equals(SettingDataFileAddResult.SUCCESS)) {
+                        if (analyzeResult.OperationResult.Equals(SettingDataFileAddResult.Success)) {
                             o_settingDataFileAddInfo = analyzeResult;
                         } else {
                             // Database and service failures are raised as exceptions so the caller
@@ -376,7 +376,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                             // The file may have been deleted since the list was built. The list is
                             // reloaded so the stale entry disappears before the error is shown.
                             if (settingDataFile != null && settingDataFile.SettingDataFileID != 0) {
-                                o_settingDataFileAddInfo.OperationResult = SettingDataFileAddResult.SUCCESS;
+                                o_settingDataFileAddInfo.OperationResult = SettingDataFileAddResult.Success;
                                 o_settingDataFileAddInfo.SettingDataFileClass = settingDataFile;
                             } else {
                                 errorMsg.Add(resourceManager.GetL10nString("SettingDataFileAdd_ErrorMsg_SettingDataFileNotExists"));
