@@ -113,9 +113,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
         public bool SaveImportData(out int o_importCount, out ImportResult o_importResult) {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FUNCTION, SrvcTrace.TraceInString());
             bool bRet = false;
-            // Outputs start as all-failed with a count of zero, so the caller sees failure
-            // whenever validation stops the import before the save logic runs.
-            o_importResult = ImportResult.ERR_ALLFAIL;
+            // Outputs start as failed (062's Other: a failure with no more specific reason) with a
+            // count of zero, so the caller sees failure whenever validation stops the import before
+            // the save logic runs.
+            o_importResult = ImportResult.Other;
             o_importCount = 0;
 
             try {

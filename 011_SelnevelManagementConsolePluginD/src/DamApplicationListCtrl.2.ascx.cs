@@ -86,7 +86,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         }
                         else
                         {
-                            if (SelectApplicationType.Equals(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AppType.Bundle))
+                            if (SelectApplicationType.Equals(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AppType.FragmentBundle))
                             {
                                 // The bundle list has no real rows here, so the saved checkbox
                                 // list and selected ID are dropped. This keeps stale selections
@@ -102,7 +102,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     reSettingToolbar();
 
                     // Re-setting of NOLEA toolbar
-                    if (AppListType.Equals(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AppListType.APPMANAGEMENT))
+                    if (AppListType.Equals(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AppListType.AppList))
                     {
                         //Re-setting Toolbar
                         reSettingNoLEAToolbar();
@@ -191,7 +191,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         // The guidance-flag column is shown only on the management list, and only
                         // when the backup module is present. Otherwise it stays hidden even when
                         // it is listed.
-                        if (AppListType.Equals(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AppListType.APPMANAGEMENT) == true &&
+                        if (AppListType.Equals(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AppListType.AppList) == true &&
                            BackupLogic.LEAExistStatus() == true)
                         {
                             asp_grvApplicationList.Columns[(int)visibleColumn].Visible = true;
@@ -329,7 +329,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                             radioButtonEx.IsInit = true;
                         }
 
-                        if (asp_lblAppTypeFlag.CompareTo(Constants_Common.AppType.Inner_Application.ToString()) == 0 && AppListType.Equals(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AppListType.APPMANAGEMENT))
+                        if (asp_lblAppTypeFlag.CompareTo(Constants_Common.AppType.Inner_Application.ToString()) == 0 && AppListType.Equals(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AppListType.AppList))
                         {
                             CheckBox asp_chbButton = (CheckBox)e.Row.FindControl(DamUiLibrary.Constants.Constants_ApplicationListCtrl.asp_chbButton);
                             // On the management list, inner applications cannot be selected, so

@@ -82,7 +82,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         // kept, and each one takes its archive name from the database rather than
                         // from the check string. If the query comes back null or empty, the
                         // selection is left as it was.
-                        if (!SelectApplicationType.Equals(AppType.ALL))
+                        if (!SelectApplicationType.Equals(AppType.AllApplication))
                         {
                             applicationList = applicationLogic.GetApplicationList(getAppListFilter());
                             //Determine the presence check box to be deleted Application management table count greater than 1
@@ -195,7 +195,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         }
 
                         //Executing update in delete click
-                        if (!SelectApplicationType.Equals(AppType.ALL))
+                        if (!SelectApplicationType.Equals(AppType.AllApplication))
                         {
                             // Only check entries whose id was actually passed to RemoveFile are
                             // dropped. Group members added through the xml file have no entry in
@@ -489,13 +489,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     //Get the application management table information and acquisition
                     ApplicationFilter applicationFilter = new ApplicationFilter();
                     applicationFilter.AppUniqIDs = i_appKeyList;
-                    // Only the two detail list types narrow the query to DeviceIdList. Every other
-                    // type gets rows for the ids regardless of device.
-                    if (AppListType.Equals(AppListType.APP_DETAIL_UMS) ||
-                        AppListType.Equals(AppListType.USERINFO_DETAIL_UMS))
-                    {
-                        applicationFilter.DeviceIDs = DeviceIdList;
-                    }
+                    // Every list type gets rows for the ids regardless of device (the UMS device
+                    // detail lists, which narrowed the query to DeviceIdList, are no list type of
+                    // 062's AppListType).
                     selectedAppList = applicationLogic.GetAppList(applicationFilter);
                     // For these list types, applications tied to xml files are filtered out
                     // through DisableApplicationIdByXml, so group rows are not repeated in the
@@ -503,11 +499,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     switch (AppListType)
                     {
                         //Prevent the ApplicationList with xml redundant data used as the SettingDataFileDelete
-                        case DeviceApplicationManagement.Common.Definition.AppListType.SETTINGDATAFILE_DEL_UMS:       //Application information list for UMS setting data file deletion
-                        case DeviceApplicationManagement.Common.Definition.AppListType.APP_DETAIL_UMS:             //application information list (UMS)
-                        case DeviceApplicationManagement.Common.Definition.AppListType.USERINFO_DETAIL_UMS:         //Information List [Authentication] Support appliances ( UMS)
-                        case DeviceApplicationManagement.Common.Definition.AppListType.APP_INSTALL_UMS:             //install an application list of support equipment
-                        case DeviceApplicationManagement.Common.Definition.AppListType.APP_UNINSTALL_UMS:           //Uninstall the application list of support equipment
+                        case DeviceApplicationManagement.Common.Definition.AppListType.DeleteSettingValue:   //Application information list for setting data file deletion
+                        case DeviceApplicationManagement.Common.Definition.AppListType.Install:              //install an application list of support equipment
+                        case DeviceApplicationManagement.Common.Definition.AppListType.UnInstall:            //Uninstall the application list of support equipment
                             applicationLogic.DisableApplicationIdByXml(ref selectedAppList);
                             break;
                         default:

@@ -82,7 +82,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 }
 
                 //List of native package to be installed
-                if (AppListType.Equals(Common.Definition.AppListType.NativeInstallTask))
+                if (AppListType.Equals(Common.Definition.AppListType.Install))
                 {
                     List<NativeApplication> natInsTaskList = new List<NativeApplication>();
                     List<TargetPackageInfo> natPackList = new List<TargetPackageInfo>();
@@ -141,7 +141,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 }
 
                 //List of native package to be installed
-                if (AppListType.Equals(Common.Definition.AppListType.NativeInstallTask))
+                if (AppListType.Equals(Common.Definition.AppListType.Install))
                 {
                     List<NativeApplication> natInsTaskList = new List<NativeApplication>();
                     List<TargetPackageInfo> natPackList = new List<TargetPackageInfo>();
@@ -408,8 +408,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 if (selectedAppIdList.Count > 0)
                 {
                     List<long> appIdList = new List<long>();
-                    if (AppListType.Equals(Common.Definition.AppListType.AppInstallTask) ||
-                        AppListType.Equals(Common.Definition.AppListType.AppInstallTaskModal))
+                    // The install task's list (062's Install, in the wizard or its modal dialog)
+                    // checks the applications against the selected devices.
+                    if (AppListType.Equals(Common.Definition.AppListType.Install))
                     {
                         appIdList = uiApplication.CheckApplications(selectedAppIdList, AppListType, SelectApplicationType, DeviceIdList);
                     }

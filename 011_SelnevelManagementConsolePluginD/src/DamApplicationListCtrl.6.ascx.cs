@@ -44,7 +44,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         // Only for the Application type is the stored selection checked against a
                         // fresh database read; for other types a selection that is no longer
                         // listed is kept in session as it is.
-                        if (SelectApplicationType.Equals(AppType.Application))
+                        if (SelectApplicationType.Equals(AppType.AllApplication))
                         {
                             bool itemExists = false;
                             // The whole data source is scanned, not just the grid rows, so a
@@ -300,12 +300,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 // the label already had.
                 switch (this.SelectApplicationType)
                 {
-                    case AppType.Application:
+                    case AppType.AllApplication:
                         asp_lblGridViewTitle.Text = resourceManager.GetL10nString("ApplicationList_GridView_Title_All");
                         break;
-                    case AppType.DevicePackage:
-                        break;
-                    case AppType.RomUpdatePackage:
+                    case AppType.ApplicationPackage:
                         break;
                 }
             }
@@ -433,7 +431,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     ApplicationFilter filter = new ApplicationFilter();
                     filter.AppUniqIDs = appList;
                     filter.IsGetEula = true;
-                    filter.IsGetFactoryResetFlag = true;
+                    // (066's filter and Application have no factory-reset flag to fetch.)
                     o_appliList = appliLogic.GetAppList(filter);
                     //To disable Application ID for checking duplicate
                     appliLogic.DisableApplicationIdByXml(ref o_appliList);

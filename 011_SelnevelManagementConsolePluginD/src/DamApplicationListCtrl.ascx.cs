@@ -240,8 +240,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         {
             get
             {
-                // Defaults to LocalApk when nothing is stored.
-                AppType result = AppType.LocalApk;
+                // Defaults to every application type (062's AllApplication, the filter's own
+                // default) when nothing is stored.
+                AppType result = AppType.AllApplication;
                 if ((this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONTYPE] != null) && (this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONTYPE] is AppType))
                 {
                     result = (AppType)this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONTYPE];
@@ -262,9 +263,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         {
             get
             {
-                // Defaults to CustomAppList, so an unset control takes the custom-list path with
-                // its archive-limit checks.
-                AppListType result = AppListType.CustomAppList;
+                // Defaults to the application list (062's AppList), so an unset control takes the
+                // custom-list path with its archive-limit checks.
+                AppListType result = AppListType.AppList;
                 if ((this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONLISTTYPE] != null) && (this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONLISTTYPE] is AppListType))
                 {
                     result = (AppListType)this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONLISTTYPE];
@@ -474,7 +475,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
             // Error types are reset and the toolbar is adjusted only for custom application lists;
             // other list types never show archive-limit errors.
-            if (AppListType.Equals(AppListType.CustomAppList))
+            if (AppListType.Equals(AppListType.AppList))
             {
                 this.resetErrorType();
                 this.settingNoLEAToolbar();
@@ -509,7 +510,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             {
                 this.createGridView();
             }
-            if (AppListType.Equals(AppListType.CustomAppList))
+            if (AppListType.Equals(AppListType.AppList))
             {
                 // The archive limit is rechecked only when the request did not come from the add
                 // button, so an error raised by an add stays visible for this render.

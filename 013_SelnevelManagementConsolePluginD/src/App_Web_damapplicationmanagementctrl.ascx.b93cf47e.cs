@@ -245,37 +245,34 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 DropDownList drpListView = sender as DropDownList;
                 if(drpListView != null)
                 {
-                    // NATIVE is the starting value, so a selected value that matches none of the
-                    // names below is treated as NATIVE. Each option value must equal the enum name
-                    // exactly as ToString gives it, for example "NATIVE_FIRMWARE".
-                    AppType type = AppType.NATIVE;
-                    if(drpListView.SelectedValue.CompareTo(AppType.NATIVE.ToString())==0)
+                    // AllApplication (every type, the filter's default) is the starting value, so a
+                    // selected value that matches none of the names below is treated as
+                    // AllApplication. Each option value must equal the name of 062's AppType member
+                    // exactly as ToString gives it, for example "GeneralApp".
+                    AppType type = AppType.AllApplication;
+                    if(drpListView.SelectedValue.CompareTo(AppType.AllApplication.ToString())==0)
                     {
-                        type = AppType.NATIVE;
+                        type = AppType.AllApplication;
                     }
-                    else if(drpListView.SelectedValue.CompareTo(AppType.NATIVE_FIRMWARE.ToString()) == 0)
+                    else if(drpListView.SelectedValue.CompareTo(AppType.GeneralApp.ToString()) == 0)
                     {
-                        type = AppType.NATIVE_FIRMWARE;
+                        type = AppType.GeneralApp;
                     }
-                    else if (drpListView.SelectedValue.CompareTo(AppType.NATIVE_GENUINE.ToString()) == 0)
+                    else if (drpListView.SelectedValue.CompareTo(AppType.LoginApp.ToString()) == 0)
                     {
-                        type = AppType.NATIVE_GENUINE;
+                        type = AppType.LoginApp;
                     }
-                    else if (drpListView.SelectedValue.CompareTo(AppType.NATIVE_OTHER.ToString()) == 0)
+                    else if (drpListView.SelectedValue.CompareTo(AppType.ExtendedApp.ToString()) == 0)
                     {
-                        type = AppType.NATIVE_OTHER;
+                        type = AppType.ExtendedApp;
                     }
-                    else if (drpListView.SelectedValue.CompareTo(AppType.EMBEDDED.ToString()) == 0)
+                    else if (drpListView.SelectedValue.CompareTo(AppType.FragmentBundle.ToString()) == 0)
                     {
-                        type = AppType.EMBEDDED;
+                        type = AppType.FragmentBundle;
                     }
-                    else if (drpListView.SelectedValue.CompareTo(AppType.EMBEDDED_FIRMWARE.ToString()) == 0)
+                    else if (drpListView.SelectedValue.CompareTo(AppType.ApplicationPackage.ToString()) == 0)
                     {
-                        type = AppType.EMBEDDED_FIRMWARE;
-                    }
-                    else if (drpListView.SelectedValue.CompareTo(AppType.EMBEDDED_OTHER.ToString()) == 0)
-                    {
-                        type = AppType.EMBEDDED_OTHER;
+                        type = AppType.ApplicationPackage;
                     }
                     
                     #region Trace

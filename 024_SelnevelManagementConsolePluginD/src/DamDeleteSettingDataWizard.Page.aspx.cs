@@ -1514,7 +1514,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
 
                     // The list type is set only on the first request; the control is expected to
                     // keep it across postbacks.
-                    DeleteTargetSelectPage.AppListType = Definition.AppListType._DeleteTarget;
+                    DeleteTargetSelectPage.AppListType = Definition.AppListType.DeleteSettingValue;
 
                 }
             }

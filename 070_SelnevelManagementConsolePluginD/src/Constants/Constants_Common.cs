@@ -141,6 +141,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         public static readonly string HELPID_WLSAUTH_DATASET = "dam_wlsauth_dataset";
         /// <summary>ヘルプID アプリケーションのインストール</summary>
         public static readonly string HELPID_INSTALL_APPLICATION = "dam_install_application";
+        /// <summary>ヘルプID アプリケーションのアンインストール</summary>
+        public static readonly string HELPID_UNINSTALL_APPLICATION = "dam_uninstall_application";
         /// <summary>ヘルプID ライセンスの更新</summary>
         public static readonly string HELPID_UPDATE_LICENSE = "dam_update_license";
         /// <summary>ヘルプID アプリケーションの開始</summary>
@@ -182,6 +184,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         public static readonly string ASPX_EXECUTED_TASK_DETAIL = "~/Plugin/DeviceApplicationManagement/InformationPages/DamExecutedTaskDetailPage.aspx";
         /// <summary>URL インストールウィザード</summary>
         public static readonly string ASPX_INSTALL_WIZARD = "~/Plugin/DeviceApplicationManagement/MenuDistributeAndDelete/DamInstallApplicationWizard.aspx";
+        /// <summary>URL アンインストールウィザード</summary>
+        public static readonly string ASPX_UNINSTALL_WIZARD = "~/Plugin/DeviceApplicationManagement/MenuDistributeAndDelete/DamUninstallApplicationWizard.aspx";
         /// <summary>URL ライセンス更新ウィザード</summary>
         public static readonly string ASPX_UPDATE_WIZARD = "~/Plugin/DeviceApplicationManagement/MenuDistributeAndDelete/DamUpdateLicenseWizard.aspx";
         /// <summary>URL アプリケーション開始ウィザード</summary>
@@ -192,6 +196,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         public static readonly string ASPX_BACKUPRETRIEVE_WIZARD = "~/Plugin/DeviceApplicationManagement/MenuSettingDistributeAndDelete/DamBackupRetrieveWizard.aspx";
         /// <summary>URL 設定データ配信ウィザード</summary>
         public static readonly string ASPX_DISTRIBUTESETTINGDATA_WIZARD = "~/Plugin/DeviceApplicationManagement/MenuSettingDistributeAndDelete/DamDistributeSettingDataWizard.aspx";
+        /// <summary>URL 設定データ削除ウィザード</summary>
+        public static readonly string ASPX_DELETESETTINGDATA_WIZARD = "~/Plugin/DeviceApplicationManagement/MenuSettingDistributeAndDelete/DamDeleteSettingDataWizard.aspx";
         /// <summary>DAMライセンス情報画面URL（アプリケーションパスの後ろに付ける）</summary>
         public static readonly string url_DamLicenseInfoPage = "/Plugin/DeviceApplicationManagement/InformationPages/DamLicenseInfoPage.aspx";
         #endregion
