@@ -2530,6 +2530,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             // A EULA row adds nothing to the lists. It can still open a new device
                             // entry through the device ID check above.
+                            case ApplicationCategory.EULA:
+                                break;
 
                             //MEAPアプリ
                             case ApplicationCategory.Normal:

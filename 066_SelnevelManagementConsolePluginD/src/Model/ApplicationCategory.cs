@@ -54,5 +54,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         /// 不明
         /// </summary>
         Unknown = 6,
+
+        /// <summary>
+        /// EULA
+        /// </summary>
+        EULA = 7,
     }
 }
