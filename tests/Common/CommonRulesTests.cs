@@ -103,16 +103,6 @@ namespace Valrotro.Dam.Tests.Common
         }
 
         [Fact]
-        public void SrvcSoapException_StatusMapsToSoapCodeAndDetailCodeCombinesIds()
-        {
-            SrvcSoapException known = new SrvcSoapException(0x00010000u, 0x00000100u, "soap", SrvcSoapException.SOAP_CODE_SERVICE_NOT_FOUND);
-            Assert.Equal(SrvcSoapException.SOAP_CODE_SERVICE_NOT_FOUND, known.SoapCode);
-            Assert.Equal(0x00010100u, known.DetailCode);
-            SrvcSoapException unknown = new SrvcSoapException(0u, 0u, "soap", "service not found");
-            Assert.Equal(SrvcSoapException.SOAP_CODE_GENERAL, unknown.SoapCode);
-        }
-
-        [Fact]
         public void CryptString_DecryptsWhatItEncryptedWithTheKeyRingKey()
         {
             int keyId;

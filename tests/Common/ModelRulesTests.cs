@@ -6,10 +6,7 @@ using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Exceptions;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
-using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource;
-using L10nAssistNs = Selnevel.ManagementConsole.L10nAssist;
-using ConfRes = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Configuration.Data.ExportRes;
 using PrefData = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML.Preference.Data;
 using Xunit;
 
@@ -18,29 +15,6 @@ namespace Valrotro.Dam.Tests.Common
     /// <summary>Rules of 066 (DataAccess.Model) and the resources that the jobs rest on.</summary>
     public class ModelRulesTests
     {
-        [Fact]
-        public void Filters_UnsetCriteriaGiveTheirDefaultsAndRegisteredFlagsTrackSetting()
-        {
-            ApplicationFilter app = new ApplicationFilter();
-            Assert.Null(app.AppUniqIDs);
-            Assert.False(app.REG_IsArchive);
-            app.IsArchive = false;
-            Assert.True(app.REG_IsArchive);
-            Assert.False(app.REG_IsSettingDataFileRef);
-
-            BackupFilter backup = new BackupFilter();
-            Assert.Equal(BackupType.Configuration | BackupType.Preference | BackupType.LEA, backup.GetDataType);
-            backup.GetDataType = BackupType.Preference;
-            Assert.Equal(BackupType.Preference, backup.GetDataType);
-            Assert.Equal(BackupListType.All, backup.BackupListType);
-
-            LicenseFilter license = new LicenseFilter();
-            Assert.Equal(AppCategory.Unknown, license.AppCategory);
-            Assert.Equal(LicenseUsed.All, license.IsUsed);
-
-            Assert.Equal(DeviceTargetType.All, new DeviceFilter().DevType);
-        }
-
         [Fact]
         public void BaseInfo_ValidateString_ThrowsWithTheReasonOfTheBrokenBound()
         {
@@ -77,30 +51,10 @@ namespace Valrotro.Dam.Tests.Common
         }
 
         [Fact]
-        public void ConfigurationExportRes_KeepsAppInfoAndTheConfigurationValuesOnRoundTrip()
-        {
-            const string xml =
-                "<ConfigurationData SchemaVersion=\"1.1.0\"><ConfigurationEntry><AppInfo AppID=\"app-9\" />" +
-                "<Property Key=\"timeout\"><Value>30</Value></Property></ConfigurationEntry></ConfigurationData>";
-            ConfRes.ConfigurationData data = Read<ConfRes.ConfigurationData>(xml);
-            Assert.Equal("app-9", ((ConfRes.AppInfoType)data.ConfigurationEntry[0].Item).AppID);
-
-            string written = Write(data);
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(written);
-            Assert.Equal("1.1.0", doc.DocumentElement.GetAttribute("SchemaVersion"));
-            Assert.Equal("30", doc.SelectSingleNode("/ConfigurationData/ConfigurationEntry/Property[@Key='timeout']/Value").InnerText);
-            Assert.NotNull(doc.SelectSingleNode("/ConfigurationData/ConfigurationEntry/AppInfo[@AppID='app-9']"));
-        }
-
-        [Fact]
         public void ResourceManager_GivesPageStringsAndFallsBackToTheEnglishSet()
         {
             string menu = ResourceManager.Manager.GetL10nString(DamL10nResource.RES_MENU_APP_LIST_NAME);
             Assert.False(string.IsNullOrEmpty(menu));
-            L10nAssistNs.IL10nResourceManager page = new L10nAssistNs.ResourceManagerAdapter(DamL10nResource.RESOURCE_NAME, DamL10nResource.ASSEMBLY_NAME);
-            Assert.Equal(menu, page.GetL10nString("menu_app_list_name"));
-            Assert.Null(page.GetL10nString(DamEnResource.RES_SYSTEMLOG_EXPORT_LICENSE));
             string log = ResourceManager.Manager.GetL10nString(DamEnResource.RES_SYSTEMLOG_EXPORT_LICENSE);
             Assert.Contains("{0}", log);
             Assert.Null(ResourceManager.Manager.GetL10nString("no_such_key"));

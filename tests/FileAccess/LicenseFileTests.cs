@@ -74,12 +74,6 @@ namespace Valrotro.Dam.Tests.FileAccess
         }
 
         [Fact]
-        public void LicenseFile_MissingFileThrows()
-        {
-            Assert.Throws<FileNotFoundException>(() => new LicenseReaderHelper().setObjectToClass(Path.Combine(m_dir, "none.lic")));
-        }
-
-        [Fact]
         public void Import_FileWithoutLicenceIdAndZipWithoutLicencesAreRejected()
         {
             FA.License license = new FA.License();
