@@ -56,7 +56,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			try {
 				// The status is saved as the decimal string of its integer value.
 				// GetAutoDeleteStatus compares this exact text, so changing the format here would
-				// make a saved DELETE_ON read back as DELETE_OFF.
+				// make a saved AutoDeleteOn read back as AutoDeleteOff.
 				Selnevel.ManagementConsole.Framework.SystemConfig.Bll.SystemConfig.CurrentConfig[Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.Definition.AUTO_DELETE_KEY] = ((int)i_AutoDel).ToString();
 			} catch (Exception exception) {
 				Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.WriteLine(Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceLevel.ERROR, Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.ErrorString(exception));
@@ -77,15 +77,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		/// <remarks></remarks>
 		public Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS GetAutoDeleteStatus() {
 			Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.WriteLine(Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceLevel.DETAILED, Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceInString());
-			// DELETE_OFF is the result for every stored value except an exact DELETE_ON match.
+			// AutoDeleteOff is the result for every stored value except an exact AutoDeleteOn match.
 			// This also covers the branch that stores the default when nothing is configured.
 			Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS result = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.AutoDeleteOff;
 			try {
 				string sConfig = Selnevel.ManagementConsole.Framework.SystemConfig.Bll.SystemConfig.CurrentConfig[Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.Definition.AUTO_DELETE_KEY];
-				// The stored text is matched against the decimal string of DELETE_ON's integer
+				// The stored text is matched against the decimal string of AutoDeleteOn's integer
 				// value. SetAutoDeleteStatus writes that same string. Any other text, including an
 				// unparsable or differently formatted number, falls through and leaves the result
-				// as DELETE_OFF.
+				// as AutoDeleteOff.
 				if (String.Compare(sConfig, ((int)Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.AutoDeleteOn).ToString()) == 0) {
 					result = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.AUTO_DELETE_STATUS.AutoDeleteOn;
 				} else if (sConfig == null) {
@@ -99,7 +99,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 				Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.WriteLine(Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceLevel.DETAILED, Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceOutString());
 			}
 			// The return sits after the try block. It is reached only when no exception was
-			// thrown, so it returns either DELETE_ON or the DELETE_OFF default.
+			// thrown, so it returns either AutoDeleteOn or the AutoDeleteOff default.
 			return result;
 		}
 		#endregion

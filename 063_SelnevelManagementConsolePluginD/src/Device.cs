@@ -227,8 +227,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                         bool addFlg = false;
                         if (i_Filter.DevType.Equals(DeviceTargetType.All))
-                        {//i_Filter.DevType == ALL
-                            // With DevType ALL and no application IDs, a device is included even
+                        {//i_Filter.DevType == All
+                            // With DevType All and no application IDs, a device is included even
                             // without a data-layer record. In that case it keeps a new Device that
                             // carries only its ID.
                             if (i_Filter.AppUniqIDs == null || i_Filter.AppUniqIDs.Count == 0)
@@ -246,11 +246,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 {
                                     dev = _dev;         //アプリ管理指定時に追加
 
-                                    // ALL accepts a matched record unconditionally. Otherwise
+                                    // All accepts a matched record unconditionally. Otherwise
                                     // DevType is treated as a bit set, and a device is added if
                                     // any requested feature bit matches its flag.
                                     if (i_Filter.DevType.Equals(DeviceTargetType.All))
-                                    {//i_Filter.DevType == ALL
+                                    {//i_Filter.DevType == All
                                         addFlg = true;      //デバイスタイプ指定無し機種に追加
                                         break;
                                     }
@@ -339,7 +339,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     }
 
                     // When filtering by WLS auth type, a device without an auth record passes only
-                    // if the requested type is NONE.
+                    // if the requested type is Unknown.
                     if (i_Filter.FilterInfo != null && i_Filter.FilterInfo.ChkWlsAuthType)
                     {
                         tmpRes = new List<Model.Device>();
@@ -821,8 +821,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 {
                                     applicationSettingServiceType[] appSett = i_DeviceType.deviceFunctionInfo.ecommSupportServices;
                                     EagleServiceType iAppSett = EagleServiceType.None;
-                                    // Each service adds its own bit: STORE 1, SECURE 2, RECEIVE 4,
-                                    // PRINT 8. Example: STORE and PRINT give 9. A service listed
+                                    // Each service adds its own bit: UserPreferences 1, Configuration 2, Log 4,
+                                    // AccountRepository 8. Example: UserPreferences and AccountRepository give 9. A service listed
                                     // twice is added twice, so the input is expected to have no
                                     // duplicates.
                                     for (int _index = 0; _index < appSett.Length; _index++)
@@ -1362,7 +1362,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             //デバイスタイプのフィルタリングを行う。
             List<Model.Device> allDevInfo = null; //IF変更によるレガシー対応
 
-            // The feature flags are needed only when filtering by type. For ALL this list stays
+            // The feature flags are needed only when filtering by type. For All this list stays
             // null and is never read.
             if (!i_DeviceType.Equals(DeviceTargetType.All))
             {
@@ -1394,7 +1394,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         // 機器のタイプでデバイス情報を設定する
                         bool flg = false;
                         if (i_DeviceType.Equals(DeviceTargetType.All))
-                        {//i_DeviceType == ALL
+                        {//i_DeviceType == All
                             flg = true;
                         }
                         else // LEA 160708 MODIFY STA
@@ -1405,7 +1405,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 {
 
                                     // DevType is a bit set. The device is kept if any requested
-                                    // bit, WLS, EAGLE or LEA, matches its flag.
+                                    // bit, WLS, Eagle or LEA, matches its flag.
                                     if (((int)(i_DeviceType & DeviceTargetType.WLS) == (int)DeviceTargetType.WLS) && dev.IsWLS)
                                     {//濃い考察…DeviceTargetType.WLSがisWLSに等しいor i_DeviceTypeの上位ビットにDeviceTargetType.WLSが直交して建てられているかどうか　and デバイスのisWLS
                                         flg = true;

@@ -105,7 +105,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     // 個々有無を確認
                     checkAuthInfo(auth);
                     // checkAuthInfo must run before the add so a device whose active type has no
-                    // stored credentials is listed as NONE.
+                    // stored credentials is listed as Unknown.
                     result.Add(auth);
                 }
 
@@ -161,7 +161,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 result.AuthSms = getSmsAuth(i_LoginUserID, i_DeviceID);
                 result.UseNowAuthType = getAuthType(i_DeviceID, i_LoginUserID);
                 // The active type must be read first because it decides which credential query
-                // runs; for NONE or an undefined stored value no web-service credentials are
+                // runs; for Unknown or an undefined stored value no web-service credentials are
                 // fetched.
                 switch (result.UseNowAuthType)
                 { 
@@ -181,7 +181,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         break;
                 }
                 // If the selected kind returned no stored credentials, the active type is
-                // downgraded to NONE, matching what Enum reports.
+                // downgraded to Unknown, matching what Enum reports.
                 checkAuthInfo(result);
 
 
@@ -241,7 +241,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             {
                                 int l_AuthType;
                                 // Only the credential object matching UseNowAuthType is read; the
-                                // others on the model may be null. For NONE no credentials are
+                                // others on the model may be null. For Unknown no credentials are
                                 // written but the type is still merged.
                                 switch (i_DeviceAuthentication.UseNowAuthType)
                                 {
@@ -293,7 +293,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                         }
                                 }
                                 // The enum's numeric value is what gets stored; getAuthType maps
-                                // it back and turns any undefined value into NONE.
+                                // it back and turns any undefined value into Unknown.
                                 l_AuthType = (int)i_DeviceAuthentication.UseNowAuthType;
                                 // 使用認証方式をマージ
                                 authTypeDBA.MergeAuthType(i_DeviceAuthentication.DeviceID, i_DeviceAuthentication.UserID, WLS_AUTH, l_AuthType);
@@ -466,7 +466,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             int authTypeId = authTypeDBA.GetAuthType(i_deviceID, i_userID, WLS_AUTH);
 
             // A stored number outside the enum, e.g. a code from an unknown kind, is reported as
-            // NONE rather than cast to an undefined value.
+            // Unknown rather than cast to an undefined value.
             if (System.Enum.IsDefined(typeof(WlsAuthType), authTypeId))
             {
                 result = (WlsAuthType)authTypeId;

@@ -236,7 +236,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					pluginVersion = new Model.PluginVersion();
 
 					// When there is no version record, a 1.0 schema check decides between "1.0
-					// installed" and "not installed". Either way the status is NotInstalled, so a
+					// installed" and "not installed". Either way the status is Install, so a
 					// 1.0 database goes through migration rather than being treated as current.
 					if (m_dal.CheckDataBase_V1())
 					{
@@ -261,7 +261,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					if (pluginVersion.Status.Equals(
 						PluginStatus.Success))
 					{
-						// A stored Normal status is trusted only if the 1.1 schema check also
+						// A stored Success status is trusted only if the 1.1 schema check also
 						// passes. Otherwise the plugin is reported as not installed, and a fresh
 						// install follows.
 						if (!m_dal.CheckDataBase_V110())
@@ -282,7 +282,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					if (pluginVersion.Status.Equals(
 						PluginStatus.Success))
 					{
-						// Same rule as for 1.1: a Normal record with a failing 2.0 schema check is
+						// Same rule as for 1.1: a Success record with a failing 2.0 schema check is
 						// downgraded to not installed.
 						if (!m_dal.CheckDataBase_V200())
 						{
@@ -302,7 +302,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					if (pluginVersion.Status.Equals(
 						PluginStatus.Success))
 					{
-						// Same rule for 2.0.1: a Normal record with a failing schema check is
+						// Same rule for 2.0.1: a Success record with a failing schema check is
 						// downgraded to not installed.
 						if (!m_dal.CheckDataBase_V201())
 						{
@@ -322,7 +322,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					if (pluginVersion.Status.Equals(
 						PluginStatus.Success))
 					{
-						// Same rule for 2.0.2: a Normal record with a failing schema check is
+						// Same rule for 2.0.2: a Success record with a failing schema check is
 						// downgraded to not installed.
 						if (!m_dal.CheckDataBase_V202())
 						{
@@ -342,7 +342,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					if (pluginVersion.Status.Equals(
 						PluginStatus.Success))
 					{
-						// Same rule for 2.0.3: a Normal record with a failing schema check is
+						// Same rule for 2.0.3: a Success record with a failing schema check is
 						// downgraded to not installed.
 						if (!m_dal.CheckDataBase_V203())
 						{
@@ -353,7 +353,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					}
 				}
 
-				// A record whose status is not Normal, or whose version matches none of the
+				// A record whose status is not Success, or whose version matches none of the
 				// branches above, is returned exactly as read from the database.
 				return pluginVersion;
 			}
@@ -637,7 +637,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			catch (SrvcException except)
 			{
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, except.ToString());
-				// Failures in the 1.1 chain are tagged V_1_1 so the caller can select the matching
+				// Failures in the 1.1 chain are tagged v110 so the caller can select the matching
 				// _from110 error process.
 				throw new SrvcMigrateException(
 					ModuleErrId.BLL,
@@ -795,7 +795,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			catch (SrvcException except)
 			{
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, except.ToString());
-				// Failures in the 2.0 chain are tagged V_2_0 so the caller can select the matching
+				// Failures in the 2.0 chain are tagged v200 so the caller can select the matching
 				// _from200 error process.
 				throw new SrvcMigrateException(
 					ModuleErrId.BLL,
@@ -953,7 +953,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			catch (SrvcException except)
 			{
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, except.ToString());
-				// Failures in the 2.0.1 chain are tagged V_2_0_1 so the caller can select the
+				// Failures in the 2.0.1 chain are tagged v201 so the caller can select the
 				// matching _from201 error process.
 				throw new SrvcMigrateException(
 					ModuleErrId.BLL,
@@ -1114,7 +1114,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			{
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, except.ToString());
 				// Failures in the 2.0.2 data step, including the auth migration, are tagged
-				// V_2_0_2.
+				// v202.
 				throw new SrvcMigrateException(
 					ModuleErrId.BLL,
 					ApiCode.Installer.MigrateData_from202,
@@ -1189,7 +1189,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			catch (SrvcException except)
 			{
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.CATCH, except.ToString());
-				// Failures in the 2.0.3 chain are tagged V_2_0_3 so the caller can select the
+				// Failures in the 2.0.3 chain are tagged v203 so the caller can select the
 				// matching _from203 error process.
 				throw new SrvcMigrateException(
 					ModuleErrId.BLL,

@@ -371,7 +371,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                 bool bExists = false;
                 Int64 liLicUniqueId = 0;
-                // NATIVE_LICENSE looks up an existing row by LicenseID only when the package ID is
+                // Native looks up an existing row by LicenseID only when the package ID is
                 // -1. In every other case liLicUniqueId stays 0 and the procedure gets 0, so the
                 // row is treated as new.
                 if (licInfo.Type == LicenseType.Native)
@@ -460,8 +460,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 }
 
                 liUsed = LicenseUsed.PartUsed;
-                // A "*" serial means any device. Such a license is USED once at least one device
-                // uses it, and it never becomes ALL_USED.
+                // A "*" serial means any device. Such a license is Used once at least one device
+                // uses it, and it never becomes All.
                 if (bContainsAster)
                 {
                     if (iUsedCnt > 0)
@@ -485,7 +485,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     }
                 }
 
-                // NOT_ALL_USED is never written, so this method can only raise a license's usage
+                // PartUsed is never written, so this method can only raise a license's usage
                 // state. It never resets the state to unused.
                 if (liUsed != LicenseUsed.PartUsed)
                 {

@@ -115,8 +115,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         {
             // default type mecap application
             MEAPApplicationCategoryType appType = MEAPApplicationCategoryType.Unknown;
-            // Unknown category numbers fall back to MECAP rather than throwing, so a bad stored
-            // value reads as MECAP.
+            // Unknown category numbers fall back to Unknown rather than throwing, so a bad stored
+            // value reads as Unknown.
             if (Enum.IsDefined(typeof(MEAPApplicationCategoryType), i_appType))
             {
                 appType = (MEAPApplicationCategoryType)i_appType;
@@ -133,7 +133,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             if (typ != AppType.AllApplication)
             {
                 // Each application type maps to a fixed list of category numbers placed in
-                // WHERE_APPTYPE with the column prefix; for example, Login gives "3,4".
+                // WHERE_APPTYPE with the column prefix; for example, LoginApp gives "3,4".
                 if (typ == AppType.GeneralApp)
                 {
                     where = String.Format(WHERE_APPTYPE, "0,1", namePfx);

@@ -203,7 +203,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         public ServletUpdateResult SetAppServletAddress(long i_key, String i_appServletAddress)
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Level16, SrvcTrace.TraceInString());
-            // The result stays UnexpectedError if the update reports more than one affected row.
+            // The result stays OtherError if the update reports more than one affected row.
             ServletUpdateResult result = ServletUpdateResult.OtherError;      //  返却情報
             try
             {
@@ -228,7 +228,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                 int resCount = Utility.ExecuteNonQuery(null, System.Data.CommandType.Text, sql, prms);
                 // Zero affected rows means no application matched i_key and is reported as
-                // UpdateError, not as an exception.
+                // AppNotExists, not as an exception.
                 if (resCount == 0)
                 {
                     result = ServletUpdateResult.AppNotExists;
@@ -337,7 +337,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                     }
                                 }
                                 // If any application is already assigned, nothing is updated. The
-                                // caller gets ErrorAppDataFileIsUsed together with the offending
+                                // caller gets AppHavedSettingDataFile together with the offending
                                 // keys.
                                 if (result.ErrorAppKeyList.Count > 0)
                                 {

@@ -311,7 +311,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             , List<Application> i_appList
         )
         {
-            // Builds one installed-application row per entry the device reports. Standard-family
+            // Builds one installed-application row per entry the device reports. Meap-family
             // apps not yet known in i_appList are inserted first so their unique ID is available.
             // After the loop, all rows are written through setInstalledApp.
             SrvcTrace.WriteLine((SrvcTrace.TraceLevel)IDX_APP_SETTINGDATAFILEUNIQUEID, SrvcTrace.TraceInString());

@@ -1151,7 +1151,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             bool ret = false;
             try
             {
-                // Counts rows that have the EXPORT flag set.
+                // Counts rows that have the LEA flag set.
                 SqlParameter[] paramTable = new SqlParameter[] 
                 {
                     new SqlParameter(PRM_PFX + COL_BACKUPTYPE, SqlDbType.Int)

@@ -2439,9 +2439,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             /* 移行前バージョン情報を設定、ステータスは「インストール中」 */
                             PluginVersion version = new PluginVersion();
-                            // Before migration the version is recorded as INSTALLING. This is
+                            // Before migration the version is recorded as Install. This is
                             // committed together with the temp-table setup, so a failed later step
-                            // leaves a visible INSTALLING state.
+                            // leaves a visible Install state.
                             version.Version = Definition.INSTALL_VERSION_V110;
                             version.Status = PluginStatus.Install;
                             // The temp-table scripts and the version row are committed together in
@@ -2654,7 +2654,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             };
                             // The parameter is declared as Int but given a string value; SQL
                             // Server converts it. Rows whose Result is 23 are remapped to
-                            // ERR_INPUT.
+                            // NG.
                             Params[0].Value = ((int)TaskLogResult.NG).ToString();
                             SqlHelper.ExecuteNonQuery(
                                 trn,
@@ -2812,7 +2812,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             
                             /* 移行後バージョン情報を設定、ステータスは「正常」 */
                             PluginVersion version = new PluginVersion();
-                            // The same version number is written as NORMAL, which marks the
+                            // The same version number is written as Success, which marks the
                             // migration that began in MigrateBeginning as finished.
                             version.Version = Definition.INSTALL_VERSION_V110;
                             version.Status = PluginStatus.Success;
@@ -2884,7 +2884,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             /* 一時テーブルを削除する */
                             wkSqlFilePathList = new ArrayList();
                             // The error path only drops the temp tables. It leaves the version row
-                            // as it is, so it still reads INSTALLING.
+                            // as it is, so it still reads Install.
                             wkSqlFilePathList
                                 .Add(Path.Combine(
                                     this.getDirectoryPath(),
@@ -2977,8 +2977,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             /* 移行前バージョン情報を設定、ステータスは「インストール中」 */
                             PluginVersion version = new PluginVersion();
-                            // Migration starts at version V200 with status INSTALLING.
-                            // MigrateTermination_from110 later sets NORMAL.
+                            // Migration starts at version V200 with status Install.
+                            // MigrateTermination_from110 later sets Success.
                             version.Version = Definition.INSTALL_VERSION_V200;
                             version.Status = PluginStatus.Install;
                             this.setPluginVersion(version, trn);
@@ -3328,7 +3328,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             /* 移行前バージョン情報を設定、ステータスは「インストール中」 */
                             PluginVersion version = new PluginVersion();
-                            // Version V201 is marked INSTALLING until MigrateTermination_from200
+                            // Version V201 is marked Install until MigrateTermination_from200
                             // commits.
                             version.Version = Definition.INSTALL_VERSION_V201;
                             version.Status = PluginStatus.Install;
@@ -3662,7 +3662,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             /* 移行前バージョン情報を設定、ステータスは「インストール中」 */
                             PluginVersion version = new PluginVersion();
-                            // Version V202 is marked INSTALLING until MigrateTermination_from201
+                            // Version V202 is marked Install until MigrateTermination_from201
                             // commits.
                             version.Version = Definition.INSTALL_VERSION_V202;
                             version.Status = PluginStatus.Install;
@@ -4011,8 +4011,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             /* 移行後バージョン情報を設定、ステータスは「正常」 */
                             PluginVersion version = new PluginVersion();
-                            // Version 2.0.3 is written straight as NORMAL; this path has no
-                            // INSTALLING phase.
+                            // Version 2.0.3 is written straight as Success; this path has no
+                            // Install phase.
                             version.Version = Definition.INSTALL_VERSION_V203;
                             version.Status = PluginStatus.Success;
                             this.setPluginVersion(version, trn);
@@ -4283,7 +4283,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             /* 移行前バージョン情報を設定、ステータスは「インストール中」 */
                             PluginVersion version = new PluginVersion();
-                            // Version V204 is marked INSTALLING until MigrateTermination_from203
+                            // Version V204 is marked Install until MigrateTermination_from203
                             // commits.
                             version.Version = Definition.INSTALL_VERSION_V204;
                             version.Status = PluginStatus.Install;
@@ -4460,7 +4460,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             /* 移行後バージョン情報を設定、ステータスは「正常」 */
                             PluginVersion version = new PluginVersion();
-                            // The version is written as NORMAL in the same transaction as the
+                            // The version is written as Success in the same transaction as the
                             // rename and the keys.
                             version.Version = Definition.INSTALL_VERSION_V204;
                             version.Status = PluginStatus.Success;

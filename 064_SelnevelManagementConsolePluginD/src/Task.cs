@@ -728,8 +728,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             List<string> prefonlyIDList = new List<string>();
             List<string> confANDprefIDList = new List<string>();
             // Application IDs are split three ways so that each ID is stored once with a DistType.
-            // Example: conf [a, b] and pref [b, c] store a as Configuration, c as Preferences and
-            // b as ConfAndPref. A duplicate inside one list is stored twice. A null list throws
+            // Example: conf [a, b] and pref [b, c] store a as Configuration, c as Preference and
+            // b as Configuration|Preference. A duplicate inside one list is stored twice. A null list throws
             // NullReferenceException, and the transaction rolls back.
             foreach (var item in i_confAppIDList)
             {
@@ -1527,8 +1527,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             string sAppID
                                 = rdr.GetString(rdr.GetOrdinal(COLNMTD_TARGETAPPLICATION_APPLICATIONID));
                             // The two bit tests are independent, so one row can add its ID to both
-                            // lists. A ConfAndPref row comes back in both lists only when that
-                            // value carries both the Configuration and Preferences bits. A row
+                            // lists. A Configuration|Preference row comes back in both lists only when that
+                            // value carries both the Configuration and Preference bits. A row
                             // with a NULL DistType or NULL ApplicationID is skipped, but it still
                             // creates the task's wkAppID entry.
                             if ((distType & Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition.BackupType.Configuration) == 

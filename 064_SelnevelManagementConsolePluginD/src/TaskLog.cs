@@ -2455,7 +2455,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     {
                         int resultInt = Reader.GetInt32(Reader.GetOrdinal(COLNM_RESULT));
 
-                        // nothing stays the default when the result is NULL, so such rows are
+                        // NoExecuted stays the default when the result is NULL, so such rows are
                         // skipped below.
                         if (Enum.IsDefined(typeof(ApplicationResultType), result))
                         {
@@ -2474,7 +2474,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     if (Tool.RecoverCheck_AppResult(result))
                     {
                         // When the application type is NULL or not defined, the row falls back to
-                        // MEAPApplication and is handled as an ordinary application.
+                        // Normal and is handled as an ordinary application.
                         type = ApplicationCategory.Normal;
 
                         //機器ID取得
@@ -2535,17 +2535,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                             //MEAPアプリ
                             case ApplicationCategory.Normal:
-                            //ServicePackApp
+                            //System
                             case ApplicationCategory.System:
-                            //ServicePlan
+                            //SystemUpgrade
                             case ApplicationCategory.SystemUpgrade:
-                            //Language
+                            //LoginService
                             case ApplicationCategory.LoginService:
-                            //EosApplication,
+                            //CpLogin
                             case ApplicationCategory.CpLogin:
-                            //ServicePack
+                            //Installer
                             case ApplicationCategory.Installer:
-                            //EosSoftWareVersion
+                            //Unknown
                             case ApplicationCategory.Unknown:
                             //なし
                             case ApplicationCategory.AllApplication:

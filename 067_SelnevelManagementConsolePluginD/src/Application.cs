@@ -94,7 +94,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 				List<string> checkJarFilse = new List<string>();
 
 				// The extension check ignores case, so ".JAR" and ".jar" are both accepted. Any
-				// other extension skips all reading and returns WrongApp.
+				// other extension skips all reading and returns InvalidKind.
 				if (String.Compare(extension, Constants.EXTENSION_JAR, true) == 0)
 				{
 					checkJarFilse.Add(tempFile);
@@ -114,7 +114,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 						if (appInfo != null)
 						{
 							// Only these three categories may be imported. Any other category
-							// turns even a Duplication or Success result into WrongApp, so no
+							// turns even an AlreadyExisted or Success result into InvalidKind, so no
 							// archive is removed or saved.
 							switch (appInfo.AppType)  
 							{
@@ -124,11 +124,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 									break;
 								// Case ELSE
 								default:
-									tempResult = ImportResult.InvalidKind;					// set return code WrongApp
+									tempResult = ImportResult.InvalidKind;					// set return code InvalidKind
 									break;
 							}
 						}
-						// On Duplication the stored archive under the same name is deleted first,
+						// On AlreadyExisted the stored archive under the same name is deleted first,
 						// and the new file is then saved under that same ArchiveName, which
 						// replaces the package.
 						if (tempResult.Equals(ImportResult.AlreadyExisted) && appInfo != null && appInfo.ArchiveName != null)
@@ -141,7 +141,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 						}
 						if (tempResult.Equals(ImportResult.Success) && appInfo != null)
 						{
-							// A failed save turns into WrongApp, and the application is left out
+							// A failed save turns into InvalidKind, and the application is left out
 							// of o_applications.
 							if (utility.SaveArchivedDocument(chackFile, i_userID, appInfo.ArchiveName, 
 								Common.Definition.Archive.ARCHIVE_GROUPTYPE_APP))
@@ -220,10 +220,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         }
 
         /// <summary>
-        /// Validates the manifest and maps it onto a model. Returns WrongApp when the manifest
-        /// cannot be parsed or lacks a valid appID, version or appName. Returns Duplication when
+        /// Validates the manifest and maps it onto a model. Returns InvalidKind when the manifest
+        /// cannot be parsed or lacks a valid appID, version or appName. Returns AlreadyExisted when
         /// the licence store already has an archive for the same appID and version. Returns
-        /// LimitOver for a new archive once the archived count reaches the limit.
+        /// OverMaxCount for a new archive once the archived count reaches the limit.
         /// </summary>
         private ImportResult readApplicationManifest(string i_manifest, long i_key,
                             out DataAccess.Model.Application o_application)
@@ -308,17 +308,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 }
                 else
                 {
-                    result = ImportResult.AlreadyExisted;			// set return code "Duplication"
+                    result = ImportResult.AlreadyExisted;			// set return code "AlreadyExisted"
                 }
                 ApplicationFilter appFilter = new ApplicationFilter();
                 appFilter.IsArchive = true;					// Enum return only archived data
                 // A replacement of an existing archive is exempt from the limit, because it does
                 // not add a stored package. For example, with a limit of 10 and 10 archived, a new
-                // appID/version gets LimitOver but a re-import of a stored one does not.
+                // appID/version gets OverMaxCount but a re-import of a stored one does not.
                 if (license.EnumApplication(appFilter).Count >=
                      DamSetting.GetApplicationLimit() && isNewArchive)
                 {
-                    result = ImportResult.OverMaxCount;		// LimitOver
+                    result = ImportResult.OverMaxCount;		// OverMaxCount
                 }
             }
             

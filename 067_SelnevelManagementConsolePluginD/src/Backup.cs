@@ -467,7 +467,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.INFO, SrvcTrace.TraceInString());
             // Files that are neither DBG nor XML, and XML files with neither tag, are reported as
-            // Non.
+            // None.
             BackupType o_type = BackupType.None;
             string ext = Path.GetExtension(i_filePath);
             // The extension comparison ignores case, so ".DBG" and ".dbg" give the same result.

@@ -195,7 +195,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 
 							getDeviceInstalledAppNativeInfo(appNativeList, appDetailTable, out devAppList, out devAppInstalledInfoList, out devAppInstalledKeyInfoList);
 							
-							// get count of Selnevel application.
+							// get count of Meap application.
 							int capplist_cnt = devAppList.Count;
 							// get count of Native application
 							int nativelist_cnt = devAppInstalledInfoList.Count;

@@ -312,7 +312,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             ImportResult result = ImportResult.Success;
             o_fileList = new List<string>();
             o_isZipFile = false;
-            // An empty path returns Normal with an empty list and isZipFile false.
+            // An empty path returns Success with an empty list and isZipFile false.
             if (!string.IsNullOrEmpty(i_filePath))
             {
                 string extPath = Path.GetExtension(i_filePath);
@@ -370,7 +370,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Method, SrvcTrace.TraceInString());
             // The result holds the outcome of the last file read only; earlier failures are
-            // overwritten, and an empty list returns InvalidData.
+            // overwritten, and an empty list returns InvalidKind.
             ImportResult result = ImportResult.InvalidKind;
             o_appLicenseTable = new Hashtable();
             o_nativeLicenseTable = new Hashtable();
@@ -897,7 +897,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                                 o_package.LicenseList = new List<DataAccess.Model.License>();
 
                                                 // A package with no readable native-option license
-                                                // stays InvalidData, even though o_package has
+                                                // stays InvalidKind, even though o_package has
                                                 // already been set.
                                                 if (licenseTable.Count > 0)
                                                 {
@@ -1172,7 +1172,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             customerLicenseInfo.ContractEndDate == DateTime.MinValue)
                         {
                             // ExpiresAfter is assumed non-null here; a null value throws and
-                            // becomes ERROR_IMPORT.
+                            // becomes Other.
                             if (customerLicenseInfo.ExpiresAfter.Trim().CompareTo(STR_ZERO) == 0)
                             {
                                 // change result
@@ -2057,7 +2057,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         /// <returns></returns>
         private Common.Definition.LicenseEncryptType getLicEncryptType(FileReader.EncryptType i_encryptType)
         {
-            // Any reader type other than the three mapped ones becomes NonUnique.
+            // Any reader type other than the three mapped ones becomes None.
             Common.Definition.LicenseEncryptType enc = Common.Definition.LicenseEncryptType.None;
 
             switch (i_encryptType)

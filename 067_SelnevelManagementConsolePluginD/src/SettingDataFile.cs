@@ -85,7 +85,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 // 入力チェック
                 if (null != i_streamFile && !string.IsNullOrEmpty(i_fileName) && !string.IsNullOrEmpty(i_passCode))
                 {
-                    // A wrong extension and an oversized stream both report NOT_DEF_FILE, so
+                    // A wrong extension and an oversized stream both report InvalidFileError, so
                     // callers cannot tell the two apart from the result alone.
                     if (false == i_fileName.EndsWith(EXTENSION_DEF, StringComparison.CurrentCultureIgnoreCase))
                     {
@@ -259,7 +259,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             }
             finally
             {
-                // The temporary folder is removed on any outcome other than OPERATED, including
+                // The temporary folder is removed on any outcome other than Success, including
                 // thrown exceptions; on success it is left in place for SaveSettingDataFile or
                 // DeleteTmpImportFile to remove later.
                 if (!settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.Success)
@@ -312,7 +312,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TraceLevel4, SrvcTrace.TraceInString());
 
-            // Starts as NOT_DEF_FILE so every failed check below falls through to that result
+            // Starts as InvalidFileError so every failed check below falls through to that result
             // without setting it again.
             SettingDataFileAddResult result = SettingDataFileAddResult.InvalidFileError;
             o_appIdList = new List<string>();
@@ -487,7 +487,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             }
             finally
             {
-                // Rollback runs on any non-OPERATED result, including exceptions; WATCH also
+                // Rollback runs on any non-Success result, including exceptions; SelectedAppNoData also
                 // counts as a failure here and triggers database and archive removal.
                 if (!settingDataFileAddData.OperationResult.Equals(SettingDataFileAddResult.Success))
                 {

@@ -81,7 +81,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     }
 
                     // EULA files are looked for only after a manifest was read. A package without
-                    // a manifest returns manifestが無い and its EULA list stays empty.
+                    // a manifest returns NonManifest and its EULA list stays empty.
                     if (result.Equals(ImportResult.Success))
                     {
                         //EULAデータを取得
@@ -89,12 +89,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 
                         DirectoryInfo directoryInfo = new DirectoryInfo(strEulaPath);
 
-                        // A missing EULA folder is not an error; the result stays 正常終了 with an
+                        // A missing EULA folder is not an error; the result stays Success with an
                         // empty list.
                         if (directoryInfo.Exists)
                         {
                             // A failure while reading EULA files replaces the success result with
-                            // 不正なファイルである, even though the manifest was read.
+                            // InvalidKind, even though the manifest was read.
                             result = readEulaData(strEulaPath, out o_eulaList);
                         }
                     }
@@ -421,7 +421,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                         // 署名ファイルを.Netで使用できる形式にしてから、デコードする
                         X509Certificate2 cert   = new X509Certificate2(signaturePath);
                         // The cast assumes the certificate key is an RSACryptoServiceProvider. Any
-                        // other key type throws, which is caught and reported as 不正なファイルである.
+                        // other key type throws, which is caught and reported as InvalidKind.
                         RSAPKCS1SignatureDeformatter verifier = new RSAPKCS1SignatureDeformatter((RSACryptoServiceProvider)cert.PublicKey.Key);
                         verifier.SetHashAlgorithm(Constants.VERIFY_HASH_ALGORITHM);
 

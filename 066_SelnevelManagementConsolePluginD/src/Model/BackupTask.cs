@@ -46,8 +46,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			// without a null check.
 			m_DeviceList = new List<TargetDevice>();
 			m_GroupList = new List<TargetGroup>();
-			// A new task has no backup data type chosen (None); set TargetType to the data types when
-			// GroupList is the one filled in.
+			// A new task has no backup data type chosen (None).
 			m_TargetType = BackupType.None;
 			m_TargetAllApplication = false;
 			m_AppUniqueIDList = new List<long>();

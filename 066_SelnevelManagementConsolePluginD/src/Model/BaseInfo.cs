@@ -120,8 +120,6 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "unknwon type of value in {0}({1}).", i_ItemName, i_Value.GetType());
-                    // The type mismatch is reported with the KeyIsUsed reason, so callers cannot
-                    // tell it apart from a key clash by reason alone.
                     throw new SrvcValidateException(ModuleErrId.Model, m_ClassID | ApiCode.BaseInfo.ValidateType, "unknwon type of value.", null, Reasons.InvalidValueType);
                 }
             }

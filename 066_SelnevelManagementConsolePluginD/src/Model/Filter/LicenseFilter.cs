@@ -109,8 +109,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     return (LicenseUsed)m_Filteres[m_PropID.IsUsed];
                 }
-                // When unset, the result is All_License. REG_IsUsed tells this apart from a stored
-                // All_License.
+                // When unset, the result is All. REG_IsUsed tells this apart from a stored
+                // All.
                 return LicenseUsed.All;
             }
             set
