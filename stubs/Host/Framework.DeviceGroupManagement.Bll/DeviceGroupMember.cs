@@ -4,10 +4,9 @@
 // "ManagedDeviceFile", ManagedDevices.xml when not set), e.g. <Device id="1" ... groups="1,2" />.
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Globalization;
-using System.IO;
 using System.Xml;
+using Selnevel.ManagementConsole.Plugin.Common.DeviceDBAccessor.Bll;
 
 namespace Selnevel.ManagementConsole.Framework.DeviceGroupManagement.Bll
 {
@@ -44,14 +43,9 @@ namespace Selnevel.ManagementConsole.Framework.DeviceGroupManagement.Bll
         /// <summary>Each device id with the ids of its groups, in file order.</summary>
         internal static List<KeyValuePair<long, List<int>>> ReadMembership()
         {
-            string file = ConfigurationManager.AppSettings["ManagedDeviceFile"];
-            if (string.IsNullOrEmpty(file))
-            {
-                file = "ManagedDevices.xml";
-            }
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
+            doc.Load(DeviceDBAccessor.DeviceFilePath());
 
             List<KeyValuePair<long, List<int>>> result = new List<KeyValuePair<long, List<int>>>();
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("Device"))

@@ -69,7 +69,7 @@ namespace Selnevel.ManagementConsole.Plugin.Common.DeviceDBAccessor.Bll
             }
         }
 
-        private static string DeviceFilePath()
+        internal static string DeviceFilePath()
         {
             string file = ConfigurationManager.AppSettings["ManagedDeviceFile"];
             if (string.IsNullOrEmpty(file))

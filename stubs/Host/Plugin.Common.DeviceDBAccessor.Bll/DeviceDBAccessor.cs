@@ -6,9 +6,7 @@
 //     <Attr id="35" value="1" /></Device></Devices>
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Globalization;
-using System.IO;
 using System.Xml;
 using Selnevel.ManagementConsole.Plugin.Common.SrvcData;
 
@@ -38,14 +36,9 @@ namespace Selnevel.ManagementConsole.Plugin.Common.DeviceDBAccessor.Bll
 
         private static List<DeviceData> Load()
         {
-            string file = ConfigurationManager.AppSettings["ManagedDeviceFile"];
-            if (string.IsNullOrEmpty(file))
-            {
-                file = "ManagedDevices.xml";
-            }
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
+            doc.Load(DeviceFilePath());
 
             List<DeviceData> list = new List<DeviceData>();
             foreach (XmlElement e in doc.DocumentElement.SelectNodes("Device"))
