@@ -93,9 +93,9 @@ namespace Valrotro.Dam.Tests.Common
         [Fact]
         public void ChangeException_Exception2Code_MapsServiceExceptionsToStatus()
         {
-            Assert.Equal(Status.OutOfMemoryError, ChangeException.Exception2Code(new SrvcOutOfMemoryException("m")));
+            Assert.Equal(Status.OutOfMemoryError, ChangeException.Exception2Code(new SrvcOutOfMemoryException("m", null)));
             Assert.Equal(Status.InvalidParameterError, ChangeException.Exception2Code(new SrvcInvalidParametertException("p")));
-            Assert.Equal(Status.NullReferenceError, ChangeException.Exception2Code(new SrvcNullReferenceException("n")));
+            Assert.Equal(Status.NullReferenceError, ChangeException.Exception2Code(new SrvcNullReferenceException()));
             Assert.Equal(Status.GeneralError, ChangeException.Exception2Code(new SrvcGeneralException("g")));
             Assert.Equal(Status.Ok, ChangeException.Exception2Code(new IOException("other")));
             SrvcDataBaseException db = new SrvcDataBaseException("db");

@@ -8,10 +8,6 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
     [Serializable]
     public partial class SrvcBadValueException : SrvcException
     {
-        public SrvcBadValueException()
-        {
-        }
-
         public SrvcBadValueException(string message)
             : base(message)
         {

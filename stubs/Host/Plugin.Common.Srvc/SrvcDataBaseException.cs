@@ -8,10 +8,6 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
     [Serializable]
     public partial class SrvcDataBaseException : SrvcException
     {
-        public SrvcDataBaseException()
-        {
-        }
-
         public SrvcDataBaseException(string message)
             : base(message)
         {

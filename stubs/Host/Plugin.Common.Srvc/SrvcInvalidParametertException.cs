@@ -8,17 +8,8 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
     [Serializable]
     public partial class SrvcInvalidParametertException : SrvcException
     {
-        public SrvcInvalidParametertException()
-        {
-        }
-
         public SrvcInvalidParametertException(string message)
             : base(message)
-        {
-        }
-
-        public SrvcInvalidParametertException(string message, Exception inner)
-            : base(message, inner)
         {
         }
 

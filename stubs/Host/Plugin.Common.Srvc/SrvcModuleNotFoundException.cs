@@ -8,25 +8,6 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
     [Serializable]
     public partial class SrvcModuleNotFoundException : SrvcException
     {
-        public SrvcModuleNotFoundException()
-        {
-        }
-
-        public SrvcModuleNotFoundException(string message)
-            : base(message)
-        {
-        }
-
-        public SrvcModuleNotFoundException(string message, Exception inner)
-            : base(message, inner)
-        {
-        }
-
-        public SrvcModuleNotFoundException(uint moduleID, uint extendedCode, string message)
-            : base(moduleID, extendedCode, message)
-        {
-        }
-
         public SrvcModuleNotFoundException(uint moduleID, uint extendedCode, string message, Exception inner)
             : base(moduleID, extendedCode, message, inner)
         {

@@ -12,16 +12,6 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
         {
         }
 
-        public SrvcNullReferenceException(string message)
-            : base(message)
-        {
-        }
-
-        public SrvcNullReferenceException(string message, Exception inner)
-            : base(message, inner)
-        {
-        }
-
         public SrvcNullReferenceException(uint moduleID, uint extendedCode, string message)
             : base(moduleID, extendedCode, message)
         {

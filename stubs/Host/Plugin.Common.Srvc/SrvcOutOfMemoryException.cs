@@ -8,22 +8,8 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
     [Serializable]
     public partial class SrvcOutOfMemoryException : SrvcException
     {
-        public SrvcOutOfMemoryException()
-        {
-        }
-
-        public SrvcOutOfMemoryException(string message)
-            : base(message)
-        {
-        }
-
         public SrvcOutOfMemoryException(string message, Exception inner)
             : base(message, inner)
-        {
-        }
-
-        public SrvcOutOfMemoryException(uint moduleID, uint extendedCode, string message)
-            : base(moduleID, extendedCode, message)
         {
         }
 

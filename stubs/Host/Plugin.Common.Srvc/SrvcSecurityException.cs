@@ -8,25 +8,6 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
     [Serializable]
     public partial class SrvcSecurityException : SrvcException
     {
-        public SrvcSecurityException()
-        {
-        }
-
-        public SrvcSecurityException(string message)
-            : base(message)
-        {
-        }
-
-        public SrvcSecurityException(string message, Exception inner)
-            : base(message, inner)
-        {
-        }
-
-        public SrvcSecurityException(uint moduleID, uint extendedCode, string message)
-            : base(moduleID, extendedCode, message)
-        {
-        }
-
         public SrvcSecurityException(uint moduleID, uint extendedCode, string message, Exception inner)
             : base(moduleID, extendedCode, message, inner)
         {

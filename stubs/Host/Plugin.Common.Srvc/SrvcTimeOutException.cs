@@ -8,20 +8,6 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
     [Serializable]
     public partial class SrvcTimeOutException : SrvcException
     {
-        public SrvcTimeOutException()
-        {
-        }
-
-        public SrvcTimeOutException(string message)
-            : base(message)
-        {
-        }
-
-        public SrvcTimeOutException(string message, Exception inner)
-            : base(message, inner)
-        {
-        }
-
         public SrvcTimeOutException(uint moduleID, uint extendedCode, string message)
             : base(moduleID, extendedCode, message)
         {

@@ -8,27 +8,8 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Srvc
     [Serializable]
     public partial class SrvcUnmanageException : SrvcException
     {
-        public SrvcUnmanageException()
-        {
-        }
-
-        public SrvcUnmanageException(string message)
-            : base(message)
-        {
-        }
-
-        public SrvcUnmanageException(string message, Exception inner)
-            : base(message, inner)
-        {
-        }
-
         public SrvcUnmanageException(uint moduleID, uint extendedCode, string message)
             : base(moduleID, extendedCode, message)
-        {
-        }
-
-        public SrvcUnmanageException(uint moduleID, uint extendedCode, string message, Exception inner)
-            : base(moduleID, extendedCode, message, inner)
         {
         }
 
