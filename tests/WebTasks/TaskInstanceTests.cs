@@ -7,6 +7,9 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebCommon.DataClass;
+using System.Data;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Control;
 using Xunit;
 using DistributeSettingData = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Instance.DistributeSettingData;
 
@@ -112,6 +115,43 @@ namespace Valrotro.Dam.Tests.WebTasks
             Assert.Equal(BackupType.Preference, type);
             Assert.Equal("app", Assert.Single(pref));
             Assert.False(all);
+        }
+
+        [Fact]
+        public void OnlyAnEarlierInstalledVersionIsMigrated()
+        {
+            PluginControl control = new PluginControl();
+            foreach (int version in new[] { Definition.INSTALL_VERSION_V100, Definition.INSTALL_VERSION_V203 })
+            {
+                Assert.True(control.ConfirmIsMigration(new PluginVersion { Version = version }));
+            }
+            foreach (int version in new[] { Definition.INSTALL_VERSION_NOT_INSTALLED, Definition.INSTALL_VERSION_V204 })
+            {
+                Assert.False(control.ConfirmIsMigration(new PluginVersion { Version = version }));
+            }
+        }
+
+        [Fact]
+        public void LicenceListIsSortedAndAnEmptyListKeepsOneDummyRow()
+        {
+            ApplicationLicense b = new ApplicationLicense();
+            b.LicenseUniqueID = 2;
+            b.LicenseName = "b";
+            ApplicationLicense a = new ApplicationLicense();
+            a.LicenseUniqueID = 1;
+            a.LicenseName = "a";
+            DataTable table = null;
+            LicenseGridView grid = new LicenseGridView();
+
+            DataView view = grid.CreateGridView(ref table, Constants_LicenseCreate.COLUMN_LICENSELIST_LICENSENAME, "ASC",
+                new List<ApplicationLicense> { b, a }, null, null);
+            DataView empty = grid.CreateGridView(ref table, Constants_LicenseCreate.COLUMN_LICENSELIST_LICENSENAME, "ASC",
+                new List<ApplicationLicense>(), null, null);
+
+            Assert.Equal("1", view[0][Constants_LicenseCreate.COLUMN_LICENSELIST_LICENSEKEY]);
+            Assert.Equal(Constants_Common.LicType.NORMAL.ToString(), view[1][Constants_LicenseCreate.COLUMN_LICENSELIST_TYPE]);
+            Assert.Equal(Constants_Common.string_DummyRow, empty[0][Constants_LicenseCreate.COLUMN_LICENSELIST_LICENSEKEY]);
+            Assert.Equal(1, empty.Count);
         }
     }
 }
