@@ -807,7 +807,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                 o_package.LicPackageName = packFileName;
 
                                 // Any package type other than the license-package constant is
-                                // treated as a config package.
+                                // treated as UnKnown.
                                 if (pr.PackageType.CompareTo(Constants.PACKAGETYPE_LICENSE_PACKAGE) == 0)
                                 {
                                     o_package.PackageType = PackageType.LicensePackage;
@@ -838,7 +838,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                         if (ifr != null && !string.IsNullOrEmpty(ifr.OrderType))
                                         {
                                             // Any order type other than the order constant is
-                                            // treated as a demo.
+                                            // treated as UnKnown.
                                             if (ifr.OrderType.CompareTo(Constants.PACKAGE_ORDER_TYPE) == 0)
                                             {
                                                 o_package.OrderType = OrderType.install;
