@@ -489,9 +489,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     //Get the application management table information and acquisition
                     ApplicationFilter applicationFilter = new ApplicationFilter();
                     applicationFilter.AppUniqIDs = i_appKeyList;
-                    // Every list type gets rows for the ids regardless of device (the UMS device
-                    // detail lists, which narrowed the query to DeviceIdList, are no list type of
-                    // 062's AppListType).
+                    // Only the two detail list types narrow the query to DeviceIdList. Every other
+                    // type gets rows for the ids regardless of device.
+                    if (AppListType.Equals(AppListType.APP_DETAIL_UMS) ||
+                        AppListType.Equals(AppListType.USERINFO_DETAIL_UMS))
+                    {
+                        applicationFilter.DeviceIDs = DeviceIdList;
+                    }
                     selectedAppList = applicationLogic.GetAppList(applicationFilter);
                     // For these list types, applications tied to xml files are filtered out
                     // through DisableApplicationIdByXml, so group rows are not repeated in the
@@ -500,6 +504,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     {
                         //Prevent the ApplicationList with xml redundant data used as the SettingDataFileDelete
                         case DeviceApplicationManagement.Common.Definition.AppListType.DeleteSettingValue:   //Application information list for setting data file deletion
+                        case DeviceApplicationManagement.Common.Definition.AppListType.APP_DETAIL_UMS:             //application information list (UMS)
+                        case DeviceApplicationManagement.Common.Definition.AppListType.USERINFO_DETAIL_UMS:         //Information List [Authentication] Support appliances ( UMS)
                         case DeviceApplicationManagement.Common.Definition.AppListType.Install:              //install an application list of support equipment
                         case DeviceApplicationManagement.Common.Definition.AppListType.UnInstall:            //Uninstall the application list of support equipment
                             applicationLogic.DisableApplicationIdByXml(ref selectedAppList);

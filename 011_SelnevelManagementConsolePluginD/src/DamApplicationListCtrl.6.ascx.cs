@@ -305,6 +305,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         break;
                     case AppType.ApplicationPackage:
                         break;
+                    case AppType.RomUpdatePackage:
+                        break;
                 }
             }
             catch (Exception e)
@@ -431,7 +433,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     ApplicationFilter filter = new ApplicationFilter();
                     filter.AppUniqIDs = appList;
                     filter.IsGetEula = true;
-                    // (066's filter and Application have no factory-reset flag to fetch.)
+                    filter.IsGetFactoryResetFlag = true;
                     o_appliList = appliLogic.GetAppList(filter);
                     //To disable Application ID for checking duplicate
                     appliLogic.DisableApplicationIdByXml(ref o_appliList);

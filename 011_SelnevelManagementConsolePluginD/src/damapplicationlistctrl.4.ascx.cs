@@ -410,11 +410,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             List<string> currentList = SessionAccesser.GetData(m_sessionkey + Constants_Common.session_CheckList, Page) as List<string>;
 
             int cnt = 0;
-            // A session key only counts if it is of the Normal type and its id is still in the
-            // list returned by the current filter. Keys whose application no longer matches the
-            // filter are left out, so they can't force the multi-page prompt. (The LEA list, which
-            // counted every key, is no type of 062's AppType.)
-            if (null != currentList)
+            // For non-LEA lists, a session key only counts if it is of the Normal type and its id
+            // is still in the list returned by the current filter. Keys whose application no
+            // longer matches the filter are left out, so they can't force the multi-page prompt.
+            if ((null != currentList) && (!SelectApplicationType.Equals(AppType.LEA)))
             {
                 ApplicationLogic uiLogic = new ApplicationLogic();
                 // This reloads the application list on every call, using the same filter as the
@@ -442,6 +441,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         cnt += 1;
                     }
                 }
+            }
+            else if ((null != currentList) && (SelectApplicationType.Equals(AppType.LEA)))
+            {
+                cnt = currentList.Count;
             }
             // A null session list leaves cnt at 0. In that case any checked row on this page gives
             // true, and no checked rows gives false.

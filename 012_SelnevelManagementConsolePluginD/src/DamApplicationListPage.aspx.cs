@@ -1175,9 +1175,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
 
             switch (Result)
             {
-                // An invalid kind (062's InvalidKind also stands for a wrong file type) is shown
-                // with its own message.
+                // An invalid kind and a wrong file type are shown with the same message.
                 case ImportResult.InvalidKind:
+                case ImportResult.FileTypeError:
                     errorMsg = resourceManager.GetL10nString("ApplicationList_importResult_ErrorMsg_InvalidKind");
                     break;
                 case ImportResult.OverMaxCount:

@@ -354,11 +354,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                             o_settingDataFileAddInfo = analyzeResult;
                         } else {
                             // Database and service failures are raised as exceptions so the caller
-                            // treats them as system errors (062 has one member for them, OtherError;
-                            // 067's import throws its database and service exceptions itself). Any
-                            // other non-success result counts as an invalid file and is shown as an
-                            // input error.
-                            if(analyzeResult.OperationResult.Equals(SettingDataFileAddResult.OtherError)){
+                            // treats them as system errors. Any other non-success result counts as
+                            // an invalid file and is shown as an input error.
+                            if(analyzeResult.OperationResult.Equals(SettingDataFileAddResult.OtherError)||
+                                analyzeResult.OperationResult.Equals(SettingDataFileAddResult.SRVCEXCEPTION)){
                                     throw new Exception("System Error!");
                             }
                             errorMsg.Add(resourceManager.GetL10nString("FileImport_Validation_SettingDataFileError"));

@@ -42,6 +42,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.D
 		/// 設定削除
 		/// </summary>
 		DeleteSettingValue = 9,
+		/// <summary>
+		/// application information list of the selected devices (UMS)
+		/// </summary>
+		APP_DETAIL_UMS = 10,
+		/// <summary>
+		/// application information list of the selected devices' authentication (UMS)
+		/// </summary>
+		USERINFO_DETAIL_UMS = 11,
 
 		/// <summary>
 		/// none

@@ -48,6 +48,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.D
         ApplicationPackage = 6,
 
         /// <summary>
+        /// LEA application (its list counts every checked key)
+        /// </summary>
+        LEA = 7,
+
+        /// <summary>
+        /// ROM update package
+        /// </summary>
+        RomUpdatePackage = 8,
+
+        /// <summary>
         /// Unknown アプリケーション種類
         /// </summary>
         Unknown = 0

@@ -44,6 +44,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.D
         /// <summary>
         /// ZIP内の一部でエラー
         /// </summary>
-        PartErrorInZip = 9
+        PartErrorInZip = 9,
+        /// <summary>
+        /// FileTypeError
+        /// </summary>
+        FileTypeError = 10
     }
 }

@@ -37,6 +37,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.D
         /// <summary>
         /// 選択したアプリがnoDataの時
         /// </summary>
-        SelectedAppNoData
+        SelectedAppNoData,
+        /// <summary>
+        /// サービス例外の場合
+        /// </summary>
+        SRVCEXCEPTION
     }
 }

@@ -29,7 +29,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             DeviceIDs = 1,      // デバイスID
             IsArchive = 2,      // アーカイブフラグ
             IsGetEula = 3,      // EULA情報取得フラグ
-            IsSettingDataFileRef = 4 // 設定情報ファイル使用有無
+            IsSettingDataFileRef = 4, // 設定情報ファイル使用有無
+            IsGetFactoryResetFlag = 5 // 工場出荷リセットフラグ取得フラグ
         }
 
         #region ***Constructor
@@ -159,6 +160,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         {
             get { return m_Filteres.ContainsKey(m_PropID.IsSettingDataFileRef) ? (bool)m_Filteres[m_PropID.IsSettingDataFileRef] : false; }
             set { m_Filteres[m_PropID.IsSettingDataFileRef] = value; }
+        }
+        public bool IsGetFactoryResetFlag
+        {
+            get { return m_Filteres.ContainsKey(m_PropID.IsGetFactoryResetFlag) ? (bool)m_Filteres[m_PropID.IsGetFactoryResetFlag] : false; }
+            set { m_Filteres[m_PropID.IsGetFactoryResetFlag] = value; }
         }
 
         #endregion ***Property
