@@ -240,22 +240,24 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
 
                         // タスク種類毎で有効データが取得できた場合、「端末リスト」を表示する
                         switch (TaskLogData.Type) {
-                            // ファームウェア更新
+                            // ネイティブライセンスインストール
                             case TaskType.NativeInstall:
-                            // アプリケーションリストア
+                            // 設定情報配信
                             case TaskType.DistributeSetting:
                             // アプリケーションインストール
                             case TaskType.InstallApp:
-                            //  Jadeファームウェア更新
+                            // アプリケーションアンインストール
                             case TaskType.UninstallApp:
-                            // Jadeパラメータ編集
+                            // ライセンス更新
                             case TaskType.UpdateLicense:
-                            // 共通詳細設定
+                            // アプリケーション起動
                             case TaskType.StartApp:
-                            // 共通環境設定
+                            // アプリケーション停止
                             case TaskType.StopApp:
-                            // 共通ジョブ制御
+                            // 設定削除
                             case TaskType.DeleteSetting:
+                            // バックアップ取得
+                            case TaskType.RetrieveBackup:
                                 // 端末リスト表示制限を解除する
                                 divGridview.Visible = true;
                                 break;
