@@ -408,9 +408,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 if (selectedAppIdList.Count > 0)
                 {
                     List<long> appIdList = new List<long>();
-                    // The install task's list (062's Install, in the wizard or its modal dialog)
-                    // checks the applications against the selected devices.
-                    if (AppListType.Equals(Common.Definition.AppListType.Install))
+                    if (AppListType.Equals(Common.Definition.AppListType.Install) ||
+                        AppListType.Equals(Common.Definition.AppListType.AppInstallTaskModal))
                     {
                         appIdList = uiApplication.CheckApplications(selectedAppIdList, AppListType, SelectApplicationType, DeviceIdList);
                     }

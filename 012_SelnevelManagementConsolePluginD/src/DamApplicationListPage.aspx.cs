@@ -1186,7 +1186,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                     errorMsg = string.Format(resourceManager.GetL10nString("ApplicationList_importResult_ErrorMsg_OverMaxCount"), DamSetting.GetApplicationLimit());
                     break;
                 case ImportResult.Other:
-                // OtherError and any result value not listed here fall back to the generic
+                // Other and any result value not listed here fall back to the generic
                 // message.
                 default:
                     errorMsg = resourceManager.GetL10nString("ApplicationList_importResult_ErrorMsg_Other");

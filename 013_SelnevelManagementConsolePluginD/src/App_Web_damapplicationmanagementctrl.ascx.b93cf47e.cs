@@ -573,7 +573,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         #region 表示項目（汎用）
         /// <summary>
         /// /// 画面上に表示されるリストから表示対象リストを指定します。
-        /// 例)AppListType.BOTH=>AppType.NATIVE or AppType.EMBEDEDの場合には以下をセットする。
+        /// 例)AppType.AllApplication or AppType.FragmentBundleの場合には以下をセットする。
         ///     VisibleColumnList.Add(Constants_ApplicationListCtrl.dt_AppColumn.Status);
         ///     VisibleColumnList.Add(Constants_ApplicationListCtrl.dt_AppColumn.AppName);
         ///     VisibleColumnList.Add(Constants_ApplicationListCtrl.dt_AppColumn.VersionLevel);

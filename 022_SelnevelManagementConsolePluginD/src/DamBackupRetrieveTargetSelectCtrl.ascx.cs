@@ -46,7 +46,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             get
             {
                 // A missing value, or one of the wrong type, falls back to the enum's zero value.
-                // That value matches neither _BackupTarget nor _DeleteTarget in the checks below,
+                // That value matches neither RetrieveBackup nor DeleteSettingValue in the checks below,
                 // so the labels keep their markup text and no empty-target message is produced.
                 AppListType applistType = (AppListType)0;
                 if (this.ViewState[Constants_BackupRetrieveTargetSelectCtrl.VIEWSTATE_SELECT_APPLICATIONLISTTYPE] != null

@@ -97,7 +97,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                                 noTransactionList.Add(long.Parse(deviceId));
                             }
 
-                            // AuthKind is forced to DEVICE on every entry, reused or placeholder,
+                            // AuthKind is forced to Wls on every entry, reused or placeholder,
                             // so that later steps read the values from the screen.
                             tmpValue.AuthKind = AuthKind.Wls;
                             newDeviceAuthenticationTable[deviceId] = tmpValue;

@@ -50,6 +50,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.D
 		/// application information list of the selected devices' authentication (UMS)
 		/// </summary>
 		USERINFO_DETAIL_UMS = 11,
+		/// <summary>
+		/// application install list in the install task's modal dialog
+		/// </summary>
+		AppInstallTaskModal = 12,
 
 		/// <summary>
 		/// none
