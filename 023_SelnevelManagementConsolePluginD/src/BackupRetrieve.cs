@@ -1,95 +1,51 @@
-using System;
 using System.Collections.Generic;
 
-using Selnevel.ManagementConsole.Framework.DeviceGroupManagement.Bll;
-using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.ListForm;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
-using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebCommon.DataClass;
-
-using ApplicationLicenseBLL = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
-using EnumTaskLogic = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.ApiCode.TaskLogic;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Instance
 {
     /// <summary>
-    /// The retrieve-backup task of the task wizard (the backup retrieve wizard): moves the devices, device groups,
-    /// the kinds of setting data (configuration, preference) and the applications between the wizard's
-    /// selections and the BackupTask that the task data holds. Each call traces entry and exit, and any
-    /// failure other than SrvcException is logged and rethrown as SrvcGeneralException.
+    /// The retrieve-backup task of the task wizard (the backup retrieve wizard): the BackupTask of the task data, through
+    /// SettingDataTargetTask.
     /// </summary>
-    public class BackupRetrieve
+    public class BackupRetrieve : SettingDataTargetTask<BackupTask>
     {
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        public BackupRetrieve()
+        /// <summary>The task type the task is stored with.</summary>
+        protected override TaskType Type { get { return TaskType.RetrieveBackup; } }
+
+        /// <summary>The task's devices.</summary>
+        protected override List<TargetDevice> DeviceList(BackupTask i_task) { return i_task.DeviceList; }
+
+        /// <summary>The task's device groups.</summary>
+        protected override List<TargetGroup> GroupList(BackupTask i_task) { return i_task.GroupList; }
+
+        /// <summary>The task's applications.</summary>
+        protected override List<long> AppUniqueIDList(BackupTask i_task) { return i_task.AppUniqueIDList; }
+
+        /// <summary>The task's kinds of setting data.</summary>
+        protected override BackupType TargetType(BackupTask i_task) { return i_task.TargetType; }
+
+        /// <summary>Whether the task targets all applications.</summary>
+        protected override bool TargetAllApplication(BackupTask i_task) { return i_task.TargetAllApplication; }
+
+        /// <summary>Sets the task's targets.</summary>
+        protected override void SetTargets(BackupTask i_task, BackupType i_target, bool i_allApplications,
+            List<TargetDevice> i_deviceList, List<TargetGroup> i_groupList, List<long> i_appList)
         {
-            SrvcTrace.TraceStart(typeof(BackupRetrieve), InfoXMLFilePath.INFOMATION_XML_FILE_NAME);
+            i_task.TargetType = i_target;
+            i_task.TargetAllApplication = i_allApplications;
+            i_task.DeviceList = i_deviceList;
+            i_task.GroupList = i_groupList;
+            i_task.AppUniqueIDList = i_appList;
         }
 
-        private static void Call(uint i_apiCode, Action i_body)
+        /// <summary>Sets the confirm step's all-applications flag and kinds of setting data.</summary>
+        protected override void SetDispTarget(TaskConfirmDisplayData io_disp, bool i_allApplications, TaskConfirmDisplayData.ViewBackupType i_target)
         {
-            SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceInString());
-            try
-            {
-                i_body();
-            }
-            catch (SrvcException)
-            {
-                throw;
-            }
-            catch (Exception ex)
-            {
-                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Exception, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.DamUiLibrary, i_apiCode, ex.Message, ex);
-            }
-            finally
-            {
-                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceOutString());
-            }
-        }
-
-        /// <summary>The task of the task data; a task data without one gets an empty BackupTask.</summary>
-        private static BackupTask getTask(TaskData i_taskData)
-        {
-            BackupTask task = i_taskData.TaskInfo as BackupTask;
-            if (task == null)
-            {
-                task = new BackupTask();
-                if (i_taskData.TaskInfo != null)
-                {
-                    task.TaskID = i_taskData.TaskInfo.TaskID;
-                    task.UserID = i_taskData.TaskInfo.UserID;
-                }
-                task.Type = TaskType.RetrieveBackup;
-                i_taskData.TaskInfo = task;
-            }
-            return task;
-        }
-
-        /// <summary>
-        /// Get the devices and device groups a task targets, to show them as picked again.
-        /// </summary>
-        public void GetDeviceInfoList(TaskData i_taskData, ref List<EditInfoGroup> io_groupList, ref List<EditInfoDevice> io_deviceList)
-        {
-            List<EditInfoGroup> groups = io_groupList ?? new List<EditInfoGroup>();
-            List<EditInfoDevice> devices = io_deviceList ?? new List<EditInfoDevice>();
-            Call(EnumTaskLogic.GetTaskDataFromDB, () =>
-            {
-                BackupTask task = getTask(i_taskData);
-                foreach (TargetGroup group in task.GroupList)
-                {
-                    groups.Add(new EditInfoGroup { GroupID = group.GroupId });
-                }
-                foreach (TargetDevice device in task.DeviceList)
-                {
-                    devices.Add(new EditInfoDevice { DeviceID = device.DeviceId });
-                }
-            });
-            io_groupList = groups;
-            io_deviceList = devices;
+            io_disp.GetBackupAppTargetAll = i_allApplications;
+            io_disp.GetBackupTargetType = i_target;
         }
 
         /// <summary>
@@ -98,136 +54,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// </summary>
         public void GetBackupTargetInfo(TaskData i_taskData, ref BackupType o_target, ref List<Application> o_appList, ref bool o_allApplications)
         {
-            BackupType target = o_target;
-            bool all = o_allApplications;
-            List<Application> apps = new List<Application>();
-            Call(EnumTaskLogic.GetAppliIdList, () =>
-            {
-                BackupTask task = getTask(i_taskData);
-                target = task.TargetType;
-                all = task.TargetAllApplication;
-                ApplicationLicenseBLL bll = new ApplicationLicenseBLL();
-                foreach (long key in task.AppUniqueIDList)
-                {
-                    Application app = bll.GetApplication(key);
-                    if (app != null)
-                    {
-                        apps.Add(app);
-                    }
-                }
-            });
-            o_target = target;
-            o_appList = apps;
-            o_allApplications = all;
-        }
-
-        /// <summary>
-        /// Set what the confirm step shows: the kinds of setting data, whether all applications
-        /// are targeted, and the numbers of applications, devices and device groups.
-        /// </summary>
-        public void SetDispItem(BackupType i_target, int i_appCount, int i_deviceCount, int i_groupCount, bool i_allApplications, ref TaskData io_taskData)
-        {
-            TaskData taskData = io_taskData;
-            Call(EnumTaskLogic.SetDispItem, () =>
-            {
-                TaskConfirmDisplayData disp = taskData.TaskComfirmDisplayInfo;
-                disp.ApplicationVisible = !i_allApplications;
-                disp.ApplicationCount = i_appCount;
-                disp.DeviceVisible = true;
-                disp.DeviceCount = i_deviceCount;
-                disp.DeviceGroupVisible = true;
-                disp.DeviceGroupCount = i_groupCount;
-                disp.GetBackupAppTargetAll = i_allApplications;
-                disp.GetBackupTargetType = toViewType(i_target);
-            });
-        }
-
-        /// <summary>
-        /// Get what the registered task page shows: the numbers of device groups and of devices
-        /// (the picked devices plus the members of the picked groups), the kinds of setting data,
-        /// whether all applications are targeted, and the number of applications.
-        /// </summary>
-        public void GetRegisteTaskDetailInfo(TaskData i_taskData, ref int io_groupCount, ref int io_maxDeviceCount,
-            ref TaskConfirmDisplayData.ViewBackupType io_backupType, ref bool io_allApplications, ref int io_applicationCount)
-        {
-            int groupCount = 0;
-            int deviceCount = 0;
-            TaskConfirmDisplayData.ViewBackupType backupType = io_backupType;
-            bool all = io_allApplications;
-            int applicationCount = 0;
-            Call(EnumTaskLogic.GetTaskDataFromDB, () =>
-            {
-                BackupTask task = getTask(i_taskData);
-                DeviceGroupMember member = new DeviceGroupMember();
-                groupCount = task.GroupList.Count;
-                deviceCount = task.DeviceList.Count;
-                foreach (TargetGroup group in task.GroupList)
-                {
-                    deviceCount += member.GetMemberList(group.GroupId).Count;
-                }
-                backupType = toViewType(task.TargetType);
-                all = task.TargetAllApplication;
-                applicationCount = task.AppUniqueIDList.Count;
-            });
-            io_groupCount = groupCount;
-            io_maxDeviceCount = deviceCount;
-            io_backupType = backupType;
-            io_allApplications = all;
-            io_applicationCount = applicationCount;
-        }
-
-        private static TaskConfirmDisplayData.ViewBackupType toViewType(BackupType i_target)
-        {
-            bool configuration = (i_target & BackupType.Configuration) == BackupType.Configuration;
-            bool preference = (i_target & BackupType.Preference) == BackupType.Preference;
-            if (configuration && preference)
-            {
-                return TaskConfirmDisplayData.ViewBackupType.All;
-            }
-            if (configuration)
-            {
-                return TaskConfirmDisplayData.ViewBackupType.Configuration;
-            }
-            return preference ? TaskConfirmDisplayData.ViewBackupType.Preference : TaskConfirmDisplayData.ViewBackupType.None;
-        }
-
-        /// <summary>
-        /// Put the wizard's selections into the task of the task data.
-        /// </summary>
-        public void SetTaskData(List<SelectDeviceData_ipv6> i_deviceList, List<SelectGroupData> i_groupList, BackupType i_target,
-            bool i_allApplications, List<Application> i_appList, ref TaskData io_taskData)
-        {
-            TaskData taskData = io_taskData;
-            Call(EnumTaskLogic.SetTaskData, () =>
-            {
-                BackupTask task = getTask(taskData);
-                task.Type = TaskType.RetrieveBackup;
-                task.TargetType = i_target;
-                task.TargetAllApplication = i_allApplications;
-                task.DeviceList = new List<TargetDevice>();
-                foreach (SelectDeviceData_ipv6 device in i_deviceList ?? new List<SelectDeviceData_ipv6>())
-                {
-                    TargetDevice target = new TargetDevice();
-                    target.DeviceId = device.DeviceID;
-                    target.ParentGroupId = device.BelongGroupID;
-                    task.DeviceList.Add(target);
-                }
-                task.GroupList = new List<TargetGroup>();
-                foreach (SelectGroupData group in i_groupList ?? new List<SelectGroupData>())
-                {
-                    TargetGroup target = new TargetGroup();
-                    target.GroupId = group.GroupID;
-                    task.GroupList.Add(target);
-                }
-                task.AppUniqueIDList = new List<long>();
-                if (!i_allApplications)
-                {
-                    foreach (Application app in i_appList ?? new List<Application>())
-                    {
-                        task.AppUniqueIDList.Add(app.AppUniqueID);
-                    }
-                }
-            });
+            GetTargetInfo(i_taskData, ref o_target, ref o_appList, ref o_allApplications);
         }
     }
 }
