@@ -132,7 +132,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                 // be read; each adds one row with its own message.
                 if (FileImportControl.PostedFile.FileName.Length.Equals(Constants_Common.INT_ZERO)) {
                     // 入力内容チェック エラー時
-                    errorMessage = resourceManager.GetL10nString("FileImport_Validation_ApplicationFileEmpty");
+                    errorMessage = resourceManager.GetL10nString(FileEmptyMessageKey);
                     errorDataRow = dt.NewRow();
                     errorDataRow[Constants_Common.CONTROL_ERROR_SUMMARY_COLOMN] = errorMessage;
                     dt.Rows.Add(errorDataRow);
@@ -143,14 +143,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
                     errorDataRow[Constants_Common.CONTROL_ERROR_SUMMARY_COLOMN] = errorMessage;
                     dt.Rows.Add(errorDataRow);
                 } else {
-                    // ロジック層オブジェクト
-                    ApplicationLogic application = new ApplicationLogic();
-
                     // Import files
                     HttpPostedFile importPostedFile = FileImportControl.PostedFile;
 
                     // Save the ImportFile
-                    o_importResult = application.SaveImportFileInfo(importPostedFile, this.Page, Request, ref o_importCount);
+                    o_importResult = SaveImportFileInfo(importPostedFile, ref o_importCount);
                 }
 
                 // Any row means a validation error: the repeater shows every row, the panel
@@ -178,6 +175,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
             // True only for a validation error; a failed import is reported through the import
             // result instead.
             return bRet;
+        }
+
+        /// <summary>The resource key of the message for a blank file name.</summary>
+        protected virtual string FileEmptyMessageKey {
+            get { return "FileImport_Validation_ApplicationFileEmpty"; }
+        }
+
+        /// <summary>Saves the imported file (application files; DamLicenseFileImportPage saves licence files).</summary>
+        protected virtual ImportResult SaveImportFileInfo(HttpPostedFile i_file, ref int io_count) {
+            // ロジック層オブジェクト
+            ApplicationLogic application = new ApplicationLogic();
+            return application.SaveImportFileInfo(i_file, this.Page, Request, ref io_count);
         }
 
         /// <summary>
