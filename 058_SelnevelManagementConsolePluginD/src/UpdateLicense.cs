@@ -150,38 +150,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 
         /// <summary>
         /// Set what the confirm step shows: the numbers of applications and devices of the ticked
-        /// licence rows (no device groups for an update task).
+        /// licence rows (no device groups for an update task), counted as the install task counts them.
         /// </summary>
         public void SetDispItem(ref TaskData io_taskData, List<string> i_checkList)
         {
-            SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceInString());
-            try
-            {
-                List<string> apps = new List<string>();
-                List<string> devices = new List<string>();
-                foreach (string key in i_checkList)
-                {
-                    string appType = null, appKey = null, deviceId = null;
-                    DamUIUtility.GetAppTypeAndAppKeyAndDevID(key, ref appType, ref appKey, ref deviceId);
-                    if (!apps.Contains(appType + appKey)) apps.Add(appType + appKey);
-                    if (!devices.Contains(deviceId)) devices.Add(deviceId);
-                }
-                TaskConfirmDisplayData disp = io_taskData.TaskComfirmDisplayInfo;
-                disp.ApplicationVisible = true;
-                disp.ApplicationCount = apps.Count;
-                disp.DeviceVisible = true;
-                disp.DeviceCount = devices.Count;
-                disp.DeviceGroupVisible = false;
-            }
-            catch (Exception ex)
-            {
-                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Exception, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.DamUiLibrary, EnumTaskLogic.SetDispItem, ex.Message, ex);
-            }
-            finally
-            {
-                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceOutString());
-            }
+            new InstallApplication().SetDispItem(ref io_taskData, i_checkList);
         }
 
         /// <summary>
