@@ -12,7 +12,5 @@ namespace Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.DBAccesser.M
         public string IPv6Address { get; set; }
         public string ModelName { get; set; }
         public string SerialNumber { get; set; }
-        /// <summary>Groups the device belongs to.</summary>
-        public int[] GroupIds { get; set; }
     }
 }

@@ -204,8 +204,6 @@ namespace Selnevel.ManagementConsole.WebPage.Component.DeviceSelect
                     IPv6Address = e.GetAttribute("ipv6"),
                     ModelName = e.GetAttribute("model"),
                     SerialNumber = e.GetAttribute("serial"),
-                    GroupIds = e.GetAttribute("groups").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
-                        .Select(g => int.Parse(g, CultureInfo.InvariantCulture)).ToArray(),
                 });
             }
             return list;

@@ -17,7 +17,7 @@ namespace Selnevel.ManagementConsole.WebPage.Library
         private const string DefaultUpdatePage = "~/SoftwareUpdate/Updating.aspx";
 
         /// <summary>True while the console's software update is running.</summary>
-        public static bool IsUpdating
+        private static bool IsUpdating
         {
             get
             {
