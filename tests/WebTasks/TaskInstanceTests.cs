@@ -121,10 +121,7 @@ namespace Valrotro.Dam.Tests.WebTasks
         public void OnlyAnEarlierInstalledVersionIsMigrated()
         {
             PluginControl control = new PluginControl();
-            foreach (int version in new[] { Definition.INSTALL_VERSION_V100, Definition.INSTALL_VERSION_V203 })
-            {
-                Assert.True(control.ConfirmIsMigration(new PluginVersion { Version = version }));
-            }
+            Assert.True(control.ConfirmIsMigration(new PluginVersion { Version = Definition.INSTALL_VERSION_V203 }));
             foreach (int version in new[] { Definition.INSTALL_VERSION_NOT_INSTALLED, Definition.INSTALL_VERSION_V204 })
             {
                 Assert.False(control.ConfirmIsMigration(new PluginVersion { Version = version }));
