@@ -274,6 +274,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     {
                         type = AppType.ApplicationPackage;
                     }
+                    else if (drpListView.SelectedValue.CompareTo(AppType.EMBEDDED_OTHER.ToString()) == 0)
+                    {
+                        type = AppType.EMBEDDED_OTHER;
+                    }
                     
                     #region Trace
                     SrvcTrace.WriteLine(

@@ -58,6 +58,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.D
         RomUpdatePackage = 8,
 
         /// <summary>
+        /// other embedded application (the application management control's view list)
+        /// </summary>
+        EMBEDDED_OTHER = 9,
+
+        /// <summary>
         /// Unknown アプリケーション種類
         /// </summary>
         Unknown = 0
