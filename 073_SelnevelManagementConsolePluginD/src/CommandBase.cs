@@ -772,12 +772,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 // Initial(没)
                                 if (preStatus == (uint)ItemBase.StatusKind.Wait)
                                 {
-                                    // An Initial subcommand is only advanced to Listening, and the
-                                    // command is set to Connecting and the loop left, so the
+                                    // A Wait subcommand is only advanced to Suspend, and the
+                                    // command is set back to Wait and the loop left, so the
                                     // caller requeues the command and the subcommand runs on the
                                     // next pass.
                                     subCommand.Status = (uint)ItemBase.StatusKind.Suspend;
-                                    Status = (uint)ItemBase.StatusKind.Executing;
+                                    Status = (uint)ItemBase.StatusKind.Wait;
                                     //サブコマンドの追加を行わずに「リトライ」のリクエストとして
                                     // ProcessManagerに返却 → 詰めなおし処理になる。
                                     break;
@@ -831,7 +831,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 if (preStatus == (uint)ItemBase.StatusKind.Wait)
                                 {
                                     subCommand.Status = (uint)ItemBase.StatusKind.Suspend;
-                                    Status = (uint)ItemBase.StatusKind.Executing;
+                                    Status = (uint)ItemBase.StatusKind.Wait;
                                     //サブコマンドの追加を行わずに「リトライ」のリクエストとして
                                     // ProcessManagerに返却 → 詰めなおし処理になる。
                                     break;

@@ -581,8 +581,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 if (command.Status == (uint)ItemBase.StatusKind.Wait)
                 {
-                    // changes the status of command to Waiting
-                    command.Status = (uint)ItemBase.StatusKind.Wait;
+                    // changes the status of command to Executing (queued)
+                    command.Status = (uint)ItemBase.StatusKind.Executing;
 
                     // enqueue command to command queue
                     CommandQueue.Instance.Enqueue((ICommand)command);
@@ -591,8 +591,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 CommandBase waitTerminateCommand = target.GetWaitTerminateCommand();
                 if (waitTerminateCommand != null)
                 {
-                    // changes the status of command to Waiting
-                    waitTerminateCommand.Status = (uint)ItemBase.StatusKind.Wait;
+                    // changes the status of command to Executing (queued)
+                    waitTerminateCommand.Status = (uint)ItemBase.StatusKind.Executing;
 
                     // changes the priority of command queue
                     waitTerminateCommand.ChangePriority(CommandPriority.Highest);
