@@ -481,7 +481,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 mIsTerminate = true;
 
-                // Only subcommands not yet at End are moved to Terminate; a running one is marked
+                // Only subcommands not yet Finished are moved to Terminate; a running one is marked
                 // too, and the return value is true if at least one was changed.
                 foreach (SubCommandBase subCommand in SubCommandList)
                 {
@@ -700,8 +700,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (mIsTerminate)
                         {
                             SubCommandBase nextSubCommand = null;
-                            // This loop relies on SetTerminate moving the subcommand to Finish;
-                            // GetNextSubCommand returns the first non-Finish entry, so a
+                            // This loop relies on SetTerminate moving the subcommand to Finished;
+                            // GetNextSubCommand returns the first non-Finished entry, so a
                             // subcommand left in any other state would be returned again and the
                             // loop would not end.
                             while ((nextSubCommand = GetNextSubCommand()) != null)
@@ -787,7 +787,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 {
                                     subCommand.Status = (uint)ItemBase.StatusKind.Executing;
                                     // Execute(subCommand) returning false stops the whole queue:
-                                    // AllSubCommandFinish marks every subcommand Finish, so the
+                                    // AllSubCommandFinish marks every subcommand Finished, so the
                                     // loop ends on the next GetNextSubCommand.
                                     SubCommandContinueFlag = Execute(subCommand);
                                     //サブコマンドの追加を中断する
@@ -1274,7 +1274,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         throw new SrvcBadValueException(ModuleErrId.DeviceTarget, ApiCode.CommandBase.CollectSubCommandResult, "tmpSubCommand is null.");
                     }
 
-                    // Results of GetApplicationInfo and CheckAuthState, results still NoneExec,
+                    // Results of GetApplicationInfo and CheckAuthState, results still NoExecuted,
                     // and missing ExecTargets are left out so later consumers reading
                     // ApplicationResultType see only real outcomes.
                     if (!(tmpSubCommand is GetApplicationInfo)

@@ -166,8 +166,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         }
 
         /// <summary>
-        /// Every result starts as Failed, so the caller must set success explicitly. The entry
-        /// becomes NotFound when the application no longer exists in the database.
+        /// Every result starts as Others, so the caller must set success explicitly. The entry
+        /// becomes ApplicationNotInstalled when the application no longer exists in the database.
         /// </summary>
         public TaskLogTarget InitResult(TaskType i_type, long i_appUniqueID, string i_packageName, long i_licenseUniqueID, bool i_isPackage, bool i_isNative)
         {

@@ -636,7 +636,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         public override void ChangeStateExecute()
         {
             Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog taskLog = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog();
-            // Interrupting the command records the device as ForbidCmd in the task log for the
+            // Interrupting the command records the device as Terminate in the task log for the
             // licence-sending task.
             TaskLogDevice.Result = DeviceResultType.Terminate;//セットライセンス中断
             taskLog.SetResult(TaskLogId, TaskLogDevice, TaskType.UpdateLicense);

@@ -298,7 +298,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// 機能：処理中断時処理
         /// </summary>
         public override void ChangeStateExecute() {
-            // On cancellation the device result is logged as INTERRUPTED under this task's log id,
+            // On cancellation the device result is logged as Terminate under this task's log id,
             // with the stop-application task type.
             TaskLog taskLog = new TaskLog();
             TaskLogDevice.Result = DeviceResultType.Terminate;

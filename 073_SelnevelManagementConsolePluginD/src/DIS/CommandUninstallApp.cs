@@ -302,7 +302,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// </summary>
         public override void ChangeStateExecute()
         {
-            // The task outcome is recorded as Correspondence whatever the single application
+            // The task outcome is recorded as Success whatever the single application
             // results are, because those results are held on each sub command's ExecTarget.
             TaskLog taskLog = new TaskLog();
 
@@ -351,7 +351,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         if (subCommand == null) continue;
 
-                        // Failure in case of NULL
+                        // Others in case of NULL
                         if (subCommand.ExecTarget != null)
                             subCommand.ExecTarget.Result = ApplicationResultType.Others;
                     }

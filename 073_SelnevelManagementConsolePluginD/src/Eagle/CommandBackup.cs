@@ -355,7 +355,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// </summary>
         public override void ChangeStateExecute()
         {
-            // Marks the device step as DispatFail in the task log when Execute fails partway
+            // Marks the device step as Error in the task log when Execute fails partway
             // through.
             TaskLog taskLog = new TaskLog();
             TaskLogDevice.Result = DeviceResultType.Error;

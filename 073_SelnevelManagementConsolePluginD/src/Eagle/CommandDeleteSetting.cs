@@ -150,8 +150,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.METHOD, SrvcTrace.TraceInString());
 
-                // NORESULT means no verdict yet; each step below only fills tmpResult while it
-                // still holds NORESULT, so the first verdict found wins.
+                // NoExecuted means no verdict yet; each step below only fills tmpResult while it
+                // still holds NoExecuted, so the first verdict found wins.
                 ApplicationResultType tmpResult = ApplicationResultType.NoExecuted;
                 // An authentication result, set only when WLSAuthenticate asked for sign-in,
                 // overrides every erase result.
@@ -166,7 +166,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
 
                     // breakFlag records that at least one erase command produced a countable
-                    // result; without one, a NORESULT outcome becomes ERROR further down.
+                    // result; without one, a NoExecuted outcome becomes Others further down.
                     bool breakFlag = false;                     //Exclude the processing result of the "no processing" result and the result which LEA temper that
                     TaskLogSettingData executeTarget = new TaskLogSettingData();
                     executeTarget.Type = TaskType.DeleteSetting;
@@ -184,8 +184,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CollectSubCommandResult, "tmpSubCommand is null.");
                             }
 
-                            // Erase commands that were not created for this run or report NOTARGET
-                            // are skipped, so they do not turn a uniform result into ERROR.
+                            // Erase commands that were not created for this run or report NoTarget
+                            // are skipped, so they do not turn a uniform result into Others.
                             if (tmpSubCommand is ErasePreference || tmpSubCommand is EraseConfiguration)//preferences
                             {
                                 //if the command isn't created when all of APP of preferences are the target, the command isn't collected.
@@ -233,11 +233,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             }
                             else// others than the above.
                             {
-                                // A cancelled non-erase step sets CANCEL, but a later erase result
+                                // A cancelled non-erase step sets Terminate, but a later erase result
                                 // can still change it while the loop runs.
                                 if (tmpSubCommand.ExecTarget != null && tmpSubCommand.ExecTarget.Result == ApplicationResultType.Terminate)
                                 {
-                                    tmpResult = ApplicationResultType.Terminate;//CANCEL
+                                    tmpResult = ApplicationResultType.Terminate;//Terminate
                                 }
                             }
 
@@ -250,7 +250,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (tmpResult == ApplicationResultType.NoExecuted)
                         {
                             // When no erase ran, an earlier verdict from construction, such as
-                            // NOTARGET or OptionNone, becomes the result.
+                            // NoTarget or OptionNone, becomes the result.
                             if (m_tempCommandResult != ApplicationResultType.NoExecuted)     //if the process is already finished and the result is saved on the temper than it, follows the result of the temper
                             {
                                 tmpResult = m_tempCommandResult;
@@ -279,7 +279,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 else  //Specify the setting for each app
                 {
                     // Holds one merged result per ApplicationID; a key with differing results from
-                    // several erase commands becomes ERROR.
+                    // several erase commands becomes Others.
                     Dictionary<string, ApplicationResultType> tmpSettingResult = new Dictionary<string, ApplicationResultType>();
                     //Processing
                     foreach (SubCommandBase tmpSubCommand in SubCommandList)
@@ -324,12 +324,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             //NONE, LEA It is a target only, there is not an application which is the target by it are not collected.
                             if (tmpLeaErase.ExecuteTargetList.Count != 0 && (m_LEAExist || tmpLeaErase.ExecTarget.Result != ApplicationResultType.ApplicationNotInstalled))
                             {
-                                // NOLEA overrides tmpResult here, and from this point it is also
+                                // ApplicationNotInstalled overrides tmpResult here, and from this point it is also
                                 // applied to every later LEA row.
                                 if (tmpLeaErase.ExecTarget.Result == ApplicationResultType.ApplicationNotInstalled)
                                 {
                                     tmpResult = ApplicationResultType.ApplicationNotInstalled;
-                                } //NOLEA are not inherited.
+                                } //ApplicationNotInstalled are not inherited.
 
                                 if (tmpResult != ApplicationResultType.NoExecuted)
                                 {
@@ -341,7 +341,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                                 // Each LEA row is merged into the same dictionary as the
                                 // preference rows, so a LEA result that differs from a preference
-                                // result for one application becomes ERROR.
+                                // result for one application becomes Others.
                                 foreach (TaskLogSettingData tmpTargetLog in tmpLeaErase.ExecuteTargetList)
                                 {
                                     if (!tmpSettingResult.ContainsKey(tmpTargetLog.ApplicationID))
@@ -363,7 +363,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             if (tmpSubCommand.ExecTarget != null && tmpSubCommand.ExecTarget.Result == ApplicationResultType.Terminate)
                             {
-                                tmpResult = ApplicationResultType.Terminate;//CANCEL
+                                tmpResult = ApplicationResultType.Terminate;//Terminate
                             }
                         }
                     }
@@ -399,8 +399,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (tmpSettingResult.ContainsKey(tmpApp.ApplicationID))
                         {
                             ApplicationResultType tmpAppResult = tmpSettingResult[tmpApp.ApplicationID];
-                            // A merged NORESULT is shown as Others only for SAMPLE and
-                            // INTERNAL applications; other types keep NORESULT in the log.
+                            // A merged NoExecuted is shown as Others only for Unknown and
+                            // OptionProduct applications; other types keep NoExecuted in the log.
                             if (tmpAppResult == ApplicationResultType.NoExecuted)
                             {
                                 if (tasklog.ApplicationType == MEAPApplicationCategoryType.Unknown || tasklog.ApplicationType == MEAPApplicationCategoryType.OptionProduct)
@@ -474,7 +474,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
             //Recording result of execute
             TaskLog log = new TaskLog();
-            // The shared device log row is set to EXECUTING and written at once, before any sub
+            // The shared device log row is set to Executing and written at once, before any sub
             // command runs.
             TaskLogDevice.Result = DeviceResultType.Executing;
             log.SetResult(TaskLogId, TaskLogDevice, TaskType.DeleteSetting);
@@ -564,7 +564,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     this.Ssl = checkSslConnect(m_location);
 
                     // The sign-in verdict is only taken when sign-in was actually required, so
-                    // m_authResult stays NORESULT otherwise.
+                    // m_authResult stays NoExecuted otherwise.
                     if (tmpCommand.AuthReq)
                     {
                         m_authResult = tmpCommand.AuthResult;
@@ -693,7 +693,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     List<Application> appList = null;
 
                     // For chosen applications the ids are looked up in the licence store; an empty
-                    // or missing result marks the whole command NOTARGET and creates no erase
+                    // or missing result marks the whole command NoTarget and creates no erase
                     // commands for this entry.
                     if (m_isAppAll == false)
                     {
@@ -867,7 +867,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             }
             catch (SrvcException)
             {
-                // Failures here are not thrown; they are turned into an ERROR verdict, which makes
+                // Failures here are not thrown; they are turned into an Others verdict, which makes
                 // CreateSubCommand skip all erase commands.
                 m_tempCommandResult = ApplicationResultType.Others;
                 return;

@@ -251,7 +251,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// </summary>
         public override void ChangeStateExecute() {
             TaskLog tmpTaskLog = new TaskLog();
-            // The device result is set to DistributeFailedByTargetUnprocessed as soon as execution
+            // The device result is set to NoExecuted as soon as execution
             // starts. If the run stops before results are collected, the stored device status
             // already shows that it was not processed.
             TaskLogDevice.Result = DeviceResultType.NoExecuted;
@@ -652,7 +652,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             byte[] distData = null;
             try {
                 EagleRequestCreater eagle_req_create = new EagleRequestCreater();
-                // For any type other than PREFERENCE or CONFIGURATION, this returns null and the
+                // For any type other than Preference or Configuration, this returns null and the
                 // data is not filtered.
                 if (i_type.Equals(BackupType.Preference)) {
                     distData = eagle_req_create.GetDistributeData(i_xmlFileData, m_distPrefAppIDList, i_type);

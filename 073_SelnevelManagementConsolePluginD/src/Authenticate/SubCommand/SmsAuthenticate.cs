@@ -161,7 +161,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 }
                 else
                 {
-                    // Only this branch sets Result to OK, so OK on the log entry always means
+                    // Only this branch sets Result to Success, so Success on the log entry always means
                     // VerifyPassword returned true.
                     ret = true;
                     // 1-2.1.4 クラス＆メソッド/SmsAuthenticateExecute/処理詳細 case.4.2

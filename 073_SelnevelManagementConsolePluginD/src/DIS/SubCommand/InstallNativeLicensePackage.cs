@@ -144,7 +144,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 					}
 					else
 					{
-						// Status 4 records Deleted without contacting the device, and the step
+						// Status 4 records AlreadyUninstall without contacting the device, and the step
 						// does not stop.
 						this.ExecTarget.Result = ApplicationResultType.AlreadyUninstall;
 					}
