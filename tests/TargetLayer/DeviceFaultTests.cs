@@ -132,7 +132,8 @@ namespace Valrotro.Dam.Tests.TargetLayer
             {
                 GetApplicationInfo step = Step(Port(device), 5000);
 
-                // The retry goes to the address the device named, over SSL; nothing listens there.
+                // The retry goes to the address the device named, over SSL; nothing listens there, so the
+                // refused connection is a network error that stops the command.
                 Assert.False(step.Execute());
                 Assert.True(step.Ssl);
                 Assert.Equal(sslPort.ToString(), step.WebService.port);
@@ -142,15 +143,6 @@ namespace Valrotro.Dam.Tests.TargetLayer
             {
                 device.Stop();
             }
-        }
-
-        [Fact]
-        public void RefusedConnectionIsANetworkErrorThatStopsTheCommand()
-        {
-            GetApplicationInfo step = Step(ClosedPort(), 5000);
-
-            Assert.False(step.Execute());
-            Assert.Equal(ApplicationResultType.Network, step.ExecTarget.Result);
         }
 
         [Fact]
