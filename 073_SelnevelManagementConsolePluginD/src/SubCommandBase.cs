@@ -62,7 +62,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         /// <summary>
         /// Handles exceptions
         /// </summary>
-        /// <param name="i_ex">Others</param>
+        /// <param name="i_ex">Exception</param>
         /// <returns>Execution: true, Termination：false</returns>
         public bool stepError(Exception i_ex)
         {

@@ -128,7 +128,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                         // The proxy is closed after the first call even when the request was
                         // accepted. A later polling call then meets a null Proxy, and that
-                        // surfaces through the general Others handler into stepError.
+                        // surfaces through the general Exception handler into stepError.
                         if (this.Proxy != null)
                         {
                             this.Proxy.Close();
