@@ -36,7 +36,7 @@ namespace Valrotro.Dam.Tests.Worker
         public static bool WaitListening(int i_seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(i_seconds);
-            while (DateTime.Now < end)
+            do
             {
                 try
                 {
@@ -44,8 +44,20 @@ namespace Valrotro.Dam.Tests.Worker
                 }
                 catch (SocketException)
                 {
-                    Thread.Sleep(200);
+                    if (i_seconds > 0) Thread.Sleep(200);
                 }
+            } while (DateTime.Now < end);
+            return false;
+        }
+
+        /// <summary>True once no worker listens on the remoting port (an earlier one may still be ending).</summary>
+        public static bool WaitFree(int i_seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(i_seconds);
+            while (DateTime.Now < end)
+            {
+                if (!WaitListening(0)) return true;
+                Thread.Sleep(500);
             }
             return false;
         }

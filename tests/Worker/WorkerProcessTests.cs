@@ -16,7 +16,7 @@ namespace Valrotro.Dam.Tests.Worker
             Directory.CreateDirectory(Path.GetDirectoryName(left));
             File.WriteAllText(left, "from an earlier run");
 
-            Assert.False(Worker.WaitListening(1), "another worker holds the remoting port");
+            Assert.True(Worker.WaitFree(60), "another worker holds the remoting port");
             Process first = null;
             Process second = null;
             try
