@@ -801,7 +801,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 {
                                     // A Terminate subcommand of an allowed kind is still executed
                                     // while the continue flag is on; its final status is not known
-                                    // until it reaches Finish.
+                                    // until it reaches Finished.
                                     subCommand.Status = (uint)ItemBase.StatusKind.Executing;
                                     SubCommandContinueFlag = Execute(subCommand);
                                     // STATUSはこの時点では、この値なのでFINISになるまで分からない
@@ -864,7 +864,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 }
                 else
                 {
-                    // A failed MAC check marks every subcommand Network and Finish
+                    // A failed MAC check marks every subcommand Network and Finished
                     // without running any of them.
                     AllSubCommandFinish_ConnectFailure();
                     Status = (uint)ItemBase.StatusKind.Finished;

@@ -424,7 +424,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     throw new SrvcObjectDisposedException(ModuleErrId.DeviceTarget, ApiCode.DeviceTarget.DeviceProvisionalAuthentication, MODULE_NAME);
                 }
                 // Provisional authentication picks its command by the requested kind: only the
-                // OnlyPin kind queues CommandDeviceAuthSms, and every other kind queues
+                // Sms kind queues CommandDeviceAuthSms, and every other kind queues
                 // CommandDeviceAuthWLS. targetData.DeviceAuth must be set, or the null dereference
                 // here is wrapped as a SrvcGeneralException.
                 if (targetData.DeviceAuth.AuthKind == AuthKind.Sms)

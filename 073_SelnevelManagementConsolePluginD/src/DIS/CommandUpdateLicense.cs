@@ -194,8 +194,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                                     ApiCode.CommandUpdateLicense.Execute, "Get SubCommand Error");
                 }
 
-                // Complete is set only when no exception was thrown. It does not depend on ret, so
-                // a sub-command that returns false is still marked Complete. A CheckAuthState run
+                // Finished is set only when no exception was thrown. It does not depend on ret, so
+                // a sub-command that returns false is still marked Finished. A CheckAuthState run
                 // also leaves ret false.
                 i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
             }

@@ -138,7 +138,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         #region  Stop Application
 
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.LOG_TRACE, "##### ApplicationType is {0}. [{1}] #####", task.ApplicationType.ToString(), Thread.CurrentThread.ManagedThreadId.ToString());
-                        // A Demo application is never stopped before installing. The
+                        // A System application is never stopped before installing. The
                         // ApplicationType is traced first so the skipped stop can be seen in the
                         // log.
                         if ((task.ApplicationType != ApplicationCategory.System))
@@ -208,7 +208,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "##### InstallApplication Result={0}. [{1}] #####", result.ToString(), Thread.CurrentThread.ManagedThreadId.ToString());
 
                             // The install call's return value decides the result only for a
-                            // non-Demo application started on install. A Demo application, or an
+                            // non-System application started on install. A System application, or an
                             // install with StartOnInstall false, counts as Success whatever the
                             // call returns. A false return otherwise gives ApplicationStateFault.
                             if (((task.ApplicationType == ApplicationCategory.System) || (StartOnInstall == false)) || (result == true))

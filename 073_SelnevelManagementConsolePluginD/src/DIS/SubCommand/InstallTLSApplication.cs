@@ -137,7 +137,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         string authcredentials = string.Empty;
 
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FUNC_ARG, "##### ApplicationType is {0}. [{1}] #####", task.ApplicationType.ToString(), Thread.CurrentThread.ManagedThreadId.ToString());
-                        // MANAGEMENT apps are installed without being stopped first.
+                        // System apps are installed without being stopped first.
                         if (task.ApplicationType != ApplicationCategory.System)
                         {
                             // With Status 4u neither stop nor install is sent. The install block
@@ -183,7 +183,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         if (this.Status != 4u)
                         {
                             #region Install Application
-                            // Credentials are built again here because MANAGEMENT apps skip the
+                            // Credentials are built again here because System apps skip the
                             // stop block, and authcredentials would otherwise still be empty.
                             authcredentials = GetCredentials(this.mPassword, this.Proxy);
                             string downloadUrl = GetFileTlsDownloadURL(app.ApplicationUrl);
@@ -386,7 +386,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         switch (i_appDevInfo.status)
                         {
-                            // Aborted counts as a reboot error only for SmartPlatform apps; for
+                            // Aborted counts as a reboot error only for System apps; for
                             // other types it falls to Others.
                             case ApplicationStatusType.Installed:  	//applicaton state is Installed
                             case ApplicationStatusType.Registered:  					//applicaton state is Registered

@@ -114,7 +114,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Debug, "##### TargetApplicationName is {0}. [{1}] #####", app.ApplicationName, Thread.CurrentThread.ManagedThreadId.ToString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Debug, "##### TargetApplicationVersion is {0}. [{1}] #####", app.ApplicationVersion, Thread.CurrentThread.ManagedThreadId.ToString());
 
-                    // Platform applications skip the stop step and go straight to uninstall. Every
+                    // System applications skip the stop step and go straight to uninstall. Every
                     // other type is stopped first.
                     if (app.ApplicationType != ApplicationCategory.System)
                     {
@@ -158,7 +158,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
 
                     // Credentials are fetched again here instead of reusing the ones from the stop
-                    // step, because Platform applications never set them. This keeps
+                    // step, because System applications never set them. This keeps
                     // authcredentials from being empty when it is sent.
                     if (Status != 4)
                     {
@@ -208,7 +208,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                         license.ArchiveDate = archiveDate;
                                     }
 
-                                    // Licenses are saved before RstOK is set. If SetLicense
+                                    // Licenses are saved before Success is set. If SetLicense
                                     // throws, a warning is written to the system log and the
                                     // exception is rethrown to the outer handler, which leaves the
                                     // result to stepError.
@@ -288,7 +288,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             // If the device returned no license, only a Widget whose stored
                             // application record requires a license is marked as an import error.
-                            // Every other type without returned license text is RstOK.
+                            // Every other type without returned license text is Success.
                             if (app.ApplicationType == ApplicationCategory.Normal)
                             {
                                 if (licenseDao.GetApplication(app.AppUniqueId).LicenseReqd == true)
@@ -387,7 +387,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         else
                         {
                             // On versions other than 3.0, an application missing from the device
-                            // report gets a dedicated matching error rather than RstOK.
+                            // report gets a dedicated matching error rather than Success.
                             if (devInfoApp == null)
                             {
                                 ExecTarget.Result = ApplicationResultType.AlreadyUninstall;

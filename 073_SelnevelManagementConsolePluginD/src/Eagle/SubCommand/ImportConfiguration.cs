@@ -194,7 +194,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                 // Every other exception, including a rethrow from executeRequest or
                 // executePolling, is mapped by stepError. The proxy is then released and the
-                // status set to Complete.
+                // status set to Finished.
                 complete = stepError(e);
                 if (null != Proxy){
                     Proxy.Close();
