@@ -15,14 +15,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceSettingsManagement.FunctionSer
     {
         public GetMacAddressByMIBParam(long i_userId, long i_deviceId)
         {
-            UserId = i_userId;
-            DeviceId = i_deviceId;
             ErrorInformation = ErrorInformation.None;
         }
-
-        public long UserId { get; private set; }
-
-        public long DeviceId { get; private set; }
 
         public string MacAddressByMIBInfo { get; set; }
 
