@@ -344,6 +344,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 List<TaskLogTarget> listExecTarget;
                 new DeviceTarget().GetResult(asyncResult, out listExecTarget);
                 mTaskLogDevice.TaskLogTargetList = listExecTarget;
+                mTaskLogDevice.Result = GetTaskLogDeviceResult(listExecTarget);
             }
             catch (Exception ex)
             {
@@ -360,6 +361,42 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 }
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FUNC, SrvcTrace.TraceOutString());
+            }
+        }
+
+        /// <summary>
+        /// アプリケーション結果から機器結果を求める。All applications succeeded: Success (SuccessNecessaryToReboot
+        /// when one needs a reboot); otherwise the first other result, taken over by name (the two enums number
+        /// the same names differently), Error where the device results lack that name. Without application
+        /// results the command's own device result stays.
+        /// </summary>
+        private DeviceResultType GetTaskLogDeviceResult(List<TaskLogTarget> targets)
+        {
+            try
+            {
+                if (targets == null || targets.Count == 0)
+                {
+                    return mTaskLogDevice.Result;
+                }
+                DeviceResultType result = DeviceResultType.Success;
+                foreach (TaskLogTarget target in targets)
+                {
+                    if (target.Result == ApplicationResultType.SuccessNecessaryToReboot)
+                    {
+                        result = DeviceResultType.SuccessNecessaryToReboot;
+                    }
+                    else if (target.Result != ApplicationResultType.Success)
+                    {
+                        string name = target.Result.ToString();
+                        return Enum.IsDefined(typeof(DeviceResultType), name) ? (DeviceResultType)Enum.Parse(typeof(DeviceResultType), name) : DeviceResultType.Error;
+                    }
+                }
+                return result;
+            }
+            catch (Exception ex)
+            {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
+                throw new SrvcGeneralException(ModuleErrId.RequestProcessor, ApiCode.Target.GetTaskLogDeviceResult, ex.Message, ex);
             }
         }
 

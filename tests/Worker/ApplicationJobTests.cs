@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Valrotro.Dam.Stubs.Device;
 using Xunit;
 
@@ -61,6 +62,13 @@ namespace Valrotro.Dam.Tests.Worker
             return name;
         }
 
+        /// <summary>The mails in the worker's pickup folder (bin/ValrotroDam.exe.config MailPickupDirectory).</summary>
+        private static string[] Mails()
+        {
+            string folder = Path.Combine(Worker.BinDir, "run", "mail");
+            return Directory.Exists(folder) ? Directory.GetFiles(folder, "*.eml") : new string[0];
+        }
+
         private SimulatedDevice Device(string i_address)
         {
             return m_devices.Devices.First(d => d.Address == i_address);
@@ -76,7 +84,7 @@ namespace Valrotro.Dam.Tests.Worker
             }
         }
 
-        [Fact(Skip = "the target layer (073) ends the start command without running its sub-commands and never calls the worker back; see /work/brief/notes-worker.md")]
+        [Fact]
         public void StartThenStop_OnTwoDevices()
         {
             string appId = "app.start." + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -87,13 +95,90 @@ namespace Valrotro.Dam.Tests.Worker
             }
             long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + file);
 
-            int run = m_console.RunNow(m_console.RegisterStartStop(true, new[] { app }, DEVICES));
+            int run = m_console.RunNow(m_console.RegisterApplicationTask(TaskType.StartApp, new[] { app }, DEVICES));
             Assert.Equal("S", m_console.WaitEnd(run, 120));
             foreach (string address in ADDRESSES) Assert.Equal("Started", Status(address, appId));
 
-            run = m_console.RunNow(m_console.RegisterStartStop(false, new[] { app }, DEVICES));
+            run = m_console.RunNow(m_console.RegisterApplicationTask(TaskType.StopApp, new[] { app }, DEVICES));
             Assert.Equal("S", m_console.WaitEnd(run, 120));
             foreach (string address in ADDRESSES) Assert.NotEqual("Started", Status(address, appId));
+            Assert.Equal(new[] { "9001=Success", "9002=Success" }, m_console.DeviceResults(run));
+        }
+
+        [Fact(Skip = "in work")]
+        public void Install_OnTwoDevices()
+        {
+            string appId = "app.install." + Guid.NewGuid().ToString("N").Substring(0, 6);
+            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + Publish(appId, "1.0"));
+
+            string[] mails = Mails();
+            int run = m_console.RunNow(m_console.RegisterDistribute(TaskType.InstallApp, new[] { app }, 0, DEVICES));
+            Assert.Equal("S", m_console.WaitEnd(run, 120));
+            foreach (string address in ADDRESSES) Assert.Equal("Installed", Status(address, appId));
+            Assert.Equal(new[] { "9001=Success", "9002=Success" }, m_console.DeviceResults(run));
+            // The run's result mail lands in the worker's pickup folder.
+            string mail = Mails().Except(mails).Single();
+            Assert.Contains(ConsoleSide.MAIL_TO, File.ReadAllText(mail));
+        }
+
+        [Fact]
+        public void ApplicationInformation_IsReadFromTwoDevices()
+        {
+            string appId = "app.info." + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string file = Publish(appId, "1.0");
+            foreach (string address in ADDRESSES) Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
+            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + file);
+
+            m_console.GetApplicationInformation(DEVICES);
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!DEVICES.All(d => m_console.InstalledApplications(d).Contains(app)) && DateTime.Now < end) System.Threading.Thread.Sleep(500);
+            foreach (long device in DEVICES) Assert.Contains(app, m_console.InstalledApplications(device));
+        }
+
+        [Fact]
+        public void Uninstall_OnTwoDevices()
+        {
+            string appId = "app.uninstall." + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string file = Publish(appId, "1.0");
+            foreach (string address in ADDRESSES) Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
+            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + file);
+
+            int run = m_console.RunNow(m_console.RegisterApplicationTask(TaskType.UninstallApp, new[] { app }, DEVICES));
+            Assert.Equal("S", m_console.WaitEnd(run, 120));
+            foreach (string address in ADDRESSES) Assert.Null(Status(address, appId));
+            Assert.Equal(new[] { "9001=Success", "9002=Success" }, m_console.DeviceResults(run));
+        }
+
+        [Fact(Skip = "in work")]
+        public void RefusingDevice_ItsResultIsRecorded()
+        {
+            string appId = "app.refused." + Guid.NewGuid().ToString("N").Substring(0, 6);
+            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + Publish(appId, "1.0"));
+            Device(ADDRESSES[1]).Refusal = "";
+
+            int run = m_console.RunNow(m_console.RegisterDistribute(TaskType.InstallApp, new[] { app }, 0, DEVICES));
+            Assert.Equal("E", m_console.WaitEnd(run, 120));
+            Assert.Equal("Installed", Status(ADDRESSES[0], appId));
+            Assert.Null(Status(ADDRESSES[1], appId));
+            Assert.Equal(new[] { "9001=Success", "9002=VerifyPassword" }, m_console.DeviceResults(run));
+        }
+
+        [Fact(Skip = "in work")]
+        public void UpdateLicence_OnTwoDevices()
+        {
+            string appId = "app.licence." + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string file = Publish(appId, "1.0");
+            foreach (string address in ADDRESSES) Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
+            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + file);
+            long licence = m_console.ImportLicence(appId, "SN9001,SN9002");
+
+            int run = m_console.RunNow(m_console.RegisterDistribute(TaskType.UpdateLicense, new[] { app }, licence, DEVICES));
+            Assert.Equal("S", m_console.WaitEnd(run, 120));
+            foreach (string address in ADDRESSES)
+            {
+                SimulatedDevice device = Device(address);
+                lock (device.Lock) Assert.Contains("Serial-No: SN9001,SN9002", device.Find(appId).Licence);
+            }
             Assert.Equal(new[] { "9001=Success", "9002=Success" }, m_console.DeviceResults(run));
         }
     }

@@ -11,9 +11,11 @@ using Selnevel.ManagementConsole.Framework.WebService.TaskService;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Communication;
 using AuthBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.DeviceAuthentication;
 using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 using TaskBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Task;
+using Model = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using TaskLogBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog;
 
 namespace Valrotro.Dam.Tests.Worker
@@ -26,6 +28,9 @@ namespace Valrotro.Dam.Tests.Worker
     public class ConsoleSide : MarshalByRefObject
     {
         public const long USER = 1;
+
+        /// <summary>The receiver of the result mails of the tasks registered here.</summary>
+        public const string MAIL_TO = "operator@localhost";
 
         private TaskScheduler m_scheduler;
 
@@ -102,23 +107,57 @@ namespace Valrotro.Dam.Tests.Worker
             return app.AppUniqueID;
         }
 
-        /// <summary>Registers a start or stop task for applications on devices, as the start/stop wizards do.</summary>
-        public int RegisterStartStop(bool i_start, long[] i_appUniqueIds, long[] i_deviceIds)
+        /// <summary>A licence file for an application and devices, imported as the licence import page does and stored; returns its unique id.</summary>
+        public long ImportLicence(string i_appId, string i_serials)
         {
-            int id = Register(i_start ? "start" : "stop");
+            string text = "LicenseFile-Version: 1.0\r\nLicenseFile-Id: L" + Guid.NewGuid().ToString("N").Substring(0, 10)
+                + "\r\nApplication-Id: " + i_appId + "\r\nSerial-No: " + i_serials + "\r\n";
+            List<Model.ApplicationLicense> licences;
+            List<NativeOptionLicense> natives;
+            List<LicensePackage> packages;
+            ImportResult result = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.License().Import(
+                System.Text.Encoding.ASCII.GetBytes(text), i_appId + ".lic", USER, out licences, out natives, out packages);
+            if (result != ImportResult.Success || licences.Count != 1) throw new InvalidOperationException("licence import: " + result);
+            new LicenceBll().SetLicense(licences);
+            return licences[0].LicenseUniqueID;
+        }
+
+        /// <summary>Registers a start, stop or uninstall task for applications on devices, as those wizards do.</summary>
+        public int RegisterApplicationTask(TaskType i_type, long[] i_appUniqueIds, long[] i_deviceIds)
+        {
+            int id = Register(i_type.ToString());
             List<TargetDevice> devices = new List<TargetDevice>();
             foreach (long d in i_deviceIds) devices.Add(new TargetDevice { DeviceId = d, ParentGroupId = 0, CmcId = 1 });
             Task task;
-            if (i_start)
+            if (i_type == TaskType.StartApp)
             {
                 task = new StartTask { ApplicationIdList = new List<long>(i_appUniqueIds), DeviceList = devices, GroupList = new List<TargetGroup>() };
-                task.Type = TaskType.StartApp;
+            }
+            else if (i_type == TaskType.StopApp)
+            {
+                task = new StopTask { ApplicationIdList = new List<long>(i_appUniqueIds), DeviceList = devices, GroupList = new List<TargetGroup>() };
             }
             else
             {
-                task = new StopTask { ApplicationIdList = new List<long>(i_appUniqueIds), DeviceList = devices, GroupList = new List<TargetGroup>() };
-                task.Type = TaskType.StopApp;
+                task = new UninstallTask { ApplicationIdList = new List<long>(i_appUniqueIds), DeviceList = devices, GroupList = new List<TargetGroup>() };
             }
+            task.Type = i_type;
+            return Store(id, task);
+        }
+
+        /// <summary>Registers an install or licence update task (each application with the licence given, 0 for none) as those wizards do.</summary>
+        public int RegisterDistribute(TaskType i_type, long[] i_appUniqueIds, long i_licenseId, long[] i_deviceIds)
+        {
+            int id = Register(i_type.ToString());
+            List<TargetDistributeInfo> targets = new List<TargetDistributeInfo>();
+            foreach (long d in i_deviceIds)
+            {
+                TargetDistributeInfo target = new TargetDistributeInfo { DeviceId = d, ParentGroupId = 0, CmcId = 1 };
+                foreach (long a in i_appUniqueIds) target.DistributeApplicationList.Add(new TargetApplication { AppUniqueID = a, LicenseUniqueID = i_licenseId, LicenseSelectFlag = i_licenseId != 0 });
+                targets.Add(target);
+            }
+            Task task = i_type == TaskType.InstallApp ? (Task)new InstallTask { TargetList = targets } : new UpdateLicenseTask { TargetList = targets };
+            task.Type = i_type;
             return Store(id, task);
         }
 
@@ -135,7 +174,7 @@ namespace Valrotro.Dam.Tests.Worker
             i_task.TaskID = i_id;
             i_task.UserID = USER;
             i_task.Language = "en";
-            i_task.MailAddressList = new List<string>();
+            i_task.MailAddressList = new List<string> { MAIL_TO };
             TaskBll tasks = new TaskBll();
             // A row left by a console whose task records were since removed (bin/run wiped, database kept).
             if (tasks.Get(i_id).TaskID == i_id) tasks.Remove(i_id);
@@ -156,10 +195,22 @@ namespace Valrotro.Dam.Tests.Worker
             return run;
         }
 
+        /// <summary>"Get application information" for devices, as the device list page asks the worker (it answers at once and reads the devices afterwards).</summary>
+        public void GetApplicationInformation(long[] i_deviceIds)
+        {
+            new CommunicationNonTaskProcedure().GetApplicationInformation(new List<long>(i_deviceIds));
+        }
+
+        /// <summary>The applications (unique ids) the database holds as installed on a device.</summary>
+        public long[] InstalledApplications(long i_deviceId)
+        {
+            return new LicenceBll().EnumInstalledApplication(i_deviceId).ConvertAll(a => a.AppUniqueID).ToArray();
+        }
+
         /// <summary>A registered task (no devices) whose earlier run is still executing; returns its id.</summary>
         public int RegisterWithRunningRun()
         {
-            int id = RegisterStartStop(true, new long[0], new long[0]);
+            int id = RegisterApplicationTask(TaskType.StartApp, new long[0], new long[0]);
             ExecutedTaskInfo earlier = new ExecutedTaskInfo();
             earlier.LocalTaskIds.RegisteredTaskId = id;
             earlier.Status = ExecutedTaskStatus.Executing;

@@ -3,7 +3,7 @@
 // of the mail (SetResKey: plug-in name, task kind name, four unused places, then the detail texts
 // for all succeeded / all failed / succeeded and failed / aborted); SendMail builds the mail for
 // the result (MailID) from those texts, the task and the counts, and delivers it with SmtpClient
-// into the pickup folder named by the appSettings key "MailPickupDirectory".
+// into the pickup folder named by the appSettings key "MailPickupDirectory" (relative: beside the program).
 using System;
 using System.Configuration;
 using System.IO;
@@ -76,6 +76,8 @@ namespace Selnevel.ManagementConsole.Plugin.Common.MailUtil
             {
                 throw new InvalidOperationException("appSettings key " + PICKUP_DIRECTORY_KEY + " is not set.");
             }
+            // A relative folder lies beside the program, as the console's other data files do.
+            pickup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, pickup);
             Directory.CreateDirectory(pickup);
 
             string pluginName = text(KEY_PLUGIN_NAME);
@@ -107,7 +109,7 @@ namespace Selnevel.ManagementConsole.Plugin.Common.MailUtil
                 using (SmtpClient client = new SmtpClient())
                 {
                     client.DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory;
-                    client.PickupDirectoryLocation = Path.GetFullPath(pickup);
+                    client.PickupDirectoryLocation = pickup;
                     client.Send(message);
                 }
             }

@@ -3,6 +3,7 @@
 // the proxy is called (up to RetryCount more times, IntervalTime ms apart) until the object answers;
 // an object that never answers is reported as SrvcBadValueException.
 using System;
+using System.Net;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Http;
@@ -28,6 +29,13 @@ namespace Selnevel.ManagementConsole.Plugin.Common.Remoting
             }
 
             object proxy = Activator.GetObject(i_param.Type, i_param.Uri);
+            // .NET Framework sets no connection limit for a loopback host; Mono keeps the default of 2, and a
+            // third call to the worker then waits for ever behind two connections its channel never gives back.
+            Uri uri;
+            if (Uri.TryCreate(i_param.Uri, UriKind.Absolute, out uri) && uri.IsLoopback)
+            {
+                ServicePointManager.FindServicePoint(uri).ConnectionLimit = int.MaxValue;
+            }
             if (i_param.CheckConnection)
             {
                 Exception last = null;
