@@ -105,7 +105,7 @@ namespace Valrotro.Dam.Tests.Worker
             Assert.Equal(new[] { "9001=Success", "9002=Success" }, m_console.DeviceResults(run));
         }
 
-        [Fact(Skip = "in work")]
+        [Fact]
         public void Install_OnTwoDevices()
         {
             string appId = "app.install." + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -149,7 +149,7 @@ namespace Valrotro.Dam.Tests.Worker
             Assert.Equal(new[] { "9001=Success", "9002=Success" }, m_console.DeviceResults(run));
         }
 
-        [Fact(Skip = "in work")]
+        [Fact]
         public void RefusingDevice_ItsResultIsRecorded()
         {
             string appId = "app.refused." + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -163,10 +163,10 @@ namespace Valrotro.Dam.Tests.Worker
             Assert.Equal(new[] { "9001=Success", "9002=VerifyPassword" }, m_console.DeviceResults(run));
         }
 
-        [Fact(Skip = "in work")]
+        [Fact(Skip = "in work: the licence import answers InvalidKind")]
         public void UpdateLicence_OnTwoDevices()
         {
-            string appId = "app.licence." + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string appId = Guid.NewGuid().ToString();
             string file = Publish(appId, "1.0");
             foreach (string address in ADDRESSES) Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
             long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + file);

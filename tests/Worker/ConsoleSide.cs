@@ -153,7 +153,7 @@ namespace Valrotro.Dam.Tests.Worker
             foreach (long d in i_deviceIds)
             {
                 TargetDistributeInfo target = new TargetDistributeInfo { DeviceId = d, ParentGroupId = 0, CmcId = 1 };
-                foreach (long a in i_appUniqueIds) target.DistributeApplicationList.Add(new TargetApplication { AppUniqueID = a, LicenseUniqueID = i_licenseId, LicenseSelectFlag = i_licenseId != 0 });
+                foreach (long a in i_appUniqueIds) target.DistributeApplicationList.Add(new TargetApplication { AppUniqueID = a, LicenseUniqueID = i_licenseId, LicenseSelectFlag = true });
                 targets.Add(target);
             }
             Task task = i_type == TaskType.InstallApp ? (Task)new InstallTask { TargetList = targets } : new UpdateLicenseTask { TargetList = targets };
@@ -174,6 +174,7 @@ namespace Valrotro.Dam.Tests.Worker
             i_task.TaskID = i_id;
             i_task.UserID = USER;
             i_task.Language = "en";
+            i_task.NotificationFlg = true;
             i_task.MailAddressList = new List<string> { MAIL_TO };
             TaskBll tasks = new TaskBll();
             // A row left by a console whose task records were since removed (bin/run wiped, database kept).
