@@ -163,7 +163,7 @@ namespace Valrotro.Dam.Tests.Worker
             Assert.Equal(new[] { "9001=Success", "9002=VerifyPassword" }, m_console.DeviceResults(run));
         }
 
-        [Fact(Skip = "in work: the licence import answers InvalidKind")]
+        [Fact]
         public void UpdateLicence_OnTwoDevices()
         {
             string appId = Guid.NewGuid().ToString();

@@ -53,6 +53,8 @@ namespace Valrotro.Dam.Tests.Worker
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["SystemConfigFile"])));
             Selnevel.ManagementConsole.Framework.SystemConfig.Bll.SystemConfig.CurrentConfig["product name"] = "Management Console";
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["PluginRegistryFile"]),
+                "<Plugins><Plugin id=\"1\" name=\"Device Application Management\" active=\"true\" /></Plugins>");
         }
 
         public override object InitializeLifetimeService()

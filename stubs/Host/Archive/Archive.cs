@@ -52,6 +52,8 @@ namespace Selnevel.ManagementConsole.Archive
             {
                 root = Path.Combine(Path.GetTempPath(), "SelnevelArchive");
             }
+            // A relative root lies beside the program (as the console's other data files do), not in the current folder.
+            root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, root);
             return Path.Combine(Path.Combine(Path.Combine(root, i_pluginId.ToString()), i_group ?? string.Empty), i_name);
         }
 

@@ -19,15 +19,16 @@ namespace Selnevel.ManagementConsole.Plugin.Common.MailUtil
     public partial class MailUtil
     {
         /// <summary>
-        /// Result of a task run. The plug-in's tasks name the same four results in three ways;
-        /// DetailIndex maps each to its detail text.
+        /// Result of a task run. The plug-in's tasks name the same four results in three ways, so each name
+        /// is one of the four values: the worker ends every run with one of them and each task reads it under
+        /// its own names.
         /// </summary>
         public enum MailID
         {
-            SUCCESS, ERROR, ERROR_CANCEL, CANCEL,
-            Success, Error, SuccessAndError, SuccessAndErrorAndAbort, Abort, UserCancel,
-            TaskSuccess, TaskError, TaskCancelExecFromRetry, TaskMeasurementError,
-            TaskFinishedAll, TaskFinishedError, TaskFinishedWarning, TaskFinishedErrorSpecific,
+            SUCCESS = 0, ERROR = 1, ERROR_CANCEL = 2, CANCEL = 3,
+            Success = SUCCESS, Error = ERROR, SuccessAndError = ERROR_CANCEL, SuccessAndErrorAndAbort = CANCEL, Abort = ERROR_CANCEL, UserCancel = CANCEL,
+            TaskSuccess = SUCCESS, TaskError = ERROR, TaskCancelExecFromRetry = ERROR_CANCEL, TaskMeasurementError = CANCEL,
+            TaskFinishedAll = SUCCESS, TaskFinishedError = ERROR, TaskFinishedWarning = ERROR_CANCEL, TaskFinishedErrorSpecific = CANCEL,
         }
 
         /// <summary>appSettings key of the pickup folder the mails are delivered to.</summary>
@@ -118,27 +119,7 @@ namespace Selnevel.ManagementConsole.Plugin.Common.MailUtil
         /// <summary>0: all succeeded, 1: all failed, 2: succeeded and failed, 3: aborted.</summary>
         public static int DetailIndex(MailID i_mailId)
         {
-            switch (i_mailId)
-            {
-                case MailID.SUCCESS:
-                case MailID.Success:
-                case MailID.TaskSuccess:
-                case MailID.TaskFinishedAll:
-                    return 0;
-                case MailID.ERROR:
-                case MailID.Error:
-                case MailID.TaskError:
-                case MailID.TaskFinishedError:
-                    return 1;
-                case MailID.ERROR_CANCEL:
-                case MailID.SuccessAndError:
-                case MailID.Abort:
-                case MailID.TaskCancelExecFromRetry:
-                case MailID.TaskFinishedWarning:
-                    return 2;
-                default:
-                    return 3;
-            }
+            return (int)i_mailId;
         }
 
         /// <summary>The text of the key at that place, from the first resource that holds it; else the key itself.</summary>
