@@ -3,9 +3,11 @@
 //   --once            hands due runs over once and exits
 //   --terminate <id>  asks the task service to stop the run <id>
 //   --stop-plugin     runs the plug-in's system task "terminate" (the worker process is shut down)
+//   --clean-logs      the console's log clean-up: runs each plug-in's registered log cleaning (LogCleaner)
 using System;
 using System.IO;
 using System.Threading;
+using Selnevel.ManagementConsole.Framework.SystemLog.Bll;
 
 namespace Selnevel.ManagementConsole.Framework.Scheduler
 {
@@ -15,6 +17,11 @@ namespace Selnevel.ManagementConsole.Framework.Scheduler
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain domain;
+            if (args.Length == 1 && args[0] == "--clean-logs")
+            {
+                SchedulerHost.CreateDomain(bin).DoCallBack(CleanLogs);
+                return 0;
+            }
             if (args.Length == 1 && args[0] == "--stop-plugin")
             {
                 TaskScheduler system = SchedulerHost.Create(bin, SchedulerHost.DAM_SYSTEM_TASK_SERVICE, out domain);
@@ -38,6 +45,14 @@ namespace Selnevel.ManagementConsole.Framework.Scheduler
                 Thread.Sleep(5000);
             } while (true);
             return 0;
+        }
+
+        private static void CleanLogs()
+        {
+            foreach (string cleaned in new LogCleaner().CleanUp())
+            {
+                Console.WriteLine("cleaned {0}", cleaned);
+            }
         }
     }
 }

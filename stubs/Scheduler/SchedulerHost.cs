@@ -21,16 +21,22 @@ namespace Selnevel.ManagementConsole.Framework.Scheduler
         /// </summary>
         public static TaskScheduler Create(string i_binDir, string i_serviceTypeName, out AppDomain o_domain)
         {
+            o_domain = CreateDomain(i_binDir);
+            TaskScheduler scheduler = (TaskScheduler)o_domain.CreateInstanceAndUnwrap(
+                typeof(TaskScheduler).Assembly.FullName, typeof(TaskScheduler).FullName);
+            scheduler.Load(i_serviceTypeName);
+            return scheduler;
+        }
+
+        /// <summary>The console's application domain around i_binDir (see Create).</summary>
+        public static AppDomain CreateDomain(string i_binDir)
+        {
             string bin = Path.GetFullPath(i_binDir).TrimEnd(Path.DirectorySeparatorChar);
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = Path.GetDirectoryName(bin) + Path.DirectorySeparatorChar;
             setup.PrivateBinPath = Path.GetFileName(bin);
             setup.ConfigurationFile = Path.Combine(bin, "TaskSchedulerStandIn.exe.config");
-            o_domain = AppDomain.CreateDomain("TaskScheduler", null, setup);
-            TaskScheduler scheduler = (TaskScheduler)o_domain.CreateInstanceAndUnwrap(
-                typeof(TaskScheduler).Assembly.FullName, typeof(TaskScheduler).FullName);
-            scheduler.Load(i_serviceTypeName);
-            return scheduler;
+            return AppDomain.CreateDomain("TaskScheduler", null, setup);
         }
     }
 }
