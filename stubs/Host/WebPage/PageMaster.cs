@@ -39,7 +39,7 @@ namespace Selnevel.ManagementConsole.WebPage
         {
             m_topicPath.Clear();
             ActiveMenuId = i_menuId;
-            m_topicPath.Add(new KeyValuePair<string, string>("~/Menu.aspx?id=" + i_menuId, Page.Title ?? string.Empty));
+            m_topicPath.Add(new KeyValuePair<string, string>("~/Menu/MenuTop.aspx?MenuId=" + i_menuId, Page.Title ?? string.Empty));
         }
 
         /// <summary>Adds an item (a link, or plain text when the url is empty) to the topic path.</summary>
