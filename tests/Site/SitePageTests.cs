@@ -1,0 +1,100 @@
+using System;
+using System.Text;
+using Xunit;
+
+namespace Valrotro.Dam.Tests.Site
+{
+    /// <summary>The web part's pages through the console's site stand-in, by HTTP, as a browser or a device opens them.</summary>
+    public class SitePageTests : IClassFixture<Site>
+    {
+        private readonly Site m_site;
+
+        public SitePageTests(Site i_site)
+        {
+            m_site = i_site;
+        }
+
+        [Fact]
+        public void ApplicationDownload_SendsTheStoredApplicationFile()
+        {
+            string appId = Guid.NewGuid().ToString();
+            byte[] jar;
+            string query = m_site.Records.ImportApplication(appId, out jar);
+
+            Site.Response response = Site.Get(Site.PLUGIN + "DamAppDownloadPage.aspx?" + query);
+
+            Assert.Equal(200, response.Status);
+            Assert.Equal(jar, response.Body);
+            Assert.Contains(".jar", response.Headers["Content-Disposition"]);
+        }
+
+        [Fact]
+        public void LicencePackageDownload_SendsTheStoredPackageFile()
+        {
+            string packageId = "PKG-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            byte[] package;
+            string query = m_site.Records.ImportLicencePackage(packageId, out package);
+
+            Site.Response response = Site.Get(Site.PLUGIN + "DamLicDownloadPage.aspx?" + query);
+
+            Assert.Equal(200, response.Status);
+            Assert.Equal(package, response.Body);
+            Assert.Contains(".lic", response.Headers["Content-Disposition"]);
+        }
+
+        [Fact]
+        public void Downloads_OfAnUnknownKeyOrAMalformedValue()
+        {
+            // A key id the key ring does not hold: no file, an empty answer.
+            Site.Response unknown = Site.Get(Site.PLUGIN + "DamLicDownloadPage.aspx?ek_id=999999&lp_id=AAAA&lp_id_key=AAAA");
+            Assert.Equal(200, unknown.Status);
+            Assert.Empty(unknown.Body);
+            // A key id that is no number: the download pages' error status.
+            Assert.Equal(408, Site.Get(Site.PLUGIN + "DamAppDownloadPage.aspx?ek_id=x&id=AAAA&id_key=AAAA").Status);
+        }
+
+        [Fact]
+        public void WlsAuthenticatedDeviceList_ListsTheDevices()
+        {
+            long deviceId = 700000 + new Random().Next(99999);
+            m_site.Records.AddWlsDevice(deviceId);
+
+            Site.Response response = Site.Get(Site.PLUGIN + "MenuDeviceInfoManagement/DamWlsAuthDeviceListPage.aspx");
+
+            Assert.Equal(200, response.Status);
+            Assert.Contains(">" + deviceId + "</span>", response.Text);
+            Assert.Contains("MFP-" + deviceId, response.Text);
+        }
+
+        [Fact]
+        public void LicenceCheckedPage_ShowsTheLicenceError()
+        {
+            Site.Response response = Site.Get(Site.PLUGIN + "DamRegisteredTaskPage.aspx");
+
+            Assert.Equal(200, response.Status);
+            Assert.Contains("There is no valid license for this plug-in.", response.Text);
+        }
+
+        [Fact]
+        public void DetailPages_WithAMissingOrForeignId_GiveTheirOwnError()
+        {
+            // The ids of the detail pages are encrypted for the session that opened the list: one of another
+            // session, or none, is the page's detail id error, not a server error.
+            foreach (string page in new[] { "InformationPages/DamApplicationInfoPage.aspx", "InformationPages/DamBackupInfoPage.aspx?bk_id=AAAA&bk_id_key=0" })
+            {
+                Site.Response response = Site.Get(Site.PLUGIN + page);
+                Assert.Equal(200, response.Status);
+                Assert.Contains("alert('Error detail id error');window.close();", response.Text);
+            }
+        }
+
+        [Fact]
+        public void InitializeSetting_OpenedOutsideTheConsolesSetUp_IsNotFound()
+        {
+            Site.Response response = Site.Get(Site.PLUGIN + "DamInitializeSettingPage.aspx");
+
+            Assert.Equal(302, response.Status);
+            Assert.Equal("/ErrorPages/NotFound.aspx", response.Headers["Location"]);
+        }
+    }
+}
