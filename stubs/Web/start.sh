@@ -10,6 +10,7 @@
 # Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement[.X.Y] -> Plugin/DeviceApplicationManagement[/X/Y]
 # (a class without namespace: Plugin/DeviceApplicationManagement).   Usage: start.sh [port]   (default 18090)
 set -euo pipefail
+PATH="$PATH:/usr/sbin"
 here="$(cd "$(dirname "$0")" && pwd)"
 root="$(cd "$here/../.." && pwd)"
 port=${1:-18090}

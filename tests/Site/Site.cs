@@ -17,7 +17,6 @@ namespace Valrotro.Dam.Tests.Site
         public const string PLUGIN = "http://127.0.0.1:18090/Plugin/DeviceApplicationManagement/";
 
         private readonly bool m_started;
-        private readonly AppDomain m_domain;
 
         public Site()
         {
@@ -26,15 +25,15 @@ namespace Valrotro.Dam.Tests.Site
                 Run("start.sh");
                 m_started = true;
             }
-            ConsoleSide.Create(out m_domain);
-            Records = (SiteRecords)m_domain.CreateInstanceAndUnwrap(typeof(SiteRecords).Assembly.FullName, typeof(SiteRecords).FullName);
+            AppDomain domain;
+            ConsoleSide.Create(out domain);
+            Records = (SiteRecords)domain.CreateInstanceAndUnwrap(typeof(SiteRecords).Assembly.FullName, typeof(SiteRecords).FullName);
         }
 
         public SiteRecords Records { get; private set; }
 
         public void Dispose()
         {
-            AppDomain.Unload(m_domain);
             if (m_started) Run("stop.sh");
         }
 
