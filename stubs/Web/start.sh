@@ -2,8 +2,8 @@
 # Stand-in for the console's web site: assembles the site folder stubs/Web/bin/site and serves it on
 # 127.0.0.1:<port> with nginx in front of fastcgi-mono-server4 (on <port>+1), waits until a page answers and
 # writes the pids to stubs/Web/bin/nginx.pid and fastcgi.pid (logs beside them).
-# The console's registration of the plug-in, its menus and the user's privileges (console/*.xml) are copied to
-# the stores in bin/run/ when missing.
+# The console's registration of the plug-in, its menus, the user's privileges and its (empty) device list
+# (console/*.xml) are copied to the stores in bin/run/ when missing.
 # The site folder holds links: the files of stubs/Web (web.config, Global.asax, master page, the console's
 # placeholder pages); bin/ -> the built bin/ (run `dotnet build Dam.slnx` or test.sh first); and each page and
 # user control (NNN_*/src/*.aspx, *.ascx) in the folder of the namespace of the class it Inherits:
