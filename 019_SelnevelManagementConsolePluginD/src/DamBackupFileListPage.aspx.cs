@@ -89,7 +89,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
 
         #region メンバ
         /// <summary>リソース管理ツール</summary>
-        private static ResourceManagerAdapter m_resourceManager = new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Valrotro.Dam.Resource");
+        private static ResourceManagerAdapter m_resourceManager = new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Cmcp.Dam.Resource");
 
         /// <summary>リソース管理ツールを取得します</summary>
         protected static IL10nResourceManager resourceManager

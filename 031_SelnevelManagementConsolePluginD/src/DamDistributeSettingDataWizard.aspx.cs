@@ -52,7 +52,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
         /// リソースマネージャー
         /// </summary>
         private static ResourceManagerAdapter m_resourceManager =
-            new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Valrotro.Dam.Resource");
+            new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Cmcp.Dam.Resource");
         /// <summary>
         /// リソースマネージャー
         /// </summary>
