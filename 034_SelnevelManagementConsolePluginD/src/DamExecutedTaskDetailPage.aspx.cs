@@ -350,7 +350,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
                 // The grid is bound in PreRender, after RowCommand and PagingChanged have updated
                 // sort and page index, so one bind shows the final state.
                 base.OnPreRender(e);
-                createGridView();
+                if (!m_isErrorPageDisplayed) {
+                    createGridView();
+                }
 
             } catch (SrvcDataBaseException dbex) {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.SrvcErrorString(dbex));

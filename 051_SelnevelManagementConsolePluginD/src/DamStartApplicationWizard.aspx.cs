@@ -59,7 +59,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
 
         private static L10nAssist.ResourceManagerAdapter m_resourceManager = 
             new L10nAssist.ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", 
-                                                  "Valrotro.Dam.Resource");
+                                                  "Cmcp.Dam.Resource");
         /// <summary>
         /// Localization for resource manager instance
         /// </summary>

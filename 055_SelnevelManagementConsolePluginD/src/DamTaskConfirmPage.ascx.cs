@@ -134,7 +134,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
         private static ResourceManagerAdapter m_resourceManager
             = new ResourceManagerAdapter(
                 "Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource",
-                "Valrotro.Dam.Resource");
+                "Cmcp.Dam.Resource");
 
         /// <summary>
         /// リソース
