@@ -1278,10 +1278,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
 
                                 string Exportscript = null;
-                                // The browser capability entry with the empty key is read as a
-                                // full string. If that entry is missing, ToString throws and the
-                                // error page is shown.
-                                string browser = Request.Browser.Capabilities[""].ToString();
+                                // The browser capability entry with the empty key is the full
+                                // user agent string; a runtime that keeps no such entry (Mono)
+                                // gives the request's user agent instead.
+                                string browser = Convert.ToString(Request.Browser.Capabilities[""] ?? Request.UserAgent);
                                 // IndexOf greater than 0 chooses the download script for browsers
                                 // whose capability string contains Trident after its first
                                 // character. Every other browser gets the variant with argument 1.

@@ -1,0 +1,6 @@
+<%@ Control Language="C#" Inherits="Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuApplicationLibrary.LicenseListPage.DamLicenseFileImportPage" %>
+<asp:Panel ID="asp_pnlErrorDisp" runat="server" Visible="false">
+<asp:Repeater ID="asp_rptErrorDisp" runat="server"><ItemTemplate><%# Eval("ErrorSummary") %></ItemTemplate></asp:Repeater>
+</asp:Panel>
+<asp:Label ID="asp_lblFileImportTableTitle" runat="server" />
+<asp:Label ID="asp_lblFileName" runat="server" /><asp:FileUpload ID="FileImportControl" runat="server" />
