@@ -37,8 +37,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             string i_sortColumn, string i_sortState, ref Hashtable io_encryptionIds, ref Hashtable io_xmlApplicationIds)
         {
             GetAppListFilter filter = new GetAppListFilter();
+            filter.AppInfoType = i_appType;
+            // The data layer lists by these list types; the setting data and backup lists show the application list.
+            filter.GetAppListType = Array.IndexOf(new[] { AppListType.Install, AppListType.UnInstall, AppListType.License, AppListType.StartApp, AppListType.StopApp }, i_listType) >= 0
+                ? i_listType : AppListType.AppList;
             filter.DevIDList = i_deviceIds ?? new List<long>();
-            List<Application> applications = new ApplicationLicenseBLL().ApplicationFullList(filter);
+            List<Application> applications = new ApplicationLogic().GetApplicationList(filter);
 
             DataTable table = GridViewData.CreateTable(
                 Constants_ApplicationCreate.COLUMN_APPLICATIONLIST_ID,
@@ -76,7 +80,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                 table.Rows.Add(row);
                 if (io_encryptionIds != null)
                 {
-                    io_encryptionIds[app.AppUniqueID.ToString(CultureInfo.InvariantCulture)] = app.EncryptionID;
+                    io_encryptionIds[app.AppUniqueID] = app.EncryptionID;
                 }
                 if (io_xmlApplicationIds != null && app.ApplicationID != null)
                 {

@@ -552,8 +552,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			string sql = null;
 
 			// strpram must start with a single comma, which is removed here. Only rows that match
-			// the IsPackage.Package value are targeted.
-			sql = string.Format(DEL_APP1, (int)IsPackage.Package, strpram.Substring(",".Length));
+			// the IsPackage.Unit value (registered on their own, not for a package) are targeted.
+			sql = string.Format(DEL_APP1, (int)IsPackage.Unit, strpram.Substring(",".Length));
 			Utility.ExecuteNonQuery(tran, CommandType.Text, sql, sqlprms);
 			
 			#endregion

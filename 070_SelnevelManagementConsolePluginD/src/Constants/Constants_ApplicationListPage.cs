@@ -31,7 +31,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             None,
             // The pages name these columns, types and results in their own words too.
             ERROR,
-            Edit,
+            Edit = ExistSettingDataFile,
             FILEIMPORT = ImportSettingDataFile,
             LISTSELECT = ExistSettingDataFile,
             Noop = None

@@ -40,9 +40,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 
         #region HTML and text
 
+        /// <summary>The text HTML-encoded (System.Net's encoder, which reads no web configuration).</summary>
         public static string HtmlEncode(string i_text)
         {
-            return HttpUtility.HtmlEncode(i_text ?? string.Empty);
+            return System.Net.WebUtility.HtmlEncode(i_text ?? string.Empty);
         }
 
         /// <summary>The date an item was added, as the lists show it.</summary>

@@ -230,29 +230,42 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         }
 
         /// <summary>
-        /// Registers the applications of an uploaded application file (or archive of them) for
-        /// the signed-in user; o_count is how many were registered.
+        /// Registers the applications of an uploaded application file for the signed-in user;
+        /// io_count is how many were registered.
         /// </summary>
         public ImportResult SaveImportFileInfo(HttpPostedFile i_file, Page i_page, HttpRequest i_request, ref int io_count)
+        {
+            byte[] data = new byte[i_file.ContentLength];
+            int read = 0;
+            while (read < data.Length)
+            {
+                int n = i_file.InputStream.Read(data, read, data.Length - read);
+                if (n <= 0)
+                {
+                    break;
+                }
+                read += n;
+            }
+            return ImportFile(data, Path.GetFileName(i_file.FileName), HttpContextKey.GetLong(HttpContext.Current, "user id", 0L), ref io_count);
+        }
+
+        /// <summary>
+        /// Reads an application file (FileAccess keeps it in the archive) and registers its
+        /// applications; io_count is how many were registered.
+        /// </summary>
+        public ImportResult ImportFile(byte[] i_data, string i_fileName, long i_userId, ref int io_count)
         {
             int count = io_count;
             ImportResult result = Call(() =>
             {
-                byte[] data = new byte[i_file.ContentLength];
-                int read = 0;
-                while (read < data.Length)
-                {
-                    int n = i_file.InputStream.Read(data, read, data.Length - read);
-                    if (n <= 0)
-                    {
-                        break;
-                    }
-                    read += n;
-                }
-                long userId = HttpContextKey.GetLong(HttpContext.Current, "user id", 0L);
                 List<Application> applications;
-                ImportResult imported = new ApplicationFile().Import(data, Path.GetFileName(i_file.FileName), userId, out applications);
-                count = applications == null ? 0 : applications.Count;
+                ImportResult imported = new ApplicationFile().Import(i_data, i_fileName, i_userId, out applications);
+                count = 0;
+                if (imported == ImportResult.Success && applications != null && applications.Count > 0)
+                {
+                    new ApplicationLicenseBLL().SetApplication(applications);
+                    count = applications.Count;
+                }
                 return imported;
             });
             io_count = count;
@@ -279,11 +292,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             return Call(() => new ApplicationLicenseBLL().SetAppServletAddress(i_key, i_servletUrl));
         }
 
-        /// <summary>Whether the text is an absolute http or https address.</summary>
+        /// <summary>Whether the text is a well-formed absolute http or https address.</summary>
         public bool CheckWebUrlFormat(string i_url)
         {
             Uri uri;
-            return Uri.TryCreate(i_url, UriKind.Absolute, out uri)
+            return Uri.IsWellFormedUriString(i_url, UriKind.Absolute) && Uri.TryCreate(i_url, UriKind.Absolute, out uri)
                 && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
         }
 

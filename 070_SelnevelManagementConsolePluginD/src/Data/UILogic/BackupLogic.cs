@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
-using System.Globalization;
 using System.IO;
 using System.Web.UI;
 
@@ -106,22 +104,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         }
 
         /// <summary>
-        /// Whether the stored backups have reached their limit (appSetting "DamBackupLimit"; no
-        /// limit when it is not set); o_deleteNum is how many backups are over it.
+        /// Whether the stored backups have reached their limit (MaxCount.Backup_MaxCount, the
+        /// number the data layer stores at most); o_deleteNum is how many must go before one more
+        /// can be stored.
         /// </summary>
         public bool CheckOverLimit(ref int o_deleteNum)
         {
             int over = 0;
             bool result = Call(EnumBackupLogic.CheckBackupFile, () =>
             {
-                int limit;
-                if (!int.TryParse(ConfigurationManager.AppSettings["DamBackupLimit"], NumberStyles.Integer, CultureInfo.InvariantCulture, out limit))
-                {
-                    return false;
-                }
                 int count = new BackupBLL().EnumBackupInfo(new BackupFilter()).Count;
-                over = Math.Max(0, count - limit + 1);
-                return count >= limit;
+                over = Math.Max(0, count - MaxCount.Backup_MaxCount + 1);
+                return count >= MaxCount.Backup_MaxCount;
             });
             o_deleteNum = over;
             return result;

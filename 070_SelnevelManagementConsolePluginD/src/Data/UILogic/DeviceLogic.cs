@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Text;
 
 using Selnevel.ManagementConsole.L10nAssist;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
@@ -11,6 +9,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Defin
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Communication;
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebCommon.DataClass;
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.DBAccesser.Model;
@@ -19,6 +18,7 @@ using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.Utility;
 using DeviceInfo = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.DeviceInfo;
 using DeviceBLL = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Device;
 using DeviceAuthenticationBLL = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.DeviceAuthentication;
+using DeviceFile = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess.Device;
 
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic
 {
@@ -199,51 +199,47 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             });
         }
 
-        /// <summary>CSV (UTF-8) of the serial numbers of the devices; o_count is the number of devices.</summary>
+        /// <summary>The CSV of the serial numbers of the devices (FileAccess); o_count is the number of serial numbers, null when none.</summary>
         public byte[] ExportSerialNos(List<long> i_deviceIds, ref int o_count)
         {
             int count = 0;
-            byte[] csv = Call(() =>
-            {
-                StringBuilder text = new StringBuilder();
-                List<Device> devices = i_deviceIds == null || i_deviceIds.Count == 0 ? new List<Device>() : new DeviceBLL().GetDamDevices(i_deviceIds);
-                foreach (Device device in devices)
-                {
-                    text.Append(csvField(device.DeviceSelectInfo == null ? string.Empty : device.DeviceSelectInfo.DeviceSerialNumber)).Append("\r\n");
-                }
-                count = devices.Count;
-                return Encoding.UTF8.GetBytes(text.ToString());
-            });
+            byte[] csv = Call(() => new DeviceFile().ExportSerial(i_deviceIds ?? new List<long>(), out count));
             o_count = count;
             return csv;
         }
 
-        /// <summary>CSV (UTF-8) of the devices with their addresses and installed applications' update dates; o_count is the number of devices.</summary>
+        /// <summary>
+        /// The CSV of the devices with their installed applications (FileAccess), their kinds,
+        /// states and licence states in the pages' words; o_count is the number of devices, null when none.
+        /// </summary>
         public byte[] ExportInstalledAppInfo(List<long> i_deviceIds, ref int o_count)
         {
             int count = 0;
             byte[] csv = Call(() =>
             {
-                StringBuilder text = new StringBuilder();
-                List<Device> devices = i_deviceIds == null || i_deviceIds.Count == 0 ? new List<Device>() : new DeviceBLL().GetDamDevices(i_deviceIds);
-                foreach (Device device in devices)
+                Dictionary<int, string> types = new Dictionary<int, string>();
+                foreach (MEAPApplicationCategoryType type in Enum.GetValues(typeof(MEAPApplicationCategoryType)))
                 {
-                    DeviceInfo info = device.DeviceSelectInfo;
-                    text.Append(csvField(info == null ? string.Empty : info.DeviceName)).Append(',')
-                        .Append(csvField(info == null ? string.Empty : info.DeviceSerialNumber)).Append(',')
-                        .Append(csvField(info == null ? string.Empty : Utility.DamUIUtility.CnvIPAddr(info.IPAddress))).Append(',')
-                        .Append(csvField(device.AppInfoDate.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture))).Append("\r\n");
+                    types[(int)type] = ApplicationLogic.ApplicationTypeToString(type);
                 }
-                count = devices.Count;
-                return Encoding.UTF8.GetBytes(text.ToString());
+                Dictionary<int, string> states = new Dictionary<int, string>();
+                foreach (ApplicationStatusType state in new[] { ApplicationStatusType.Installed, ApplicationStatusType.Started, ApplicationStatusType.Stopped,
+                    ApplicationStatusType.Starting, ApplicationStatusType.Stopping, ApplicationStatusType.Selected, ApplicationStatusType.Unselected })
+                {
+                    states[(int)state] = resourceManager.GetL10nString("ApplicationStatusType_" + state);
+                }
+                // An installed licence shows its end (expired, or the days left); the other states their names.
+                Hashtable licences = new Hashtable();
+                licences[(int)LicenseStatusType.Installed] = new List<string> {
+                    resourceManager.GetL10nString("LicenseStatusType_Invalid"), resourceManager.GetL10nString("LicenseStatusType_Installed_ExpiresAfter") };
+                foreach (LicenseStatusType state in new[] { LicenseStatusType.NotInstalled, LicenseStatusType.Invalid, LicenseStatusType.Overlimit, LicenseStatusType.Unnecessary })
+                {
+                    licences[(int)state] = resourceManager.GetL10nString("LicenseStatusType_" + state);
+                }
+                return new DeviceFile().ExportInstalledAppInfo(i_deviceIds ?? new List<long>(), types, states, licences, out count);
             });
             o_count = count;
             return csv;
-        }
-
-        private static string csvField(string i_value)
-        {
-            return "\"" + (i_value ?? string.Empty).Replace("\"", "\"\"") + "\"";
         }
 
         #endregion

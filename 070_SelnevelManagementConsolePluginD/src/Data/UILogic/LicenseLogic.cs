@@ -213,23 +213,48 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// </summary>
         public ImportResult SaveImportFileInfo(HttpPostedFile i_file, Page i_page, HttpRequest i_request, ref int io_count)
         {
+            byte[] data;
+            using (MemoryStream buffer = new MemoryStream())
+            {
+                i_file.InputStream.CopyTo(buffer);
+                data = buffer.ToArray();
+            }
+            return ImportFile(data, Path.GetFileName(i_file.FileName), HttpContextKey.GetLong(HttpContext.Current, "user id", 0L), ref io_count);
+        }
+
+        /// <summary>
+        /// Reads a licence file or licence package (FileAccess keeps it in the archive) and
+        /// registers what it holds; io_count is how many licences and packages were registered.
+        /// </summary>
+        public ImportResult ImportFile(byte[] i_data, string i_fileName, long i_userId, ref int io_count)
+        {
             int count = io_count;
             ImportResult result = Call(EnumLicenseLogic.SaveImportFileInfo, () =>
             {
-                byte[] data;
-                using (MemoryStream buffer = new MemoryStream())
-                {
-                    i_file.InputStream.CopyTo(buffer);
-                    data = buffer.ToArray();
-                }
-                long userId = HttpContextKey.GetLong(HttpContext.Current, "user id", 0L);
                 List<ApplicationLicense> licenses;
                 List<NativeOptionLicense> nativeLicenses;
                 List<LicensePackage> packages;
-                ImportResult imported = new LicenseFile().Import(data, Path.GetFileName(i_file.FileName), userId,
-                    out licenses, out nativeLicenses, out packages);
-                count = (licenses == null ? 0 : licenses.Count) + (nativeLicenses == null ? 0 : nativeLicenses.Count)
-                    + (packages == null ? 0 : packages.Count);
+                ImportResult imported = new LicenseFile().Import(i_data, i_fileName, i_userId, out licenses, out nativeLicenses, out packages);
+                count = 0;
+                if (imported == ImportResult.Success)
+                {
+                    ApplicationLicenseBLL bll = new ApplicationLicenseBLL();
+                    if (licenses != null && licenses.Count > 0)
+                    {
+                        bll.SetLicense(licenses);
+                        count += licenses.Count;
+                    }
+                    if (nativeLicenses != null && nativeLicenses.Count > 0)
+                    {
+                        bll.SetNativeOptionLicense(nativeLicenses);
+                        count += nativeLicenses.Count;
+                    }
+                    if (packages != null && packages.Count > 0)
+                    {
+                        bll.SetLicensePackage(packages);
+                        count += packages.Count;
+                    }
+                }
                 return imported;
             });
             io_count = count;
@@ -259,7 +284,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                 List<string> encoded = new List<string>();
                 foreach (string serial in i_serialNos ?? new List<string>())
                 {
-                    encoded.Add(HttpUtility.HtmlEncode(serial));
+                    encoded.Add(System.Net.WebUtility.HtmlEncode(serial));
                 }
                 return string.Join("<br />", encoded);
             });
