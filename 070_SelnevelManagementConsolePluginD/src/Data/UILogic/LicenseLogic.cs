@@ -7,6 +7,7 @@ using System.Web.UI;
 using Selnevel.ManagementConsole.Framework.KeyRingManagement.Bll;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
 using Selnevel.ManagementConsole.WebPage.Resource;
@@ -140,10 +141,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             return Call(EnumLicenseLogic.GetNativePackageLicenseList, () => new ApplicationLicenseBLL().EnumNativeOptionLicPackage(i_filters));
         }
 
-        /// <summary>The licence packages with the keys.</summary>
+        /// <summary>The licence packages with the keys (all of them for an empty list), with their licences.</summary>
         public List<LicensePackage> GetLicensePackageList(List<long> i_keys)
         {
-            return Call(EnumLicenseLogic.GetLicensePackageList, () => new ApplicationLicenseBLL().EnumLicensePackage(i_keys));
+            return Call(EnumLicenseLogic.GetLicensePackageList, () => new ApplicationLicenseBLL().EnumNativeOptionLicPackage(i_keys));
         }
 
         /// <summary>The licence packages with the package ids.</summary>
@@ -276,18 +277,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
 
         #region Text of the licence pages
 
-        /// <summary>The serial numbers of the licence's devices, HTML-encoded, one to a line.</summary>
+        /// <summary>
+        /// The serial numbers of the licence's devices in the one text the target device list
+        /// (045) takes: separated by commas.
+        /// </summary>
         public string GetAllSerialNoString(List<string> i_serialNos)
         {
-            return Call(EnumLicenseLogic.GetAllSerialNoString_LicDetailt, () =>
-            {
-                List<string> encoded = new List<string>();
-                foreach (string serial in i_serialNos ?? new List<string>())
-                {
-                    encoded.Add(System.Net.WebUtility.HtmlEncode(serial));
-                }
-                return string.Join("<br />", encoded);
-            });
+            return Call(EnumLicenseLogic.GetAllSerialNoString_LicDetailt,
+                () => string.Join(Constants_Common.char_comma.ToString(), (i_serialNos ?? new List<string>()).ToArray()));
         }
 
         /// <summary>A counter value of a licence, when the licence sets one.</summary>
