@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Valrotro.Dam.Tests.FileAccess;
+using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 
 namespace Valrotro.Dam.Tests.Web
 {
@@ -31,6 +34,32 @@ namespace Valrotro.Dam.Tests.Web
             if (!File.Exists(registry))
             {
                 File.WriteAllText(registry, "<Plugins><Plugin id=\"7\" name=\"Device Application Management\" active=\"true\" /></Plugins>");
+            }
+        }
+
+        /// <summary>
+        /// The console's devices (each reachable, its id as its serial number, on a loopback address), and the DAM's
+        /// record of the applications the worker read from each (by application id, version 1.0); devices with no
+        /// list are the console's only.
+        /// </summary>
+        public static void WriteDevices(long[] i_ids, params string[][] i_installed)
+        {
+            StringBuilder devices = new StringBuilder("<Devices>");
+            for (int i = 0; i < i_ids.Length; i++)
+            {
+                devices.AppendFormat("<Device id=\"{0}\" name=\"MFP-{0}\" model=\"Model-X\" ip=\"127.0.0.{1}\" serial=\"{0}\" mac=\"00-11-22-33-44-{1:X2}\"><Attr id=\"35\" value=\"1\" /><Attr id=\"3\" value=\"{0}\" /></Device>",
+                    i_ids[i], i + 2);
+            }
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ManagedDevices.xml"), devices.Append("</Devices>").ToString());
+            for (int i = 0; i < i_installed.Length; i++)
+            {
+                DeviceType description = new DeviceType();
+                description.deviceIdentity = new DeviceIdentityType { serialNumber = i_ids[i].ToString() };
+                description.installedApplication = Array.ConvertAll(i_installed[i], id => new InstalledApplicationType {
+                    appDevInfo = new ApplicationDeviceInfoType { id = id, version = "1.0", name = "Installed " + id, installDate = "2026-01-02T03:04:05",
+                        status = ApplicationStatusType.Started, appType = MEAPApplicationCategoryType.Normal },
+                    licenseInfo = new LicenseInfoType { licenseStatus = LicenseStatusType.Unnecessary } });
+                new LicenceBll().SetInstalledApplication(i_ids[i], description);
             }
         }
 

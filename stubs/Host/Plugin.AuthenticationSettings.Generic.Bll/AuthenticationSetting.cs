@@ -1,5 +1,5 @@
 // Stand-in for Selnevel.ManagementConsole.Plugin.AuthenticationSettings.Generic.Bll.AuthenticationSetting<T>
-// of the console (host): keeps one authentication information object per table (AuthInfoTableName),
+// of the console (host): keeps one authentication information object per table (AuthInfoTableName), type,
 // user and target. Here each object is a binary-serialized file in the folder named by the appSettings
 // key "AuthInfoFolder" (relative to the application base), shared by the console's processes.
 using System;
@@ -54,7 +54,8 @@ namespace Selnevel.ManagementConsole.Plugin.AuthenticationSettings.Generic.Bll
             }
             folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder);
             Directory.CreateDirectory(folder);
-            return Path.Combine(folder, i_table + "_" + i_userId.ToString() + "_" + i_targetId.ToString() + ".bin");
+            // Kinds of information that share a table (the plug-in's SMS and NTLM settings) are kept apart by their type.
+            return Path.Combine(folder, i_table + "_" + typeof(T).Name + "_" + i_userId.ToString() + "_" + i_targetId.ToString() + ".bin");
         }
     }
 }
