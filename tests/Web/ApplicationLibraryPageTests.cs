@@ -20,13 +20,18 @@ namespace Valrotro.Dam.Tests.Web
     /// The application library pages (008-015, 050), from right behind the plug-in's licence check: the calls
     /// each page makes to ApplicationLogic and its grid, on applications imported as the import page does.
     /// </summary>
-    public class ApplicationLibraryPageTests
+    public class ApplicationLibraryPageTests : IDisposable
     {
         private readonly ApplicationLogic m_logic = new ApplicationLogic();
 
         public ApplicationLibraryPageTests()
         {
             PageTestConsole.Install();
+        }
+
+        public void Dispose()
+        {
+            PageTestConsole.RemoveImported();
         }
 
         private Application app(string i_appId)

@@ -22,7 +22,7 @@ namespace Valrotro.Dam.Tests.Web
     /// The licence pages (040-047, 041's list), from right behind the plug-in's licence check: the calls each
     /// page makes to LicenseLogic, on licence files and a licence package imported as the import page does.
     /// </summary>
-    public class LicencePageTests
+    public class LicencePageTests : IDisposable
     {
         private readonly LicenseLogic m_logic = new LicenseLogic();
         private readonly string m_tag = PageTestConsole.NewId().ToString();
@@ -39,6 +39,11 @@ namespace Valrotro.Dam.Tests.Web
                 { "META-INF/PKG.SELNEVEL", "signature" },
                 { "install.txt", "order-type: install\r\norder-version: 3\r\nopt1.lic\r\n" },
                 { "opt1.lic", "LicenseFile-Id: OPT-" + m_tag + "\r\nLicense-Category: OptionProduct\r\nFunction-Id: F-9\r\nSerial-No: SN" + m_tag + "A\r\n" } }), "pkg.lic");
+        }
+
+        public void Dispose()
+        {
+            PageTestConsole.RemoveImported();
         }
 
         /// <summary>A licence file as the licence import page (042) uploads it.</summary>

@@ -4,6 +4,7 @@ using System.IO;
 using System.Text;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Valrotro.Dam.Tests.FileAccess;
 using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
@@ -73,7 +74,24 @@ namespace Valrotro.Dam.Tests.Web
             int count = 0;
             ImportResult result = new ApplicationLogic().ImportFile(jar, "app.jar", USER, ref count);
             if (result != ImportResult.Success || count != 1) throw new InvalidOperationException("application import: " + result);
+            lock (s_imported) s_imported.Add(appId);
             return appId;
+        }
+
+        private static readonly List<string> s_imported = new List<string>();
+
+        /// <summary>Deletes the applications imported so far (the library holds a limited number).</summary>
+        public static void RemoveImported()
+        {
+            lock (s_imported)
+            {
+                foreach (string appId in s_imported)
+                {
+                    List<Application> apps = new ApplicationLogic().GetAppList(appId);
+                    new ApplicationLogic().RemoveFile(apps.ConvertAll(a => a.AppUniqueID), apps.ConvertAll(a => a.ArchiveName), new List<int>(), null);
+                }
+                s_imported.Clear();
+            }
         }
     }
 }

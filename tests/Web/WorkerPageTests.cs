@@ -15,6 +15,7 @@ using Valrotro.Dam.Stubs.Device;
 using Valrotro.Dam.Tests.Worker;
 using Xunit;
 using WorkerProcess = Valrotro.Dam.Tests.Worker.Worker;
+using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 
 namespace Valrotro.Dam.Tests.Web
 {
@@ -34,14 +35,27 @@ namespace Valrotro.Dam.Tests.Web
         private readonly AppDomain m_domain;
         private readonly ConsoleSide m_console;
         private readonly PageSide m_page;
-        private readonly DeviceServer m_devices;
+        private DeviceServer m_devices;
         private readonly string m_appId = "app.page." + Guid.NewGuid().ToString("N").Substring(0, 6);
-        private readonly long m_app;
+        private long m_app;
 
         public WorkerPageTests()
         {
             m_console = ConsoleSide.Create(out m_domain);
             m_page = PageSide.Create(m_domain);
+            try
+            {
+                start();
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
+        }
+
+        private void start()
+        {
             m_console.WriteDevices(DEVICES, ADDRESSES);
             m_console.SetDevicePassword(DEVICES, "admin");
             m_devices = Program.Create(Path.Combine(WorkerProcess.BinDir, "run", "ManagedDevices.xml"),
@@ -69,7 +83,8 @@ namespace Valrotro.Dam.Tests.Web
         public void Dispose()
         {
             try { WorkerProcess.WithStub(stub => stub.Shutdown(false)); } catch (Exception) { }
-            m_devices.Dispose();
+            if (m_app > 0) new LicenceBll().RemoveApplication(new List<long> { m_app });
+            if (m_devices != null) m_devices.Dispose();
             AppDomain.Unload(m_domain);
         }
 
