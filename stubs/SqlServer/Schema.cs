@@ -321,7 +321,7 @@ namespace SqlServerStandIn
             }
         }
 
-        void Alter(List<Tok> l)
+        internal void Alter(List<Tok> l)
         {
             int i = 2;
             string name = ReadName(l, ref i);
@@ -391,7 +391,7 @@ namespace SqlServerStandIn
             return "CREATE " + (unique ? "UNIQUE " : "") + "INDEX \"" + name + "\" ON \"" + table + "\" (" + string.Join(", ", cols) + ")";
         }
 
-        static Procedure ParseProcedure(List<Tok> l)
+        internal static Procedure ParseProcedure(List<Tok> l)
         {
             int i = 2;
             var p = new Procedure { Name = ReadName(l, ref i) };

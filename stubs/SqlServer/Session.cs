@@ -98,6 +98,42 @@ namespace SqlServerStandIn
             using (var cmd = db.CreateCommand()) { cmd.CommandText = sql; cmd.ExecuteNonQuery(); }
         }
 
+        /// <summary>sp_rename of a table (a migration gives its new tables the old names).</summary>
+        void RenameTable(string from, string to)
+        {
+            Exec("ALTER TABLE \"" + from + "\" RENAME TO \"" + to + "\"");
+            lock (schema)
+            {
+                var table = schema.Tables[from];
+                schema.Tables.Remove(from);
+                table.Name = to;
+                schema.Tables[to] = table;
+            }
+        }
+
+        /// <summary>
+        /// ALTER TABLE ... ADD after the schema script (a migration): SQLite adds no constraint to a table, so the
+        /// table is made anew with the change and its rows are copied into it.
+        /// </summary>
+        void AlterTable(List<Tok> t)
+        {
+            int i = 2;
+            string name = Schema.ReadName(t, ref i);
+            Table table;
+            string columns;
+            lock (schema)
+            {
+                columns = schema.Tables.TryGetValue(name, out table) ? string.Join(", ", table.Columns.Select(c => "\"" + c.Name + "\"")) : "";
+                schema.Alter(t);
+                table.Name = name + "_altered";
+                foreach (var part in Schema.CreateTableSql(table).Split(";\n")) Exec(part);
+                table.Name = name;
+            }
+            Exec("INSERT INTO \"" + name + "_altered\" (" + columns + ") SELECT " + columns + " FROM \"" + name + "\"");
+            Exec("DROP TABLE \"" + name + "\"");
+            Exec("ALTER TABLE \"" + name + "_altered\" RENAME TO \"" + name + "\"");
+        }
+
         // ================================================================ message loop
 
         readonly System.Collections.Concurrent.BlockingCollection<(byte Type, byte[] Msg, bool Reset)> queue =
@@ -297,7 +333,16 @@ namespace SqlServerStandIn
         {
             try
             {
-                var stmts = TSql.Parse(TSql.Tokenize(sql));
+                var toks = TSql.Tokenize(sql);
+                if (toks.Count > 1 && (toks[0].Is("CREATE") || toks[0].Is("ALTER")) && (toks[1].Is("PROCEDURE") || toks[1].Is("PROC")))
+                {
+                    // a procedure made or changed by a script run later (a migration)
+                    var p = Schema.ParseProcedure(toks);
+                    lock (schema) schema.Procedures[p.Name] = p;
+                    Done(ctx, Cmd.Other, 0, false);
+                    return true;
+                }
+                var stmts = TSql.Parse(toks);
                 foreach (var st in stmts)
                 {
                     Run(st, ctx);
@@ -519,6 +564,13 @@ namespace SqlServerStandIn
                 lock (schema) schema.Tables[table.Name] = table;
                 foreach (var part in Schema.CreateTableSql(table).Split(";\n"))
                     Exec(part);
+                Done(ctx, Cmd.Other, 0, false);
+                return;
+            }
+            if ((f.Is("ALTER") && t.Count > 1 && t[1].Is("TABLE")) || ((f.Is("EXEC") || f.Is("EXECUTE")) && t.Count > 4 && t[1].Is("sp_rename")))
+            {
+                if (f.Is("ALTER")) AlterTable(t);
+                else RenameTable(t[2].Text, t[4].Text);
                 Done(ctx, Cmd.Other, 0, false);
                 return;
             }
