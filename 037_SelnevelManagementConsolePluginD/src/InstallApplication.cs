@@ -268,8 +268,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                         if (licenses != null && licenses.Count > 0)
                         {
                             targetApp.LicenseUniqueID = licenses[0].LicenseUniqueID;
-                            targetApp.LicenseSelectFlag = i_checkList.Contains(key);
                         }
+                        // A ticked row is installed, with its licence when it has one.
+                        targetApp.LicenseSelectFlag = i_checkList.Contains(key);
                         target.DistributeApplicationList.Add(targetApp);
                     }
                     foreach (NativeApplication native in i_nativeList)

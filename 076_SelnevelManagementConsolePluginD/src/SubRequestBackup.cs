@@ -74,7 +74,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
 
                 // When BACKUP_APPLICATION is not set, leaTargetFiles stays empty and every device
                 // gets an empty file list.
-                if ((targetType & BackupType.LEA) == BackupType.LEA)
+                if ((targetType & BackupType.Configuration) == BackupType.Configuration)
                 {
                     if (targetAll)
                     {

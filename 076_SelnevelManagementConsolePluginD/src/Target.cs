@@ -318,6 +318,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 data.Priority = priority;
                 data.TaskLogId = mTaskLogId;
                 data.TaskLogDeviceData = mTaskLogDevice;
+                // What the plug-in knows of the device's sign-in and e-comm services (read from its description earlier).
+                Device damDevice = new DataAccess.BLL.Device().Get(mDeviceId);
+                if (damDevice != null)
+                {
+                    data.IsWLS = damDevice.IsWLS;
+                    data.IsEagle = damDevice.IsEagle;
+                    data.EagleSupportServices = damDevice.EagleSupportServices;
+                    data.ConfigSchemaVersionList = damDevice.ConfSchemaVersionList;
+                    data.PrefSchemaVersionList = damDevice.PrefSchemaVersionList;
+                }
                 return data;
             }
             catch (SrvcException)

@@ -21,7 +21,7 @@ using System.Xml;
 
 namespace Valrotro.Dam.Stubs.Device
 {
-    public class DeviceServer : IDisposable
+    public partial class DeviceServer : IDisposable
     {
         public const string DIS_NAMESPACE = "http://www.selnevel.com/esmwebservice/";
         public const string DSLDEVICE_NAMESPACE = "http://www.selnevel.com/dynamicServiceLoading/dsldevice";
@@ -107,6 +107,10 @@ namespace Valrotro.Dam.Stubs.Device
                 else if (context.Request.HttpMethod == "GET" && string.Equals(path, m_dslmlPath, StringComparison.OrdinalIgnoreCase))
                 {
                     Reply(context, 200, "text/xml; charset=utf-8", Describe(device));
+                }
+                else if (IsSettingService(context, path))
+                {
+                    SettingSoap(context, device, path);
                 }
                 else if (context.Request.HttpMethod == "GET" && path.StartsWith(CONTROL_PATH, StringComparison.Ordinal))
                 {

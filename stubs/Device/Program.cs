@@ -101,7 +101,20 @@ namespace Valrotro.Dam.Stubs.Device
             {
                 throw new InvalidOperationException("the stand-in serves DIS and DSLMLXML on one port; the setting file gives two");
             }
-            return new DeviceServer(devices, int.Parse(dis.GetAttribute("port")), dis.GetAttribute("url"), dslmlPath);
+            DeviceServer server = new DeviceServer(devices, int.Parse(dis.GetAttribute("port")), dis.GetAttribute("url"), dslmlPath);
+            string[] paths = new string[3];
+            string[] services = { "EAGLE", "LEA", "LEAINFO" };
+            for (int i = 0; i < services.Length; i++)
+            {
+                XmlElement service = (XmlElement)setting.DocumentElement.SelectSingleNode(services[i]);
+                if (service.GetAttribute("port") != dis.GetAttribute("port"))
+                {
+                    throw new InvalidOperationException("the stand-in serves " + services[i] + " on the DIS port; the setting file gives another");
+                }
+                paths[i] = service.GetAttribute("url");
+            }
+            server.ServeSettings(paths[0], paths[1], paths[2]);
+            return server;
         }
     }
 }

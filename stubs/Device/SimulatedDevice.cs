@@ -30,7 +30,7 @@ namespace Valrotro.Dam.Stubs.Device
         public DateTime InstallDate { get; set; }
     }
 
-    public class SimulatedDevice
+    public partial class SimulatedDevice
     {
         /// <summary>Fault strings (kind-number as the plug-in's fault tables read them, then a text).</summary>
         public const string FAULT_AUTH_INSTALL = "InstallOperation-63-authentication failed";
@@ -56,6 +56,7 @@ namespace Valrotro.Dam.Stubs.Device
             Model = i_model;
             DisVersion = i_disVersion;
             m_password = i_password;
+            m_apps[LEA_APPLICATION_ID] = LeaApplication();
         }
 
         public string Address { get; private set; }
@@ -94,6 +95,9 @@ namespace Valrotro.Dam.Stubs.Device
                 m_apps.Clear();
                 m_calls.Clear();
                 m_challenges.Clear();
+                m_apps[LEA_APPLICATION_ID] = LeaApplication();
+                m_settingData.Clear();
+                m_requests.Clear();
             }
         }
 
@@ -206,6 +210,7 @@ namespace Valrotro.Dam.Stubs.Device
                 // which the worker removes without stopping.
                 if (app.Status == "Started" && app.Type != "System") return FAULT_RUNNING;
                 m_apps.Remove(app.Id);
+                m_settingData.Remove(app.Id);
                 o_licence = app.Licence ?? string.Empty;
                 return null;
             }

@@ -15,7 +15,7 @@ namespace Valrotro.Dam.Tests.Worker
     /// hands it to 072's task service, which starts the worker and passes the task on over remoting; the worker
     /// reaches the device stand-ins. Checked by the devices' state, the run record and the task log.
     /// </summary>
-    public class ApplicationJobTests : IDisposable
+    public partial class ApplicationJobTests : IDisposable
     {
         private static readonly long[] DEVICES = { 9001, 9002 };
         private static readonly string[] ADDRESSES = { "127.0.0.2", "127.0.0.3" };

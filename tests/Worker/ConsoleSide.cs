@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Threading;
 using Selnevel.ManagementConsole.Framework.Scheduler;
 using Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Bll;
@@ -9,14 +11,21 @@ using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Bll;
 using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Model;
 using Selnevel.ManagementConsole.Framework.WebService.TaskService;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Instance;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.ListForm;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Communication;
 using AuthBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.DeviceAuthentication;
 using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
-using TaskBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Task;
 using Model = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using TaskLogBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog;
+using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebCommon.DataClass;
+using WizardDistributeSettingData = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Instance.DistributeSettingData;
 
 namespace Valrotro.Dam.Tests.Worker
 {
@@ -127,62 +136,112 @@ namespace Valrotro.Dam.Tests.Worker
         /// <summary>Registers a start, stop or uninstall task for applications on devices, as those wizards do.</summary>
         public int RegisterApplicationTask(TaskType i_type, long[] i_appUniqueIds, long[] i_deviceIds)
         {
-            int id = Register(i_type.ToString());
-            List<TargetDevice> devices = new List<TargetDevice>();
-            foreach (long d in i_deviceIds) devices.Add(new TargetDevice { DeviceId = d, ParentGroupId = 0, CmcId = 1 });
-            Task task;
-            if (i_type == TaskType.StartApp)
-            {
-                task = new StartTask { ApplicationIdList = new List<long>(i_appUniqueIds), DeviceList = devices, GroupList = new List<TargetGroup>() };
-            }
-            else if (i_type == TaskType.StopApp)
-            {
-                task = new StopTask { ApplicationIdList = new List<long>(i_appUniqueIds), DeviceList = devices, GroupList = new List<TargetGroup>() };
-            }
-            else
-            {
-                task = new UninstallTask { ApplicationIdList = new List<long>(i_appUniqueIds), DeviceList = devices, GroupList = new List<TargetGroup>() };
-            }
-            task.Type = i_type;
-            return Store(id, task);
+            TaskData data = NewTask(i_type == TaskType.StartApp ? new StartTask() : i_type == TaskType.StopApp ? (Task)new StopTask() : new UninstallTask(), i_type);
+            List<Application> apps = Applications(i_appUniqueIds);
+            if (i_type == TaskType.StartApp) new StartApplication().SetTaskData(ref data, Devices(i_deviceIds), new List<SelectGroupData>(), apps);
+            else if (i_type == TaskType.StopApp) new StopApplication().SetTaskData(ref data, Devices(i_deviceIds), new List<SelectGroupData>(), apps);
+            else new UnInstallApplication().SetTaskData(ref data, Devices(i_deviceIds), new List<SelectGroupData>(), apps);
+            return Confirm(data);
         }
 
         /// <summary>Registers an install or licence update task (each application with the licence given, 0 for none) as those wizards do.</summary>
         public int RegisterDistribute(TaskType i_type, long[] i_appUniqueIds, long i_licenseId, long[] i_deviceIds)
         {
-            int id = Register(i_type.ToString());
-            List<TargetDistributeInfo> targets = new List<TargetDistributeInfo>();
-            foreach (long d in i_deviceIds)
+            TaskData data = NewTask(i_type == TaskType.InstallApp ? (Task)new InstallTask() : new UpdateLicenseTask(), i_type);
+            List<Application> apps = Applications(i_appUniqueIds);
+            // The licence step: each application and device row ticked, with the licence offered for it.
+            Hashtable licences = new Hashtable();
+            List<string> ticked = new List<string>();
+            foreach (long device in i_deviceIds)
             {
-                TargetDistributeInfo target = new TargetDistributeInfo { DeviceId = d, ParentGroupId = 0, CmcId = 1 };
-                foreach (long a in i_appUniqueIds) target.DistributeApplicationList.Add(new TargetApplication { AppUniqueID = a, LicenseUniqueID = i_licenseId, LicenseSelectFlag = true });
-                targets.Add(target);
+                foreach (Application app in apps)
+                {
+                    string key = DamUIUtility.ConcatAppTypeAndAppKeyAndDevID(Constants_Common.AppType.APPLICATION.ToString(), app.Key.ToString(), device.ToString());
+                    if (i_licenseId != 0) licences[key] = new List<Model.ApplicationLicense> { new LicenceBll().GetLicense(i_licenseId) };
+                    ticked.Add(key);
+                }
             }
-            Task task = i_type == TaskType.InstallApp ? (Task)new InstallTask { TargetList = targets } : new UpdateLicenseTask { TargetList = targets };
-            task.Type = i_type;
-            return Store(id, task);
+            if (i_type == TaskType.InstallApp)
+            {
+                new InstallApplication().SetTaskData(ref data, Devices(i_deviceIds), apps, new List<NativeApplication>(), new List<TargetPackageInfo>(), licences, ticked);
+            }
+            else
+            {
+                new UpdateLicense().SetTaskData(ref data, Devices(i_deviceIds), apps, licences, ticked);
+            }
+            return Confirm(data);
         }
 
-        private static int Register(string i_name)
+        /// <summary>Registers a retrieve-backup or delete-setting-data task (the kinds of setting data, the applications or all) as those wizards do.</summary>
+        public int RegisterSettingDataTask(TaskType i_type, BackupType i_target, long[] i_appUniqueIds, long[] i_deviceIds)
         {
-            RegisteredTaskInfo info = new RegisteredTaskInfo("DeviceApplicationManagement", i_name + " " + Guid.NewGuid().ToString("N").Substring(0, 6));
-            info.UserId = USER;
+            bool all = i_appUniqueIds == null;
+            List<Application> apps = Applications(i_appUniqueIds ?? new long[0]);
+            TaskData data;
+            if (i_type == TaskType.RetrieveBackup)
+            {
+                data = NewTask(new BackupTask(), i_type);
+                new BackupRetrieve().SetTaskData(Devices(i_deviceIds), new List<SelectGroupData>(), i_target, all, apps, ref data);
+            }
+            else
+            {
+                data = NewTask(new DeleteSettingDataTask(), i_type);
+                new DeleteSettingData().SetTaskData(Devices(i_deviceIds), new List<SelectGroupData>(), i_target, all, apps, ref data);
+            }
+            return Confirm(data);
+        }
+
+        /// <summary>Registers a distribute-setting-data task of a stored backup (its kinds of setting data, all applications) as that wizard does.</summary>
+        public int RegisterDistributeSetting(long i_backupId, BackupType i_target, long[] i_deviceIds)
+        {
+            TaskData data = NewTask(new DistributeSettingDataTask(), TaskType.DistributeSetting);
+            BackupInfo backup = new BackupLogic().GetBackupInfo(i_backupId);
+            new WizardDistributeSettingData().SetTaskData(ref data, Devices(i_deviceIds), new List<SelectGroupData>(), backup, i_target, new List<string>(), new List<string>(), true);
+            return Confirm(data);
+        }
+
+        /// <summary>A wizard's new task: the task of its kind, of the signed-in user.</summary>
+        private static TaskData NewTask(Task i_task, TaskType i_type)
+        {
+            TaskData data = new TaskData();
+            data.TaskInfo = i_task;
+            data.TaskInfo.UserID = USER;
+            data.TaskInfo.Type = i_type;
+            data.TaskName = i_type + " " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            return data;
+        }
+
+        /// <summary>The devices the device select step gives back.</summary>
+        private static List<SelectDeviceData_ipv6> Devices(long[] i_deviceIds)
+        {
+            List<SelectDeviceData_ipv6> devices = new List<SelectDeviceData_ipv6>();
+            foreach (long id in i_deviceIds) devices.Add(new SelectDeviceData_ipv6 { DeviceID = id, BelongGroupID = 0 });
+            return devices;
+        }
+
+        /// <summary>The applications the application select step gives back (those the library holds).</summary>
+        private static List<Application> Applications(long[] i_appUniqueIds)
+        {
+            List<Application> apps = new List<Application>();
+            foreach (long id in i_appUniqueIds) apps.Add(new LicenceBll().GetApplication(id));
+            return apps;
+        }
+
+        /// <summary>
+        /// The confirm step (055 DamTaskConfirmPage.From_PageMove): the console's registered task (run at once), then the
+        /// plug-in's task data under its id through TaskLogic, with the result mail's receiver; returns the id.
+        /// </summary>
+        private static int Confirm(TaskData i_data)
+        {
+            RegisteredTaskInfo info = new RegisteredTaskInfo("DeviceApplicationManagement", i_data.TaskName);
+            info.UserId = i_data.TaskInfo.UserID;
             info.Immediate = true;
-            return new RegisteredTask().Add(info);
-        }
-
-        private static int Store(int i_id, Task i_task)
-        {
-            i_task.TaskID = i_id;
-            i_task.UserID = USER;
-            i_task.Language = "en";
-            i_task.NotificationFlg = true;
-            i_task.MailAddressList = new List<string> { MAIL_TO };
-            TaskBll tasks = new TaskBll();
-            // A row left by a console whose task records were since removed (bin/run wiped, database kept).
-            if (tasks.Get(i_id).TaskID == i_id) tasks.Remove(i_id);
-            tasks.Add(i_task);
-            return i_id;
+            i_data.TaskInfo.TaskID = new RegisteredTask().Add(info);
+            i_data.TaskInfo.NotificationFlg = true;
+            i_data.TaskInfo.Language = "en";
+            i_data.TaskInfo.MailAddressList = new List<string> { MAIL_TO };
+            new TaskLogic().SetTaskData(i_data);
+            return i_data.TaskInfo.TaskID;
         }
 
         /// <summary>"Run now" for a registered task, then the scheduler hands it to the plug-in's task service; returns the run's id.</summary>
@@ -208,6 +267,35 @@ namespace Valrotro.Dam.Tests.Worker
         public long[] InstalledApplications(long i_deviceId)
         {
             return new LicenceBll().EnumInstalledApplication(i_deviceId).ConvertAll(a => a.AppUniqueID).ToArray();
+        }
+
+        /// <summary>
+        /// A setting data file (the setting data layout of applications, for the versions given) analysed and attached to
+        /// the applications as the application list's setting data step does (070 ApplicationLogic); returns its result.
+        /// </summary>
+        public string AttachSettingDataFile(long[] i_appUniqueIds, string[] i_appIds, string i_versions, string i_passCode)
+        {
+            string text = "@format:1.0\r\n@author:tests\r\n@LastUpdated:2026-01-01\r\n@ApplicationId:" + string.Join(",", i_appIds)
+                + "\r\n@ApplicationVersion:" + i_versions + "\r\n@ApplicationSignature:" + Guid.NewGuid().ToString("N") + "\r\n";
+            ApplicationLogic logic = new ApplicationLogic();
+            SettingDataFileAddData file = logic.AnalyzeSettingDataFile(new MemoryStream(Encoding.UTF8.GetBytes(text)), "settings.def", i_passCode);
+            if (file.OperationResult != SettingDataFileAddResult.Success) return file.OperationResult.ToString();
+            return logic.SaveSettingDataFile(file.SettingDataFileClass, file.TempFilePath, new List<long>(i_appUniqueIds), null, USER).OperationResult.ToString();
+        }
+
+        /// <summary>The backups the backup list (070 BackupLogic) shows for a device, newest first: their ids.</summary>
+        public long[] Backups(long i_deviceId)
+        {
+            List<BackupInfo> backups = new BackupLogic().GetAllBackupInfo(new BackupFilter()).FindAll(b => b.DeviceID == i_deviceId);
+            backups.Sort((a, b) => b.BackupID.CompareTo(a.BackupID));
+            return backups.ConvertAll(b => b.BackupID).ToArray();
+        }
+
+        /// <summary>A stored backup's LEA setting data as the backup detail reads it: "application=data" (data as UTF-8 text).</summary>
+        public string[] BackupSettingData(long i_backupId)
+        {
+            Backup backup = new BackupLogic().GetBackup(i_backupId);
+            return backup.LEAData.ConvertAll(l => l.SourceApplicationId + "=" + Encoding.UTF8.GetString(l.ExportData ?? new byte[0])).ToArray();
         }
 
         /// <summary>A registered task (no devices) whose earlier run is still executing; returns its id.</summary>

@@ -255,7 +255,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 tmpResult = m_tempCommandResult;
                             }
-                            else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)) && !m_LEAExist)   // In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
+                            else if (m_targetBackupType == BackupType.Configuration && !EagleSupportServices.HasFlag(EagleServiceType.Configuration) && !m_LEAExist)   // In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
                             {
                                 tmpResult = ApplicationResultType.Success;//check in the complement system from here which passes the OK processing
                             }
@@ -375,7 +375,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             tmpResult = m_tempCommandResult;
                         }
-                        else if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference | BackupType.LEA) && !EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)) && !m_LEAExist)    //In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
+                        else if (m_targetBackupType == BackupType.Configuration && !EagleSupportServices.HasFlag(EagleServiceType.Configuration) && !m_LEAExist)    //In the case of all becoming the processing target, LEA can be when the used environment cannot have LEA, such LEA none does not occur.
                         {
                             tmpResult = ApplicationResultType.Success;//check in the complement system from here which passes the OK processing
                         }
@@ -731,7 +731,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                     //Create an order of preferences(Erase Setting of Eagle)
                     //Only when Eagle suffices on the environment
-                    if (commandData.TargetType.HasFlag((BackupType.Configuration | BackupType.Preference)) && IsEagle && EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)))
+                    if (commandData.TargetType.HasFlag(BackupType.Preference) && IsEagle && EagleSupportServices.HasFlag(EagleServiceType.UserPreferences))
                     {
                         //All application is the target, I go around in a loop by a specific application
                         if (commandData.AllApp)
@@ -752,11 +752,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }//if:IsEagle
 
                     //It goes around in a loop delete setting and license when you set or specified both.
-                    if (commandData.TargetType.HasFlag((BackupType.Configuration | BackupType.Preference | BackupType.LEA)))
+                    if (commandData.TargetType.HasFlag(BackupType.Configuration))
                     {
                         //Create an order which takes out eagle(Place CUF of device and API)
                         //Only when Eagle suffices on the environment
-                        if (IsEagle && EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)))
+                        if (IsEagle && EagleSupportServices.HasFlag(EagleServiceType.Configuration))
                         {
                             //All application is the target, I go around in a loop by a specific application
                             if (commandData.AllApp)
@@ -858,7 +858,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // Success rule in CollectSubCommandResult.
                     m_targetBackupType = commandData.TargetType;
                     //Get a setting in the case of specified and DVA is in the case of no-others and no-substitution file end
-                    if (m_targetBackupType == (BackupType.Configuration | BackupType.Preference) && !EagleSupportServices.HasFlag((EagleServiceType.Configuration | EagleServiceType.UserPreferences)))
+                    if (m_targetBackupType == BackupType.Preference && !EagleSupportServices.HasFlag(EagleServiceType.UserPreferences))
                     {
                         m_tempCommandResult = ApplicationResultType.OptionNone;
                     }

@@ -1,0 +1,57 @@
+using System;
+using System.Linq;
+using System.Text;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
+using Valrotro.Dam.Stubs.Device;
+using Xunit;
+
+namespace Valrotro.Dam.Tests.Worker
+{
+    /// <summary>
+    /// The setting-data jobs (retrieve backup, distribute and delete setting data) on devices, run as the console runs
+    /// them; checked by the devices' setting data, the stored backups (070 BackupLogic) and the task log.
+    /// </summary>
+    public partial class ApplicationJobTests
+    {
+        /// <summary>An application installed on both devices and in the library, with a setting data file for version 1.0.</summary>
+        private long SettingDataApplication(out string o_appId)
+        {
+            o_appId = Guid.NewGuid().ToString();
+            string file = Publish(o_appId, "1.0");
+            foreach (string address in ADDRESSES) Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
+            long app = m_console.AddApplication(o_appId, "1.0", "http://{0}/" + file);
+            Assert.Equal("Success", m_console.AttachSettingDataFile(new[] { app }, new[] { o_appId }, "1.0", "pass"));
+            return app;
+        }
+
+        private void SetSettingData(string i_address, string i_appId, string i_data)
+        {
+            Assert.Null(Device(i_address).SetSettingData(i_appId, Encoding.UTF8.GetBytes(i_data)));
+        }
+
+        private string SettingData(string i_address, string i_appId)
+        {
+            SimulatedDevice device = Device(i_address);
+            lock (device.Lock)
+            {
+                byte[] data;
+                return device.SettingData.TryGetValue(i_appId, out data) ? Encoding.UTF8.GetString(data) : null;
+            }
+        }
+
+        [Fact]
+        public void RetrieveBackup_OnTwoDevices()
+        {
+            string appId;
+            long app = SettingDataApplication(out appId);
+            SetSettingData(ADDRESSES[0], appId, "colour=red");
+            SetSettingData(ADDRESSES[1], appId, "colour=blue");
+
+            int run = m_console.RunNow(m_console.RegisterSettingDataTask(TaskType.RetrieveBackup, BackupType.Configuration | BackupType.Preference, new[] { app }, DEVICES));
+            Assert.Equal("S", m_console.WaitEnd(run, 120));
+            Assert.Equal(new[] { "9001=Success", "9002=Success" }, m_console.DeviceResults(run));
+            Assert.Equal(new[] { appId + "=colour=red" }, m_console.BackupSettingData(m_console.Backups(DEVICES[0]).First()));
+            Assert.Equal(new[] { appId + "=colour=blue" }, m_console.BackupSettingData(m_console.Backups(DEVICES[1]).First()));
+        }
+    }
+}
