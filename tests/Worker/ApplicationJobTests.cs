@@ -20,7 +20,8 @@ namespace Valrotro.Dam.Tests.Worker
         private static readonly long[] DEVICES = { 9001, 9002 };
         private static readonly string[] ADDRESSES = { "127.0.0.2", "127.0.0.3" };
 
-        private readonly AppDomain m_domain;
+        /// <summary>The console (one for the test run: Mono 6.8 aborts when a wizard's generic task class runs again in a domain made after one was unloaded).</summary>
+        private static ConsoleSide s_console;
         private readonly ConsoleSide m_console;
         private readonly DeviceServer m_devices;
         /// <summary>The console's download site (one for the test run: the stand-in serves until the process ends).</summary>
@@ -29,7 +30,10 @@ namespace Valrotro.Dam.Tests.Worker
 
         public ApplicationJobTests()
         {
-            m_console = ConsoleSide.Create(out m_domain);
+            // The workers that 072 starts inherit this: a temporary folder of their own, which no other worker on the machine clears.
+            Environment.SetEnvironmentVariable("TMPDIR", Directory.CreateDirectory(Path.Combine(Worker.BinDir, "run", "tmp")).FullName);
+            AppDomain domain;
+            m_console = s_console ?? (s_console = ConsoleSide.Create(out domain));
             m_console.WriteDevices(DEVICES, ADDRESSES);
             m_console.SetDevicePassword(DEVICES, "admin");
             m_devices = Program.Create(Path.Combine(Worker.BinDir, "run", "ManagedDevices.xml"),
@@ -46,8 +50,9 @@ namespace Valrotro.Dam.Tests.Worker
         public void Dispose()
         {
             try { Worker.WithStub(stub => stub.Shutdown(false)); } catch (Exception) { }
+            // A worker still ending would take the next test's task and then clear the temporary files it works with.
+            Worker.WaitFree(30);
             m_devices.Dispose();
-            AppDomain.Unload(m_domain);
         }
 
         /// <summary>An application file (a jar with its manifest) on the console's download site; returns its name.</summary>

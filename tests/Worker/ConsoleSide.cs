@@ -191,12 +191,13 @@ namespace Valrotro.Dam.Tests.Worker
             return Confirm(data);
         }
 
-        /// <summary>Registers a distribute-setting-data task of a stored backup (its kinds of setting data, all applications) as that wizard does.</summary>
-        public int RegisterDistributeSetting(long i_backupId, BackupType i_target, long[] i_deviceIds)
+        /// <summary>Registers a distribute-setting-data task of a stored backup (all its applications, whose configuration is chosen) as that wizard does.</summary>
+        public int RegisterDistributeSetting(long i_backupId, string[] i_confAppIds, long[] i_deviceIds)
         {
             TaskData data = NewTask(new DistributeSettingDataTask(), TaskType.DistributeSetting);
             BackupInfo backup = new BackupLogic().GetBackupInfo(i_backupId);
-            new WizardDistributeSettingData().SetTaskData(ref data, Devices(i_deviceIds), new List<SelectGroupData>(), backup, i_target, new List<string>(), new List<string>(), true);
+            new WizardDistributeSettingData().SetTaskData(ref data, Devices(i_deviceIds), new List<SelectGroupData>(), backup, BackupType.Configuration,
+                new List<string>(i_confAppIds), new List<string>(), true);
             return Confirm(data);
         }
 

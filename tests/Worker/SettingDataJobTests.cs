@@ -53,5 +53,78 @@ namespace Valrotro.Dam.Tests.Worker
             Assert.Equal(new[] { appId + "=colour=red" }, m_console.BackupSettingData(m_console.Backups(DEVICES[0]).First()));
             Assert.Equal(new[] { appId + "=colour=blue" }, m_console.BackupSettingData(m_console.Backups(DEVICES[1]).First()));
         }
+    
+
+        [Fact]
+        public void DistributeSetting_OnTwoDevices()
+        {
+            string appId;
+            long app = SettingDataApplication(out appId);
+            SetSettingData(ADDRESSES[0], appId, "colour=red");
+            SetSettingData(ADDRESSES[1], appId, "colour=blue");
+            int run = m_console.RunNow(m_console.RegisterSettingDataTask(TaskType.RetrieveBackup, BackupType.Configuration, new[] { app }, new[] { DEVICES[0] }));
+            Assert.Equal("S", m_console.WaitEnd(run, 120));
+            SetSettingData(ADDRESSES[0], appId, "colour=green");
+
+            run = m_console.RunNow(m_console.RegisterDistributeSetting(m_console.Backups(DEVICES[0]).First(), new[] { appId }, DEVICES));
+            Assert.Equal("S", m_console.WaitEnd(run, 120));
+            Assert.Equal(new[] { "9001=Success", "9002=Success" }, m_console.DeviceResults(run));
+            foreach (string address in ADDRESSES) Assert.Equal("colour=red", SettingData(address, appId));
+        }
+    
+
+        [Fact]
+        public void DeleteSetting_OnTwoDevices_ErasesTheChosenApplication()
+        {
+            string appId, otherId;
+            long app = SettingDataApplication(out appId);
+            SettingDataApplication(out otherId);
+            foreach (string address in ADDRESSES)
+            {
+                SetSettingData(address, appId, "colour=red");
+                SetSettingData(address, otherId, "size=A4");
+            }
+
+            int run = m_console.RunNow(m_console.RegisterSettingDataTask(TaskType.DeleteSetting, BackupType.Configuration | BackupType.Preference, new[] { app }, DEVICES));
+            Assert.Equal("S", m_console.WaitEnd(run, 120));
+            Assert.Equal(new[] { "9001=Success", "9002=Success" }, m_console.DeviceResults(run));
+            foreach (string address in ADDRESSES)
+            {
+                Assert.Null(SettingData(address, appId));
+                Assert.Equal("size=A4", SettingData(address, otherId));
+            }
+        }
+    
+
+        [Fact]
+        public void RefusingDevice_ItsResultIsRecordedInEachSettingDataJob()
+        {
+            string appId;
+            long app = SettingDataApplication(out appId);
+            SetSettingData(ADDRESSES[0], appId, "colour=red");
+            SetSettingData(ADDRESSES[1], appId, "colour=blue");
+            long[] before = m_console.Backups(DEVICES[1]);
+            Device(ADDRESSES[1]).Refusal = "";
+            string[] results = { "9001=Success", "9002=VerifyPassword" };
+
+            int run = m_console.RunNow(m_console.RegisterSettingDataTask(TaskType.RetrieveBackup, BackupType.Configuration, new[] { app }, DEVICES));
+            Assert.Equal("E", m_console.WaitEnd(run, 120));
+            Assert.Equal(results, m_console.DeviceResults(run));
+            Assert.Equal(new[] { appId + "=colour=red" }, m_console.BackupSettingData(m_console.Backups(DEVICES[0]).First()));
+            Assert.Equal(before, m_console.Backups(DEVICES[1]));
+
+            SetSettingData(ADDRESSES[0], appId, "colour=green");
+            run = m_console.RunNow(m_console.RegisterDistributeSetting(m_console.Backups(DEVICES[0]).First(), new[] { appId }, DEVICES));
+            Assert.Equal("E", m_console.WaitEnd(run, 120));
+            Assert.Equal(results, m_console.DeviceResults(run));
+            Assert.Equal("colour=red", SettingData(ADDRESSES[0], appId));
+            Assert.Equal("colour=blue", SettingData(ADDRESSES[1], appId));
+
+            run = m_console.RunNow(m_console.RegisterSettingDataTask(TaskType.DeleteSetting, BackupType.Configuration, new[] { app }, DEVICES));
+            Assert.Equal("E", m_console.WaitEnd(run, 120));
+            Assert.Equal(results, m_console.DeviceResults(run));
+            Assert.Null(SettingData(ADDRESSES[0], appId));
+            Assert.Equal("colour=blue", SettingData(ADDRESSES[1], appId));
+        }
     }
 }

@@ -42,7 +42,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         private DateTime m_lastUpdateToken;
 
         /// <summary>Result(result of authentication)</summary>
-        private ApplicationResultType m_authResult;
+        private ApplicationResultType m_authResult = ApplicationResultType.NoExecuted;
 
         /// <summary>Backup Type(backup target)</summary>
         private BackupType m_targetBackupType;
@@ -57,7 +57,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         private bool m_isAppAll;
 
         /// <summary>Result(results of middling process)</summary>
-        private ApplicationResultType m_tempCommandResult;
+        private ApplicationResultType m_tempCommandResult = ApplicationResultType.NoExecuted;
 
         #endregion
 

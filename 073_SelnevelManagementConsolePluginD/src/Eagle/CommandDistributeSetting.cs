@@ -174,7 +174,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 }
                             }
                         } else {
-                            if ((tmpSubCommand.ExecTarget != null) && (tmpSubCommand.ExecTarget.Result == ApplicationResultType.Success)) {
+                            // A step around the imports (device information, sign-in state) does not overrule an import's result.
+                            if ((tmpSubCommand.ExecTarget != null) && (tmpSubCommand.ExecTarget.Result == ApplicationResultType.Success) && !isResult) {
                                 tmpApplicationResultType = ApplicationResultType.Success;
                             }
                         }

@@ -597,12 +597,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
     /// <summary>
     /// Folds the per-application results. Any error other than app-not-exist makes the result
     /// InstallApplication, as does app-not-exist with none imported. Otherwise the result stays
-    /// NoExecuted, including when the result list is null or empty.
+    /// Success, including when the result list is null or empty.
     /// </summary>
     private CommonDefinition.ApplicationResultType getImportResult( string i_reqID )
     {
       SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
-      CommonDefinition.ApplicationResultType result = CommonDefinition.ApplicationResultType.NoExecuted;
+      CommonDefinition.ApplicationResultType result = CommonDefinition.ApplicationResultType.Success;
       try
       {
         Proxy.SmsCredential smsCredential = null;
@@ -653,7 +653,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             }
           }
 
-          // For example, results [OK, APPNOTEXIST] give NoExecuted, while [APPNOTEXIST] alone gives
+          // For example, results [OK, APPNOTEXIST] give Success, while [APPNOTEXIST] alone gives
           // InstallApplication.
           if ( flg_other_than || ( !flg_imported && flg_not_exist ) )
           {
