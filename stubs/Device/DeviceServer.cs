@@ -11,6 +11,8 @@
 //                      for but GetChallenge, each with the fault it answered) for tests to read.
 //   GET  /standin/refuse[?fault=...]  makes the device refuse (no fault: it rejects credentials; fault=: every
 //                      operation answers that fault); /standin/serve ends the refusal; /standin/reset forgets all.
+//   GET  /standin/settings?app=<id>&data=<text>  sets an installed application's setting data (as a user does on the
+//                      device); the state shows each application's setting data, the preference and the configuration.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -325,6 +327,11 @@ namespace Valrotro.Dam.Stubs.Device
                 case "reset":
                     i_device.Reset();
                     break;
+                case "settings":
+                    string fault = i_device.SetSettingData(i_context.Request.QueryString["app"], Encoding.UTF8.GetBytes(i_context.Request.QueryString["data"] ?? string.Empty));
+                    if (fault == null) break;
+                    Reply(i_context, 404, "text/plain", fault);
+                    return;
                 default:
                     Reply(i_context, 404, "text/plain", "unknown request " + i_command);
                     return;
@@ -356,6 +363,7 @@ namespace Valrotro.Dam.Stubs.Device
                         if (app.Licence != null) w.WriteElementString("licence", app.Licence);
                         w.WriteEndElement();
                     }
+                    WriteSettings(w, i_device);
                     foreach (string call in i_device.Calls)
                     {
                         w.WriteElementString("call", call);

@@ -211,6 +211,20 @@ namespace Valrotro.Dam.Stubs.Device
             return null;
         }
 
+        /// <summary>The device's setting data in its state (base64): each application's, the preference and the configuration (call under Lock).</summary>
+        private static void WriteSettings(XmlWriter i_writer, SimulatedDevice i_device)
+        {
+            foreach (KeyValuePair<string, byte[]> data in i_device.SettingData)
+            {
+                i_writer.WriteStartElement("settingData");
+                i_writer.WriteAttributeString("application", data.Key);
+                i_writer.WriteString(Convert.ToBase64String(data.Value));
+                i_writer.WriteEndElement();
+            }
+            if (i_device.Preference != null) i_writer.WriteElementString("preference", Convert.ToBase64String(i_device.Preference));
+            if (i_device.Configuration != null) i_writer.WriteElementString("configuration", Convert.ToBase64String(i_device.Configuration));
+        }
+
         /// <summary>The application entries of a LEA request (targets or data bags).</summary>
         private static List<SettingDataBag> Bags(XmlElement i_operation, string i_list, string i_idName)
         {

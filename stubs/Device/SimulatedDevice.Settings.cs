@@ -52,9 +52,6 @@ namespace Valrotro.Dam.Stubs.Device
         /// <summary>The configuration the e-comm admin service keeps (null: none).</summary>
         public byte[] Configuration { get; set; }
 
-        /// <summary>True when the device reports the e-comm admin service (a device joined to WLS sign-in).</summary>
-        public bool Eagle { get; set; }
-
         /// <summary>The LEA application, as every device has it installed.</summary>
         private static InstalledApplication LeaApplication()
         {

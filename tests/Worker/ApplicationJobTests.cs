@@ -20,9 +20,7 @@ namespace Valrotro.Dam.Tests.Worker
         private static readonly long[] DEVICES = { 9001, 9002 };
         private static readonly string[] ADDRESSES = { "127.0.0.2", "127.0.0.3" };
 
-        /// <summary>The console (one for the test run: Mono 6.8 aborts when a wizard's generic task class runs again in a domain made after one was unloaded).</summary>
-        private static ConsoleSide s_console;
-        private readonly ConsoleSide m_console;
+        private readonly ConsoleSide m_console = ConsoleSide.Shared;
         private readonly DeviceServer m_devices;
         /// <summary>The console's download site (one for the test run: the stand-in serves until the process ends).</summary>
         private static readonly string m_siteFolder = Path.Combine(Path.GetTempPath(), "dam-site-" + Guid.NewGuid().ToString("N"));
@@ -30,10 +28,6 @@ namespace Valrotro.Dam.Tests.Worker
 
         public ApplicationJobTests()
         {
-            // The workers that 072 starts inherit this: a temporary folder of their own, which no other worker on the machine clears.
-            Environment.SetEnvironmentVariable("TMPDIR", Directory.CreateDirectory(Path.Combine(Worker.BinDir, "run", "tmp")).FullName);
-            AppDomain domain;
-            m_console = s_console ?? (s_console = ConsoleSide.Create(out domain));
             m_console.WriteDevices(DEVICES, ADDRESSES);
             m_console.SetDevicePassword(DEVICES, "admin");
             m_devices = Program.Create(Path.Combine(Worker.BinDir, "run", "ManagedDevices.xml"),
@@ -58,7 +52,7 @@ namespace Valrotro.Dam.Tests.Worker
         /// <summary>An application file (a jar with its manifest) on the console's download site; returns its name.</summary>
         private string Publish(string i_appId, string i_version)
         {
-            string name = i_appId + ".jar";
+            string name = i_appId + "_" + i_version + ".jar";
             using (ZipArchive zip = ZipFile.Open(Path.Combine(m_siteFolder, name), ZipArchiveMode.Create))
             using (StreamWriter w = new StreamWriter(zip.CreateEntry("META-INF/MANIFEST.MF").Open(), new UTF8Encoding(false)))
             {

@@ -43,6 +43,23 @@ namespace Valrotro.Dam.Tests.Worker
 
         private TaskScheduler m_scheduler;
 
+        private static ConsoleSide s_shared;
+
+        /// <summary>
+        /// The console of the test run, made once: Mono 6.8 aborts when a wizard's generic task class runs again in a
+        /// domain made after one that ran it was unloaded.
+        /// </summary>
+        public static ConsoleSide Shared
+        {
+            get
+            {
+                AppDomain domain;
+                // The workers that 072 starts inherit this: a temporary folder of their own, which no other worker on the machine clears.
+                Environment.SetEnvironmentVariable("TMPDIR", Directory.CreateDirectory(Path.Combine(Worker.BinDir, "run", "tmp")).FullName);
+                return s_shared ?? (s_shared = Create(out domain));
+            }
+        }
+
         /// <summary>A console-side object in a new domain around bin/.</summary>
         public static ConsoleSide Create(out AppDomain o_domain)
         {

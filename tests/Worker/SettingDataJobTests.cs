@@ -126,5 +126,46 @@ namespace Valrotro.Dam.Tests.Worker
             Assert.Null(SettingData(ADDRESSES[0], appId));
             Assert.Equal("colour=blue", SettingData(ADDRESSES[1], appId));
         }
+    
+
+        [Fact]
+        public void DistributeSetting_ToAnotherVersion_IsRefusedByTheVersionCheck()
+        {
+            string appId;
+            long app = SettingDataApplication(out appId);
+            SetSettingData(ADDRESSES[0], appId, "colour=red");
+            int run = m_console.RunNow(m_console.RegisterSettingDataTask(TaskType.RetrieveBackup, BackupType.Configuration, new[] { app }, new[] { DEVICES[0] }));
+            Assert.Equal("S", m_console.WaitEnd(run, 120));
+            string file = Publish(appId, "2.0");
+            Assert.Null(Device(ADDRESSES[1]).Install("http://127.0.0.1:18080/" + file, null, false));
+            SetSettingData(ADDRESSES[1], appId, "colour=blue");
+
+            // The wizard's distribution overwrites with the version check: the layout was made for 1.0 only.
+            run = m_console.RunNow(m_console.RegisterDistributeSetting(m_console.Backups(DEVICES[0]).First(), new[] { appId }, DEVICES));
+            Assert.Equal("E", m_console.WaitEnd(run, 120));
+            Assert.Equal(new[] { "9001=Success", "9002=InstallApplication" }, m_console.DeviceResults(run));
+            Assert.Equal("colour=red", SettingData(ADDRESSES[0], appId));
+            Assert.Equal("colour=blue", SettingData(ADDRESSES[1], appId));
+        }
+
+        [Fact]
+        public void PreferenceAlone_LeavesTheApplicationsSettingData()
+        {
+            string appId;
+            long app = SettingDataApplication(out appId);
+            foreach (string address in ADDRESSES) SetSettingData(address, appId, "colour=red");
+            long[] before = m_console.Backups(DEVICES[0]);
+
+            // The preference is the e-comm service's, which the devices do not offer; the applications' data is configuration.
+            int run = m_console.RunNow(m_console.RegisterSettingDataTask(TaskType.RetrieveBackup, BackupType.Preference, new[] { app }, DEVICES));
+            Assert.Equal("E", m_console.WaitEnd(run, 120));
+            Assert.Equal(new[] { "9001=Backup", "9002=Backup" }, m_console.DeviceResults(run));
+            Assert.Equal(before, m_console.Backups(DEVICES[0]));
+
+            run = m_console.RunNow(m_console.RegisterSettingDataTask(TaskType.DeleteSetting, BackupType.Preference, new[] { app }, DEVICES));
+            Assert.Equal("E", m_console.WaitEnd(run, 120));
+            Assert.Equal(new[] { "9001=OptionNone", "9002=OptionNone" }, m_console.DeviceResults(run));
+            foreach (string address in ADDRESSES) Assert.Equal("colour=red", SettingData(address, appId));
+        }
     }
 }

@@ -1,23 +1,11 @@
-using System;
 using Xunit;
 
 namespace Valrotro.Dam.Tests.Worker
 {
     /// <summary>Rules of 072's task service as the console's scheduler meets them.</summary>
-    public class TaskServiceTests : IDisposable
+    public class TaskServiceTests
     {
-        private readonly AppDomain m_domain;
-        private readonly ConsoleSide m_console;
-
-        public TaskServiceTests()
-        {
-            m_console = ConsoleSide.Create(out m_domain);
-        }
-
-        public void Dispose()
-        {
-            AppDomain.Unload(m_domain);
-        }
+        private readonly ConsoleSide m_console = ConsoleSide.Shared;
 
         [Fact]
         public void SecondRunOfATaskStillExecuting_IsSkipped()
