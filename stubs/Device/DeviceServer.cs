@@ -11,6 +11,8 @@
 //                      for but GetChallenge, each with the fault it answered) for tests to read.
 //   GET  /standin/refuse[?fault=...]  makes the device refuse (no fault: it rejects credentials; fault=: every
 //                      operation answers that fault); /standin/serve ends the refusal; /standin/reset forgets all.
+//   GET  /standin/settings?app=<id>&data=<text>  sets an installed application's setting data (as a user does on the
+//                      device); the state shows each application's setting data, the preference and the configuration.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,7 +23,7 @@ using System.Xml;
 
 namespace Valrotro.Dam.Stubs.Device
 {
-    public class DeviceServer : IDisposable
+    public partial class DeviceServer : IDisposable
     {
         public const string DIS_NAMESPACE = "http://www.selnevel.com/esmwebservice/";
         public const string DSLDEVICE_NAMESPACE = "http://www.selnevel.com/dynamicServiceLoading/dsldevice";
@@ -107,6 +109,10 @@ namespace Valrotro.Dam.Stubs.Device
                 else if (context.Request.HttpMethod == "GET" && string.Equals(path, m_dslmlPath, StringComparison.OrdinalIgnoreCase))
                 {
                     Reply(context, 200, "text/xml; charset=utf-8", Describe(device));
+                }
+                else if (IsSettingService(context, path))
+                {
+                    SettingSoap(context, device, path);
                 }
                 else if (context.Request.HttpMethod == "GET" && path.StartsWith(CONTROL_PATH, StringComparison.Ordinal))
                 {
@@ -321,6 +327,11 @@ namespace Valrotro.Dam.Stubs.Device
                 case "reset":
                     i_device.Reset();
                     break;
+                case "settings":
+                    string fault = i_device.SetSettingData(i_context.Request.QueryString["app"], Encoding.UTF8.GetBytes(i_context.Request.QueryString["data"] ?? string.Empty));
+                    if (fault == null) break;
+                    Reply(i_context, 404, "text/plain", fault);
+                    return;
                 default:
                     Reply(i_context, 404, "text/plain", "unknown request " + i_command);
                     return;
@@ -352,6 +363,7 @@ namespace Valrotro.Dam.Stubs.Device
                         if (app.Licence != null) w.WriteElementString("licence", app.Licence);
                         w.WriteEndElement();
                     }
+                    WriteSettings(w, i_device);
                     foreach (string call in i_device.Calls)
                     {
                         w.WriteElementString("call", call);

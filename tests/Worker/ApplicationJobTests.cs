@@ -15,13 +15,12 @@ namespace Valrotro.Dam.Tests.Worker
     /// hands it to 072's task service, which starts the worker and passes the task on over remoting; the worker
     /// reaches the device stand-ins. Checked by the devices' state, the run record and the task log.
     /// </summary>
-    public class ApplicationJobTests : IDisposable
+    public partial class ApplicationJobTests : IDisposable
     {
         private static readonly long[] DEVICES = { 9001, 9002 };
         private static readonly string[] ADDRESSES = { "127.0.0.2", "127.0.0.3" };
 
-        private readonly AppDomain m_domain;
-        private readonly ConsoleSide m_console;
+        private readonly ConsoleSide m_console = ConsoleSide.Shared;
         private readonly DeviceServer m_devices;
         /// <summary>The console's download site (one for the test run: the stand-in serves until the process ends).</summary>
         private static readonly string m_siteFolder = Path.Combine(Path.GetTempPath(), "dam-site-" + Guid.NewGuid().ToString("N"));
@@ -29,7 +28,6 @@ namespace Valrotro.Dam.Tests.Worker
 
         public ApplicationJobTests()
         {
-            m_console = ConsoleSide.Create(out m_domain);
             m_console.WriteDevices(DEVICES, ADDRESSES);
             m_console.SetDevicePassword(DEVICES, "admin");
             m_devices = Program.Create(Path.Combine(Worker.BinDir, "run", "ManagedDevices.xml"),
@@ -46,14 +44,15 @@ namespace Valrotro.Dam.Tests.Worker
         public void Dispose()
         {
             try { Worker.WithStub(stub => stub.Shutdown(false)); } catch (Exception) { }
+            // A worker still ending would take the next test's task and then clear the temporary files it works with.
+            Worker.WaitFree(30);
             m_devices.Dispose();
-            AppDomain.Unload(m_domain);
         }
 
         /// <summary>An application file (a jar with its manifest) on the console's download site; returns its name.</summary>
         private string Publish(string i_appId, string i_version)
         {
-            string name = i_appId + ".jar";
+            string name = i_appId + "_" + i_version + ".jar";
             using (ZipArchive zip = ZipFile.Open(Path.Combine(m_siteFolder, name), ZipArchiveMode.Create))
             using (StreamWriter w = new StreamWriter(zip.CreateEntry("META-INF/MANIFEST.MF").Open(), new UTF8Encoding(false)))
             {
