@@ -32,7 +32,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         protected Image asp_imgApplicationListTop;
         protected PagingNavigator asp_lowerPagingNavigator;
 
-        private static ResourceManagerAdapter m_resourceManager = new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Valrotro.Dam.Resource");
+        private static ResourceManagerAdapter m_resourceManager = new ResourceManagerAdapter("Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Cmcp.Dam.Resource");
 
         protected static IL10nResourceManager resourceManager
         {

@@ -54,6 +54,41 @@ namespace Valrotro.Dam.Tests.Site
         }
 
         [Fact]
+        public void ApplicationInfo_ShowsTheStoredApplication()
+        {
+            string appId = Guid.NewGuid().ToString();
+            string query = m_site.Records.ApplicationInfoQuery(appId);
+
+            Site.Response response = Site.Get(Site.PLUGIN + "InformationPages/DamApplicationInfoPage.aspx" + query);
+
+            Assert.Equal(200, response.Status);
+            Assert.Contains(">" + appId + "</span>", response.Text);
+        }
+
+        [Fact]
+        public void BackupInfo_ShowsTheStoredBackup()
+        {
+            string name = "backup-" + Guid.NewGuid().ToString("N");
+            string appId = Guid.NewGuid().ToString();
+            string query = m_site.Records.BackupInfoQuery(name, appId);
+            try
+            {
+                // The page asks the worker for the applications in the backup's data (072 GetBackupDetail), which 072 starts;
+                // a failed call is the page's system error.
+                Site.Response response = Site.Get(Site.PLUGIN + "InformationPages/DamBackupInfoPage.aspx" + query);
+
+                Assert.Equal(200, response.Status);
+                Assert.Contains(">" + name + "</span>", response.Text);
+                Assert.DoesNotContain("A system error has occurred.", response.Text);
+            }
+            finally
+            {
+                try { Worker.Worker.WithStub(stub => stub.Shutdown(false)); } catch (Exception) { }
+                Worker.Worker.WaitFree(60);
+            }
+        }
+
+        [Fact]
         public void WlsAuthenticatedDeviceList_ListsTheDevices()
         {
             long deviceId = 700000 + new Random().Next(99999);
@@ -78,8 +113,8 @@ namespace Valrotro.Dam.Tests.Site
         [Fact]
         public void DetailPages_WithAMissingOrForeignId_GiveTheirOwnError()
         {
-            // The ids of the detail pages are encrypted for the session that opened the list: one of another
-            // session, or none, is the page's detail id error, not a server error.
+            // A detail id that is missing, or not encrypted with a key of the key ring (no ek_id), is the page's
+            // detail id error, not a server error.
             foreach (string page in new[] { "InformationPages/DamApplicationInfoPage.aspx", "InformationPages/DamBackupInfoPage.aspx?bk_id=AAAA&bk_id_key=0" })
             {
                 Site.Response response = Site.Get(Site.PLUGIN + page);

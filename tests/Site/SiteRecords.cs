@@ -1,16 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Web.UI;
 using Selnevel.ManagementConsole.Framework.KeyRingManagement.Bll;
 using Selnevel.ManagementConsole.Framework.KeyRingManagement.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Valrotro.Dam.Tests.FileAccess;
 using Valrotro.Dam.Tests.Worker;
 using FA = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
+using BackupBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Backup;
 using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 using DeviceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Device;
 using Model = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
@@ -29,13 +34,64 @@ namespace Valrotro.Dam.Tests.Site
         /// </summary>
         public string ImportApplication(string i_appId, out byte[] o_jar)
         {
+            Model.Application app = Import(i_appId, out o_jar);
+            return EncryptedQuery(Constants_Common.QUERY_APPLICATION_ID, i_appId, Constants_Common.QUERY_APPLICATION_VERSION, app.AppVersion);
+        }
+
+        /// <summary>
+        /// An application imported as above; returns the query of its information page (010) as the application list makes
+        /// it (011): its type and key encrypted through DamUIUtility, right behind the list's licence check.
+        /// </summary>
+        public string ApplicationInfoQuery(string i_appId)
+        {
+            byte[] jar;
+            Model.Application app = Import(i_appId, out jar);
+            Page list = ListPage();
+            return DamUIUtility.GetUrlString_Encrypt(list, Constants_Common.AppType.primitive.ToString(), Constants_Common.query_TypeID)
+                + DamUIUtility.GetUrlString_Encrypt_Second(list, app.Key.ToString(CultureInfo.InvariantCulture), Constants_Common.QUERY_APPLICATION_ID);
+        }
+
+        /// <summary>
+        /// An application imported as above and a device's backup of its preference data (a zip of one XML naming the
+        /// application), stored as the backup task stores it; returns the query of the backup's information page (020) as
+        /// the backup list makes it (021).
+        /// </summary>
+        public string BackupInfoQuery(string i_backupName, string i_appId)
+        {
+            byte[] jar;
+            Import(i_appId, out jar);
+            Model.Backup backup = new Model.Backup();
+            backup.BackupName = i_backupName;
+            backup.Registered = "admin";
+            backup.DeviceName = "MFP-5";
+            backup.DeviceID = 5;
+            backup.Type = BackupType.Preference;
+            backup.RegisteredDate = DateTime.Now;
+            backup.PreferenceData = ApplicationFileTests.Jar(new Dictionary<string, string> { { "pref.xml",
+                "<PreferenceData><PreferenceEntry><Root AppID=\"" + i_appId + "\" /></PreferenceEntry></PreferenceData>" } });
+            long id = new BackupBll().AddBackup(backup);
+            return DamUIUtility.GetUrlString_Encrypt(ListPage(), id.ToString(CultureInfo.InvariantCulture), Constants_Common.QUERY_BACKUP_ID);
+        }
+
+        /// <summary>
+        /// The list page a link is made on, made without its constructor: under Mono, Page's constructor (as anything that
+        /// reads the web configuration) hands this domain's configuration over to the web's, and its settings (key ring,
+        /// connection string) would be lost.
+        /// </summary>
+        private static Page ListPage()
+        {
+            return (Page)FormatterServices.GetUninitializedObject(typeof(Page));
+        }
+
+        private static Model.Application Import(string i_appId, out byte[] o_jar)
+        {
             o_jar = ApplicationFileTests.Jar(new Dictionary<string, string> { { "META-INF/MANIFEST.MF",
                 Regex.Replace(ApplicationFileTests.Manifest(string.Empty), "Application-Id: [^\r]*", "Application-Id: " + i_appId) } });
             List<Model.Application> apps;
             ImportResult result = new FA.Application().Import(o_jar, i_appId + ".jar", ConsoleSide.USER, out apps);
             if (result != ImportResult.Success) throw new InvalidOperationException("application import: " + result);
             new LicenceBll().SetApplication(apps);
-            return EncryptedQuery(Constants_Common.QUERY_APPLICATION_ID, i_appId, Constants_Common.QUERY_APPLICATION_VERSION, apps[0].AppVersion);
+            return apps[0];
         }
 
         /// <summary>A licence package file imported and stored as the licence import does; returns the query of its download (038).</summary>

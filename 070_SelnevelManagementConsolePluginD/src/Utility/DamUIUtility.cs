@@ -7,6 +7,8 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 
+using Selnevel.ManagementConsole.Framework.KeyRingManagement.Bll;
+using Selnevel.ManagementConsole.Framework.KeyRingManagement.Model;
 using Selnevel.ManagementConsole.Framework.Plugin.Bll;
 using Selnevel.ManagementConsole.Framework.Plugin.Model;
 using Selnevel.ManagementConsole.L10nAssist;
@@ -27,8 +29,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// <summary>Separator of the parts of a joined key; it does not occur in types, ids or archive names.</summary>
         private const char KEY_SEPARATOR = '\t';
 
-        /// <summary>Session key of the secret the query string ids are encrypted with.</summary>
-        private const string SESSION_URL_SECRET = "DamUIUtility_UrlSecret";
+        /// <summary>Page item of the key ring id of the key that the page's first query parameter was encrypted with.</summary>
+        private const string PAGE_URL_KEY_ID = "DamUIUtility_UrlKeyId";
 
         private static ResourceManagerAdapter m_resourceManager = new ResourceManagerAdapter(
             "Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource.L10nResource", "Cmcp.Dam.Resource");
@@ -152,22 +154,29 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         #region Query string ids
 
         /// <summary>
-        /// The first query parameter of a detail page's url ("?name=value&name_key=salt"); the
-        /// value is encrypted with the session's secret and a new salt, so an id cannot be read
-        /// or changed in the address.
+        /// The first query parameters of a detail page's url ("?ek_id=key&name=value&name_key=iv"),
+        /// as the download pages read theirs: the value is encrypted (text in Unicode) with a new
+        /// key of the console's key ring, as CryptString does, so an id cannot be read or changed in
+        /// the address, and any page of the site can read it.
         /// </summary>
         public static string GetUrlString_Encrypt(Page i_page, string i_value, string i_queryName)
         {
-            return "?" + EncryptQuery(i_page, i_value, i_queryName);
+            int keyId;
+            byte[] data, iv;
+            CryptString.EncryptString(i_value ?? string.Empty, out keyId, out data, out iv);
+            i_page.Items[PAGE_URL_KEY_ID] = keyId;
+            return "?" + Constants_Common.QUERY_ENCRIPT_KEY + "=" + keyId.ToString(CultureInfo.InvariantCulture) + "&" + Query(i_queryName, data, iv);
         }
 
-        /// <summary>A further query parameter ("&name=value&name_key=salt"), as GetUrlString_Encrypt.</summary>
+        /// <summary>A further query parameter ("&name=value&name_key=iv"), encrypted with the key of the page's GetUrlString_Encrypt.</summary>
         public static string GetUrlString_Encrypt_Second(Page i_page, string i_value, string i_queryName)
         {
-            return "&" + EncryptQuery(i_page, i_value, i_queryName);
+            SymmetricEncryptedData encrypted = new SymmetricKeyRing().Get((int)i_page.Items[PAGE_URL_KEY_ID])
+                .Encrypt(Encoding.Unicode.GetBytes(i_value ?? string.Empty));
+            return "&" + Query(i_queryName, encrypted.Data, encrypted.InitialVector);
         }
 
-        /// <summary>The value of an encrypted query parameter; null when it is missing or was not made in this session.</summary>
+        /// <summary>The value of an encrypted query parameter; null when it is missing or does not decrypt with the key of the query's ek_id.</summary>
         public static string GetUrlString_Decript(Page i_page, string i_encrypted, string i_salt)
         {
             if (string.IsNullOrEmpty(i_encrypted) || string.IsNullOrEmpty(i_salt))
@@ -176,7 +185,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             }
             try
             {
-                return AESCrawler.Decrypt(UrlSecret(i_page) + i_salt, i_encrypted);
+                string value;
+                CryptString.DecryptString(int.Parse(i_page.Request.QueryString[Constants_Common.QUERY_ENCRIPT_KEY], CultureInfo.InvariantCulture),
+                    Convert.FromBase64String(i_encrypted), Convert.FromBase64String(i_salt), out value);
+                return value;
             }
             catch (Exception ex)
             {
@@ -185,23 +197,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             }
         }
 
-        private static string EncryptQuery(Page i_page, string i_value, string i_queryName)
+        private static string Query(string i_queryName, byte[] i_data, byte[] i_initialVector)
         {
-            string salt = Guid.NewGuid().ToString("N");
-            string encrypted = AESCrawler.Encrypt(UrlSecret(i_page) + salt, i_value ?? string.Empty);
-            return i_queryName + "=" + HttpUtility.UrlEncode(encrypted)
-                + "&" + i_queryName + Constants_Common.QUERY_KEY + "=" + salt;
-        }
-
-        private static string UrlSecret(Page i_page)
-        {
-            string secret = i_page.Session[SESSION_URL_SECRET] as string;
-            if (secret == null)
-            {
-                secret = Guid.NewGuid().ToString("N");
-                i_page.Session[SESSION_URL_SECRET] = secret;
-            }
-            return secret;
+            return i_queryName + "=" + Uri.EscapeDataString(Convert.ToBase64String(i_data))
+                + "&" + i_queryName + Constants_Common.QUERY_KEY + "=" + Uri.EscapeDataString(Convert.ToBase64String(i_initialVector));
         }
 
         #endregion
