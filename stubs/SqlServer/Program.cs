@@ -1,8 +1,9 @@
 // Stand-in for Microsoft SQL Server: a small TDS server on 127.0.0.1 that the data layer's
 // System.Data.SqlClient talks to; it keeps the data in SQLite and makes the database from the
-// project's T-SQL schema script at start.
+// project's T-SQL schema scripts at start.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
@@ -15,7 +16,7 @@ namespace SqlServerStandIn
     {
         public string Address { get; set; } = "127.0.0.1";
         public int Port { get; set; } = 14330;
-        public string SchemaScript { get; set; }
+        public string[] SchemaScript { get; set; }
         public string DatabaseFile { get; set; }
         public bool RecreateOnStart { get; set; } = true;
     }
@@ -29,18 +30,18 @@ namespace SqlServerStandIn
             var settings = JsonSerializer.Deserialize<Settings>(File.ReadAllText(settingsPath),
                 new JsonSerializerOptions { ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
             string dir = Path.GetDirectoryName(settingsPath);
-            string schemaPath = Path.GetFullPath(Path.Combine(dir, settings.SchemaScript));
+            string[] schemaPaths = settings.SchemaScript.Select(script => Path.GetFullPath(Path.Combine(dir, script))).ToArray();
             string dbPath = Path.GetFullPath(Path.Combine(dir, settings.DatabaseFile));
 
             Schema schema;
             try
             {
-                schema = Schema.Load(schemaPath);
+                schema = Schema.Load(schemaPaths);
                 CreateDatabase(schema, dbPath, settings.RecreateOnStart);
             }
             catch (Exception e)
             {
-                Console.Error.WriteLine("SQL Server stand-in: cannot make the database from " + schemaPath + ": " + e.Message);
+                Console.Error.WriteLine("SQL Server stand-in: cannot make the database from " + string.Join(", ", schemaPaths) + ": " + e.Message);
                 return 1;
             }
 
@@ -93,10 +94,19 @@ namespace SqlServerStandIn
                             }
                     using (var cmd = db.CreateCommand())
                     {
-                        // the catalogue view that [sysobjects] reads come to
+                        // the catalogue view that [sysobjects] reads come to, with the procedures (type 'P')
                         cmd.Transaction = tx;
-                        cmd.CommandText = "CREATE VIEW sysobjects AS SELECT name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' WHEN 'index' THEN 'K' ELSE 'TR' END AS type FROM sqlite_master";
+                        cmd.CommandText = "CREATE TABLE sysprocedures (name TEXT PRIMARY KEY COLLATE NOCASE);"
+                            + "CREATE VIEW sysobjects AS SELECT name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' WHEN 'index' THEN 'K' ELSE 'TR' END AS type FROM sqlite_master"
+                            + " UNION ALL SELECT name, 'P' FROM sysprocedures";
                         cmd.ExecuteNonQuery();
+                        foreach (var name in schema.Procedures.Keys)
+                        {
+                            cmd.CommandText = "INSERT INTO sysprocedures (name) VALUES ($name)";
+                            cmd.Parameters.Clear();
+                            cmd.Parameters.AddWithValue("$name", name);
+                            cmd.ExecuteNonQuery();
+                        }
                     }
                     tx.Commit();
                 }

@@ -1,5 +1,6 @@
-// Stand-in for Microsoft SQL Server: reads the project's T-SQL schema script, makes its tables in
-// SQLite and keeps each column's declared T-SQL type for the column metadata sent to the client.
+// Stand-in for Microsoft SQL Server: reads the project's T-SQL schema scripts, makes their tables in
+// SQLite and keeps each column's declared T-SQL type for the column metadata sent to the client;
+// the same DDL that a client sends in a batch is run by Session with this code.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -103,18 +104,25 @@ namespace SqlServerStandIn
         public SqlType AnyColumnType(string column) =>
             Tables.Values.Select(t => t.Find(column)).FirstOrDefault(c => c != null)?.Type;
 
-        public static Schema Load(string path)
+        /// <summary>True for a CREATE PROCEDURE batch (SQL Server takes one only as a batch of its own).</summary>
+        public static bool IsCreateProcedure(List<Tok> toks) =>
+            toks.Count > 1 && toks[0].Is("CREATE") && (toks[1].Is("PROCEDURE") || toks[1].Is("PROC"));
+
+        /// <summary>True for CREATE [UNIQUE] [NON]CLUSTERED INDEX.</summary>
+        public static bool IsCreateIndex(List<Tok> l) => l[0].Is("CREATE") && TSql.FindTop(l, 1, "INDEX") < Math.Min(l.Count, 5);
+
+        public static Schema Load(IEnumerable<string> paths)
         {
             var schema = new Schema();
             var pending = new List<Table>();
             var indexes = new List<string>();
             var views = new List<string>();
-            string text = File.ReadAllText(path);
+            string text = string.Join("\nGO\n", paths.Select(File.ReadAllText));
             foreach (string batch in Regex.Split(text, @"^\s*GO\s*;?\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
             {
                 var toks = TSql.Tokenize(batch);
                 if (toks.Count == 0) continue;
-                if (toks[0].Is("CREATE") && toks.Count > 1 && (toks[1].Is("PROCEDURE") || toks[1].Is("PROC")))
+                if (IsCreateProcedure(toks))
                 {
                     var p = ParseProcedure(toks);
                     schema.Procedures[p.Name] = p;
@@ -142,7 +150,7 @@ namespace SqlServerStandIn
                 Tables[t.Name] = t;
                 pending.Add(t);
             }
-            else if (l[0].Is("CREATE") && TSql.FindTop(l, 1, "INDEX") < Math.Min(l.Count, 5))
+            else if (IsCreateIndex(l))
                 indexes.Add(CreateIndexSql(l));
             else if (l[0].Is("CREATE") && l.Count > 1 && l[1].Is("VIEW"))
             {
@@ -374,7 +382,7 @@ namespace SqlServerStandIn
             return sql;
         }
 
-        static string CreateIndexSql(List<Tok> l)
+        public static string CreateIndexSql(List<Tok> l)
         {
             int i = 1;
             bool unique = false;
@@ -391,7 +399,7 @@ namespace SqlServerStandIn
             return "CREATE " + (unique ? "UNIQUE " : "") + "INDEX \"" + name + "\" ON \"" + table + "\" (" + string.Join(", ", cols) + ")";
         }
 
-        static Procedure ParseProcedure(List<Tok> l)
+        public static Procedure ParseProcedure(List<Tok> l)
         {
             int i = 2;
             var p = new Procedure { Name = ReadName(l, ref i) };

@@ -1,6 +1,7 @@
 // Stand-in for Microsoft SQL Server: one client connection. Answers PRELOGIN and LOGIN7, runs SQL
-// batches, sp_executesql and the schema's procedures on SQLite, and begins, commits and rolls back
-// transactions for the transaction manager requests.
+// batches (DDL too: CREATE TABLE / INDEX / PROCEDURE, DROP PROCEDURE), sp_executesql and the
+// procedures on SQLite, and begins, commits and rolls back transactions for the transaction manager
+// requests.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -297,7 +298,13 @@ namespace SqlServerStandIn
         {
             try
             {
-                var stmts = TSql.Parse(TSql.Tokenize(sql));
+                var toks = TSql.Tokenize(sql);
+                if (Schema.IsCreateProcedure(toks))
+                {
+                    CreateProcedure(toks, ctx);
+                    return true;
+                }
+                var stmts = TSql.Parse(toks);
                 foreach (var st in stmts)
                 {
                     Run(st, ctx);
@@ -522,12 +529,50 @@ namespace SqlServerStandIn
                 Done(ctx, Cmd.Other, 0, false);
                 return;
             }
+            if (Schema.IsCreateIndex(t))
+            {
+                Exec(Schema.CreateIndexSql(t));
+                Done(ctx, Cmd.Other, 0, false);
+                return;
+            }
+            if (f.Is("DROP") && t.Count > 2 && (t[1].Is("PROCEDURE") || t[1].Is("PROC")))
+            {
+                DropProcedure(t, ctx);
+                return;
+            }
             if (f.Is("SELECT") && t.Count > 2 && t[1].Kind == TokKind.Variable && t[2].IsSym("="))
             {
                 AssignSelect(t, ctx);
                 return;
             }
             Query(t, ctx);
+        }
+
+        /// <summary>CREATE PROCEDURE: kept beside the schema script's procedures, run on RPC, listed in sysobjects (type 'P').</summary>
+        void CreateProcedure(List<Tok> toks, Ctx ctx)
+        {
+            var proc = Schema.ParseProcedure(toks);
+            lock (schema)
+            {
+                if (schema.Procedures.ContainsKey(proc.Name))
+                    throw new TSqlException(2714, "There is already an object named '" + proc.Name + "' in the database.");
+                schema.Procedures[proc.Name] = proc;
+            }
+            Exec("INSERT INTO sysprocedures (name) VALUES ('" + proc.Name + "')");
+            Done(ctx, Cmd.Other, 0, false);
+        }
+
+        void DropProcedure(List<Tok> t, Ctx ctx)
+        {
+            int i = 2;
+            string name = Schema.ReadName(t, ref i);
+            lock (schema)
+            {
+                if (!schema.Procedures.Remove(name))
+                    throw new TSqlException(3701, "Cannot drop the procedure '" + name + "', because it does not exist or you do not have permission.");
+            }
+            Exec("DELETE FROM sysprocedures WHERE name = '" + name + "'");
+            Done(ctx, Cmd.Other, 0, false);
         }
 
         void Declare(List<Tok> t, Ctx ctx)

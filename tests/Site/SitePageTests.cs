@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Xunit;
 
 namespace Valrotro.Dam.Tests.Site
@@ -121,6 +122,22 @@ namespace Valrotro.Dam.Tests.Site
                 Assert.Equal(200, response.Status);
                 Assert.Contains("alert('Error detail id error');window.close();", response.Text);
             }
+        }
+
+        [Fact]
+        public void InitializeSetting_ThroughTheConsolesSetUp_InstallsThePlugin()
+        {
+            const string TABLE = "DamTaskLog_DistributeTarget";
+            m_site.Records.RemoveVersionRecordAndTable(TABLE);
+
+            // The console hands over to the plug-in's page with no version installed before; the page runs the SQL scripts
+            // beside the plug-in's assemblies (bin/DeviceApplicationManagement/SQLScripts).
+            Site.Response response = Site.Get("http://127.0.0.1:18090/Setup/PluginSetup.aspx?previous=0&page=~/Plugin/DeviceApplicationManagement/DamInitializeSettingPage.aspx");
+
+            Assert.Equal(200, response.Status);
+            Assert.Contains("The plug-in has been set up.", response.Text);
+            Assert.True(m_site.Records.HasTable(TABLE));
+            Assert.Equal(Definition.INSTALL_VERSION_V204 + " Success", m_site.Records.VersionRecord());
         }
 
         [Fact]

@@ -1,21 +1,26 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using System.Globalization;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web.UI;
+using Selnevel.ManagementConsole.DbUtility;
 using Selnevel.ManagementConsole.Framework.KeyRingManagement.Bll;
 using Selnevel.ManagementConsole.Framework.KeyRingManagement.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Utility;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Valrotro.Dam.Tests.FileAccess;
 using Valrotro.Dam.Tests.Worker;
 using FA = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAccess;
 using BackupBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Backup;
+using InstallerBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Installer;
 using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 using DeviceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Device;
 using Model = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
@@ -71,6 +76,29 @@ namespace Valrotro.Dam.Tests.Site
                 "<PreferenceData><PreferenceEntry><Root AppID=\"" + i_appId + "\" /></PreferenceEntry></PreferenceData>" } });
             long id = new BackupBll().AddBackup(backup);
             return DamUIUtility.GetUrlString_Encrypt(ListPage(), id.ToString(CultureInfo.InvariantCulture), Constants_Common.QUERY_BACKUP_ID);
+        }
+
+        /// <summary>
+        /// A database the plug-in was not set up on: no version record, and a table of the plug-in (one no other table
+        /// refers to) missing.
+        /// </summary>
+        public void RemoveVersionRecordAndTable(string i_table)
+        {
+            SqlHelper.ExecuteNonQuery(SqlHelper.SQL_CONNECTION_NAME, CommandType.Text, "DELETE FROM DamSetting; DROP TABLE " + i_table);
+        }
+
+        /// <summary>Whether the database has the table (as 064 Installer asks sysobjects).</summary>
+        public bool HasTable(string i_table)
+        {
+            return SqlHelper.ExecuteScalar(SqlHelper.SQL_CONNECTION_NAME, CommandType.Text,
+                "SELECT COUNT(*) FROM [sysobjects] WHERE [name] = @Table AND [type] = 'U'", new SqlParameter("@Table", i_table)).Equals(1);
+        }
+
+        /// <summary>The stored version record as the set-up page reads it (BLL Installer): "version status".</summary>
+        public string VersionRecord()
+        {
+            PluginVersion version = new InstallerBll().GetPluginVersion();
+            return version.Version + " " + version.Status;
         }
 
         /// <summary>

@@ -1,11 +1,14 @@
--- Database of the Device Application Management plug-in (SQL Server).
+-- Tables of the Device Application Management plug-in (SQL Server), made by the plug-in's set-up
+-- (036 PluginControl.Install, Definition.FILE_SQL_CREATE_TABLE); its stored procedures are in
+-- CreateStoredProcedure_Dam.sql.
 -- Every table and column that the data layer (064, Dal.SqlServerDal) reads or writes, typed as its
 -- readers expect (GetInt32 int, GetInt64 bigint, GetString nvarchar/varchar, GetDateTime datetime,
 -- GetBoolean bit, GetValue of byte[] varbinary), with the identities the SQL relies on
 -- (@@IDENTITY, SCOPE_IDENTITY(), IDENT_CURRENT) and the ON DELETE CASCADE keys that removals rely on.
--- Then the stored procedures that the data layer calls by name (CommandType.StoredProcedure).
--- Run once on an empty database; statements are separated by GO.
+-- Each table is made only where it is missing, so the script may run again on the plug-in's database.
+-- Batches are separated by GO (064 Installer.SqlScriptExecuter runs each, without its "--" comments).
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamSetting' AND [type] = 'U')
 CREATE TABLE DamSetting (
     Version int NOT NULL,
     Status int NOT NULL
@@ -14,6 +17,7 @@ GO
 
 -- Devices and their applications
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamDevice' AND [type] = 'U')
 CREATE TABLE DamDevice (
     DeviceID bigint NOT NULL PRIMARY KEY,
     DeviceSerialNumber nvarchar(36) NULL,
@@ -31,6 +35,7 @@ CREATE TABLE DamDevice (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamDevice_SchemaVersion' AND [type] = 'U')
 CREATE TABLE DamDevice_SchemaVersion (
     DeviceID bigint NOT NULL REFERENCES DamDevice (DeviceID) ON DELETE CASCADE,
     SchemaType int NOT NULL,
@@ -38,6 +43,7 @@ CREATE TABLE DamDevice_SchemaVersion (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamSettingDataFile' AND [type] = 'U')
 CREATE TABLE DamSettingDataFile (
     SettingDataFileUniqueID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     FormatVersion nvarchar(20) NULL,
@@ -52,6 +58,7 @@ CREATE TABLE DamSettingDataFile (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamSettingDataFileAppLink' AND [type] = 'U')
 CREATE TABLE DamSettingDataFileAppLink (
     SettingDataFileUniqueID bigint NOT NULL REFERENCES DamSettingDataFile (SettingDataFileUniqueID) ON DELETE CASCADE,
     ApplicationID nvarchar(40) NULL,
@@ -59,6 +66,7 @@ CREATE TABLE DamSettingDataFileAppLink (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamApplication' AND [type] = 'U')
 CREATE TABLE DamApplication (
     AppUniqueID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ApplicationID nvarchar(40) NULL,
@@ -82,6 +90,7 @@ CREATE TABLE DamApplication (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamApplicationEulaLink' AND [type] = 'U')
 CREATE TABLE DamApplicationEulaLink (
     EulaID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     AppUniqueID bigint NOT NULL REFERENCES DamApplication (AppUniqueID) ON DELETE CASCADE,
@@ -90,6 +99,7 @@ CREATE TABLE DamApplicationEulaLink (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamEula' AND [type] = 'U')
 CREATE TABLE DamEula (
     EulaID bigint NOT NULL REFERENCES DamApplicationEulaLink (EulaID) ON DELETE CASCADE,
     [Index] int NOT NULL,
@@ -97,6 +107,7 @@ CREATE TABLE DamEula (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamInstalledApplication' AND [type] = 'U')
 CREATE TABLE DamInstalledApplication (
     DeviceID bigint NOT NULL REFERENCES DamDevice (DeviceID) ON DELETE CASCADE,
     AppUniqueID bigint NULL,
@@ -112,6 +123,7 @@ CREATE TABLE DamInstalledApplication (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamNativeApplication' AND [type] = 'U')
 CREATE TABLE DamNativeApplication (
     NativeAppUniqueID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     DeviceFunctionID int NULL,
@@ -122,6 +134,7 @@ GO
 
 -- Licences and licence packages (LicensePackageUniqueID -1 holds the licences outside any package)
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamLicensePackage' AND [type] = 'U')
 CREATE TABLE DamLicensePackage (
     LicensePackageUniqueID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     PackageFileID nvarchar(256) NULL,
@@ -137,11 +150,15 @@ CREATE TABLE DamLicensePackage (
 )
 GO
 
+IF NOT EXISTS (SELECT LicensePackageUniqueID FROM DamLicensePackage WHERE LicensePackageUniqueID = -1)
+BEGIN
 SET IDENTITY_INSERT DamLicensePackage ON
 INSERT INTO DamLicensePackage (LicensePackageUniqueID, PackageFileID, PackageUrl, PackageFileName, PackageType, OrderType, OrderVersion, ArchiveName, ArchiveDate, AppPackageName, EncryptionID) VALUES (-1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL)
 SET IDENTITY_INSERT DamLicensePackage OFF
+END
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamLicense' AND [type] = 'U')
 CREATE TABLE DamLicense (
     LicenseUniqueID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     LicensePackageUniqueID bigint NOT NULL REFERENCES DamLicensePackage (LicensePackageUniqueID) ON DELETE CASCADE,
@@ -155,6 +172,7 @@ CREATE TABLE DamLicense (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamApplicationLicense' AND [type] = 'U')
 CREATE TABLE DamApplicationLicense (
     LicenseUniqueID bigint NOT NULL PRIMARY KEY REFERENCES DamLicense (LicenseUniqueID) ON DELETE CASCADE,
     IsUsed int NULL,
@@ -166,24 +184,28 @@ CREATE TABLE DamApplicationLicense (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamNativeOptionLicense' AND [type] = 'U')
 CREATE TABLE DamNativeOptionLicense (
     LicenseUniqueID bigint NOT NULL PRIMARY KEY REFERENCES DamLicense (LicenseUniqueID) ON DELETE CASCADE,
     OptionLicenseID nvarchar(40) NULL
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamLicenseDeviceLink' AND [type] = 'U')
 CREATE TABLE DamLicenseDeviceLink (
     LicenseUniqueID bigint NOT NULL REFERENCES DamLicense (LicenseUniqueID) ON DELETE CASCADE,
     DeviceSerialNo nvarchar(36) NOT NULL
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamLicenseUsedInfo' AND [type] = 'U')
 CREATE TABLE DamLicenseUsedInfo (
     LicenseUniqueID bigint NOT NULL REFERENCES DamLicense (LicenseUniqueID) ON DELETE CASCADE,
     DeviceSerialNo nvarchar(36) NOT NULL
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamLicenseCounterInfo' AND [type] = 'U')
 CREATE TABLE DamLicenseCounterInfo (
     LicenseUniqueID bigint NOT NULL PRIMARY KEY REFERENCES DamLicense (LicenseUniqueID) ON DELETE CASCADE,
     FreeRegister1 nvarchar(20) NULL,
@@ -224,6 +246,7 @@ GO
 
 -- Device authentication
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamUseNowAuthentication' AND [type] = 'U')
 CREATE TABLE DamUseNowAuthentication (
     UserID bigint NOT NULL,
     DeviceID bigint NOT NULL,
@@ -231,6 +254,7 @@ CREATE TABLE DamUseNowAuthentication (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamAuthSetSms' AND [type] = 'U')
 CREATE TABLE DamAuthSetSms (
     UserId bigint NOT NULL,
     DeviceId bigint NOT NULL,
@@ -241,6 +265,7 @@ GO
 
 -- Backups
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamBackupInfo' AND [type] = 'U')
 CREATE TABLE DamBackupInfo (
     BackupID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     BackupName nvarchar(256) NULL,
@@ -257,6 +282,7 @@ CREATE TABLE DamBackupInfo (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamLEAInfo' AND [type] = 'U')
 CREATE TABLE DamLEAInfo (
     LEAID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     BackupID bigint NOT NULL REFERENCES DamBackupInfo (BackupID) ON DELETE CASCADE,
@@ -267,6 +293,7 @@ CREATE TABLE DamLEAInfo (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamLEA' AND [type] = 'U')
 CREATE TABLE DamLEA (
     LEAID bigint NOT NULL REFERENCES DamLEAInfo (LEAID) ON DELETE CASCADE,
     DataIndex int NOT NULL,
@@ -275,6 +302,7 @@ CREATE TABLE DamLEA (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamLEARDLAppLink' AND [type] = 'U')
 CREATE TABLE DamLEARDLAppLink (
     LEAID bigint NOT NULL REFERENCES DamLEAInfo (LEAID) ON DELETE CASCADE,
     ApplicationID nvarchar(40) NULL,
@@ -284,6 +312,7 @@ GO
 
 -- Tasks
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask' AND [type] = 'U')
 CREATE TABLE DamTask (
     TaskID int NOT NULL PRIMARY KEY,
     Type int NULL,
@@ -293,30 +322,35 @@ CREATE TABLE DamTask (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_NotificationAddress' AND [type] = 'U')
 CREATE TABLE DamTask_NotificationAddress (
     TaskID int NOT NULL REFERENCES DamTask (TaskID) ON DELETE CASCADE,
     MailAddress nvarchar(256) NULL
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_Install' AND [type] = 'U')
 CREATE TABLE DamTask_Install (
     TaskID int NOT NULL REFERENCES DamTask (TaskID) ON DELETE CASCADE,
     StartOnInstall bit NULL
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_Start' AND [type] = 'U')
 CREATE TABLE DamTask_Start (
     TaskID int NOT NULL REFERENCES DamTask (TaskID) ON DELETE CASCADE,
     RebootFlag bit NULL
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_TargetApplication' AND [type] = 'U')
 CREATE TABLE DamTask_TargetApplication (
     TaskID int NOT NULL REFERENCES DamTask (TaskID) ON DELETE CASCADE,
     AppUniqueID bigint NULL
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_TargetApplicationID' AND [type] = 'U')
 CREATE TABLE DamTask_TargetApplicationID (
     TaskID int NOT NULL REFERENCES DamTask (TaskID) ON DELETE CASCADE,
     ApplicationID nvarchar(40) NULL,
@@ -324,6 +358,7 @@ CREATE TABLE DamTask_TargetApplicationID (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_TargetAppSelectType' AND [type] = 'U')
 CREATE TABLE DamTask_TargetAppSelectType (
     TaskID int NOT NULL REFERENCES DamTask (TaskID) ON DELETE CASCADE,
     TargetType int NULL,
@@ -332,6 +367,7 @@ CREATE TABLE DamTask_TargetAppSelectType (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_TargetBackupData' AND [type] = 'U')
 CREATE TABLE DamTask_TargetBackupData (
     TaskID int NOT NULL REFERENCES DamTask (TaskID) ON DELETE CASCADE,
     TargetType int NULL,
@@ -342,6 +378,7 @@ CREATE TABLE DamTask_TargetBackupData (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_TargetGroup' AND [type] = 'U')
 CREATE TABLE DamTask_TargetGroup (
     TaskID int NOT NULL REFERENCES DamTask (TaskID) ON DELETE CASCADE,
     GroupID int NULL,
@@ -349,6 +386,7 @@ CREATE TABLE DamTask_TargetGroup (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_TargetDevice' AND [type] = 'U')
 CREATE TABLE DamTask_TargetDevice (
     TaskTargetDeviceID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     TaskID int NOT NULL REFERENCES DamTask (TaskID) ON DELETE CASCADE,
@@ -358,6 +396,7 @@ CREATE TABLE DamTask_TargetDevice (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_TargetApplicationWithLicense' AND [type] = 'U')
 CREATE TABLE DamTask_TargetApplicationWithLicense (
     TaskTargetDeviceID bigint NOT NULL REFERENCES DamTask_TargetDevice (TaskTargetDeviceID) ON DELETE CASCADE,
     AppUniqueID bigint NULL,
@@ -366,6 +405,7 @@ CREATE TABLE DamTask_TargetApplicationWithLicense (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_TargetNativeOptionLicense' AND [type] = 'U')
 CREATE TABLE DamTask_TargetNativeOptionLicense (
     TaskTargetDeviceID bigint NOT NULL REFERENCES DamTask_TargetDevice (TaskTargetDeviceID) ON DELETE CASCADE,
     NativeAppUniqueID bigint NULL,
@@ -374,6 +414,7 @@ CREATE TABLE DamTask_TargetNativeOptionLicense (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTask_TargetNativeOptionLicensePackage' AND [type] = 'U')
 CREATE TABLE DamTask_TargetNativeOptionLicensePackage (
     TaskTargetDeviceID bigint NOT NULL REFERENCES DamTask_TargetDevice (TaskTargetDeviceID) ON DELETE CASCADE,
     PackageName nvarchar(128) NULL,
@@ -384,6 +425,7 @@ GO
 
 -- Task logs
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTaskLog' AND [type] = 'U')
 CREATE TABLE DamTaskLog (
     TaskLogID int NOT NULL PRIMARY KEY,
     TaskType int NULL,
@@ -397,12 +439,14 @@ CREATE TABLE DamTaskLog (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTaskLog_NotificationAddress' AND [type] = 'U')
 CREATE TABLE DamTaskLog_NotificationAddress (
     TaskLogID int NOT NULL REFERENCES DamTaskLog (TaskLogID) ON DELETE CASCADE,
     MailAddress nvarchar(256) NULL
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTaskLog_NativeOptionInfomaiton' AND [type] = 'U')
 CREATE TABLE DamTaskLog_NativeOptionInfomaiton (
     TaskLogID int NOT NULL REFERENCES DamTaskLog (TaskLogID) ON DELETE CASCADE,
     NativeOptionUniqueID bigint NULL,
@@ -411,6 +455,7 @@ CREATE TABLE DamTaskLog_NativeOptionInfomaiton (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTaskLog_Device' AND [type] = 'U')
 CREATE TABLE DamTaskLog_Device (
     TaskLogDeviceID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     TaskLogID int NOT NULL REFERENCES DamTaskLog (TaskLogID) ON DELETE CASCADE,
@@ -427,6 +472,7 @@ CREATE TABLE DamTaskLog_Device (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTaskLog_Application' AND [type] = 'U')
 CREATE TABLE DamTaskLog_Application (
     TaskLogDeviceID bigint NOT NULL REFERENCES DamTaskLog_Device (TaskLogDeviceID) ON DELETE CASCADE,
     AppUniqueID bigint NULL,
@@ -440,6 +486,7 @@ CREATE TABLE DamTaskLog_Application (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTaskLog_SettingData' AND [type] = 'U')
 CREATE TABLE DamTaskLog_SettingData (
     TaskLogDeviceID bigint NOT NULL REFERENCES DamTaskLog_Device (TaskLogDeviceID) ON DELETE CASCADE,
     SettingDataID bigint NULL,
@@ -452,6 +499,7 @@ CREATE TABLE DamTaskLog_SettingData (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTaskLog_Backup' AND [type] = 'U')
 CREATE TABLE DamTaskLog_Backup (
     TaskLogBackupID bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
     TaskLogDeviceID bigint NOT NULL REFERENCES DamTaskLog_Device (TaskLogDeviceID) ON DELETE CASCADE,
@@ -460,99 +508,17 @@ CREATE TABLE DamTaskLog_Backup (
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTaskLog_BackupTarget' AND [type] = 'U')
 CREATE TABLE DamTaskLog_BackupTarget (
     TaskLogBackupID bigint NOT NULL REFERENCES DamTaskLog_Backup (TaskLogBackupID) ON DELETE CASCADE,
     AppUniqueID bigint NULL
 )
 GO
 
+IF NOT EXISTS (SELECT [name] FROM [sysobjects] WHERE [name] = 'DamTaskLog_DistributeTarget' AND [type] = 'U')
 CREATE TABLE DamTaskLog_DistributeTarget (
     TaskLogBackupID bigint NOT NULL REFERENCES DamTaskLog_Backup (TaskLogBackupID) ON DELETE CASCADE,
     ApplicationID nvarchar(40) NULL,
     DistType int NULL
 )
-GO
-
--- Stored procedures. Each returns the key of the row it wrote as its one result value
--- (the data layer reads it with ExecuteScalar); DamSP_SetApplication returns -1 instead when a new
--- application would go beyond @AppLimit registered applications.
-
-CREATE PROCEDURE DamSP_SetDevice
-    @DeviceID bigint, @AppInfoDate datetime, @DISVersion nvarchar(64), @IsWLS bit, @IsEagle bit,
-    @IsLEA bit, @EagleSupportServices int, @DeviceSpecificationID nvarchar(64)
-AS
-IF EXISTS (SELECT DeviceID FROM DamDevice WHERE DeviceID = @DeviceID)
-    UPDATE DamDevice SET AppInfoDate = @AppInfoDate, DISVersion = @DISVersion, IsWLS = @IsWLS, IsEagle = @IsEagle, IsLEA = @IsLEA, EagleSupportServices = @EagleSupportServices, DeviceSpecificationID = @DeviceSpecificationID WHERE DeviceID = @DeviceID
-ELSE
-    INSERT INTO DamDevice (DeviceID, AppInfoDate, DISVersion, IsWLS, IsEagle, IsLEA, EagleSupportServices, DeviceSpecificationID) VALUES (@DeviceID, @AppInfoDate, @DISVersion, @IsWLS, @IsEagle, @IsLEA, @EagleSupportServices, @DeviceSpecificationID)
-SELECT @DeviceID
-GO
-
-CREATE PROCEDURE DamSP_SetApplication
-    @AppUniqueID bigint, @ApplicationID nvarchar(40), @AppVersion nvarchar(20), @AppName nvarchar(160),
-    @AppType int, @AppDesc nvarchar(64), @AppDocURL nvarchar(256), @LicenseReqd bit,
-    @Manufactuerer nvarchar(64), @ContactAddr nvarchar(256), @Copyright nvarchar(64),
-    @DevSpecIDs nvarchar(1024), @ArchiveName varchar(128), @ArchiveDate datetime,
-    @ApplicationUrl nvarchar(2100), @EncryptionID int, @SettingDataFileUniqueID bigint,
-    @ServletURL nvarchar(2100), @AppLimit int
-AS
-IF EXISTS (SELECT AppUniqueID FROM DamApplication WHERE AppUniqueID = @AppUniqueID)
-BEGIN
-    UPDATE DamApplication SET ApplicationID = @ApplicationID, AppVersion = @AppVersion, AppName = @AppName, AppType = @AppType, AppDesc = @AppDesc, AppDocURL = @AppDocURL, LicenseReqd = @LicenseReqd, Manufactuerer = @Manufactuerer, ContactAddr = @ContactAddr, Copyright = @Copyright, DevSpecIDs = @DevSpecIDs, ArchiveName = @ArchiveName, ArchiveDate = @ArchiveDate, ApplicationUrl = @ApplicationUrl, EncryptionID = @EncryptionID, SettingDataFileUniqueID = @SettingDataFileUniqueID, ServletURL = @ServletURL WHERE AppUniqueID = @AppUniqueID
-    SELECT @AppUniqueID
-END
-ELSE IF (SELECT COUNT(AppUniqueID) FROM DamApplication) >= @AppLimit
-    SELECT CAST(-1 AS bigint)
-ELSE
-BEGIN
-    INSERT INTO DamApplication (ApplicationID, AppVersion, AppName, AppType, AppDesc, AppDocURL, LicenseReqd, Manufactuerer, ContactAddr, Copyright, DevSpecIDs, ArchiveName, ArchiveDate, ApplicationUrl, EncryptionID, SettingDataFileUniqueID, ServletURL) VALUES (@ApplicationID, @AppVersion, @AppName, @AppType, @AppDesc, @AppDocURL, @LicenseReqd, @Manufactuerer, @ContactAddr, @Copyright, @DevSpecIDs, @ArchiveName, @ArchiveDate, @ApplicationUrl, @EncryptionID, @SettingDataFileUniqueID, @ServletURL)
-    SELECT CAST(SCOPE_IDENTITY() AS bigint)
-END
-GO
-
-CREATE PROCEDURE DamSP_SetLicensePackage
-    @PackageFileID nvarchar(256), @PackageUrl nvarchar(2100), @PackageFileName nvarchar(128),
-    @PackageType int, @OrderType int, @OrderVersion nvarchar(10), @ArchiveName varchar(128),
-    @ArchiveDate datetime, @AppPackageName nvarchar(128), @EncryptionID int
-AS
-INSERT INTO DamLicensePackage (PackageFileID, PackageUrl, PackageFileName, PackageType, OrderType, OrderVersion, ArchiveName, ArchiveDate, AppPackageName, EncryptionID) VALUES (@PackageFileID, @PackageUrl, @PackageFileName, @PackageType, @OrderType, @OrderVersion, @ArchiveName, @ArchiveDate, @AppPackageName, @EncryptionID)
-SELECT CAST(SCOPE_IDENTITY() AS bigint)
-GO
-
-CREATE PROCEDURE DamSP_SetLicense
-    @LicensePackageUniqueID bigint, @Type int, @LicenseID nvarchar(64), @LicenseName nvarchar(256),
-    @ApplicationID nvarchar(40), @LicenseFileVersion nvarchar(40), @ArchiveName varchar(128),
-    @ArchiveDate datetime, @LicenseUniqueID bigint
-AS
-IF EXISTS (SELECT LicenseUniqueID FROM DamLicense WHERE LicenseUniqueID = @LicenseUniqueID)
-BEGIN
-    UPDATE DamLicense SET LicensePackageUniqueID = @LicensePackageUniqueID, Type = @Type, LicenseID = @LicenseID, LicenseName = @LicenseName, ApplicationID = @ApplicationID, LicenseFileVersion = @LicenseFileVersion, ArchiveName = @ArchiveName, ArchiveDate = @ArchiveDate WHERE LicenseUniqueID = @LicenseUniqueID
-    SELECT @LicenseUniqueID
-END
-ELSE
-BEGIN
-    INSERT INTO DamLicense (LicensePackageUniqueID, Type, LicenseID, LicenseName, ApplicationID, LicenseFileVersion, ArchiveName, ArchiveDate) VALUES (@LicensePackageUniqueID, @Type, @LicenseID, @LicenseName, @ApplicationID, @LicenseFileVersion, @ArchiveName, @ArchiveDate)
-    SELECT CAST(SCOPE_IDENTITY() AS bigint)
-END
-GO
-
-CREATE PROCEDURE DamSP_SetNativeOptionLicense
-    @LicenseUniqueID bigint, @OptionLicenseID nvarchar(40)
-AS
-IF EXISTS (SELECT LicenseUniqueID FROM DamNativeOptionLicense WHERE LicenseUniqueID = @LicenseUniqueID)
-    UPDATE DamNativeOptionLicense SET OptionLicenseID = @OptionLicenseID WHERE LicenseUniqueID = @LicenseUniqueID
-ELSE
-    INSERT INTO DamNativeOptionLicense (LicenseUniqueID, OptionLicenseID) VALUES (@LicenseUniqueID, @OptionLicenseID)
-SELECT @LicenseUniqueID
-GO
-
-CREATE PROCEDURE DamSP_SetApplicationLicense
-    @LicenseUniqueID bigint, @IsUsed int, @ExpirationDate datetime, @ExpirationDateSpecified bit,
-    @ExpiresAfter nvarchar(64), @EncryptType int, @ContractEndDate datetime
-AS
-IF EXISTS (SELECT LicenseUniqueID FROM DamApplicationLicense WHERE LicenseUniqueID = @LicenseUniqueID)
-    UPDATE DamApplicationLicense SET IsUsed = @IsUsed, ExpirationDate = @ExpirationDate, ExpirationDateSpecified = @ExpirationDateSpecified, ExpiresAfter = @ExpiresAfter, EncryptType = @EncryptType, ContractEndDate = @ContractEndDate WHERE LicenseUniqueID = @LicenseUniqueID
-ELSE
-    INSERT INTO DamApplicationLicense (LicenseUniqueID, IsUsed, ExpirationDate, ExpirationDateSpecified, ExpiresAfter, EncryptType, ContractEndDate) VALUES (@LicenseUniqueID, @IsUsed, @ExpirationDate, @ExpirationDateSpecified, @ExpiresAfter, @EncryptType, @ContractEndDate)
-SELECT @LicenseUniqueID
 GO
