@@ -1,6 +1,7 @@
 // Stand-in for Microsoft SQL Server: one client connection. Answers PRELOGIN and LOGIN7, runs SQL
-// batches, sp_executesql and the schema's procedures on SQLite, and begins, commits and rolls back
-// transactions for the transaction manager requests.
+// batches (DDL too: CREATE TABLE / INDEX / PROCEDURE, DROP PROCEDURE), sp_executesql and the
+// procedures on SQLite, and begins, commits and rolls back transactions for the transaction manager
+// requests.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -334,9 +335,14 @@ namespace SqlServerStandIn
             try
             {
                 var toks = TSql.Tokenize(sql);
-                if (toks.Count > 1 && (toks[0].Is("CREATE") || toks[0].Is("ALTER")) && (toks[1].Is("PROCEDURE") || toks[1].Is("PROC")))
+                if (Schema.IsCreateProcedure(toks))
                 {
-                    // a procedure made or changed by a script run later (a migration)
+                    CreateProcedure(toks, ctx);
+                    return true;
+                }
+                if (toks.Count > 1 && toks[0].Is("ALTER") && (toks[1].Is("PROCEDURE") || toks[1].Is("PROC")))
+                {
+                    // a procedure changed by a script run later (a migration)
                     var p = Schema.ParseProcedure(toks);
                     lock (schema) schema.Procedures[p.Name] = p;
                     Done(ctx, Cmd.Other, 0, false);
@@ -574,12 +580,50 @@ namespace SqlServerStandIn
                 Done(ctx, Cmd.Other, 0, false);
                 return;
             }
+            if (Schema.IsCreateIndex(t))
+            {
+                Exec(Schema.CreateIndexSql(t));
+                Done(ctx, Cmd.Other, 0, false);
+                return;
+            }
+            if (f.Is("DROP") && t.Count > 2 && (t[1].Is("PROCEDURE") || t[1].Is("PROC")))
+            {
+                DropProcedure(t, ctx);
+                return;
+            }
             if (f.Is("SELECT") && t.Count > 2 && t[1].Kind == TokKind.Variable && t[2].IsSym("="))
             {
                 AssignSelect(t, ctx);
                 return;
             }
             Query(t, ctx);
+        }
+
+        /// <summary>CREATE PROCEDURE: kept beside the schema script's procedures, run on RPC, listed in sysobjects (type 'P').</summary>
+        void CreateProcedure(List<Tok> toks, Ctx ctx)
+        {
+            var proc = Schema.ParseProcedure(toks);
+            lock (schema)
+            {
+                if (schema.Procedures.ContainsKey(proc.Name))
+                    throw new TSqlException(2714, "There is already an object named '" + proc.Name + "' in the database.");
+                schema.Procedures[proc.Name] = proc;
+            }
+            Exec("INSERT INTO sysprocedures (name) VALUES ('" + proc.Name + "')");
+            Done(ctx, Cmd.Other, 0, false);
+        }
+
+        void DropProcedure(List<Tok> t, Ctx ctx)
+        {
+            int i = 2;
+            string name = Schema.ReadName(t, ref i);
+            lock (schema)
+            {
+                if (!schema.Procedures.Remove(name))
+                    throw new TSqlException(3701, "Cannot drop the procedure '" + name + "', because it does not exist or you do not have permission.");
+            }
+            Exec("DELETE FROM sysprocedures WHERE name = '" + name + "'");
+            Done(ctx, Cmd.Other, 0, false);
         }
 
         void Declare(List<Tok> t, Ctx ctx)

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Xunit;
 
 namespace Valrotro.Dam.Tests.Site
@@ -54,6 +55,41 @@ namespace Valrotro.Dam.Tests.Site
         }
 
         [Fact]
+        public void ApplicationInfo_ShowsTheStoredApplication()
+        {
+            string appId = Guid.NewGuid().ToString();
+            string query = m_site.Records.ApplicationInfoQuery(appId);
+
+            Site.Response response = Site.Get(Site.PLUGIN + "InformationPages/DamApplicationInfoPage.aspx" + query);
+
+            Assert.Equal(200, response.Status);
+            Assert.Contains(">" + appId + "</span>", response.Text);
+        }
+
+        [Fact]
+        public void BackupInfo_ShowsTheStoredBackup()
+        {
+            string name = "backup-" + Guid.NewGuid().ToString("N");
+            string appId = Guid.NewGuid().ToString();
+            string query = m_site.Records.BackupInfoQuery(name, appId);
+            try
+            {
+                // The page asks the worker for the applications in the backup's data (072 GetBackupDetail), which 072 starts;
+                // a failed call is the page's system error.
+                Site.Response response = Site.Get(Site.PLUGIN + "InformationPages/DamBackupInfoPage.aspx" + query);
+
+                Assert.Equal(200, response.Status);
+                Assert.Contains(">" + name + "</span>", response.Text);
+                Assert.DoesNotContain("A system error has occurred.", response.Text);
+            }
+            finally
+            {
+                try { Worker.Worker.WithStub(stub => stub.Shutdown(false)); } catch (Exception) { }
+                Worker.Worker.WaitFree(60);
+            }
+        }
+
+        [Fact]
         public void WlsAuthenticatedDeviceList_ListsTheDevices()
         {
             long deviceId = 700000 + new Random().Next(99999);
@@ -78,14 +114,30 @@ namespace Valrotro.Dam.Tests.Site
         [Fact]
         public void DetailPages_WithAMissingOrForeignId_GiveTheirOwnError()
         {
-            // The ids of the detail pages are encrypted for the session that opened the list: one of another
-            // session, or none, is the page's detail id error, not a server error.
+            // A detail id that is missing, or not encrypted with a key of the key ring (no ek_id), is the page's
+            // detail id error, not a server error.
             foreach (string page in new[] { "InformationPages/DamApplicationInfoPage.aspx", "InformationPages/DamBackupInfoPage.aspx?bk_id=AAAA&bk_id_key=0" })
             {
                 Site.Response response = Site.Get(Site.PLUGIN + page);
                 Assert.Equal(200, response.Status);
                 Assert.Contains("alert('Error detail id error');window.close();", response.Text);
             }
+        }
+
+        [Fact]
+        public void InitializeSetting_ThroughTheConsolesSetUp_InstallsThePlugin()
+        {
+            const string TABLE = "DamTaskLog_DistributeTarget";
+            m_site.Records.RemoveVersionRecordAndTable(TABLE);
+
+            // The console hands over to the plug-in's page with no version installed before; the page runs the SQL scripts
+            // beside the plug-in's assemblies (bin/DeviceApplicationManagement/SQLScripts).
+            Site.Response response = Site.Get("http://127.0.0.1:18090/Setup/PluginSetup.aspx?previous=0&page=~/Plugin/DeviceApplicationManagement/DamInitializeSettingPage.aspx");
+
+            Assert.Equal(200, response.Status);
+            Assert.Contains("The plug-in has been set up.", response.Text);
+            Assert.True(m_site.Records.HasTable(TABLE));
+            Assert.Equal(Definition.INSTALL_VERSION_V204 + " Success", m_site.Records.VersionRecord());
         }
 
         [Fact]
