@@ -103,12 +103,34 @@ namespace Valrotro.Dam.Tests.Site
         }
 
         [Fact]
-        public void LicenceCheckedPage_ShowsTheLicenceError()
+        public void LicenceCheckedPages_ShowTheLicenceError()
         {
-            Site.Response response = Site.Get(Site.PLUGIN + "DamRegisteredTaskPage.aspx");
+            // Every page that checks the plug-in licence opens with its master page and controls, and shows the
+            // licence error (the check refuses), never a server error.
+            string[] pages =
+            {
+                "DamRegisteredTaskPage.aspx", "MenuApplicationLibrary/ApplicationListPage/DamApplicationListPage.aspx",
+                "InformationPages/DamLicenseInfoPage.aspx?type_id=1&type_id_key=1&lic_id=1&lic_id_key=1",
+                "MenuDistributeAndDelete/DamUpdateLicenseWizard.aspx",
+                "MenuDeviceInfoManagement/DamDeviceListPage.aspx", "InformationPages/DamDeviceInfoPage.aspx?dev_id=1&dev_id_key=1",
+                "InformationPages/DamDeviceResultDetailsPage.aspx?d_log_id=1&d_log_id_key=1&d_dev_id=1&d_dev_id_key=1",
+                "MenuSettingDataManagement/DamBackupFileListPage.aspx", "MenuSettingDistributeAndDelete/DamBackupRetrieveWizard.aspx",
+                "MenuSettingDistributeAndDelete/DamDistributeSettingDataWizard.aspx", "MenuSettingDistributeAndDelete/DamDeleteSettingDataWizard.aspx",
+                "DamExecutedTaskPage.aspx", "InformationPages/DamExecutedTaskDetailPage.aspx", "InformationPages/DamRegisteredTaskDetailPage.aspx",
+                "MenuDistributeAndDelete/DamInstallApplicationWizard.aspx", "MenuDistributeAndDelete/DamUninstallApplicationWizard.aspx",
+                "MenuApplicationMaintenance/DamStartApplicationWizard.aspx", "MenuApplicationMaintenance/DamStopApplicationWizard.aspx",
+            };
+            foreach (string page in pages)
+            {
+                Site.Response response = Site.Get(Site.PLUGIN + page);
 
-            Assert.Equal(200, response.Status);
-            Assert.Contains("There is no valid license for this plug-in.", response.Text);
+                Assert.True(response.Status == 200 && response.Text.Contains("There is no valid license for this plug-in."), page + ": " + response.Status);
+            }
+            // The licence list hands the refusal to its list, which shows with its Delete disabled.
+            Site.Response list = Site.Get(Site.PLUGIN + "MenuApplicationLibrary/LicenseListPage/DamLicenseListPage.aspx");
+            Assert.Equal(200, list.Status);
+            Assert.Contains("aspNetDisabled", list.Text);
+            Assert.DoesNotContain("A system error has occurred.", list.Text);
         }
 
         [Fact]
