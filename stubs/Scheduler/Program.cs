@@ -4,6 +4,8 @@
 //   --terminate <id>  asks the task service to stop the run <id>
 //   --stop-plugin     runs the plug-in's system task "terminate" (the worker process is shut down)
 //   --clean-logs      the console's log clean-up: runs each plug-in's registered log cleaning (LogCleaner)
+//   --delete-devices <id,...>  the console's device deletion: the devices leave its device data and the
+//                     plug-in is notified over SOAP (DeviceDeletion)
 using System;
 using System.IO;
 using System.Threading;
@@ -20,6 +22,12 @@ namespace Selnevel.ManagementConsole.Framework.Scheduler
             if (args.Length == 1 && args[0] == "--clean-logs")
             {
                 SchedulerHost.CreateDomain(bin).DoCallBack(CleanLogs);
+                return 0;
+            }
+            if (args.Length == 2 && args[0] == "--delete-devices")
+            {
+                DeviceDeletion deletion = (DeviceDeletion)SchedulerHost.CreateDomain(bin).CreateInstanceAndUnwrap(typeof(DeviceDeletion).Assembly.FullName, typeof(DeviceDeletion).FullName);
+                Console.WriteLine(deletion.Delete(Array.ConvertAll(args[1].Split(','), long.Parse)));
                 return 0;
             }
             if (args.Length == 1 && args[0] == "--stop-plugin")

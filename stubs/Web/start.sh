@@ -6,7 +6,7 @@
 # (console/*.xml) are copied to the stores in bin/run/ when missing.
 # The site folder holds links: the files of stubs/Web (web.config, Global.asax, master page, the console's
 # placeholder pages); bin/ -> the built bin/ (run `dotnet build Dam.slnx` or test.sh first); and each page and
-# user control (NNN_*/src/*.aspx, *.ascx) in the folder of the namespace of the class it Inherits:
+# user control (NNN_*/src/*.aspx, *.ascx; web service NNN_*/src/*/*.asmx) in the folder of the namespace of its class:
 # Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement[.X.Y] -> Plugin/DeviceApplicationManagement[/X/Y]
 # (a class without namespace: Plugin/DeviceApplicationManagement).   Usage: start.sh [port]   (default 18090)
 set -euo pipefail
@@ -31,9 +31,9 @@ done
 for f in "$root"/bin/*; do
   case "${f##*/}" in tests) ;; *) ln -s "$f" "$site/bin/" ;; esac
 done
-for f in "$root"/[0-9][0-9][0-9]_*/src/*.aspx "$root"/[0-9][0-9][0-9]_*/src/*.ascx; do
+for f in "$root"/[0-9][0-9][0-9]_*/src/*.aspx "$root"/[0-9][0-9][0-9]_*/src/*.ascx "$root"/[0-9][0-9][0-9]_*/src/*/*.asmx; do
   [ -e "$f" ] || continue
-  class=$(grep -o -m1 'Inherits="[^"]*"' "$f" | sed 's/Inherits="\(.*\)"/\1/')
+  class=$(grep -o -m1 ' \(Inherits\|Class\)="[^"]*"' "$f" | sed 's/.*="\(.*\)"/\1/')
   namespace=""
   case "$class" in *.*) namespace=${class%.*} ;; esac
   dir="$site/Plugin/DeviceApplicationManagement$(printf %s "${namespace#Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement}" | tr . /)"

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.WS.DeviceDataNotification" %>
