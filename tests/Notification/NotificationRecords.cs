@@ -22,7 +22,7 @@ namespace Valrotro.Dam.Tests.Notification
             foreach (long id in i_deviceIds)
             {
                 InstalledApplicationType app = new InstalledApplicationType();
-                app.appDevInfo = new ApplicationDeviceInfoType { id = "APP" + id, version = "1.0", name = "Name " + id, status = ApplicationStatusType.Started, appType = MEAPApplicationCategoryType.Normal };
+                app.appDevInfo = new ApplicationDeviceInfoType { id = "NOTIFY-APP", version = "1.0", name = "Notified", status = ApplicationStatusType.Started, appType = MEAPApplicationCategoryType.Normal };
                 app.licenseInfo = new LicenseInfoType { licenseStatus = LicenseStatusType.Installed };
                 DeviceType description = new DeviceType { deviceIdentity = new DeviceIdentityType { serialNumber = "SN" + id }, installedApplication = new[] { app } };
                 new LicenceBll().SetInstalledApplication(id, description);

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using Selnevel.ManagementConsole.Framework.Scheduler;
 using Valrotro.Dam.Tests.Site;
 using Valrotro.Dam.Tests.Worker;
@@ -8,19 +9,20 @@ using Xunit;
 
 namespace Valrotro.Dam.Tests.Notification
 {
-    /// <summary>The console's device update notification to the plug-in's service (DeviceDataNotification.asmx) over SOAP, against the started site.</summary>
+    /// <summary>The console's device update notification to the plug-in's service (DeviceDataNotification.asmx) over SOAP, against the site (started by the fixture).</summary>
     public class NotificationTests : IClassFixture<Site.Site>
     {
         private const string SERVICE = Site.Site.PLUGIN + "DamUiLibrary/WS/DeviceDataNotification.asmx";
 
-        private readonly NotificationRecords m_records;
-
-        public NotificationTests(Site.Site i_site)
+        /// <summary>One console-side domain for these tests (under Mono, more domains around the web part's assemblies are best avoided).</summary>
+        private static readonly Lazy<NotificationRecords> s_records = new Lazy<NotificationRecords>(() =>
         {
             AppDomain domain;
             ConsoleSide.Create(out domain);
-            m_records = (NotificationRecords)domain.CreateInstanceAndUnwrap(typeof(NotificationRecords).Assembly.FullName, typeof(NotificationRecords).FullName);
-        }
+            return (NotificationRecords)domain.CreateInstanceAndUnwrap(typeof(NotificationRecords).Assembly.FullName, typeof(NotificationRecords).FullName);
+        });
+
+        private readonly NotificationRecords m_records = s_records.Value;
 
         [Fact]
         public void DeletedDevice_ItsRowsGoAndTheOtherDevicesStay()
@@ -44,14 +46,29 @@ namespace Valrotro.Dam.Tests.Notification
         {
             long device = 800000 + new Random().Next(99999);
             m_records.AddDevices(new[] { device });
-            DeviceDataNotification service = new DeviceDataNotification { Url = SERVICE };
 
             foreach (UpdateAction action in new[] { UpdateAction.UpdateDiscovered, UpdateAction.UpdatebyOtherPI, UpdateAction.Imported })
             {
-                service.Notify_UpdateDevices(new NotificationInfo(), action, new[] { device }, 0);
+                Notify(action, device);
             }
 
             Assert.Equal("device=1 apps=1 password=secret", m_records.Rows(device));
+        }
+
+        /// <summary>
+        /// Notify_UpdateDevices by a plain SOAP request: a SOAP client made here would, under Mono, put System.Web's
+        /// configuration in place of this domain's, and the tests after it would lose their settings.
+        /// </summary>
+        private static void Notify(UpdateAction i_action, long i_deviceId)
+        {
+            using (WebClient client = new WebClient())
+            {
+                client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                client.Headers["SOAPAction"] = "\"" + DeviceDeletion.NAMESPACE + "/\"";
+                client.UploadString(SERVICE, "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><Notify_UpdateDevices xmlns=\""
+                    + DeviceDeletion.NAMESPACE + "\"><notifyinfo /><action>" + i_action + "</action><deviceIds><long>" + i_deviceId
+                    + "</long></deviceIds><extra>0</extra></Notify_UpdateDevices></soap:Body></soap:Envelope>");
+            }
         }
 
         /// <summary>The README's command: mono bin/TaskSchedulerStandIn.exe with the arguments; its output.</summary>
