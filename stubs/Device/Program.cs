@@ -3,12 +3,12 @@
 // setting file gives for DIS and DSLMLXML (073 builds http://<device ip>:<port><url> with one port and path for
 // every device, so each device has its own loopback address, 127.0.0.x), and runs until it is stopped.
 //   mono DeviceStandIn.exe [--devices <file>] [--setting <file>] [--password <pw>] [--dis-version <v>]
-//                          [--refuse <ip>[=<fault>]]... [--site <port>=<folder>]
+//                          [--refuse <ip>[=<fault>]]...
 // Defaults: run/ManagedDevices.xml and Valrotro.Dam.WorkerProcess.Setting.xml beside the program (as the worker
 // reads them), password "admin" (every device), DIS version 3.0. --refuse makes a device refuse from the start:
 // without a fault it rejects the credentials, with one it answers every operation with that SOAP fault.
-// --site also serves the files of a folder on 127.0.0.1:<port> (the console's download site from which the
-// devices fetch the application files they are told to install).
+// A device fetches what it is told to install from the address it is handed (the download pages of the
+// console's site, stubs/Web).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,7 +27,6 @@ namespace Valrotro.Dam.Stubs.Device
             string password = "admin";
             string disVersion = "3.0";
             Dictionary<string, string> refusing = new Dictionary<string, string>();
-            string site = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -36,7 +35,6 @@ namespace Valrotro.Dam.Stubs.Device
                     case "--setting": setting = args[i + 1]; break;
                     case "--password": password = args[i + 1]; break;
                     case "--dis-version": disVersion = args[i + 1]; break;
-                    case "--site": site = args[i + 1]; break;
                     case "--refuse":
                         int eq = args[i + 1].IndexOf('=');
                         if (eq < 0) refusing[args[i + 1]] = string.Empty;
@@ -51,14 +49,6 @@ namespace Valrotro.Dam.Stubs.Device
                 return 2;
             }
 
-            DownloadSite downloadSite = null;
-            if (site != null)
-            {
-                int eq = site.IndexOf('=');
-                downloadSite = new DownloadSite(int.Parse(site.Substring(0, eq)), Path.GetFullPath(site.Substring(eq + 1)));
-                downloadSite.Start();
-                Console.WriteLine("download site http://127.0.0.1:{0}/ serves {1}", downloadSite.Port, downloadSite.Folder);
-            }
             using (DeviceServer server = Create(devices, setting, password, disVersion, refusing))
             {
                 server.Start();

@@ -2,7 +2,7 @@
 # Stand-in for the office devices' DIS service: builds the stand-in, starts it in the background under Mono,
 # waits until the first device's port answers and writes its pid to stubs/Device/bin/device.pid
 # (log: stubs/Device/bin/device.log). Arguments go to the program (see Program.cs), e.g.
-#   start.sh --devices bin/run/ManagedDevices.xml --refuse 127.0.0.3=ApplicationOperation-38 --site 18080=tests/data
+#   start.sh --devices bin/run/ManagedDevices.xml --refuse 127.0.0.3=ApplicationOperation-38
 # Without --devices/--setting it reads bin/run/ManagedDevices.xml and bin/Valrotro.Dam.WorkerProcess.Setting.xml.
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
@@ -20,7 +20,7 @@ echo $! >"$pidfile"
 for _ in $(seq 1 120); do
   first=$(grep -o -m1 'listening on http://[0-9.]*:[0-9]*' "$log" | sed 's|.*http://||' || true)
   if [ -n "$first" ] && (exec 3<>"/dev/tcp/${first%:*}/${first#*:}") 2>/dev/null; then
-    grep 'listening on\|download site' "$log"
+    grep 'listening on' "$log"
     echo "device stand-in runs (pid $(cat "$pidfile"))"
     exit 0
   fi

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Instance;
@@ -22,21 +20,18 @@ namespace Valrotro.Dam.Tests.Web
     /// <summary>
     /// The page jobs that reach the devices, from right behind the plug-in's licence check: the device list's
     /// "get application information" (030) and the task pages (049, 034, 055) on a task that the worker runs,
-    /// with the console, worker and device stand-ins as tests/Worker starts them.
+    /// with the console, worker, device stand-ins and site as tests/Worker starts them.
     /// </summary>
-    public class WorkerPageTests : IDisposable
+    public class WorkerPageTests : IClassFixture<Site.Site>, IDisposable
     {
         private static readonly long[] DEVICES = { 9101, 9102 };
         private static readonly string[] ADDRESSES = { "127.0.0.2", "127.0.0.3" };
-        private const int SITE_PORT = 18081;
-        private static readonly string s_siteFolder = Path.Combine(Path.GetTempPath(), "dam-pagesite-" + Guid.NewGuid().ToString("N"));
-        private static DownloadSite s_site;
 
         private readonly AppDomain m_domain;
         private readonly ConsoleSide m_console;
         private readonly PageSide m_page;
         private DeviceServer m_devices;
-        private readonly string m_appId = "app.page." + Guid.NewGuid().ToString("N").Substring(0, 6);
+        private readonly string m_appId = Guid.NewGuid().ToString();
         private long m_app;
 
         public WorkerPageTests()
@@ -61,23 +56,12 @@ namespace Valrotro.Dam.Tests.Web
             m_devices = Program.Create(Path.Combine(WorkerProcess.BinDir, "run", "ManagedDevices.xml"),
                 Path.Combine(WorkerProcess.BinDir, "Valrotro.Dam.WorkerProcess.Setting.xml"), "admin", "3.0", new Dictionary<string, string>());
             m_devices.Start();
-            if (s_site == null)
-            {
-                Directory.CreateDirectory(s_siteFolder);
-                s_site = new DownloadSite(SITE_PORT, s_siteFolder);
-                s_site.Start();
-            }
-            // The application on both devices, and in the library.
-            using (ZipArchive zip = ZipFile.Open(Path.Combine(s_siteFolder, m_appId + ".jar"), ZipArchiveMode.Create))
-            using (StreamWriter w = new StreamWriter(zip.CreateEntry("META-INF/MANIFEST.MF").Open(), new UTF8Encoding(false)))
-            {
-                w.Write("Manifest-Version: 1.0\r\nApplication-Id: " + m_appId + "\r\nBundle-Name: " + m_appId + "\r\nBundle-Version: 1.0\r\n");
-            }
+            // The application in the library, and on both devices from its download page.
+            m_app = m_console.ImportApplication(m_appId, "1.0", out string url);
             foreach (SimulatedDevice device in m_devices.Devices)
             {
-                Assert.Null(device.Install("http://127.0.0.1:" + SITE_PORT + "/" + m_appId + ".jar", null, false));
+                Assert.Null(device.Install(url, null, false));
             }
-            m_app = m_console.AddApplication(m_appId, "1.0", "http://{0}/" + m_appId + ".jar");
         }
 
         public void Dispose()

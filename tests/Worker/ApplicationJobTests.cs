@@ -1,30 +1,29 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
-using System.Text;
+using System.Text.RegularExpressions;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Valrotro.Dam.Stubs.Device;
+using Valrotro.Dam.Tests.FileAccess;
 using Xunit;
+using SiteStandIn = Valrotro.Dam.Tests.Site.Site;
 
 namespace Valrotro.Dam.Tests.Worker
 {
     /// <summary>
     /// The jobs on devices, run as the console runs them: a wizard registers the task, the scheduler stand-in
     /// hands it to 072's task service, which starts the worker and passes the task on over remoting; the worker
-    /// reaches the device stand-ins. Checked by the devices' state, the run record and the task log.
+    /// reaches the device stand-ins, which fetch the applications from the download page of the console's site
+    /// (started as tests/Site starts it). Checked by the devices' state, the run record and the task log.
     /// </summary>
-    public partial class ApplicationJobTests : IDisposable
+    public partial class ApplicationJobTests : IClassFixture<SiteStandIn>, IDisposable
     {
         private static readonly long[] DEVICES = { 9001, 9002 };
         private static readonly string[] ADDRESSES = { "127.0.0.2", "127.0.0.3" };
 
         private readonly ConsoleSide m_console = ConsoleSide.Shared;
         private readonly DeviceServer m_devices;
-        /// <summary>The console's download site (one for the test run: the stand-in serves until the process ends).</summary>
-        private static readonly string m_siteFolder = Path.Combine(Path.GetTempPath(), "dam-site-" + Guid.NewGuid().ToString("N"));
-        private static DownloadSite s_site;
 
         public ApplicationJobTests()
         {
@@ -33,12 +32,6 @@ namespace Valrotro.Dam.Tests.Worker
             m_devices = Program.Create(Path.Combine(Worker.BinDir, "run", "ManagedDevices.xml"),
                 Path.Combine(Worker.BinDir, "Valrotro.Dam.WorkerProcess.Setting.xml"), "admin", "3.0", new Dictionary<string, string>());
             m_devices.Start();
-            if (s_site == null)
-            {
-                Directory.CreateDirectory(m_siteFolder);
-                s_site = new DownloadSite(18080, m_siteFolder);
-                s_site.Start();
-            }
         }
 
         public void Dispose()
@@ -49,16 +42,12 @@ namespace Valrotro.Dam.Tests.Worker
             m_devices.Dispose();
         }
 
-        /// <summary>An application file (a jar with its manifest) on the console's download site; returns its name.</summary>
-        private string Publish(string i_appId, string i_version)
+        /// <summary>An application imported into the library and installed on both devices from its download page; returns its unique id.</summary>
+        private long InstalledApplication(string i_appId)
         {
-            string name = i_appId + "_" + i_version + ".jar";
-            using (ZipArchive zip = ZipFile.Open(Path.Combine(m_siteFolder, name), ZipArchiveMode.Create))
-            using (StreamWriter w = new StreamWriter(zip.CreateEntry("META-INF/MANIFEST.MF").Open(), new UTF8Encoding(false)))
-            {
-                w.Write("Manifest-Version: 1.0\r\nApplication-Id: " + i_appId + "\r\nBundle-Name: " + i_appId + "\r\nBundle-Version: " + i_version + "\r\n");
-            }
-            return name;
+            long app = m_console.ImportApplication(i_appId, "1.0", out string url);
+            foreach (string address in ADDRESSES) Assert.Null(Device(address).Install(url, null, false));
+            return app;
         }
 
         /// <summary>The mails in the worker's pickup folder (bin/ValrotroDam.exe.config MailPickupDirectory).</summary>
@@ -86,13 +75,8 @@ namespace Valrotro.Dam.Tests.Worker
         [Fact]
         public void StartThenStop_OnTwoDevices()
         {
-            string appId = "app.start." + Guid.NewGuid().ToString("N").Substring(0, 6);
-            string file = Publish(appId, "1.0");
-            foreach (string address in ADDRESSES)
-            {
-                Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
-            }
-            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + file);
+            string appId = Guid.NewGuid().ToString();
+            long app = InstalledApplication(appId);
 
             int run = m_console.RunNow(m_console.RegisterApplicationTask(TaskType.StartApp, new[] { app }, DEVICES));
             Assert.Equal("S", m_console.WaitEnd(run, 120));
@@ -107,8 +91,9 @@ namespace Valrotro.Dam.Tests.Worker
         [Fact]
         public void Install_OnTwoDevices()
         {
-            string appId = "app.install." + Guid.NewGuid().ToString("N").Substring(0, 6);
-            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + Publish(appId, "1.0"));
+            // Imported as the application list page imports it: the worker hands each device its download page's address.
+            string appId = Guid.NewGuid().ToString();
+            long app = m_console.ImportApplication(appId, "1.0", out _);
 
             string[] mails = Mails();
             int run = m_console.RunNow(m_console.RegisterDistribute(TaskType.InstallApp, new[] { app }, 0, DEVICES));
@@ -121,12 +106,32 @@ namespace Valrotro.Dam.Tests.Worker
         }
 
         [Fact]
+        public void DownloadPages_ServeTheImportedFiles_AndRefuseATamperedOrRemovedOne()
+        {
+            long app = m_console.ImportApplication(Guid.NewGuid().ToString(), "1.0", out string url);
+            string packageId = "PKG-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            byte[] package = ApplicationFileTests.Jar(new Dictionary<string, string> {
+                { "META-INF/MANIFEST.MF", "PackageType: license-package\r\nPackageFile-Id: " + packageId + "\r\n" }, { "META-INF/PKG.SELNEVEL", "signature" },
+                { "install.txt", "order-type: install\r\norder-version: 1\r\nopt1.lic\r\n" },
+                { "opt1.lic", "LicenseFile-Id: " + packageId + "-1\r\nLicense-Category: OptionProduct\r\nFunction-Id: F-1\r\nSerial-No: SN9001\r\n" } });
+            Assert.Equal(package, SiteStandIn.Get(m_console.ImportLicencePackage(package, packageId)).Body);
+            Assert.Contains(".jar", SiteStandIn.Get(url).Headers["Content-Disposition"]);
+
+            // The application id's cipher text cut short: the page's error status.
+            string id = Regex.Match(url, "[?&]id=([^&]*)").Groups[1].Value;
+            byte[] data = Convert.FromBase64String(Uri.UnescapeDataString(id));
+            Assert.Equal(408, SiteStandIn.Get(url.Replace(id, Uri.EscapeDataString(Convert.ToBase64String(data, 0, data.Length - 1)))).Status);
+
+            // Removed from the library, with its key: refused too.
+            m_console.RemoveApplication(app);
+            Assert.Equal(408, SiteStandIn.Get(url).Status);
+        }
+
+        [Fact]
         public void ApplicationInformation_IsReadFromTwoDevices()
         {
-            string appId = "app.info." + Guid.NewGuid().ToString("N").Substring(0, 6);
-            string file = Publish(appId, "1.0");
-            foreach (string address in ADDRESSES) Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
-            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + file);
+            string appId = Guid.NewGuid().ToString();
+            long app = InstalledApplication(appId);
 
             m_console.GetApplicationInformation(DEVICES);
             DateTime end = DateTime.Now.AddSeconds(60);
@@ -137,10 +142,8 @@ namespace Valrotro.Dam.Tests.Worker
         [Fact]
         public void Uninstall_OnTwoDevices()
         {
-            string appId = "app.uninstall." + Guid.NewGuid().ToString("N").Substring(0, 6);
-            string file = Publish(appId, "1.0");
-            foreach (string address in ADDRESSES) Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
-            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + file);
+            string appId = Guid.NewGuid().ToString();
+            long app = InstalledApplication(appId);
 
             int run = m_console.RunNow(m_console.RegisterApplicationTask(TaskType.UninstallApp, new[] { app }, DEVICES));
             Assert.Equal("S", m_console.WaitEnd(run, 120));
@@ -151,8 +154,8 @@ namespace Valrotro.Dam.Tests.Worker
         [Fact]
         public void RefusingDevice_ItsResultIsRecorded()
         {
-            string appId = "app.refused." + Guid.NewGuid().ToString("N").Substring(0, 6);
-            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + Publish(appId, "1.0"));
+            string appId = Guid.NewGuid().ToString();
+            long app = m_console.ImportApplication(appId, "1.0", out _);
             Device(ADDRESSES[1]).Refusal = "";
 
             int run = m_console.RunNow(m_console.RegisterDistribute(TaskType.InstallApp, new[] { app }, 0, DEVICES));
@@ -166,9 +169,7 @@ namespace Valrotro.Dam.Tests.Worker
         public void UpdateLicence_OnTwoDevices()
         {
             string appId = Guid.NewGuid().ToString();
-            string file = Publish(appId, "1.0");
-            foreach (string address in ADDRESSES) Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
-            long app = m_console.AddApplication(appId, "1.0", "http://{0}/" + file);
+            long app = InstalledApplication(appId);
             long licence = m_console.ImportLicence(appId, "SN9001,SN9002");
 
             int run = m_console.RunNow(m_console.RegisterDistribute(TaskType.UpdateLicense, new[] { app }, licence, DEVICES));

@@ -10,6 +10,7 @@ using Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Model;
 using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Bll;
 using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Model;
 using Selnevel.ManagementConsole.Framework.WebService.TaskService;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Instance;
@@ -25,6 +26,7 @@ using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement
 using Model = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using TaskLogBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.TaskLog;
 using Selnevel.ManagementConsole.WebPage.Component.DeviceSelect.ControlsWebCommon.DataClass;
+using Valrotro.Dam.Tests.FileAccess;
 using WizardDistributeSettingData = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.Instance.DistributeSettingData;
 
 namespace Valrotro.Dam.Tests.Worker
@@ -119,20 +121,43 @@ namespace Valrotro.Dam.Tests.Worker
             new AuthBll().Set(settings);
         }
 
-        /// <summary>An application in the application library; returns its unique id.</summary>
-        public long AddApplication(string i_appId, string i_version, string i_url)
+        /// <summary>
+        /// An application file (a jar with its manifest) imported into the application library as the list page's import
+        /// does (070 ApplicationLogic); returns its unique id, and the address of its download page as the worker hands
+        /// it to a device.
+        /// </summary>
+        public long ImportApplication(string i_appId, string i_version, out string o_downloadUrl)
         {
-            Application app = new Application();
-            app.ApplicationID = i_appId;
-            app.AppVersion = i_version;
-            app.AppName = "Name of " + i_appId;
-            app.AppType = MEAPApplicationCategoryType.Normal;
-            app.LicenseReqd = false;
-            app.ArchiveName = i_appId + ".jar";
-            app.ArchiveDate = DateTime.Now;
-            app.ApplicationUrl = i_url;
-            new LicenceBll().SetApplication(new List<Application> { app });
+            byte[] jar = ApplicationFileTests.Jar(new Dictionary<string, string> { { "META-INF/MANIFEST.MF",
+                "Manifest-Version: 1.0\r\nApplication-Id: " + i_appId + "\r\nBundle-Name: " + i_appId + "\r\nBundle-Version: " + i_version + "\r\n" } });
+            int count = 0;
+            ImportResult result = new ApplicationLogic().ImportFile(jar, i_appId + ".jar", USER, ref count);
+            if (result != ImportResult.Success) throw new InvalidOperationException("application import: " + result);
+            Application app = new ApplicationLogic().GetAppData(i_appId, i_version);
+            o_downloadUrl = DownloadAddress(app.ApplicationUrl);
             return app.AppUniqueID;
+        }
+
+        /// <summary>An application removed from the library as the list page removes it (its record, its file and its download key).</summary>
+        public void RemoveApplication(long i_appUniqueId)
+        {
+            Application app = new ApplicationLogic().GetAppData(i_appUniqueId);
+            new ApplicationLogic().RemoveFile(new List<long> { app.Key }, new List<string> { app.ArchiveName }, new List<int> { app.EncryptionID }, null);
+        }
+
+        /// <summary>A licence package file imported as the licence list page's import does (070 LicenseLogic); returns its download page's address, as above.</summary>
+        public string ImportLicencePackage(byte[] i_package, string i_packageId)
+        {
+            int count = 0;
+            ImportResult result = new LicenseLogic().ImportFile(i_package, i_packageId + ".lic", USER, ref count);
+            if (result != ImportResult.Success) throw new InvalidOperationException("licence package import: " + result);
+            return DownloadAddress(new LicenseLogic().GetLicensePackageList(new List<string> { i_packageId })[0].PackageUrl);
+        }
+
+        /// <summary>A stored download address as 073 GetFileDownloadURL hands it to a device: the console's address and the download port.</summary>
+        private static string DownloadAddress(string i_stored)
+        {
+            return new UriBuilder(string.Format(i_stored, "127.0.0.1")) { Port = DamSetting.GetDownLoadUrlPort() }.ToString();
         }
 
         /// <summary>A licence file for an application and devices, imported as the licence import page does and stored; returns its unique id.</summary>

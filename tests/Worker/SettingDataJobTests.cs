@@ -17,9 +17,7 @@ namespace Valrotro.Dam.Tests.Worker
         private long SettingDataApplication(out string o_appId)
         {
             o_appId = Guid.NewGuid().ToString();
-            string file = Publish(o_appId, "1.0");
-            foreach (string address in ADDRESSES) Assert.Null(Device(address).Install("http://127.0.0.1:18080/" + file, null, false));
-            long app = m_console.AddApplication(o_appId, "1.0", "http://{0}/" + file);
+            long app = InstalledApplication(o_appId);
             Assert.Equal("Success", m_console.AttachSettingDataFile(new[] { app }, new[] { o_appId }, "1.0", "pass"));
             return app;
         }
@@ -136,8 +134,8 @@ namespace Valrotro.Dam.Tests.Worker
             SetSettingData(ADDRESSES[0], appId, "colour=red");
             int run = m_console.RunNow(m_console.RegisterSettingDataTask(TaskType.RetrieveBackup, BackupType.Configuration, new[] { app }, new[] { DEVICES[0] }));
             Assert.Equal("S", m_console.WaitEnd(run, 120));
-            string file = Publish(appId, "2.0");
-            Assert.Null(Device(ADDRESSES[1]).Install("http://127.0.0.1:18080/" + file, null, false));
+            m_console.ImportApplication(appId, "2.0", out string url);
+            Assert.Null(Device(ADDRESSES[1]).Install(url, null, false));
             SetSettingData(ADDRESSES[1], appId, "colour=blue");
 
             // The wizard's distribution overwrites with the version check: the layout was made for 1.0 only.

@@ -147,7 +147,7 @@ namespace Valrotro.Dam.Tests.WorkerDirect
             string[] addresses = Enumerable.Range(0, 12).Select(i => "127.0.0." + (20 + i)).ToArray();
             m_console.WriteDevices(ids, addresses);
             m_console.SetDevicePassword(ids, "admin");
-            long app = m_console.AddApplication("app.terminate." + Guid.NewGuid().ToString("N").Substring(0, 6), "1.0", "http://{0}/app.jar");
+            long app = m_console.ImportApplication(Guid.NewGuid().ToString(), "1.0", out _);
             using (SilentDevices devices = new SilentDevices(addresses, 18000, true))
             {
                 int run = m_console.RunNow(m_console.RegisterApplicationTask(TaskType.StartApp, new[] { app }, ids));

@@ -200,6 +200,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         public static readonly string ASPX_DELETESETTINGDATA_WIZARD = "~/Plugin/DeviceApplicationManagement/MenuSettingDistributeAndDelete/DamDeleteSettingDataWizard.aspx";
         /// <summary>DAMライセンス情報画面URL（アプリケーションパスの後ろに付ける）</summary>
         public static readonly string url_DamLicenseInfoPage = "/Plugin/DeviceApplicationManagement/InformationPages/DamLicenseInfoPage.aspx";
+        /// <summary>DAMアプリケーションダウンロード画面URL（アプリケーションパスの後ろに付ける）</summary>
+        public static readonly string url_DamAppDownloadPage = "/Plugin/DeviceApplicationManagement/DamAppDownloadPage.aspx";
+        /// <summary>DAMライセンスパッケージダウンロード画面URL（アプリケーションパスの後ろに付ける）</summary>
+        public static readonly string url_DamLicDownloadPage = "/Plugin/DeviceApplicationManagement/DamLicDownloadPage.aspx";
         #endregion
 
         #region クエリ

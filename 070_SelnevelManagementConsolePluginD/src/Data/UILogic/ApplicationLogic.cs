@@ -2,12 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Web;
 using System.Web.UI;
 
+using Selnevel.ManagementConsole.Framework.KeyRingManagement.Bll;
+using Selnevel.ManagementConsole.Framework.KeyRingManagement.Model;
 using Selnevel.ManagementConsole.L10nAssist;
 using Selnevel.ManagementConsole.Plugin.Common.Srvc;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Constants;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
@@ -263,6 +268,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                 count = 0;
                 if (imported == ImportResult.Success && applications != null && applications.Count > 0)
                 {
+                    foreach (Application app in applications)
+                    {
+                        if (string.IsNullOrEmpty(app.ApplicationUrl))
+                        {
+                            int keyId;
+                            app.ApplicationUrl = DownloadUrl(Constants_Common.url_DamAppDownloadPage, out keyId,
+                                Constants_Common.QUERY_APPLICATION_ID, app.ApplicationID, Constants_Common.QUERY_APPLICATION_VERSION, app.AppVersion);
+                            app.EncryptionID = keyId;
+                        }
+                    }
                     new ApplicationLicenseBLL().SetApplication(applications);
                     count = applications.Count;
                 }
@@ -272,7 +287,27 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
             return result;
         }
 
-        /// <summary>Removes the applications (their records and their archive files).</summary>
+        /// <summary>
+        /// The address a device is handed to fetch a stored file from: the download page in the console's site, "{0}"
+        /// for the console's address (073 GetFileDownloadURL fills it in with the download port), its query the values
+        /// encrypted (text in Unicode) under one new key of the console's key ring, as the page reads them; o_keyId is the key.
+        /// </summary>
+        internal static string DownloadUrl(string i_page, out int o_keyId, params string[] i_namesAndValues)
+        {
+            byte[] data, iv;
+            CryptString.EncryptString(i_namesAndValues[1], out o_keyId, out data, out iv);
+            SymmetricKey key = new SymmetricKeyRing().Get(o_keyId);
+            StringBuilder url = new StringBuilder("http://{0}" + i_page + "?" + Constants_Common.QUERY_ENCRIPT_KEY + "=" + o_keyId.ToString(CultureInfo.InvariantCulture));
+            for (int i = 0; i < i_namesAndValues.Length; i += 2)
+            {
+                SymmetricEncryptedData value = i == 0 ? new SymmetricEncryptedData(data, iv) : key.Encrypt(Encoding.Unicode.GetBytes(i_namesAndValues[i + 1]));
+                url.Append("&" + i_namesAndValues[i] + "=" + Uri.EscapeDataString(Convert.ToBase64String(value.Data))
+                    + "&" + i_namesAndValues[i] + Constants_Common.QUERY_KEY + "=" + Uri.EscapeDataString(Convert.ToBase64String(value.InitialVector)));
+            }
+            return url.ToString();
+        }
+
+        /// <summary>Removes the applications (their records, their archive files and the keys their download addresses were encrypted with).</summary>
         public void RemoveFile(List<long> i_keys, List<string> i_archiveNames, List<int> i_profileIds, Page i_page)
         {
             Call(() =>
@@ -281,6 +316,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                 if (i_archiveNames != null && i_archiveNames.Count > 0)
                 {
                     new ApplicationFile().RemoveFile(i_archiveNames);
+                }
+                foreach (int keyId in i_profileIds ?? new List<int>())
+                {
+                    if (keyId > 0) new SymmetricKeyRing().Remove(keyId);
                 }
                 return true;
             });

@@ -252,6 +252,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
                     }
                     if (packages != null && packages.Count > 0)
                     {
+                        foreach (LicensePackage package in packages)
+                        {
+                            if (string.IsNullOrEmpty(package.PackageUrl))
+                            {
+                                int keyId;
+                                package.PackageUrl = ApplicationLogic.DownloadUrl(Constants_Common.url_DamLicDownloadPage, out keyId,
+                                    Constants_Common.QUERY_LICENSE_PACKAGE_ID, package.PackageID);
+                                package.EncryptionID = keyId;
+                            }
+                        }
                         bll.SetLicensePackage(packages);
                         count += packages.Count;
                     }
