@@ -115,7 +115,9 @@ namespace Valrotro.Dam.Tests.WorkerDirect
             FileAccessState state;
             byte[] file = m_pages.Export(id, "pass1", out state);
 
-            Assert.Equal(FileAccessState.InvalidPasscode, m_pages.Import(file, name + "-imported", "pass2").State);
+            // 062 AESCrawler tells a wrong passcode by the AES padding (PKCS7) it leaves: about once in 256 files the
+            // padding still looks right, and the unzip that follows refuses the file instead.
+            Assert.Contains(m_pages.Import(file, name + "-imported", "pass2").State, new[] { FileAccessState.InvalidPasscode, FileAccessState.InvalidFile });
             Assert.Empty(m_pages.BackupsNamed(name + "-imported"));
 
             Assert.Equal(FileAccessState.NoTarget, m_pages.Detail(id, true).State);
