@@ -104,12 +104,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// </summary>
         public void GetDeviceInfoList(TaskData i_taskData, out List<EditInfoGroup> o_groupList, out List<EditInfoDevice> o_deviceList)
         {
+            GetDeviceInfoList(getTask(i_taskData).TargetList, out o_groupList, out o_deviceList);
+        }
+
+        /// <summary>The devices of an install or licence update task's targets (UpdateLicense shares it).</summary>
+        internal static void GetDeviceInfoList(List<TargetDistributeInfo> i_targets, out List<EditInfoGroup> o_groupList, out List<EditInfoDevice> o_deviceList)
+        {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceInString());
             o_groupList = new List<EditInfoGroup>();
             o_deviceList = new List<EditInfoDevice>();
             try
             {
-                foreach (TargetDistributeInfo target in getTask(i_taskData).TargetList)
+                foreach (TargetDistributeInfo target in i_targets)
                 {
                     EditInfoDevice device = new EditInfoDevice();
                     device.DeviceID = target.DeviceId;
@@ -129,13 +135,19 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// </summary>
         public void GetLicense(TaskData i_taskData, out Hashtable o_licenseTable, out List<string> o_checkList)
         {
+            GetLicense(getTask(i_taskData).TargetList, out o_licenseTable, out o_checkList);
+        }
+
+        /// <summary>The licence selection of an install or licence update task's targets (UpdateLicense shares it).</summary>
+        internal static void GetLicense(List<TargetDistributeInfo> i_targets, out Hashtable o_licenseTable, out List<string> o_checkList)
+        {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceInString());
             o_licenseTable = new Hashtable();
             o_checkList = new List<string>();
             try
             {
                 ApplicationLicenseBLL bll = new ApplicationLicenseBLL();
-                foreach (TargetDistributeInfo target in getTask(i_taskData).TargetList)
+                foreach (TargetDistributeInfo target in i_targets)
                 {
                     string deviceId = target.DeviceId.ToString();
                     foreach (TargetApplication app in target.DistributeApplicationList)

@@ -85,22 +85,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// </summary>
         public void GetDeviceInfoList(TaskData i_taskData, out List<EditInfoGroup> o_groupList, out List<EditInfoDevice> o_deviceList)
         {
-            SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceInString());
-            o_groupList = new List<EditInfoGroup>();
-            o_deviceList = new List<EditInfoDevice>();
-            try
-            {
-                foreach (TargetDistributeInfo target in getTask(i_taskData).TargetList)
-                {
-                    EditInfoDevice device = new EditInfoDevice();
-                    device.DeviceID = target.DeviceId;
-                    o_deviceList.Add(device);
-                }
-            }
-            finally
-            {
-                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceOutString());
-            }
+            InstallApplication.GetDeviceInfoList(getTask(i_taskData).TargetList, out o_groupList, out o_deviceList);
         }
 
         /// <summary>
@@ -110,42 +95,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLib
         /// </summary>
         public void GetLicense(TaskData i_taskData, out Hashtable o_licenseTable, out List<string> o_checkList)
         {
-            SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceInString());
-            o_licenseTable = new Hashtable();
-            o_checkList = new List<string>();
-            try
-            {
-                ApplicationLicenseBLL bll = new ApplicationLicenseBLL();
-                foreach (TargetDistributeInfo target in getTask(i_taskData).TargetList)
-                {
-                    string deviceId = target.DeviceId.ToString();
-                    foreach (TargetApplication app in target.DistributeApplicationList)
-                    {
-                        string key = DamUIUtility.ConcatAppTypeAndAppKeyAndDevID(AppKind.APPLICATION.ToString(), app.AppUniqueID.ToString(), deviceId);
-                        List<ApplicationLicense> licenses = new List<ApplicationLicense>();
-                        if (app.LicenseUniqueID != 0)
-                        {
-                            ApplicationLicense license = bll.GetLicense(app.LicenseUniqueID);
-                            if (license != null) licenses.Add(license);
-                        }
-                        o_licenseTable[key] = licenses;
-                        if (app.LicenseSelectFlag) o_checkList.Add(key);
-                    }
-                }
-            }
-            catch (SrvcException)
-            {
-                throw;
-            }
-            catch (Exception ex)
-            {
-                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Exception, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.DamUiLibrary, EnumTaskLogic.GetTaskDataFromDB, ex.Message, ex);
-            }
-            finally
-            {
-                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Arguement, SrvcTrace.TraceOutString());
-            }
+            InstallApplication.GetLicense(getTask(i_taskData).TargetList, out o_licenseTable, out o_checkList);
         }
 
         /// <summary>
