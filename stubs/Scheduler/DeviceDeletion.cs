@@ -11,6 +11,7 @@ using System.Web.Services.Description;
 using System.Web.Services.Protocols;
 using System.Xml;
 using System.Xml.Serialization;
+using Selnevel.ManagementConsole.StandIn;
 
 namespace Selnevel.ManagementConsole.Framework.Scheduler
 {
@@ -22,24 +23,27 @@ namespace Selnevel.ManagementConsole.Framework.Scheduler
         public string Delete(long[] i_deviceIds)
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["ManagedDeviceFile"]);
-            XmlDocument doc = new XmlDocument();
-            doc.Load(path);
-            List<XmlElement> leaving = new List<XmlElement>();
-            foreach (XmlElement device in doc.DocumentElement.SelectNodes("Device"))
+            List<long> deleted = new List<long>();
+            StoreFile.Locked(path, () =>
             {
-                if (Array.IndexOf(i_deviceIds, long.Parse(device.GetAttribute("id"))) >= 0) leaving.Add(device);
-            }
-            if (leaving.Count == 0)
+                XmlDocument doc = new XmlDocument();
+                doc.Load(path);
+                List<XmlElement> leaving = new List<XmlElement>();
+                foreach (XmlElement device in doc.DocumentElement.SelectNodes("Device"))
+                {
+                    if (Array.IndexOf(i_deviceIds, long.Parse(device.GetAttribute("id"))) >= 0) leaving.Add(device);
+                }
+                foreach (XmlElement device in leaving)
+                {
+                    doc.DocumentElement.RemoveChild(device);
+                    deleted.Add(long.Parse(device.GetAttribute("id")));
+                }
+                if (deleted.Count > 0) StoreFile.Replace(path, doc.Save);
+            });
+            if (deleted.Count == 0)
             {
                 return "no device deleted: the console holds none of them";
             }
-            List<long> deleted = new List<long>();
-            foreach (XmlElement device in leaving)
-            {
-                doc.DocumentElement.RemoveChild(device);
-                deleted.Add(long.Parse(device.GetAttribute("id")));
-            }
-            doc.Save(path);
             // Read before the client is made: making it sets up System.Web's configuration, whose appSettings (Mono) are not these.
             string url = ConfigurationManager.AppSettings["DeviceUpdateNotificationUrl"];
             DeviceDataNotification service = new DeviceDataNotification();

@@ -2,8 +2,8 @@
 # Stand-in for the console's web site: assembles the site folder stubs/Web/bin/site and serves it on
 # 127.0.0.1:<port> with nginx in front of fastcgi-mono-server4 (on <port>+1), waits until a page answers and
 # writes the pids to stubs/Web/bin/nginx.pid and fastcgi.pid (logs beside them).
-# The console's registration of the plug-in, its menus, the user's privileges and its (empty) device list
-# (console/*.xml) are copied to the stores in bin/run/ when missing.
+# The console's data (its registration of the plug-in, menus, the user's privileges, (empty) device list and system
+# settings: console/*.xml) is put in the stores in bin/run/ by console.sh.
 # The site folder holds links: the files of stubs/Web (web.config, Global.asax, master page, the console's
 # placeholder pages); bin/ -> the built bin/ (run `dotnet build Dam.slnx` or test.sh first); and each page and
 # user control (NNN_*/src/*.aspx, *.ascx; web service NNN_*/src/*/*.asmx) in the folder of the namespace of its class:
@@ -16,6 +16,7 @@ root="$(cd "$here/../.." && pwd)"
 port=${1:-18090}
 run="$here/bin"
 site="$run/site"
+bash "$here/console.sh"
 if [ -f "$run/nginx.pid" ] && kill -0 "$(cat "$run/nginx.pid")" 2>/dev/null; then
   echo "site already runs on 127.0.0.1:$(cat "$run/port") (nginx pid $(cat "$run/nginx.pid"))"
   exit 0
@@ -24,9 +25,6 @@ rm -rf "$site" "$run/tmp"
 mkdir -p "$site/bin" "$run/tmp" "$root/bin/run"
 for f in "$here"/*; do
   case "${f##*/}" in bin|console|*.sh|*.md) ;; *) ln -s "$f" "$site/" ;; esac
-done
-for f in "$here"/console/*.xml; do
-  [ -e "$root/bin/run/${f##*/}" ] || cp "$f" "$root/bin/run/"
 done
 for f in "$root"/bin/*; do
   case "${f##*/}" in tests) ;; *) ln -s "$f" "$site/bin/" ;; esac

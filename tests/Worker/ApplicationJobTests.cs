@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Valrotro.Dam.Stubs.Device;
 using Valrotro.Dam.Tests.FileAccess;
@@ -39,7 +40,16 @@ namespace Valrotro.Dam.Tests.Worker
             try { Worker.WithStub(stub => stub.Shutdown(false)); } catch (Exception) { }
             // A worker still ending would take the next test's task and then clear the temporary files it works with.
             Worker.WaitFree(30);
-            m_devices.Dispose();
+            try
+            {
+                // The worker's device threads write the console's device data back at once: it still lists both devices.
+                XDocument console = XDocument.Load(Path.Combine(Worker.BinDir, "run", "ManagedDevices.xml"));
+                Assert.Equal(ADDRESSES, DEVICES.Select(id => (string)console.Root.Elements("Device").Single(d => (long)d.Attribute("id") == id).Attribute("ip")));
+            }
+            finally
+            {
+                m_devices.Dispose();
+            }
         }
 
         /// <summary>An application imported into the library and installed on both devices from its download page; returns its unique id.</summary>

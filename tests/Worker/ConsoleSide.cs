@@ -76,11 +76,14 @@ namespace Valrotro.Dam.Tests.Worker
             return console;
         }
 
-        /// <summary>The console's own settings that the plug-in reads (set when the console is installed).</summary>
+        /// <summary>The console's own data that the plug-in reads, put in place as the site stand-in puts it, and the plug-in registered.</summary>
         private void Install()
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["SystemConfigFile"])));
-            Selnevel.ManagementConsole.Framework.SystemConfig.Bll.SystemConfig.CurrentConfig["product name"] = "Management Console";
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("bash", "stubs/Web/console.sh")
+                { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory }))
+            {
+                process.WaitForExit();
+            }
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["PluginRegistryFile"]),
                 "<Plugins><Plugin id=\"1\" name=\"Device Application Management\" active=\"true\" /></Plugins>");
         }

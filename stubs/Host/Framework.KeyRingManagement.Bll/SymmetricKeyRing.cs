@@ -12,6 +12,7 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Xml;
 using Selnevel.ManagementConsole.Framework.KeyRingManagement.Model;
+using Selnevel.ManagementConsole.StandIn;
 
 namespace Selnevel.ManagementConsole.Framework.KeyRingManagement.Bll
 {
@@ -129,13 +130,7 @@ namespace Selnevel.ManagementConsole.Framework.KeyRingManagement.Bll
             {
                 Directory.CreateDirectory(dir);
             }
-            string temp = FilePath + ".tmp";
-            doc.Save(temp);
-            if (File.Exists(FilePath))
-            {
-                File.Delete(FilePath);
-            }
-            File.Move(temp, FilePath);
+            StoreFile.Replace(FilePath, doc.Save);
         }
 
         private static SymmetricKey Master(XmlDocument doc)

@@ -7,6 +7,7 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Xml.Linq;
+using Selnevel.ManagementConsole.StandIn;
 
 namespace Selnevel.ManagementConsole.Framework.SystemConfig.Bll
 {
@@ -39,7 +40,7 @@ namespace Selnevel.ManagementConsole.Framework.SystemConfig.Bll
             }
             set
             {
-                lock (s_lock)
+                StoreFile.Locked(FilePath(), () =>
                 {
                     XDocument doc = Load();
                     XElement found = null;
@@ -56,8 +57,8 @@ namespace Selnevel.ManagementConsole.Framework.SystemConfig.Bll
                         doc.Root.Add(found);
                     }
                     found.SetAttributeValue("value", value);
-                    doc.Save(FilePath());
-                }
+                    StoreFile.Replace(FilePath(), doc.Save);
+                });
             }
         }
 

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using Selnevel.ManagementConsole.StandIn;
 using System.Threading;
 using System.Xml.Serialization;
 using Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Model;
@@ -62,13 +63,13 @@ namespace Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Bll
         public void Update(ExecutedTaskInfo i_info)
         {
             string path = PathOf(i_info.LocalTaskIds.ExecutedTaskId);
-            string temp = path + "." + Guid.NewGuid().ToString("N");
-            using (FileStream fs = new FileStream(temp, FileMode.Create, FileAccess.Write))
+            StoreFile.Replace(path, temp =>
             {
-                new XmlSerializer(typeof(ExecutedTaskInfo)).Serialize(fs, i_info);
-            }
-            File.Copy(temp, path, true);
-            File.Delete(temp);
+                using (FileStream fs = new FileStream(temp, FileMode.Create, FileAccess.Write))
+                {
+                    new XmlSerializer(typeof(ExecutedTaskInfo)).Serialize(fs, i_info);
+                }
+            });
         }
 
         /// <summary>Every recorded run.</summary>

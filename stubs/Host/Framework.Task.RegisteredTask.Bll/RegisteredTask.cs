@@ -4,6 +4,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using Selnevel.ManagementConsole.StandIn;
 using System.Xml.Serialization;
 using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Model;
 
@@ -51,13 +52,13 @@ namespace Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Bll
         public void Update(RegisteredTaskInfo i_info)
         {
             string path = PathOf(i_info.TaskId);
-            string temp = path + "." + Guid.NewGuid().ToString("N");
-            using (FileStream fs = new FileStream(temp, FileMode.Create, FileAccess.Write))
+            StoreFile.Replace(path, temp =>
             {
-                new XmlSerializer(typeof(RegisteredTaskInfo)).Serialize(fs, i_info);
-            }
-            File.Copy(temp, path, true);
-            File.Delete(temp);
+                using (FileStream fs = new FileStream(temp, FileMode.Create, FileAccess.Write))
+                {
+                    new XmlSerializer(typeof(RegisteredTaskInfo)).Serialize(fs, i_info);
+                }
+            });
         }
 
         /// <summary>Removes the task; a missing task is no error.</summary>

@@ -7,6 +7,7 @@ using System.Configuration;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using Selnevel.ManagementConsole.Plugin.AuthenticationSettings.Generic.Model;
+using Selnevel.ManagementConsole.StandIn;
 
 namespace Selnevel.ManagementConsole.Plugin.AuthenticationSettings.Generic.Bll
 {
@@ -36,13 +37,13 @@ namespace Selnevel.ManagementConsole.Plugin.AuthenticationSettings.Generic.Bll
         public void SetAuthInfo(T i_authInfo)
         {
             string path = PathOf(i_authInfo.AuthInfoTableName, i_authInfo.ImpersonateUserForSet(i_authInfo.UserId), i_authInfo.TargetId);
-            lock (s_lock)
+            StoreFile.Replace(path, temp =>
             {
-                using (FileStream fs = new FileStream(path, FileMode.Create, FileAccess.Write))
+                using (FileStream fs = new FileStream(temp, FileMode.Create, FileAccess.Write))
                 {
                     new BinaryFormatter().Serialize(fs, i_authInfo);
                 }
-            }
+            });
         }
 
         private static string PathOf(string i_table, long i_userId, long i_targetId)

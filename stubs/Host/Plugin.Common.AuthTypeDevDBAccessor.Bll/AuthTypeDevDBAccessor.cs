@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using Selnevel.ManagementConsole.StandIn;
 
 namespace Selnevel.ManagementConsole.Plugin.Common.AuthTypeDevDBAccessor.Bll
 {
@@ -32,7 +33,7 @@ namespace Selnevel.ManagementConsole.Plugin.Common.AuthTypeDevDBAccessor.Bll
         /// <summary>Sets the authentication type of the device, user and kind (adds or replaces it).</summary>
         public void MergeAuthType(long i_deviceId, long i_userId, int i_authKind, int i_authType)
         {
-            lock (s_lock)
+            StoreFile.Locked(FilePath(), () =>
             {
                 List<string> lines = new List<string>();
                 foreach (long[] row in Read())
@@ -43,8 +44,8 @@ namespace Selnevel.ManagementConsole.Plugin.Common.AuthTypeDevDBAccessor.Bll
                     }
                 }
                 lines.Add(string.Join(",", new long[] { i_deviceId, i_userId, i_authKind, i_authType }));
-                File.WriteAllLines(FilePath(), lines.ToArray());
-            }
+                StoreFile.Replace(FilePath(), path => File.WriteAllLines(path, lines.ToArray()));
+            });
         }
 
         private static List<long[]> Read()

@@ -2,7 +2,8 @@
 // (host), the part the plug-in's device BLL (063 Device) calls: device searches with a DeviceFilter, one
 // device by id, and writing a device back to the console's device file. The stand-in console is one server,
 // so every device belongs to whichever console (cmc) id is asked for; the device file records no device
-// functions, so the function conditions (DeviceFilter.Enable*) are not applied.
+// functions, so the function conditions (DeviceFilter.Enable*) are not applied. The worker's device threads, the site
+// and the scheduler stand-in write the file at once: a write holds StoreFile's lock and renames the new file into place.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -11,13 +12,12 @@ using System.IO;
 using System.Xml;
 using Selnevel.ManagementConsole.Plugin.Common.DeviceDBAccessor.Model;
 using Selnevel.ManagementConsole.Plugin.Common.SrvcData;
+using Selnevel.ManagementConsole.StandIn;
 
 namespace Selnevel.ManagementConsole.Plugin.Common.DeviceDBAccessor.Bll
 {
     public partial class DeviceDBAccessor
     {
-        private static readonly object s_fileLock = new object();
-
         /// <summary>The registered devices that meet the conditions.</summary>
         public IList<DeviceData> GetDevices(DeviceFilter i_condition)
         {
@@ -45,9 +45,9 @@ namespace Selnevel.ManagementConsole.Plugin.Common.DeviceDBAccessor.Bll
         /// <summary>Writes the device's name, product, addresses, serial number and location to its entry.</summary>
         public void UpdateDevice(DeviceData i_device)
         {
-            lock (s_fileLock)
+            string path = DeviceFilePath();
+            StoreFile.Locked(path, () =>
             {
-                string path = DeviceFilePath();
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.Load(path);
@@ -65,8 +65,8 @@ namespace Selnevel.ManagementConsole.Plugin.Common.DeviceDBAccessor.Bll
                         e.SetAttribute("location", i_device.Location ?? string.Empty);
                     }
                 }
-                doc.Save(path);
-            }
+                StoreFile.Replace(path, doc.Save);
+            });
         }
 
         internal static string DeviceFilePath()
