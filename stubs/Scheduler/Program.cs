@@ -1,6 +1,6 @@
-// Stand-in for the console's task scheduler: the runner. Without arguments it hands due runs to the
-// plug-in's task service every few seconds and asks it about running ones (keep-alive) until stopped;
-//   --once            hands due runs over once and exits
+// Stand-in for the console's task scheduler: the runner. Without arguments it asks the plug-in's task service
+// about running runs (keep-alive) and hands it the due runs every few seconds until stopped;
+//   --once            asks about running runs and hands due runs over once, then exits
 //   --terminate <id>  asks the task service to stop the run <id>
 //   --stop-plugin     runs the plug-in's system task "terminate" (the worker process is shut down)
 //   --clean-logs      the console's log clean-up: runs each plug-in's registered log cleaning (LogCleaner)
@@ -44,11 +44,12 @@ namespace Selnevel.ManagementConsole.Framework.Scheduler
             }
             do
             {
+                // Keep-alive first: a run just handed over is asked about in the next round, once the worker has taken it up.
+                scheduler.KeepAlive();
                 foreach (int id in scheduler.RunDue())
                 {
                     Console.WriteLine("run {0}: {1}", id, scheduler.GetStatus(id));
                 }
-                scheduler.KeepAlive();
                 if (args.Length == 1 && args[0] == "--once") break;
                 Thread.Sleep(5000);
             } while (true);
