@@ -76,7 +76,7 @@ namespace Valrotro.Dam.Tests.Worker
             return console;
         }
 
-        /// <summary>The console's own data that the plug-in reads, put in place as the site stand-in puts it, and the plug-in registered.</summary>
+        /// <summary>The console's own data that the plug-in reads (plug-in registered, system settings), put in place as the site stand-in puts it.</summary>
         private void Install()
         {
             using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("bash", "stubs/Web/console.sh")
@@ -84,8 +84,6 @@ namespace Valrotro.Dam.Tests.Worker
             {
                 process.WaitForExit();
             }
-            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, System.Configuration.ConfigurationManager.AppSettings["PluginRegistryFile"]),
-                "<Plugins><Plugin id=\"1\" name=\"Device Application Management\" active=\"true\" /></Plugins>");
         }
 
         public override object InitializeLifetimeService()

@@ -6,9 +6,9 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using Selnevel.ManagementConsole.StandIn;
 using System.Threading;
 using System.Xml.Serialization;
+using Selnevel.ManagementConsole.StandIn;
 using Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Model;
 
 namespace Selnevel.ManagementConsole.Framework.Task.ExecutedTask.Bll

@@ -4,8 +4,8 @@
 using System;
 using System.Configuration;
 using System.IO;
-using Selnevel.ManagementConsole.StandIn;
 using System.Xml.Serialization;
+using Selnevel.ManagementConsole.StandIn;
 using Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Model;
 
 namespace Selnevel.ManagementConsole.Framework.Task.RegisteredTask.Bll

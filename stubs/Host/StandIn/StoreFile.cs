@@ -15,7 +15,7 @@ namespace Selnevel.ManagementConsole.StandIn
         private static readonly object s_lock = new object();
 
         /// <summary>Runs i_work while no other thread or process of the console works on the store i_path.</summary>
-        public static T Locked<T>(string i_path, Func<T> i_work)
+        public static void Locked(string i_path, Action i_work)
         {
             lock (s_lock)
             {
@@ -36,7 +36,7 @@ namespace Selnevel.ManagementConsole.StandIn
                     }
                     try
                     {
-                        return i_work();
+                        i_work();
                     }
                     finally
                     {
@@ -44,11 +44,6 @@ namespace Selnevel.ManagementConsole.StandIn
                     }
                 }
             }
-        }
-
-        public static void Locked(string i_path, Action i_work)
-        {
-            Locked(i_path, () => { i_work(); return 0; });
         }
 
         /// <summary>Puts what i_write writes to the path it is given in the place of the store i_path.</summary>
