@@ -41,9 +41,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
         /// <param name="correlationState">Service correlation</param>
         public void BeforeSendReply(ref System.ServiceModel.Channels.Message reply, object correlationState) {
 
-            // Tracing needs a reply to print, so a null reply is rejected rather than skipped.
+            // Tracing needs a reply to print, so a null reply (one-way operation) is skipped.
             if (reply == null) {
-                throw new ArgumentNullException("reply");
+                return;
             }
 
             Console.WriteLine("++++++++++ STSDispatchInspector.BeforeSendReply ++++++++++");
