@@ -46,7 +46,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.Sspi
 			public SecHandle m_secHandle;
 			public TimeStamp m_useBefore;
 			/// <summary>
-			/// False until a step returns a status outside SEC_E_TABLE. While true, the next
+			/// False until a step returns a non-error status. While true, the next
 			/// Authenticate sends its input as the server's challenge against m_secHandle.
 			/// </summary>
 			public bool m_haveContext;
@@ -278,8 +278,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.Sspi
 		/// </summary>
 		private List< uint > SEC_E_TABLE
 		{
-			// A new list is built on every read. createClientProcNTLM treats these codes as
-			// failure and any other status as having produced a token.
+			// A new list is built on every read. createClientProcNTLM treats these codes, and any
+			// other status with the error bit set, as failure.
 			get{
 				return new List< uint >(){
 					SEC_E_INSUFFICIENT_MEMORY,
@@ -398,8 +398,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.Sspi
 				SrvcTrace.WriteLine( SrvcTrace.TraceLevel.DEBUG, string.Format( "#-----createClientProcNTLM()[{0}] outBuffLen[{1}]", result, outBuffSize ), new object[0] );
 
 				traceNtlmData( "Authenticate()" );
-				// outBuffSize stays 0 when the status is in SEC_E_TABLE, so a listed failure
-				// surfaces here as an exception.
+				// outBuffSize stays 0 when the status is in SEC_E_TABLE or has the error bit set, so
+				// such a failure surfaces here as an exception.
 				if ( outBuffSize > 0 )
 				{
 					//マネージドに登録
@@ -628,8 +628,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.Sspi
 
 		/// <summary>
 		/// Runs one InitializeSecurityContext step. The token is copied into outBuff, which must
-		/// hold 16384 bytes. outBuffSize is set only when the status is not in SEC_E_TABLE. The
-		/// return value is the raw status.
+		/// hold 16384 bytes. outBuffSize is set only when the status is neither in SEC_E_TABLE nor an
+		/// error. The return value is the raw status.
 		/// </summary>
 		private uint createClientProcNTLM( byte[] inBuff, int inBuffSize, IntPtr outBuff, ref int outBuffSize, ref NtlmData ntlmData )
 		{
@@ -741,7 +741,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.Sspi
 																ref ntlmData.m_useBefore );
 				}
 
-				if ( SEC_E_TABLE.Contains(result) == false)
+				if ( SEC_E_TABLE.Contains(result) == false && (result & 0x80000000u) == 0 )
 				{
 					// Set after either step succeeds, so a further call also takes the challenge
 					// path.
