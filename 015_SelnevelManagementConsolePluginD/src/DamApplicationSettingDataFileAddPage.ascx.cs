@@ -91,6 +91,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuAppl
             // Only the first request sets texts and scripts; on postbacks these come back from
             // ViewState.
             try {
+                this.Page.RegisterRequiresViewStateEncryption();
                 if (!IsPostBack) {
                     initSetting();
                     setRadioButtonScript();
