@@ -477,12 +477,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
                         // バックアップにしか表示されないアプリケーションは強調表示する
                         Label asp_lblAppName;
-                        // The match is case-insensitive. The flagged rows get the attention style
-                        // and no encoding step, while every other row's name is HTML-encoded.
+                        // The match is case-insensitive. The flagged rows get the attention style,
+                        // and every row's name is HTML-encoded.
                         if (String.Compare(asp_lblId.Text, Constants_BackupApplicationListCtrl.Key_NoDistribute, true) == 0)
                         {
                             asp_lblAppName = (Label)e.Row.FindControl(Constants_BackupApplicationListCtrl.CONTROL_ITEM_LABEL_APPNAME);
                             asp_lblAppName.CssClass = Constants_BackupApplicationListCtrl.Css_Attention;
+                            if (!String.IsNullOrEmpty(asp_lblAppName.Text))
+                            {
+                                asp_lblAppName.Text = DamUIUtility.HtmlEncode(asp_lblAppName.Text);
+                            }
                         }
                         else
                         {
