@@ -1183,10 +1183,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     default:
                         // 項目はグループID
                         DeviceGroup deviceGrpLogic = new DeviceGroup();
-                        // A group deleted since its selection would give null here.
-                        // checkCurrentSelectItem, when called, switches to 0 first.
+                        // -3, which is no group id, gives null here, as would a group deleted
+                        // since its selection (checkCurrentSelectItem, when called, switches to 0
+                        // first); the title is then left as it is.
                         GroupInfo groupInfo = deviceGrpLogic.GetGroupInfo(ItemID);
-                        asp_lblDeviceTitle.Text = string.Format(resourceManager.GetL10nString("contents_ListTitle_Device"), DamUIUtility.HtmlEncode(groupInfo.GroupName));
+                        if (groupInfo != null)
+                        {
+                            asp_lblDeviceTitle.Text = string.Format(resourceManager.GetL10nString("contents_ListTitle_Device"), DamUIUtility.HtmlEncode(groupInfo.GroupName));
+                        }
                         break;
                 }
             }
