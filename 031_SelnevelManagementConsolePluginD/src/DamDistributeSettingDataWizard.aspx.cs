@@ -1879,9 +1879,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuSett
 
 
                 //以前に選択していたバックアップIDを更新して記憶する
-                if (info != null)
+                if (isChangePage)
                 {
-                    // This is updated even when validation failed, as long as info is set. The
+                    // This is updated only when validation passed and info is set. The
                     // next comparison is then made against this backup.
                     OldBackupId = info.BackupID;
                 }
