@@ -204,7 +204,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
                 }
 
                 // 権限チェック
-                if(m_isErrorPageDisplayed == false && this.Page.IsPostBack == false)
+                if(m_isErrorPageDisplayed == false)
                 {
                     if (LicDetailMenuInformation != null)
                     {
