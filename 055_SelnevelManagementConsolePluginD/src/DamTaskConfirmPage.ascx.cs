@@ -344,8 +344,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
                     i_taskData.TaskInfo.MailAddressList = addressInfo.MailAddressList;
 
                     // At this point the registered task already exists in the schedule database.
-                    // If saving the detailed task data fails, the task is deleted again so that no
-                    // half-made task is left behind, and then the exception is rethrown.
+                    // If saving the detailed task data fails, a newly registered task is deleted
+                    // again so that no half-made task is left behind, and then the exception is rethrown.
                     try
                     {
                         // 作業情報保存
@@ -356,10 +356,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(dbex));
 
                         // 作業情報保存に失敗した場合は登録した作業を削除する
-                        RegisteredTask regTask = new RegisteredTask();
-                        // The task is deleted by the same ID that was just assigned, which may be
-                        // a new ID if the update fell back to a new save.
-                        regTask.Delete(i_taskData.TaskInfo.TaskID);
+                        if (!i_taskData.State.Equals(TaskData.TASK_STATE.TASK_STATE_EXECUTE))
+                        {
+                            RegisteredTask regTask = new RegisteredTask();
+                            // The task is deleted by the same ID that was just assigned, which may be
+                            // a new ID if the update fell back to a new save.
+                            regTask.Delete(i_taskData.TaskInfo.TaskID);
+                        }
 
                         throw;
                     }
