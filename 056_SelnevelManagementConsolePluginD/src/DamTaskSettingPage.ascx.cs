@@ -446,8 +446,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 						//事前（インストール時実行）
 						this.asp_pnlStartOnInstall.Visible = true;
 					}
-					// 新規以外の場合（編集、または通常のコピー）
-					if (data.State == TaskData.TASK_STATE.EDIT || data.State == TaskData.TASK_STATE.COPY)
+					// 新規以外の場合（編集、更新、または通常のコピー）
+					if (data.State == TaskData.TASK_STATE.EDIT || data.State == TaskData.TASK_STATE.UPDATE || data.State == TaskData.TASK_STATE.COPY)
 					{
 						string taskName = string.Empty;
 						
@@ -458,7 +458,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TaskSett
 						this.asp_txtTaskComment.Text = data.TaskComment;
 
 						//コピーの場合はスケジュール情報を表示しない
-						if (data.State == TaskData.TASK_STATE.EDIT)
+						if (data.State == TaskData.TASK_STATE.EDIT || data.State == TaskData.TASK_STATE.UPDATE)
 						{
 							//初期化用と比較
 							if (!Constants_Common.INT_ZERO.Equals(data.TaskInfo.TaskID))
