@@ -262,7 +262,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         /// <summary>
         /// RemoveSettingXmlArchiveInfo : Setting Mgt SettingXMLアーカイブ管理テーブルからの情報削除処理
         /// </summary>
-        public static readonly uint RemoveSettingXmlArchiveInfo = ClassId.SettingXml | 0x300;
+        public static readonly uint RemoveSettingXmlArchiveInfo = ClassId.SettingXml | 0x400;
     }
 
     /// <summary>
