@@ -305,12 +305,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             catch (SqlException e)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TL_ERROR, SrvcTrace.ErrorString(e));
-                return;
+                throw;
             }
             catch (Exception e)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TL_ERROR, SrvcTrace.ErrorString(e));
-                return;
+                throw;
             }
             finally
             {
