@@ -229,7 +229,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             " " + PRM_PFX + COL_CONFARCHIVENAME + "," +
             " " + PRM_PFX + COL_PREFARCHIVENAME + " " +
             ")" +
-            " SELECT " + PRM_PFX + COL_BACKUPID + " = IDENT_CURRENT( '" + TBL_BACKUPINFO + "' ) ";
+            " SELECT " + PRM_PFX + COL_BACKUPID + " = SCOPE_IDENTITY() ";
 
         /// <summary>LEA情報登録SQL</summary>
         private const string SQL_INSERT_DAMLEAINFO =
@@ -245,7 +245,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             " " + PRM_PFX + COL_EXPORTDATASIZE + "," +
             " " + PRM_PFX + COL_SOURCEAPPLICATIONID + "," +
             " " + PRM_PFX + COL_ARCHIVENAME + ")" +
-          " SELECT " + PRM_PFX + COL_LEAID + " = IDENT_CURRENT( 'DamLEAInfo' ) ";
+          " SELECT " + PRM_PFX + COL_LEAID + " = SCOPE_IDENTITY() ";
 
         /// <summary>LEAデータ情報登録SQL</summary>
         private const string SQL_INSERT_DAMLEA =
@@ -501,9 +501,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 }
                 else if (i_EnableAutoDel == Definition.AUTO_DELETE_STATUS.AutoDeleteOn)
                 {
-                    // At the limit with auto-delete on, the oldest backup is deleted and the new
-                    // one is added in the same transaction, so a failed add also restores the
-                    // deleted row.
+                    // At the limit with auto-delete on, the new backup is added and then the
+                    // oldest one is deleted in the same transaction, so a failed add deletes
+                    // nothing.
                     using (SqlConnectionFacade conn = SqlHelper.OpenConnection(SqlHelper.SQL_CONNECTION_NAME))
                     using (SqlTransaction tran = conn.BeginTransaction())
                     {
@@ -543,14 +543,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
 
 
-                            // 対象の削除
-                            removeBackupData(tran, l_delKey);
-
-
-
                             l_resultId = addBackupForBackupTask(tran, backup);    // バックアップを追加
                             if (0 < l_resultId)
                             {
+                                // 対象の削除
+                                removeBackupData(tran, l_delKey);
                                 tran.Commit();
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Info, "auto delete on and over limit >>> selete and set");
                             }
@@ -1474,7 +1471,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                         paramTable);
 
                 // BackupID is read from the output parameter, which the insert batch fills with
-                // IDENT_CURRENT of DamBackupInfo.
+                // SCOPE_IDENTITY() of this insert.
                 backupArchiveDataInfo.backupId = (long)paramTable[0].Value;
                 backupArchiveDataInfo.confArchiveName = confArchiveName;
                 backupArchiveDataInfo.prefArchiveName = prefArchiveName;
@@ -1671,7 +1668,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                                         SQL_INSERT_DAMLEAINFO,
                                                         LEAInfoParamTable);
                         // The new LEAID comes back through the output parameter set by
-                        // IDENT_CURRENT in the insert batch.
+                        // SCOPE_IDENTITY() in the insert batch.
                         backupLEAId = (long)LEAInfoParamTable[0].Value;
 
                         int idx = 0;
