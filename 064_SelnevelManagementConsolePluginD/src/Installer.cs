@@ -1555,22 +1555,22 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 if (SQL_GO.Equals(txt.Trim().ToUpper()))
                                 {
                                     // go构文をまた発行する
-                                    SqlHelper.ExecuteNonQuery(
-                                    CONNECTION_STRING
-                                    , CommandType.Text
-                                    , sb.ToString()
-                                    , null);
+                                    if (sb.ToString().Trim().Length != 0)
+                                    {
+                                        SqlHelper.ExecuteNonQuery(
+                                        CONNECTION_STRING
+                                        , CommandType.Text
+                                        , sb.ToString()
+                                        , null);
+                                    }
 
                                     // clear
                                     sb.Length = 0;
                                 }
                                 //-USE構文判定
-                                else if (sb.Length != 0
-                                        && sb.ToString().ToUpper().IndexOf(
-                                                SQL_USE) != -1)
+                                else if (txt.Trim().ToUpper().StartsWith(SQL_USE))
                                 {
                                     // USE構文の場合、実行なし
-                                    sb.Length = 0;
                                 }
                                 else
                                 {
@@ -4149,21 +4149,22 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                 List<DeviceAuthentication> dataList = new List<DeviceAuthentication>();
 
-                // The formatted SQL text is never executed here, so the comparison with "-1" is
-                // always unequal. The SELECT below therefore runs whether or not the table exists.
-                string checkTableSql
-                    = string.Format(
-                            Installer.CHECK_TABLE,
-                            Installer.TABLENAME_DAMAUTH,
-                            string.Format(
-                                    "{0}, {1}, {2}",
-                                    Installer.COL_SETTING_DEVICEID,
-                                    Installer.COL_SETTING_USERID,
-                                    Installer.COL_SETTING_AUTHTYPE),
-                            -1);
+                // The existence of the table is checked against sysobjects before the SELECT
+                // below runs.
+                bool tableExists;
+                using (SqlDataReader chkReader = SqlHelper.ExecuteReader(
+                                            SqlHelper.SQL_CONNECTION_NAME,
+                                            CommandType.Text,
+                                            string.Format(
+                                                Installer.SELECT_EXIST_TABLE,
+                                                Installer.TABLENAME_DAMAUTH),
+                                            null))
+                {
+                    tableExists = chkReader.Read();
+                }
 
                 /* テーブルは存在したら認証情報を取得する */
-                if (!checkTableSql.Equals("-1"))
+                if (tableExists)
                 {
                     string sqlSelectAll
                         = string.Format(
