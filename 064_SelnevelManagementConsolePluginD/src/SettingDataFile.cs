@@ -210,7 +210,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                                           " )" +
                                                           " SELECT" +
                                                           " @SettingDataFileUniqueID"+
-                                                          "= IDENT_CURRENT( 'DamSettingDataFile' )";
+                                                          "= SCOPE_IDENTITY()";
 
         /// <summary>
         /// 設定ファイルAppLinkテーブル:オールインサート
