@@ -73,7 +73,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         private const string INSERT_INSTALL = "INSERT INTO DamTask_Install ( TaskID,StartOnInstall) VALUES ( @TaskID,@StartOnInstall)";
         private const string INSERT_STRAT = "INSERT INTO DamTask_Start ( TaskID,RebootFlag) VALUES ( @TaskID,@RebootFlag)";
         private const string INSERT_APP = "INSERT INTO DamTask_TargetApplication ( TaskID,AppUniqueID) VALUES ( @TaskID,@AppUniqueID)";
-        private const string INSERT_DEVICE = "INSERT INTO DamTask_TargetDevice ( TaskID,DeviceID,ParentGroupID,CmcID) VALUES ( @TaskID,@DeviceID,@ParentGroupID,@CmcID); SELECT @id = IDENT_CURRENT( 'DamTask_TargetDevice' )";
+        private const string INSERT_DEVICE = "INSERT INTO DamTask_TargetDevice ( TaskID,DeviceID,ParentGroupID,CmcID) VALUES ( @TaskID,@DeviceID,@ParentGroupID,@CmcID); SELECT @id = CAST(SCOPE_IDENTITY() AS BIGINT)";
         private const string INSERT_GROUP = "INSERT INTO DamTask_TargetGroup ( TaskID,GroupID,ParentGroupID) VALUES ( @TaskID,@GroupID,@ParentGroupID)";
         private const string INSERT_APPID = "INSERT INTO DamTask_TargetApplicationID ( TaskID,ApplicationID,DistType) VALUES ( @TaskID,@ApplicationID,@DistType)";
         private const string INSERT_APPWITHLIC
