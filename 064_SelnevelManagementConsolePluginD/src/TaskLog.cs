@@ -518,7 +518,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     + PFX + DEVNM_ISRECOVER + ","
                     + PFX + DEVNM_EXECUTEDATE
                 + "); "
-            + "SELECT @" + DEVNM_LOGDEVID + " = " + "IDENT_CURRENT( '" + TBL_DEV + "' )";
+            + "SELECT @" + DEVNM_LOGDEVID + " = " + "CAST(SCOPE_IDENTITY() AS BIGINT)";
 
         /// <summary>アプリ情報SET文</summary>
         private const string INSERT_APP =
@@ -580,7 +580,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     + PFX + COL_BK_BACKUPID + ", "
                     + PFX + COL_BK_BACKUPNAME
                 + " ) "
-                + "SELECT @" + COL_BK_TASKLOGBACKUPID + " = " + "IDENT_CURRENT( '" + TBL_BACKUP + "' ) ";
+                + "SELECT @" + COL_BK_TASKLOGBACKUPID + " = " + "CAST(SCOPE_IDENTITY() AS BIGINT) ";
 
         /// <summary>バックアップ対象SET文</summary>
         private const string INSERT_BACKUPTARGET =
