@@ -458,8 +458,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 			string appStatusString = string.Empty;
 			string appLicStatusString = string.Empty;
 
-			// These strings are declared outside the loops, so a missing value on one application
-			// keeps the value from the previous application in the same row.
+			// These strings are declared outside the loops and are cleared at the start of each
+			// application, so a missing value writes an empty cell.
 			DateTime appInstDate = DateTime.MinValue;
 
 			InstalledApplication installedAppData = null;
@@ -496,6 +496,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 					{
 						// A blank cell marks the start of each application's group of columns.
 						rowData.SetValue(string.Empty, loopcnt++);
+						appName = string.Empty;
+						appVersion = string.Empty;
+						appId = string.Empty;
+						autoInstallApp = string.Empty;
+						appInstDateString = string.Empty;
+						appStatusString = string.Empty;
+						appLicStatusString = string.Empty;
 
 						// Application Name
 						if (appdata.AppName != null)

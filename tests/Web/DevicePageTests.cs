@@ -9,7 +9,9 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DamUiLibrary.Data.UILogic;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Xunit;
+using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 
 namespace Valrotro.Dam.Tests.Web
 {
@@ -67,6 +69,14 @@ namespace Valrotro.Dam.Tests.Web
             // The application's columns: id, kind, state and licence state in the pages' words.
             Assert.Contains(m_appId + ",Normal,", row);
             Assert.EndsWith(",Started,Unnecessary\r\n", row);
+
+            // A second application whose licence state has no text gets an empty cell, not the first one's text.
+            DeviceType twoApps = new DeviceType { deviceIdentity = new DeviceIdentityType { serialNumber = m_devices[1].ToString() } };
+            twoApps.installedApplication = new[] { PageTestConsole.Installed("A" + m_appId, LicenseStatusType.Unnecessary), PageTestConsole.Installed("B" + m_appId, LicenseStatusType.Unknown) };
+            new LicenceBll().SetInstalledApplication(m_devices[1], twoApps);
+            row = Encoding.UTF8.GetString(m_logic.ExportInstalledAppInfo(new List<long> { m_devices[1] }, ref count));
+            Assert.Contains(",Started,Unnecessary,,", row);
+            Assert.EndsWith(",Started,\r\n", row);
         }
 
         [Fact]

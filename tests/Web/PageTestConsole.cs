@@ -56,12 +56,18 @@ namespace Valrotro.Dam.Tests.Web
             {
                 DeviceType description = new DeviceType();
                 description.deviceIdentity = new DeviceIdentityType { serialNumber = i_ids[i].ToString() };
-                description.installedApplication = Array.ConvertAll(i_installed[i], id => new InstalledApplicationType {
-                    appDevInfo = new ApplicationDeviceInfoType { id = id, version = "1.0", name = "Installed " + id, installDate = "2026-01-02T03:04:05",
-                        status = ApplicationStatusType.Started, appType = MEAPApplicationCategoryType.Normal },
-                    licenseInfo = new LicenseInfoType { licenseStatus = LicenseStatusType.Unnecessary } });
+                description.installedApplication = Array.ConvertAll(i_installed[i], id => Installed(id, LicenseStatusType.Unnecessary));
                 new LicenceBll().SetInstalledApplication(i_ids[i], description);
             }
+        }
+
+        /// <summary>An application as the worker read it from a device: version 1.0, started, with the licence state given.</summary>
+        public static InstalledApplicationType Installed(string i_id, LicenseStatusType i_licence)
+        {
+            return new InstalledApplicationType {
+                appDevInfo = new ApplicationDeviceInfoType { id = i_id, version = "1.0", name = "Installed " + i_id, installDate = "2026-01-02T03:04:05",
+                    status = ApplicationStatusType.Started, appType = MEAPApplicationCategoryType.Normal },
+                licenseInfo = new LicenseInfoType { licenseStatus = i_licence } };
         }
 
         /// <summary>An application file (jar) as the import page uploads it, registered through ApplicationLogic; returns its application id.</summary>
