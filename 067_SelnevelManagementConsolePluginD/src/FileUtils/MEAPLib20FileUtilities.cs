@@ -99,10 +99,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             catch (Exception exc)
             {
                 Console.Error.WriteLine(exc.ToString());
-                // Any read or parse failure replaces the list with an empty one and writes it over
-                // the file, so a corrupt list file loses its contents.
-                ApplyApplicationRestoreLogic();
-                return appListType;
+                // Any read or parse failure returns an empty list without writing to the file, and
+                // the next call tries to load the file again.
+                appListType = null;
+                ApplicationList emptyList = new ApplicationList();
+                emptyList.Items = new DataAccess.XML.ApplicationType[0];
+                return emptyList;
             }
         }
 
