@@ -58,6 +58,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             catch (Exception ex)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(ex));
+                throw;
             }
             finally
             {
