@@ -1050,7 +1050,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             DirectoryInfo tempFileDirecotry = new DirectoryInfo(Path.GetDirectoryName(i_filePath));
 
             // The folder is created before the write, so on a failed write the whole folder is
-            // removed and the error is not rethrown.
+            // removed and the error is rethrown.
             if (!tempFileDirecotry.Exists)
             {
                 // フォルダを作成
@@ -1066,6 +1066,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             {
                 //ゴミファイルを削除
                 tempFileDirecotry.Delete(true);
+                throw;
             }
         }
 
