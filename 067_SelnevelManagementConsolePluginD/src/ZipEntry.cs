@@ -297,6 +297,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         {
             // Directory entries get no data, no compression and zero sizes.
             bool isDirectory = ((File.GetAttributes(Filepath) & FileAttributes.Directory) != 0);
+            if (isDirectory && Filename.EndsWith("/") == false)
+            {
+                Filename = Filename + "/";
+            }
 
             DeflateStream deflate;
             MemoryStream memory = new MemoryStream();       //出力用Stream
