@@ -194,6 +194,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 lock (mExecutingCommandList)
                 {
                     lock (mSessionLimitCommandList)
+                    lock (mExtraCommandList)
+                    lock (mPriorityCommandList)
+                    lock (mSlightlyPriorityCommandList)
+                    lock (mCommandList)
                     {
                         // Free slots = cap minus running commands, e.g. cap 10 with 7 running
                         // gives 3 slots. The count can be zero or negative once priority commands
@@ -204,8 +208,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         {
                             for (int i = 0; i < canExecutingCount; i++)
                             {
-                                // GetNextCommand reads the four pending lists without their own
-                                // locks; Enqueue takes those locks only while adding.
+                                // GetNextCommand reads the four pending lists under their own
+                                // locks, taken above; Enqueue takes those locks only while adding.
                                 ICommand command = GetNextCommand();
                                 if (command != null)
                                 {
