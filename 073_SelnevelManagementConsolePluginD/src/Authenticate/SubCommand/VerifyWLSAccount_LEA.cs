@@ -119,7 +119,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 String prefix = String.Empty;
                 String subcode = String.Empty;
 
-                this.DividesSubcode(ex.Code.SubCode.Name, ref prefix, ref subcode);
+                if (ex.Code.SubCode != null)
+                {
+                    this.DividesSubcode(ex.Code.SubCode.Name, ref prefix, ref subcode);
+                }
                 soapFaultError(prefix, subcode);
 
                 //定義外エラー
