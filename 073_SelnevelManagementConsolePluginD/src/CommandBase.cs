@@ -442,7 +442,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (m_WaitHandle == null)
                 {
                     // 生成方法が特殊
-                    m_WaitHandle = new System.Threading.ManualResetEvent(false);
+                    m_WaitHandle = new System.Threading.ManualResetEvent(m_IsCompleted);
                 }
                 return m_WaitHandle;
             }
@@ -921,7 +921,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // IsCompleted is set before the wait handle is signalled, so a waiter woken by the
                 // handle always sees true; the handle is then closed and cleared, and a later
-                // AsyncWaitHandle read creates a new unsignalled event.
+                // AsyncWaitHandle read creates a new event that is already signalled.
                 m_IsCompleted = true;
                 if (m_WaitHandle != null)
                 {
@@ -1925,7 +1925,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if ((i_appId != null) && (i_Dslmlxml != null))
                 {
                     // 導入アプリケーション一覧分ループ
-                    for (int ii = 0; ii < i_Dslmlxml.installedApplication.Length; ii++)
+                    for (int ii = 0; (i_Dslmlxml.installedApplication != null) && (ii < i_Dslmlxml.installedApplication.Length); ii++)
                     {
                         // The id match ignores case; the first match is copied field by field so
                         // callers never hold the original entry.
