@@ -174,9 +174,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                 string subCode = string.Empty;
                 string code = string.Empty;
-                // A FaultException whose Code has no SubCode throws here. That exception is not
-                // caught by the handlers of this same try statement.
-                DividesSubcode(fe.Code.SubCode.Name, ref subCode, ref code);
+                // A FaultException whose Code has no SubCode leaves the prefix and code empty.
+                if (null != fe.Code.SubCode)
+                {
+                    DividesSubcode(fe.Code.SubCode.Name, ref subCode, ref code);
+                }
                 TraceSoapFaultMessage(this.GetType().Name, subCode, code, fe.Message);
                 ExecTarget.Result = soapFaultError(subCode, code);
                 complete = true;
