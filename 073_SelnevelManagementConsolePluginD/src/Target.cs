@@ -193,9 +193,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             bool flag = false;
             try
             {
-                // Only the normal list is walked, so jobs queued at priority 500 or 400 get no
-                // Terminate call at shutdown.
-                foreach (CommandBase base2 in this.mCommandList)
+                // All three lists are walked, extra, then priority, then normal, so every queued
+                // job gets a Terminate call at shutdown.
+                List<CommandBase> allCommands = new List<CommandBase>(this.mExtraCommandList);
+                allCommands.AddRange(this.mPriorityCommandList);
+                allCommands.AddRange(this.mCommandList);
+                foreach (CommandBase base2 in allCommands)
                 {
                     // Jobs in status 3 or 4 are skipped; the result is true if at least one
                     // Terminate call returned true, and false for an empty list.
