@@ -142,6 +142,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 		{
 			try {
 				SrvcTrace.WriteLine (SrvcTrace.TraceLevel.ENTRY_EXIT, SrvcTrace.TraceInString());
+				lock (this.mCompleteLock) {
+					this.m_IsCompleted = true;
+					if (this.m_WaitHandle != null) {
+						((System.Threading.ManualResetEvent)this.m_WaitHandle).Set ();
+					}
+				}
 				// Requestの終了処理呼びだし
 				this.mRequestCallback (this);
 				// Terminateの終了処理呼びだし
@@ -185,10 +191,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 		public System.Threading.WaitHandle AsyncWaitHandle
 		{
 			get{
-				// The wait handle is created only when it is first asked for. It starts
-				// unsignalled, and nothing shown here ever sets it.
-				if (this.m_WaitHandle == null) {
-					this.m_WaitHandle = new System.Threading.ManualResetEvent (false);
+				// The wait handle is created only when it is first asked for. It is signalled
+				// once the command completes.
+				lock (this.mCompleteLock) {
+					if (this.m_WaitHandle == null) {
+						this.m_WaitHandle = new System.Threading.ManualResetEvent (this.m_IsCompleted);
+					}
 				}
 				return m_WaitHandle;
 			}
@@ -198,8 +206,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 		public bool IsCompleted
 		{
 			get{
-				// Nothing shown here sets this flag, so it stays false. Use the callback to learn
-				// when a command is done, not this flag.
+				// This flag is set when the command completes, before the callbacks run.
 				return m_IsCompleted;
 			}
 		}
@@ -266,7 +273,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 		/// <summary>Wait Handle</summary>
 		private System.Threading.WaitHandle m_WaitHandle = null;
 		/// <summary>Is Completed Flag</summary>
-		private bool m_IsCompleted = false;
+		private volatile bool m_IsCompleted = false;
+		/// <summary>Completion lock</summary>
+		private readonly object mCompleteLock = new object ();
 		/// <summary>Request Delegate</summary>
 		private System.AsyncCallback mRequestCallback = null;
 		/// <summary>Command Delegate</summary>
