@@ -467,11 +467,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DetailedFlow, SrvcTrace.TraceInString());
 
                 //remove end command out of running queue.
-                if (!m_executeCommandList.Remove(i_command.GetHashCode()))
+                lock(m_executeCommandList)
                 {
-                    // A command that was never started, for example one finished while still
-                    // waiting, is removed from the waiting list instead.
-                    m_CommandList.Remove(i_command.GetHashCode());
+                    if (!m_executeCommandList.Remove(i_command.GetHashCode()))
+                    {
+                        // A command that was never started, for example one finished while still
+                        // waiting, is removed from the waiting list instead.
+                        m_CommandList.Remove(i_command.GetHashCode());
+                    }
                 }
                     
                 // A slot has just been freed, so the next waiting command is started.
@@ -632,7 +635,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 i_command.FileCommandCallback = EndCommand;
 
                 //add command.
-                m_CommandList.Add(i_command.GetHashCode(), i_command);
+                lock(m_executeCommandList)
+                {
+                    m_CommandList.Add(i_command.GetHashCode(), i_command);
+                }
             }
             catch (SrvcException)
             {
