@@ -22,10 +22,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
         public static readonly uint NonTaskDeviceAuth = 0x0000C000;
         public static readonly uint NonTaskManager = 0x00010000;
         /// <summary>
-        /// NonTaskReqBase and RequestBase share 0x14000, so one identifier stands for both classes
-        /// and cannot tell them apart.
+        /// NonTaskReqBase takes serial 0x2C (0xB0000), the next one after the largest in use, so it
+        /// stays apart from RequestBase at 0x14000.
         /// </summary>
-        public static readonly uint NonTaskReqBase = 0x00014000;
+        public static readonly uint NonTaskReqBase = 0x000B0000;
         public static readonly uint RequestBase = 0x00014000;
         public static readonly uint RequestProcessor = 0x00018000;
         public static readonly uint SubRequestBase = 0x0001C000;
@@ -62,7 +62,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
         public static readonly uint TaskDeleteSetting = 0x00098000;
         public static readonly uint SubRequestDeleteSetting = 0x0009C000;
         /// <summary>
-        /// The largest serial used here is 0x2B (43), well under the 1023 that ten bits allow.
+        /// The largest serial used here is 0x2C (44), well under the 1023 that ten bits allow.
         /// </summary>
         public static readonly uint TaskBackup = 0x000A8000;
         public static readonly uint SubRequestBackup = 0x000AC000;
