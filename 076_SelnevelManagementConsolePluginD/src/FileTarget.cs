@@ -312,8 +312,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // OutputResult is ready by the time the owner is notified.
                 this.m_outputResult = fileAccessTarget.GetResult(asyncResult);
             }
-            catch (SrvcException)
+            catch (SrvcException ex)
             {
+                SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 // Returning here still runs the finally block, so the owner is notified even when
                 // collecting the result fails; OutputResult then keeps its previous value.
                 return;
