@@ -106,12 +106,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // device ID can appear more than once.
                 List<Int64> listExecutionDevice = GetExecutionDevices(userId, listDevice, listGroup, DeviceTargetType.All);
                 // Loop processing for the execution device list
-                foreach (Int64 deviceId in listExecutionDevice)
+                foreach (Int64 deviceId in new HashSet<Int64>(listExecutionDevice))
                 {
                     try
                     {
-                        // One target per device: when a device repeats, its existing target is
-                        // reused and the application commands are added to it again.
+                        // One target per device: each device ID is visited once, and an existing
+                        // target for it is reused.
                         Target target;
                         // Check whether the target containing the device ID already exists.
                         if (!this.TargetList.TryGetValue(deviceId, out target))
@@ -139,8 +139,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                             commandData.LicenseID = (Int64)0;
                             target.AddCommandData(commandData);
                         }
-                        // Added on every pass, so a device that appears twice is listed twice here
-                        // until the completion callback rebuilds the list.
+                        // Each device ID is visited once, so each device is listed once here.
                         this.ListTaskLogDevice.Add(target.TaskLogDevice);
                     }
                     catch (Exception exp)
