@@ -53,7 +53,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // 処理トレースログ出力
                 SrvcTrace.WriteLine(TraceLevel.Api, SrvcTrace.TraceInString());
 
-                if (Directory.Exists(Tool.GetTempFilePath()))
+                if (!string.IsNullOrEmpty(this.m_taskUniqueKey) && Directory.Exists(Tool.GetTempFilePath()))
                 {
                     // Only files in the temp directory whose names start with this task's key are
                     // removed, so temporary files of other tasks stay in place.
@@ -64,7 +64,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 }
                 // The per-task directory is removed recursively, including any files and
                 // subdirectories it holds.
-                if (Directory.Exists(Path.Combine(Tool.GetTempFilePath(), this.m_taskUniqueKey)))
+                if (!string.IsNullOrEmpty(this.m_taskUniqueKey) && Directory.Exists(Path.Combine(Tool.GetTempFilePath(), this.m_taskUniqueKey)))
                 {
                     Directory.Delete(Path.Combine(Tool.GetTempFilePath(), this.m_taskUniqueKey), true);
                 }
