@@ -549,7 +549,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
         private const string INSERT_APPEULALINK =
             "INSERT INTO DamApplicationEulaLink (AppUniqueID, Culture, FileIndex) VALUES (@AppUniqueID, " +
-            "@Culture, @FileIndex); SELECT @EulaID = IDENT_CURRENT( 'DamApplicationEulaLink' )";
+            "@Culture, @FileIndex); SELECT @EulaID = SCOPE_IDENTITY()";
 
         /// <summary>
         /// One EULA is stored as several rows sharing EulaID and numbered by [Index]. Index is
