@@ -101,7 +101,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERR, SrvcTrace.ErrorString(fex) + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
                 string subCodePrefix = string.Empty;
                 string subCode = string.Empty;
-                DividesSubcode(fex.Code.SubCode.Name, ref subCodePrefix, ref subCode);
+                if (fex.Code.SubCode != null)
+                {
+                    DividesSubcode(fex.Code.SubCode.Name, ref subCodePrefix, ref subCode);
+                }
                 soapFaultError(subCodePrefix, subCode);
                 this.Proxy = null;
                 Status = (uint)ItemBase.StatusKind.Finished;

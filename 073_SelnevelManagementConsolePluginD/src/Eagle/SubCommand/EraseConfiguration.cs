@@ -164,7 +164,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 string s = string.Empty;
 
                 //SubCodeを分割する
-                DividesSubcode(ex.Code.SubCode.Name, ref sp, ref s);
+                if (ex.Code.SubCode != null)
+                {
+                    DividesSubcode(ex.Code.SubCode.Name, ref sp, ref s);
+                }
 
                 TraceSoapFaultMessage(GetType().Name, sp, s, ex.Message);
 

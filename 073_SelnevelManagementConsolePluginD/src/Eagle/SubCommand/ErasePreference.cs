@@ -141,7 +141,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 string message = string.Empty;
                 // A WCF fault carries its subcode under Code.SubCode, while a SoapException
                 // carries it under SubCode.Code. Both are mapped the same way.
-                this.DividesSubcode(fx.Code.SubCode.Name, ref detail, ref message);
+                if (fx.Code.SubCode != null)
+                {
+                    this.DividesSubcode(fx.Code.SubCode.Name, ref detail, ref message);
+                }
 
                 // webサービスからエラーが返却された
                 TraceSoapFaultMessage(this.GetType().Name, detail, message, fx.Message);

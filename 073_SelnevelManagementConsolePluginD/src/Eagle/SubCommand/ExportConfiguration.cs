@@ -168,7 +168,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 				SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR_TRACE, SrvcTrace.ErrorString(fault_ex) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 				string MessageId = string.Empty;
 				string Message = string.Empty;
-				DividesSubcode(fault_ex.Code.SubCode.Name, ref MessageId, ref Message);
+				if (fault_ex.Code.SubCode != null)
+				{
+					DividesSubcode(fault_ex.Code.SubCode.Name, ref MessageId, ref Message);
+				}
 				TraceSoapFaultMessage(this.GetType().Name, MessageId, Message, fault_ex.Message);
 
 				ExecTarget.Result = soapFaultError(fault_ex.Message);

@@ -179,7 +179,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 string tag = string.Empty;
                 string detail = string.Empty;
-                this.DividesSubcode(fex.Code.SubCode.Name, ref tag, ref detail);
+                if (fex.Code.SubCode != null)
+                {
+                    this.DividesSubcode(fex.Code.SubCode.Name, ref tag, ref detail);
+                }
 
                 this.TraceSoapFaultMessage(this.GetType().Name, tag, detail, fex.Message);
 

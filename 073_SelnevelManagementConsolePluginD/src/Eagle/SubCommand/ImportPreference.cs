@@ -173,10 +173,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 string sp = string.Empty;
                 string s = string.Empty;
 
-                // WCF faults carry the subcode at Code.SubCode rather than SubCode.Code. If a
-                // fault has no subcode this throws inside the handler and the exception escapes
-                // Execute.
-                this.DividesSubcode(ex.Code.SubCode.Name, ref sp, ref s);
+                // WCF faults carry the subcode at Code.SubCode rather than SubCode.Code. A fault
+                // with no subcode leaves both parts empty.
+                if (ex.Code.SubCode != null)
+                {
+                    this.DividesSubcode(ex.Code.SubCode.Name, ref sp, ref s);
+                }
 
                 TraceSoapFaultMessage(this.GetType().Name, sp, s, ex.Message);
 

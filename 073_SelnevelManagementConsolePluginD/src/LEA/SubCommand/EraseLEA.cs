@@ -198,9 +198,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // A WCF fault carries its subcode under Code.SubCode, while a SOAP exception
                 // carries it under SubCode.Code. Both feed the same mapping.
-                this.DividesSubcode(fExp.Code.SubCode.Name,
-                    ref subCodePrefix,
-                    ref subCode);
+                if (fExp.Code.SubCode != null)
+                {
+                    this.DividesSubcode(fExp.Code.SubCode.Name,
+                        ref subCodePrefix,
+                        ref subCode);
+                }
 
                 //TraceSoapFaultMessage
                 this.TraceSoapFaultMessage(this.GetType().Name, subCodePrefix, subCode, fExp.Message);

@@ -158,7 +158,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(e) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                 string subCodePrefix = string.Empty;
                 String subCode = string.Empty;
-                DividesSubcode(e.Code.SubCode.Name, ref subCodePrefix, ref subCode);
+                if (e.Code.SubCode != null)
+                {
+                    DividesSubcode(e.Code.SubCode.Name, ref subCodePrefix, ref subCode);
+                }
                 TraceSoapFaultMessage(GetType().Name, subCodePrefix, subCode, e.Message);
 
                 ExecTarget.Result = soapFaultError(subCodePrefix, subCode, e.Message);

@@ -164,7 +164,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         SrvcTrace.WriteLine( SrvcTrace.TraceLevel.ERROR , SrvcTrace.ErrorString( i_e ) + "[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
         string SubcodePrefix = string.Empty;
         string Subcode       = string.Empty;
-        DividesSubcode( i_e.Code.SubCode.Name , ref SubcodePrefix , ref Subcode );
+        if( i_e.Code.SubCode != null )
+        {
+          DividesSubcode( i_e.Code.SubCode.Name , ref SubcodePrefix , ref Subcode );
+        }
         TraceSoapFaultMessage( GetType().Name , SubcodePrefix , Subcode , i_e.Message );
 
         ExecTarget.Result = soapFaultError( SubcodePrefix, Subcode );
