@@ -6,7 +6,7 @@
 # settings: console/*.xml) is put in the stores in bin/run/ by console.sh.
 # The site folder holds links: the files of stubs/Web (web.config, Global.asax, master page, the console's
 # placeholder pages); bin/ -> the built bin/ (run `dotnet build Dam.slnx` or test.sh first); and each page and
-# user control (NNN_*/src/*.aspx, *.ascx; web service NNN_*/src/*/*.asmx) in the folder of the namespace of its class:
+# user control (src/**/*.aspx, *.ascx; web service src/**/*.asmx) in the folder of the namespace of its class:
 # Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement[.X.Y] -> Plugin/DeviceApplicationManagement[/X/Y]
 # (a class without namespace: Plugin/DeviceApplicationManagement).   Usage: start.sh [port]   (default 18090)
 set -euo pipefail
@@ -29,7 +29,8 @@ done
 for f in "$root"/bin/*; do
   case "${f##*/}" in tests) ;; *) ln -s "$f" "$site/bin/" ;; esac
 done
-for f in "$root"/[0-9][0-9][0-9]_*/src/*.aspx "$root"/[0-9][0-9][0-9]_*/src/*.ascx "$root"/[0-9][0-9][0-9]_*/src/*/*.asmx; do
+shopt -s globstar
+for f in "$root"/src/**/*.aspx "$root"/src/**/*.ascx "$root"/src/**/*.asmx; do
   [ -e "$f" ] || continue
   class=$(grep -o -m1 ' \(Inherits\|Class\)="[^"]*"' "$f" | sed 's/.*="\(.*\)"/\1/')
   namespace=""
