@@ -247,7 +247,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 {
                     // AllApplication (every type, the filter's default) is the starting value, so a
                     // selected value that matches none of the names below is treated as
-                    // AllApplication. Each option value must equal the name of 062's AppType member
+                    // AllApplication. Each option value must equal the name of Common.Definition's AppType member
                     // exactly as ToString gives it, for example "GeneralApp".
                     AppType type = AppType.AllApplication;
                     if(drpListView.SelectedValue.CompareTo(AppType.AllApplication.ToString())==0)

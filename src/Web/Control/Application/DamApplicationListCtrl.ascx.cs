@@ -240,7 +240,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         {
             get
             {
-                // Defaults to every application type (062's AllApplication, the filter's own
+                // Defaults to every application type (Common.Definition's AllApplication, the filter's own
                 // default) when nothing is stored.
                 AppType result = AppType.AllApplication;
                 if ((this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONTYPE] != null) && (this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONTYPE] is AppType))
@@ -263,7 +263,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         {
             get
             {
-                // Defaults to the application list (062's AppList), so an unset control takes the
+                // Defaults to the application list (Common.Definition's AppList), so an unset control takes the
                 // custom-list path with its archive-limit checks.
                 AppListType result = AppListType.AppList;
                 if ((this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONLISTTYPE] != null) && (this.ViewState[Constants_AppList.VIEWSTATE_SELECT_APPLICATIONLISTTYPE] is AppListType))
