@@ -492,7 +492,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
           string archiveName = ((Label)asp_grvApplicationList.Rows[0].FindControl(Constants_ApplicationListCtrl.asp_lblArchiveName)).Text;
           string appKey = DamUIUtility.ConcatTypeAndIdAndArchive(appFlag, itemID, archiveName);
 
-          SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Debug, ">>>>>>>>>>>>>>>First Check Application ID : {0}", appKey.ToString());
+          SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Debug, ">>>>>>>>>>>>>>>First Check Application ID : {0}", appKey);
 
           SessionAccesser.SetData(m_sessionkey + Constants_Common.session_SelectAppID, appKey, Page);
 

@@ -118,7 +118,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     // entries outside checkbox mode leave the previous session value untouched.
                     if (tmpArchiveNameList.Count == Constants_Common.INT_ONE)
                     {
-                        SessionAccesser.SetData(m_sessionkey + Constants_Common.session_SelectAppID, tmpArchiveNameList[0].ToString(), this.Page);
+                        SessionAccesser.SetData(m_sessionkey + Constants_Common.session_SelectAppID, tmpArchiveNameList[0], this.Page);
                     }
                 }
             }
@@ -401,11 +401,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             {
                 foreach (var tmpErrorType in i_errorTypeList)
                 {
-                    var tmpType = tmpErrorType;
-
                     // Messages follow the order of the type list. Types with no case here add no
                     // message, so the result can be shorter than the input.
-                    switch (tmpType)
+                    switch (tmpErrorType)
                     {
                         case Constants_ApplicationListCtrl.ErrorType.MaxCountErr:
                             // The message is filled with m_maxCount, so that field must already

@@ -527,7 +527,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     if (currentPage != 0)
                     {
                         // Set page index.
-                        asp_grvApplicationList.PageIndex = (int)currentPage - 1;
+                        asp_grvApplicationList.PageIndex = currentPage - 1;
                     }
                 }
             }

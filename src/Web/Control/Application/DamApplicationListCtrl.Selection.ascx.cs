@@ -157,8 +157,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                             string itemID = ((Label)row.FindControl(Constants_ApplicationListCtrl.asp_lblItemID)).Text;
                             string appTypeFlag = ((Label)row.FindControl(Constants_ApplicationListCtrl.asp_lblAppTypeFlag)).Text;
                             string archiveName = ((Label)row.FindControl(Constants_ApplicationListCtrl.asp_lblArchiveName)).Text;
-                            string v_appInfo = null;
-                            v_appInfo = DamUIUtility.ConcatTypeAndIdAndArchive(appTypeFlag, itemID, archiveName);
+                            string v_appInfo = DamUIUtility.ConcatTypeAndIdAndArchive(appTypeFlag, itemID, archiveName);
                             SessionAccesser.SetData(m_sessionkey + Constants_Common.session_SelectAppID, v_appInfo, this.Page);
                             break;
                         }
@@ -406,17 +405,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     if (item != null && item.Length > 0)
                     {
                         DamUIUtility.GetTypeAndIdAndArchive(item, ref appType, ref ID, ref archiveName);
-                        if (string.Compare(appType, ((DamUiLibrary.Constants.Constants_Common.AppType)DamUiLibrary.Constants.Constants_Common.AppType.Application).ToString(), false) == Constants_Common.INT_ZERO)
+                        if (string.Compare(appType, DamUiLibrary.Constants.Constants_Common.AppType.Application.ToString(), false) == Constants_Common.INT_ZERO)
                         {
                             // Application and system-application IDs must parse as Int64; a key
                             // with a non-numeric ID throws here and ends in the error page.
                             appList.Add(Int64.Parse(ID));
                         }
-                        else if (string.Compare(appType, ((DamUiLibrary.Constants.Constants_Common.AppType)DamUiLibrary.Constants.Constants_Common.AppType.SystemApplication).ToString(), false) == Constants_Common.INT_ZERO)
+                        else if (string.Compare(appType, DamUiLibrary.Constants.Constants_Common.AppType.SystemApplication.ToString(), false) == Constants_Common.INT_ZERO)
                         {
                             nativeList.Add(Int64.Parse(ID));
                         }
-                        else if (string.Compare(appType, ((DamUiLibrary.Constants.Constants_Common.AppType)DamUiLibrary.Constants.Constants_Common.AppType.Package).ToString(), false) == Constants_Common.INT_ZERO)
+                        else if (string.Compare(appType, DamUiLibrary.Constants.Constants_Common.AppType.Package.ToString(), false) == Constants_Common.INT_ZERO)
                         {
                             // Package IDs stay strings and are not parsed.
                             packageList.Add(ID);
@@ -525,7 +524,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                             // Each application is stored as an Application-type key with its
                             // archive name, the same form that setRadioButton and OnNextButton
                             // read back.
-                            itemIDList.Add(DamUIUtility.ConcatTypeAndIdAndArchive(((DamUiLibrary.Constants.Constants_Common.AppType)DamUiLibrary.Constants.Constants_Common.AppType.Application).ToString(), app.Key.ToString(), app.ArchiveName));
+                            itemIDList.Add(DamUIUtility.ConcatTypeAndIdAndArchive(DamUiLibrary.Constants.Constants_Common.AppType.Application.ToString(), app.Key.ToString(), app.ArchiveName));
                         }
                     }
                 }
@@ -542,7 +541,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     // given; for none or several the earlier selection stays in session.
                     if (itemIDList.Count == Constants_Common.INT_ONE)
                     {
-                        SessionAccesser.SetData(m_sessionkey + Constants_Common.session_SelectAppID, itemIDList[0].ToString(), this.Page);
+                        SessionAccesser.SetData(m_sessionkey + Constants_Common.session_SelectAppID, itemIDList[0], this.Page);
                     }
                 }
             }
