@@ -156,14 +156,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     DataTable tmpResultTable = null;                    
                     var tmpEncryIdTable = new Hashtable();
                     var tmpXmlAppIdTable = new Hashtable();
-                    SortData sortDate = null;
+                    SortData sortData = null;
                     object tmpData = null;
 
                     tmpData = SessionAccesser.GetData(m_sessionkey + Constants_Common.SESSION_SORT_DATA, Page);
                     bool isSortData = false;
                     if (tmpData != null && tmpData is SortData)
                     {
-                        sortDate = (SortData)tmpData;
+                        sortData = (SortData)tmpData;
                         isSortData = true;
                     }
 
@@ -171,7 +171,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     {
                         // With no sort in the session, the list defaults to ascending order on the
                         // application name column.
-                        sortDate = new SortData(Constants_Common.SORT_STATE_ASC, Constants_Common.SORT_CSSCLASS_UP,
+                        sortData = new SortData(Constants_Common.SORT_STATE_ASC, Constants_Common.SORT_CSSCLASS_UP,
                             Constants_ApplicationCreate.COLUMN_APPLICATIONLIST_NAME, 2);
                     }
 
@@ -181,7 +181,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     // the properties below only after it returns, so a failed build leaves the
                     // previous tables in place.
                     tmpResultView = tmpDataGrid.CreateGridView(AppListType, SelectApplicationType, DeviceIdList, ref tmpResultTable,
-                        sortDate.SortColumn, sortDate.SortState, ref tmpEncryIdTable, ref tmpXmlAppIdTable);
+                        sortData.SortColumn, sortData.SortState, ref tmpEncryIdTable, ref tmpXmlAppIdTable);
 
                     //save hash tables
                     EncryptionIdTable = tmpEncryIdTable;

@@ -333,7 +333,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 getAppListFilter.DevIDList = new List<long>();
                 applicationList = applicationLogic.GetApplicationList(getAppListFilter);
                 //Initialization value 
-                Boolean isD = false;
+                Boolean hasAppWithoutSettingDataFile = false;
                 // in CSR file
                 if (applicationList.Count > 0)
                 {
@@ -342,7 +342,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     applicationLogic.DisableApplicationIdByXml(ref applicationList);
                     if (applicationList.Count > 0)
                     {
-                        List<Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application> appListA = new List<Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application>();
+                        List<Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application> enabledAppList = new List<Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application>();
                         Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application model = new Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application();
                         foreach (Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application item in applicationList)
                         {
@@ -352,17 +352,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                                 // The call may replace model through ref, but the original item is
                                 // what gets collected when it returns false. Only applications for
                                 // which it returns false are considered for registration.
-                                bool flag = applicationLogic.ChangeAppInfoByXml(ref model);
-                                if (!flag)
+                                bool isDisabledByXml = applicationLogic.ChangeAppInfoByXml(ref model);
+                                if (!isDisabledByXml)
                                 {
-                                    appListA.Add(item);
+                                    enabledAppList.Add(item);
                                 }
                             }
                         }
-                        if (appListA.Count > 0)
+                        if (enabledAppList.Count > 0)
                         {
                             //Determine whether a file registration screen to NextPage
-                            foreach (Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application item in appListA)
+                            foreach (Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Application item in enabledAppList)
                             {
                                 if (item != null)
                                 {
@@ -371,7 +371,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                                     // the registration page.
                                     if (item.SettingDataFileUniqueID == 0)
                                     {
-                                        isD = true;
+                                        hasAppWithoutSettingDataFile = true;
                                         break;
                                     }
                                 }
@@ -382,7 +382,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 
                 // If every remaining application already has a settings file, or none remain, the
                 // user stays on the list and sees the no-update error.
-                if(isD)
+                if(hasAppWithoutSettingDataFile)
                 {
                     ((IPageChange)this.Page).ChangePage(Constants_Common.ChangePageID.UPDATECSRFILE);
                 }
@@ -432,18 +432,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 if (DisplayButton.Equals(Constants_ApplicationListCtrl.DisplayButtonType.TABLE))
                 {
                     //Key "CheckList" Get checkbox selection list from session
-                    List<string> checList = SessionAccesser.GetData((m_sessionkey + Constants_Common.session_CheckList), this.Page) as List<string>;
-                    if (checList != null)
+                    List<string> storedCheckList = SessionAccesser.GetData((m_sessionkey + Constants_Common.session_CheckList), this.Page) as List<string>;
+                    if (storedCheckList != null)
                     {
-                        session_CheckList = checList;
+                        session_CheckList = storedCheckList;
                     }
                 }
                 else
                 {
-                    string singleList = SessionAccesser.GetData((m_sessionkey + Constants_Common.session_SelectAppID), this.Page) as string;
-                    if (singleList != null)
+                    string selectedAppKey = SessionAccesser.GetData((m_sessionkey + Constants_Common.session_SelectAppID), this.Page) as string;
+                    if (selectedAppKey != null)
                     {
-                        session_CheckList.Add(singleList);
+                        session_CheckList.Add(selectedAppKey);
                     }
                 }
 
