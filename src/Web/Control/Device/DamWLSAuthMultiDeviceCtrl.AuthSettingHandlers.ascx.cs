@@ -229,11 +229,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 saveData();
 
                 //入力チェック
-                Boolean flag = false;
+                Boolean hasInputError = false;
                 // A false result from the check is the case in which the bulk values are applied.
                 // A true result leaves every entry untouched.
-                flag = collectiveValueValidationCheck();
-                if (!flag)
+                hasInputError = collectiveValueValidationCheck();
+                if (!hasInputError)
                 {
                     setCollectiveAuthInfo();
                 }
@@ -278,18 +278,18 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     DeviceAuthentication inputAuthInfo = InputDeviceAuthentication;
                     long tmpUserId = UserID;
 
-                    DeviceAuthentication tmpAuthInfoList;
+                    DeviceAuthentication deviceAuthInfo;
                     foreach (string deviceId in ckList)
                     {
                         if (!string.IsNullOrEmpty(deviceId))
                         {
                             // A checked device that has no entry gets a new DeviceAuthentication,
                             // which is added to the table below.
-                            tmpAuthInfoList = new DeviceAuthentication();
+                            deviceAuthInfo = new DeviceAuthentication();
 
                             if (tmpDeviceAuthenticationTable.ContainsKey(deviceId))
                             {
-                                tmpAuthInfoList = (DeviceAuthentication)tmpDeviceAuthenticationTable[deviceId];
+                                deviceAuthInfo = (DeviceAuthentication)tmpDeviceAuthenticationTable[deviceId];
                             }
 
                             // When CurrentAuthType is Error no case matches. The entry is then
@@ -299,20 +299,20 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                                 case WlsAuthType.Ntlm:
                                     // Each device gets its own instance carrying its own device
                                     // ID, so no object is shared between devices.
-                                    tmpAuthInfoList.AuthNtlm = createNewNtlmAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
+                                    deviceAuthInfo.AuthNtlm = createNewNtlmAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
                                     break;
                                 case WlsAuthType.Sdl:
-                                    tmpAuthInfoList.AuthSdl = createNewSdlAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
+                                    deviceAuthInfo.AuthSdl = createNewSdlAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
                                     break;
                                 case WlsAuthType.Da:
-                                    tmpAuthInfoList.AuthCpca = createNewDaAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
+                                    deviceAuthInfo.AuthCpca = createNewDaAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
                                     break;
                                 case WlsAuthType.Basic:
-                                    tmpAuthInfoList.AuthBasic = createNewBasicAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
+                                    deviceAuthInfo.AuthBasic = createNewBasicAuthInfo(inputAuthInfo, long.Parse(deviceId), tmpUserId);
                                     break;
                             }
 
-                            tmpDeviceAuthenticationTable[deviceId] = tmpAuthInfoList;
+                            tmpDeviceAuthenticationTable[deviceId] = deviceAuthInfo;
                         }
                     }
                 }

@@ -293,7 +293,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             // rows. Rows with no stored entry keep whatever the grid already holds.
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Info, SrvcTrace.TraceInString());
 
-            Hashtable tempDabaseList = DeviceAuthenticationTable;
+            Hashtable deviceAuthTable = DeviceAuthenticationTable;
 
             WlsAuthType authType = CurrentAuthType;
 
@@ -310,9 +310,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     DeviceAuthentication deviceAuthEntry = new DeviceAuthentication();
 
                     /// データがあるもののみ
-                    if (tempDabaseList.ContainsKey(deviceID))
+                    if (deviceAuthTable.ContainsKey(deviceID))
                     {
-                        deviceAuthEntry = (DeviceAuthentication)tempDabaseList[deviceID];
+                        deviceAuthEntry = (DeviceAuthentication)deviceAuthTable[deviceID];
 
                         /// 各設定ごと
                         switch (authType)

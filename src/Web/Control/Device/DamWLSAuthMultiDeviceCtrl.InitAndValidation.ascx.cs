@@ -382,10 +382,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             try
             {
                 //入力値
-                var dam = DeviceAuthenticationTable;
+                var deviceAuthTable = DeviceAuthenticationTable;
                 // Null or empty input means there is nothing to check, and the method returns
                 // false without touching ErrorTypeTable.
-                if (dam != null && dam.Count > 0)
+                if (deviceAuthTable != null && deviceAuthTable.Count > 0)
                 {
                     //エラーテーブル
                     var errTable = ErrorTypeTable;
@@ -393,13 +393,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                     DeviceLogic deviceLogic = new DeviceLogic();
 
                     //キー（=シリアル番号）を取得
-                    foreach (string key in dam.Keys)
+                    foreach (string key in deviceAuthTable.Keys)
                     {
                         // Empty keys are skipped because they cannot match a device row.
                         if (!string.IsNullOrEmpty(key))
                         {
                             List<WlsErrorType> wlsErrorTypeList = new List<WlsErrorType>();
-                            DeviceAuthentication devAuth = (DeviceAuthentication)dam[key];
+                            DeviceAuthentication devAuth = (DeviceAuthentication)deviceAuthTable[key];
                             if (devAuth != null)
                             {
                                 //エラー情報リストを取得（認証種別が未入力の場合は別処理）
