@@ -701,11 +701,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 					if (sessionValue != null && sessionValue is SortData)
 					{
 						SortFunction sortFun = new SortFunction();
-						SortData session = (SortData)sessionValue;
+						SortData sortData = (SortData)sessionValue;
 						// The command argument is the column index used for the new sort. An empty
 						// argument leaves both the sort and the page unchanged.
-						sortFun.Change(Convert.ToInt32(e.CommandArgument.ToString()), e.CommandName, ref session);
-						SessionAccesser.SetData(m_sessionkey + Constants_Common.SESSION_SORT_DATA, session, this.Page);
+						sortFun.Change(Convert.ToInt32(e.CommandArgument.ToString()), e.CommandName, ref sortData);
+						SessionAccesser.SetData(m_sessionkey + Constants_Common.SESSION_SORT_DATA, sortData, this.Page);
 					}
 
 					// Sorting moves back to the first page. The grid is 0-based and the navigators
@@ -1003,30 +1003,30 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             DataView dv = null;
             try
             {
-                SortData session = null;
+                SortData sortData = null;
 
-                object userInfo = null;
-                userInfo = SessionAccesser.GetData(m_sessionkey + Constants_Common.SESSION_SORT_DATA, this.Page);
+                object sortDataObject = null;
+                sortDataObject = SessionAccesser.GetData(m_sessionkey + Constants_Common.SESSION_SORT_DATA, this.Page);
 
-                bool flag = false;
+                bool isSortData = false;
 
-                if (userInfo != null && userInfo is SortData)
+                if (sortDataObject != null && sortDataObject is SortData)
                 {
-                    session = (SortData)userInfo;
-					flag = true;
+                    sortData = (SortData)sortDataObject;
+					isSortData = true;
                 }
 
-                if (!flag)
+                if (!isSortData)
                 {
                     // Falls back to the same default sort used by initSetting when no sort data is
                     // stored in the session.
-                    session = new SortData(Constants_Common.SORT_STATE_ASC, Constants_Common.SORT_CSSCLASS_UP, Constants_ApplicationCreate.COLUMN_SETTINGDATAFILEAPPLIST_NAME, 1);
+                    sortData = new SortData(Constants_Common.SORT_STATE_ASC, Constants_Common.SORT_CSSCLASS_UP, Constants_ApplicationCreate.COLUMN_SETTINGDATAFILEAPPLIST_NAME, 1);
                 }
 
 
                 // 狝ㄥ1.埔亦硉2.琵脾诀
 				ApplicationGridView agv = new ApplicationGridView();
-				dv = agv.CreateSettingDataFileApplicationGridView(session.SortColumn, session.SortState, SettingDataFileApplicationList);
+				dv = agv.CreateSettingDataFileApplicationGridView(sortData.SortColumn, sortData.SortState, SettingDataFileApplicationList);
             }
             catch (SrvcDataBaseException ex)
             {
@@ -1094,8 +1094,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 			SettingDataFileApplicationList = null;
 			// Resets the sort to the default, the page size, and the selection to an empty list,
 			// so that a newly supplied file starts from a clean state.
-			SortData session = new SortData(Constants_Common.SORT_STATE_ASC, Constants_Common.SORT_CSSCLASS_UP, Constants_ApplicationCreate.COLUMN_SETTINGDATAFILEAPPLIST_NAME, 1);
-            SessionAccesser.SetData(m_sessionkey + Constants_Common.SESSION_SORT_DATA, session, this.Page);
+			SortData sortData = new SortData(Constants_Common.SORT_STATE_ASC, Constants_Common.SORT_CSSCLASS_UP, Constants_ApplicationCreate.COLUMN_SETTINGDATAFILEAPPLIST_NAME, 1);
+            SessionAccesser.SetData(m_sessionkey + Constants_Common.SESSION_SORT_DATA, sortData, this.Page);
             this.m_pagingNavis.ItemsPerPage = (PagingNavigator.ItemsCountOfPage)HttpContextKey.GetInt(HttpContext.Current, "paging page size", 5);
             SessionAccesser.SetData(m_sessionkey + Constants_Common.session_CheckList, new List<string>(), this.Page);
 			Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.WriteLine(Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceLevel.API, Selnevel.ManagementConsole.Plugin.Common.Srvc.SrvcTrace.TraceOutString());
