@@ -1329,7 +1329,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
         {
             /** 今画面チェック数 **/
             int GridViewRowsCount = 0;
-            bool flag = false;
+            bool isAnyPages = false;
             foreach (GridViewRow gv in asp_grvLicenseList.Rows)
             {
                 if (gv != null)
@@ -1351,10 +1351,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 chkList = (List<string>)objLicInfo;
                 if (chkList.Count != GridViewRowsCount)
                 {
-                    flag = true;
+                    isAnyPages = true;
                 }
             }
-            return flag;
+            return isAnyPages;
         }
 
         /// <summary>
