@@ -172,7 +172,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                         // With no sort in the session, the list defaults to ascending order on the
                         // application name column.
                         sortData = new SortData(Constants_Common.SORT_STATE_ASC, Constants_Common.SORT_CSSCLASS_UP,
-                            Constants_ApplicationCreate.COLUMN_APPLICATIONLIST_NAME, 2);
+                            Constants_ApplicationCreate.COLUMN_APPLICATIONLIST_NAME, (int)Constants_ApplicationListCtrl.dt_AppColumn.ApplicationName);
                     }
 
                     //get and create application list

@@ -112,7 +112,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
                 Constants_Common.SORT_STATE_ASC,
                 Constants_Common.SORT_CSSCLASS_UP,
                 Constants_AppCreate.COLUMN_APPLICATIONLIST_NAME,
-                2);
+                (int)Constants_AppList.dt_AppColumn.ApplicationName);
             // Sort state lives in session rather than view state, keyed by this control's session
             // key, so separate instances with different keys sort independently.
             SessionAccesser.SetData(this.m_sessionkey + Constants_Common.SESSION_SORT_DATA, sortData, this.Page);
