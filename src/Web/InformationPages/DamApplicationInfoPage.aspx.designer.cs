@@ -1,4 +1,4 @@
-// Fields of the controls that the page's markup (not part of the first commit) declares, in the style of
+// Fields of the controls that the page's markup declares, in the style of
 // a Visual Studio designer file, typed from their uses in DamApplicationInfoPage.aspx.cs.
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.InformationPages
 {

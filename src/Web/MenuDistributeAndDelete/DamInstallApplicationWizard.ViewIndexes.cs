@@ -1,5 +1,5 @@
 // The view and step positions of the wizard's views; its strategies name them through these
-// enums, which the first commit lacks. The order is that of the views in the page's MultiView.
+// enums. The order is that of the views in the page's MultiView.
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDistributeAndDelete
 {
     public partial class DamInstallApplicationWizard
