@@ -906,21 +906,21 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
 
                         #region 対象アプリケーション
                         //アプリケーション件数
-                        string backupTypeTest = string.Empty;
+                        string backupTypeText = string.Empty;
                         if (backupType.Equals(TaskConfirmDisplayData.ViewBackupType.All))
                         {
-                            backupTypeTest = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblBackupType_All");
+                            backupTypeText = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblBackupType_All");
                         }
                         else if (backupType.Equals(TaskConfirmDisplayData.ViewBackupType.Configration))
                         {
-                            backupTypeTest = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblBackupType_Configuration");
+                            backupTypeText = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblBackupType_Configuration");
                         }
                         else if (backupType.Equals(TaskConfirmDisplayData.ViewBackupType.Preferences))
                         {
-                            backupTypeTest = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblBackupType_Preference");
+                            backupTypeText = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblBackupType_Preference");
                         }
 
-                        asp_lblGetBackupTypeValue.Text = backupTypeTest;
+                        asp_lblGetBackupTypeValue.Text = backupTypeText;
 
                         // When all applications are chosen, the count row is hidden because a
                         // count would have no meaning. The count is shown only for a selected set.
@@ -1187,21 +1187,21 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
 
                         #region 対象アプリケーション
                         //アプリケーション件数
-                        string backupTypeTest = string.Empty;
+                        string backupTypeText = string.Empty;
                         if (backupType.Equals(TaskConfirmDisplayData.ViewBackupType.All))
                         {
-                            backupTypeTest = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblDelSettingType_All");
+                            backupTypeText = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblDelSettingType_All");
                         }
                         else if (backupType.Equals(TaskConfirmDisplayData.ViewBackupType.Configration))
                         {
-                            backupTypeTest = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblDelSettingType_Configuration");
+                            backupTypeText = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblDelSettingType_Configuration");
                         }
                         else if (backupType.Equals(TaskConfirmDisplayData.ViewBackupType.Preferences))
                         {
-                            backupTypeTest = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblDelSettingType_Preference");
+                            backupTypeText = resourceManager.GetL10nString("RegisteredTaskDetail_asp_lblDelSettingType_Preference");
                         }
 
-                        asp_lblDeleteBackupTypeValue.Text = backupTypeTest;
+                        asp_lblDeleteBackupTypeValue.Text = backupTypeText;
 
                         // Hides the count row for all-application deletion, in the same way as the
                         // backup task does.
