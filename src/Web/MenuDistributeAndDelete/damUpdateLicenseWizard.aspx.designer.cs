@@ -20,7 +20,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDist
         protected global::System.Web.UI.WebControls.MultiView asp_mlvWizardPages;
         protected global::System.Web.UI.WebControls.Panel asp_pnlEditTask;
 
-        // Members the ASP.NET page compiler generates into the page class (as in the App_Web_ files of the sibling pages).
+        // Members the ASP.NET page compiler generates into the page class (as in the code-behind of the sibling pages).
         protected global::System.Web.Profile.DefaultProfile Profile {
             get {
                 return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
