@@ -1,5 +1,5 @@
 // Fields of the controls that the page's markup declares, in the style of
-// a Visual Studio designer file, typed from their uses in damUpdateLicenseWizard.aspx.cs.
+// a Visual Studio designer file, typed from their uses in DamUpdateLicenseWizard.aspx.cs.
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.MenuDistributeAndDelete
 {
     public partial class DamUpdateLicenseWizard
