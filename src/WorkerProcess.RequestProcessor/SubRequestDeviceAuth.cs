@@ -43,9 +43,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DetailFunc, SrvcTrace.TraceInString());
 
-                // Unlike the other requests, this passes a fixed command type of 8u and no
+                // Unlike the other requests, this passes the fixed command type DeviceAuth and no
                 // task-log ID.
-                Target target = new Target(userId, deviceId, deviceAuth, 8u, new ItemBase.ItemBaseCallback(SubRequestCallback), threadObj);
+                Target target = new Target(userId, deviceId, deviceAuth, (uint)CommandType.DeviceAuth, new ItemBase.ItemBaseCallback(SubRequestCallback), threadObj);
                 // TargetList is empty at this point, so Add cannot hit a duplicate key.
                 this.TargetList.Add(deviceId, target);
             }

@@ -189,9 +189,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                         continue;
                     }
 
-                    // The command type is fixed at 1 here instead of being derived from a task
+                    // The command type is fixed at GetAppInfo here instead of being derived from a task
                     // type as in the all-devices overload.
-                    Target target = new Target(userId, device, 1u, new ItemBaseCallback(SubRequestCallback), threadObj);
+                    Target target = new Target(userId, device, (uint)CommandType.GetAppInfo, new ItemBaseCallback(SubRequestCallback), threadObj);
                     TargetList.Add(device.DeviceID, target);
 
                     DeviceCommandDataBase request = new DeviceCommandDataBase();
