@@ -63,7 +63,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
             try {
                 using (XmlReader reader = XmlReader.Create(this.m_settingFilePath)) {
 
-                    bool flag = false;
+                    bool found = false;
                     // Only the first element whose name matches, ignoring case, is used. Later
                     // elements with the same name are ignored.
                     while (reader.Read()) {
@@ -104,11 +104,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
                                     wsSetting.ProxyFlg = bool.Parse(proxy);
                                 }
 
-                                flag = true;
+                                found = true;
                             }
                         }
 
-                        if (flag) {
+                        if (found) {
                             break;
                         }
                     }
@@ -154,10 +154,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
 
                 // If no element matches, String.Empty is returned. If the element has no value
                 // attribute, GetAttribute gives null.
-                string tmpStr = String.Empty;
+                string value = String.Empty;
                 using (XmlReader reader = XmlReader.Create(this.m_settingFilePath)) {
 
-                    bool flag = false;
+                    bool found = false;
                     while (reader.Read()) {
 
                         // 要素ノードの場合
@@ -166,17 +166,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
                             if (String.Compare(reader.Name, i_getPropertyName, StringComparison.OrdinalIgnoreCase) == 0) {
 
                                 //valueの取得
-                                tmpStr = reader.GetAttribute(CONFIG_VALUE);
+                                value = reader.GetAttribute(CONFIG_VALUE);
 
-                                flag = true;
+                                found = true;
                             }
                         }
 
-                        if (flag) {
+                        if (found) {
                             break;
                         }
                     }
-                    return tmpStr;
+                    return value;
                 }
             }
             catch (FileNotFoundException) {
