@@ -586,7 +586,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             long i_exportDataID,
             string i_passcode)
         {
-            DmpDataAccess.Model.FileAccessResult i_result = null;
+            DmpDataAccess.Model.FileAccessResult result = null;
 
             try
             {
@@ -636,7 +636,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                     // WaitEvent is cleared after the wait so the request no longer refers to the
                     // event that the using block is about to dispose.
                     req.WaitEvent = null;
-                    i_result = req.GetResult();
+                    result = req.GetResult();
                 }
 
             }
@@ -656,7 +656,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.verbose, SrvcTrace.TraceOutString());
             }
 
-            return i_result;
+            return result;
         }
 
 
@@ -677,7 +677,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             bool i_check,
             string i_passcode)
         {
-            DmpDataAccess.Model.FileAccessResult i_result = null;
+            DmpDataAccess.Model.FileAccessResult result = null;
 
             try
             {
@@ -727,7 +727,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                     }
                     ev.Close();
                     req.WaitEvent = null;
-                    i_result = req.GetResult();
+                    result = req.GetResult();
                 }
 
             }
@@ -747,7 +747,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.verbose, SrvcTrace.TraceOutString());
             }
 
-            return i_result;
+            return result;
 
         }
 
@@ -759,7 +759,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
         /// <returns>backup file result</returns>
         internal DmpDataAccess.Model.FileAccessResult GetBackupDetail(long i_backupID)
         {
-            DmpDataAccess.Model.FileAccessResult i_result = null;
+            DmpDataAccess.Model.FileAccessResult result = null;
 
             try
             {
@@ -805,7 +805,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                     }
                     ev.Close();
                     req.WaitEvent = null;
-                    i_result = req.GetResult();
+                    result = req.GetResult();
 
                 }
 
@@ -826,7 +826,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.verbose, SrvcTrace.TraceOutString());
             }
 
-            return i_result;
+            return result;
 
         }
 
@@ -1276,118 +1276,118 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
         /// <summary>get request time out</summary>
         private int GetRequestTimeOut()
         {
-            int i_result = 0;
+            int result = 0;
 
             try
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.verbose, SrvcTrace.TraceInString());
 
-                AppSettingsReader i_reader = new AppSettingsReader();
+                AppSettingsReader reader = new AppSettingsReader();
                 // A missing key or a value that is not an int throws. It is caught below and the
                 // default is used.
-                i_result = (int)i_reader.GetValue(KEY_REQUEST_TIMEOUT, i_result.GetType());
+                result = (int)reader.GetValue(KEY_REQUEST_TIMEOUT, result.GetType());
 
                 // The configured value can only raise the limit. For example a setting of 5000
                 // gives 30000 ms, and 45000 stays 45000.
-                if (i_result < REQUEST_TIMEOUT)
+                if (result < REQUEST_TIMEOUT)
                 {
-                    i_result = REQUEST_TIMEOUT;
+                    result = REQUEST_TIMEOUT;
                 }
 
             }
             catch (SrvcException)
             {
-                i_result = REQUEST_TIMEOUT;
+                result = REQUEST_TIMEOUT;
             }
             catch (Exception e)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.error, SrvcTrace.ErrorString(e));
 
-                i_result = REQUEST_TIMEOUT;
+                result = REQUEST_TIMEOUT;
             }
             finally
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.verbose, SrvcTrace.TraceOutString());
             }
 
-            return i_result;
+            return result;
         }
 
 
         /// <summary>get sync import time out</summary>
         private int GetSyncImportTimeOut()
         {
-            int i_result = 0;
+            int result = 0;
 
             try
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.verbose, SrvcTrace.TraceInString());
 
-                AppSettingsReader i_reader = new AppSettingsReader();
-                i_result = (int)i_reader.GetValue(KEY_SYNCIMPORT_TIMEOUT, i_result.GetType());
+                AppSettingsReader reader = new AppSettingsReader();
+                result = (int)reader.GetValue(KEY_SYNCIMPORT_TIMEOUT, result.GetType());
 
                 // Lower bound of 600000 ms (10 × 60 × 1000). Smaller or invalid settings fall back
                 // to it.
-                if (i_result < SYNCIMPORT_TIMEOUT)
+                if (result < SYNCIMPORT_TIMEOUT)
                 {
-                    i_result = SYNCIMPORT_TIMEOUT;
+                    result = SYNCIMPORT_TIMEOUT;
                 }
 
             }
             catch (SrvcException)
             {
-                i_result = SYNCIMPORT_TIMEOUT;
+                result = SYNCIMPORT_TIMEOUT;
             }
             catch (Exception e)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.error, SrvcTrace.ErrorString(e));
 
-                i_result = SYNCIMPORT_TIMEOUT;
+                result = SYNCIMPORT_TIMEOUT;
             }
             finally
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.verbose, SrvcTrace.TraceOutString());
             }
 
-            return i_result;
+            return result;
         }
 
 
         /// <summary>get test authenticate timeout</summary>
         private int GetTestAuthenticateTimeOut()
         {
-            int i_result = 0;
+            int result = 0;
 
             try
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.verbose, SrvcTrace.TraceInString());
 
-                AppSettingsReader i_reader = new AppSettingsReader();
-                i_result = (int)i_reader.GetValue(KEY_TESTAUTH_TIMEOUT, i_result.GetType());
+                AppSettingsReader reader = new AppSettingsReader();
+                result = (int)reader.GetValue(KEY_TESTAUTH_TIMEOUT, result.GetType());
 
                 // Lower bound of 60000 ms. For example a setting of 20000 gives 60000.
-                if (i_result < TESTAUTH_TIMEOUT)
+                if (result < TESTAUTH_TIMEOUT)
                 {
-                    i_result = TESTAUTH_TIMEOUT;
+                    result = TESTAUTH_TIMEOUT;
                 }
 
             }
             catch (SrvcException)
             {
-                i_result = TESTAUTH_TIMEOUT;
+                result = TESTAUTH_TIMEOUT;
             }
             catch (Exception e)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.error, SrvcTrace.ErrorString(e));
 
-                i_result = TESTAUTH_TIMEOUT;
+                result = TESTAUTH_TIMEOUT;
             }
             finally
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.verbose, SrvcTrace.TraceOutString());
             }
 
-            return i_result;
+            return result;
         }
 
         #endregion
