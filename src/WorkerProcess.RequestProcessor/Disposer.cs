@@ -466,9 +466,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 {
                     // ShutDown blocks for up to m_RequestWaitTime, so it runs on its own thread
                     // rather than on the timer callback.
-                    System.Threading.Thread TH = new System.Threading.Thread(
+                    System.Threading.Thread shutDownThread = new System.Threading.Thread(
                             new System.Threading.ThreadStart(ShutDown));
-                    TH.Start();
+                    shutDownThread.Start();
                 }
             }
             catch (SrvcException)
