@@ -339,25 +339,25 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.Sspi
 		/// </summary>
 		public bool FreeCredHndAndDeleteCtxtHndCall()
 		{
-			int escape = 0;
+			int status = 0;
 			if(m_NtlmData.m_credHandle.dwLower != IntPtr.Zero &&
 				m_NtlmData.m_credHandle.dwUpper != IntPtr.Zero)
 			{
-				escape = FreeCredentialsHandle( ref m_NtlmData.m_credHandle );
+				status = FreeCredentialsHandle( ref m_NtlmData.m_credHandle );
 				m_NtlmData.m_credHandle.dwLower = IntPtr.Zero;
 				m_NtlmData.m_credHandle.dwUpper = IntPtr.Zero;
 			}
 			if(m_NtlmData.m_secHandle.dwLower != IntPtr.Zero &&
 				m_NtlmData.m_secHandle.dwUpper != IntPtr.Zero)
 			{
-				escape = DeleteSecurityContext( ref m_NtlmData.m_secHandle );
+				status = DeleteSecurityContext( ref m_NtlmData.m_secHandle );
 				m_NtlmData.m_secHandle.dwLower = IntPtr.Zero;
 				m_NtlmData.m_secHandle.dwUpper = IntPtr.Zero;
 			}
 
 			traceNtlmData( "FreeCredHndAndDeleteCtxtHndCall()" );
 
-			return escape == 0;
+			return status == 0;
 		}
 		//! <summary>
 		//!	認証処理
