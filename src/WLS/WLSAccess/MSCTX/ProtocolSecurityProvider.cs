@@ -426,11 +426,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
 				encryptedPwd = SecurityProvider.EncryptPassword( passwordTxt );
 			}
 			// サーバーからAuthTokenを取得
-			String  chlgResbase64;
 			// Code page 28591 is ISO-8859-1, which maps each byte to one char. The challenge bytes
 			// therefore survive as text and are encoded back the same way inside EncryptPassword.
-			chlgResbase64 = System.Text.Encoding.GetEncoding( 28591 ).GetString( Convert.FromBase64String( i_data.AuthDataXml.InnerText ) );
-			String  challengeReceived = chlgResbase64;
+			String  challengeReceived = System.Text.Encoding.GetEncoding( 28591 ).GetString( Convert.FromBase64String( i_data.AuthDataXml.InnerText ) );
 
 			// digest = MD5hex(MD5hex(password) + challenge), which is 32 lowercase hex chars. The
 			// next step turns these ASCII chars back into bytes.
@@ -520,10 +518,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
 			}
 
 			// サーバーからChallengeを取得
-			Byte[] chlgResbase64 = Convert.FromBase64String( i_data.AuthDataXml.InnerText );
 			// Unlike the SDL scheme, the challenge is used as raw bytes and is never decoded to
 			// text.
-			Byte[] challengeReceived = chlgResbase64;
+			Byte[] challengeReceived = Convert.FromBase64String( i_data.AuthDataXml.InnerText );
 
 			// hmac codeを生成
 			String hmacCodeValue = SecurityProvider.ByteArrayToHexString( SecurityProvider.GetHashedKey( encryptedPwdBytes, challengeReceived ) );
