@@ -92,9 +92,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
 
                 // Url is read at call time, so SetRedirectUri and SetSSLPort take effect on the
                 // next call.
-                WLSPolicyInfo returnPolicy = new WLSPolicyInfo(policyService.GetPolicy(i_endPoint));
-
-                return returnPolicy;
+                return new WLSPolicyInfo(policyService.GetPolicy(i_endPoint));
 
             }
             catch (WebException webEx)
