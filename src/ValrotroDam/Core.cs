@@ -128,10 +128,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 s_remoteObj = new RemotingRegister();
                 // A missing setting converts to zero rather than failing; a non-numeric value
                 // throws and is wrapped as a start error.
-                uint retProxyRemotingType = Convert.ToUInt32( ConfigurationManager.AppSettings[Constants.PROXY_REMOTING_TYPE] );
+                uint proxyRemotingType = Convert.ToUInt32( ConfigurationManager.AppSettings[Constants.PROXY_REMOTING_TYPE] );
 
                 RegisterParam rp = new RegisterParam( registUri, typeof(Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.Stub.Stub) );
-                rp.RegisterType = (RemotingRegistType)retProxyRemotingType;
+                rp.RegisterType = (RemotingRegistType)proxyRemotingType;
                 // The same URI must later be passed to UnregisterService in end, which reads it
                 // again from configuration.
                 s_remoteObj.RegisterService(rp, null );
