@@ -133,10 +133,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
                 {
                     m_location = redirEx.Location;
                     Uri newLocation = new Uri(m_location);
-                    int srlPort = newLocation.Port;
+                    int sslPort = newLocation.Port;
                     // SslPortを設定します
-                    m_policy.SetSSLPort(srlPort);
-                    m_sts.SetSSLPort(srlPort);
+                    m_policy.SetSSLPort(sslPort);
+                    m_sts.SetSSLPort(sslPort);
                     m_retryCount++;
                     return GetPolicy(i_endPoint);
                 }
