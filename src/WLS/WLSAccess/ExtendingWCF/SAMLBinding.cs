@@ -78,7 +78,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.WLSA
 			transportBindingElement.MaxBufferSize = Int32.MaxValue;
 			// WCF requires MaxBufferSize to be no larger than MaxReceivedMessageSize, so both are
 			// set to Int32.MaxValue.
-			transportBindingElement.MaxReceivedMessageSize = 2147483647;
+			transportBindingElement.MaxReceivedMessageSize = Int32.MaxValue;
 
 			MessageEncodingBindingElement messageBindingElement = null;
 			if( m_customBindingElement != null )
