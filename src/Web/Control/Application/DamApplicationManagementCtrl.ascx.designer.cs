@@ -1,5 +1,5 @@
 // Fields of the controls that the page's markup (not part of the first commit) declares, in the style of
-// a Visual Studio designer file, typed from their uses in App_Web_damapplicationmanagementctrl.ascx.b93cf47e.cs.
+// a Visual Studio designer file, typed from their uses in DamApplicationManagementCtrl.ascx.cs.
 namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.Application
 {
     public partial class DamApplicationManagementCtrl

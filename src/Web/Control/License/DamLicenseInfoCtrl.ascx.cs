@@ -785,7 +785,6 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
             link.Add(Constants_LicenseTargetDeviceCtrl.COLUMN.COLUMN_LASTSENTDATE);
             link.Add(Constants_LicenseTargetDeviceCtrl.COLUMN.COLUMN_DEVICENAME);
 
-            // Issue : 802の対応で追加
             link.Add(Constants_LicenseTargetDeviceCtrl.COLUMN.COLUMN_SERIALNO_NEEDLINK);
             link.Add(Constants_LicenseTargetDeviceCtrl.COLUMN.COLUMN_MODELNAME_NEEDLINK);
 

@@ -671,7 +671,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
             try
             {
-                //削除ボタン押下時に登録情報の退避領域にGridViewのチェック状態を保存（bug 1233　対応漏れ）
+                //削除ボタン押下時に登録情報の退避領域にGridViewのチェック状態を保存
                 saveCheckList();
 
                 div_errorMessage.Visible = false;
@@ -810,7 +810,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
             try
             {
-                //追加ボタン押下時に登録情報の退避領域にGridViewのチェック状態を保存（bug 1233　対応漏れ）
+                //追加ボタン押下時に登録情報の退避領域にGridViewのチェック状態を保存
                 saveCheckList();
 
                 div_errorMessage.Visible = false;
@@ -842,7 +842,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Control.
 
             try
             {
-                //出力ボタン押下時に登録情報の退避領域にGridViewのチェック状態を保存（bug 1233　対応漏れ）
+                //出力ボタン押下時に登録情報の退避領域にGridViewのチェック状態を保存
                 saveCheckList();
                 //エクスポート対象情報を退避領域から取得する。        
                 List<string> lstLicInfo = SessionAccesser.GetData(m_sessionkey + Constants_Common.session_CheckList, this.Page) as List<string>;
