@@ -87,28 +87,28 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         public CommandBase GetNextCommand()
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
-            CommandBase base2 = null;
+            CommandBase nextCommand = null;
             try
             {
-                CommandBase base3 = null;
+                CommandBase normalCommand = null;
                 if (this.mExtraCommandList.Count > 0)
                 {
-                    base2 = this.mExtraCommandList[0];
+                    nextCommand = this.mExtraCommandList[0];
                 }
-                if ((base2 == null) && (this.mPriorityCommandList.Count > 0))
+                if ((nextCommand == null) && (this.mPriorityCommandList.Count > 0))
                 {
-                    base2 = this.mPriorityCommandList[0];
+                    nextCommand = this.mPriorityCommandList[0];
                 }
                 if (this.mCommandList.Count > 0)
                 {
-                    base3 = this.mCommandList[0];
+                    normalCommand = this.mCommandList[0];
                     // A status-2 head of the normal list wins over the extra and priority heads,
                     // so once it has started the normal list runs on before either higher tier
                     // gets its turn; otherwise only the heads of the extra, then priority, then
                     // normal lists are ever considered.
-                    if ((base3.Status == 2) || (base2 == null))
+                    if ((normalCommand.Status == 2) || (nextCommand == null))
                     {
-                        base2 = base3;
+                        nextCommand = normalCommand;
                     }
                 }
             }
@@ -125,7 +125,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
             }
-            return base2;
+            return nextCommand;
         }
 
         /// <summary>
@@ -135,36 +135,36 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         public CommandBase GetWaitTerminateCommand()
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
-            CommandBase base2 = null;
+            CommandBase waitTerminateCommand = null;
             try
             {
-                foreach (CommandBase base3 in this.mExtraCommandList)
+                foreach (CommandBase command in this.mExtraCommandList)
                 {
                     // IsTerminate is tested twice here; the condition is the same as for the other
                     // two lists: status 0 with IsTerminate set.
-                    if ((base3.IsTerminate && (base3.Status == 0)) && base3.IsTerminate)
+                    if ((command.IsTerminate && (command.Status == 0)) && command.IsTerminate)
                     {
-                        base2 = base3;
+                        waitTerminateCommand = command;
                         break;
                     }
                 }
-                if (base2 == null)
+                if (waitTerminateCommand == null)
                 {
-                    foreach (CommandBase base4 in this.mPriorityCommandList)
+                    foreach (CommandBase command in this.mPriorityCommandList)
                     {
-                        if ((base4.Status == 0) && base4.IsTerminate)
+                        if ((command.Status == 0) && command.IsTerminate)
                         {
-                            base2 = base4;
+                            waitTerminateCommand = command;
                             break;
                         }
                     }
-                    if (base2 == null)
+                    if (waitTerminateCommand == null)
                     {
-                        foreach (CommandBase base5 in this.mCommandList)
+                        foreach (CommandBase command in this.mCommandList)
                         {
-                            if ((base5.Status == 0) && base5.IsTerminate)
+                            if ((command.Status == 0) && command.IsTerminate)
                             {
-                                base2 = base5;
+                                waitTerminateCommand = command;
                                 break;
                             }
                         }
@@ -184,13 +184,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
             }
-            return base2;
+            return waitTerminateCommand;
         }
 
         internal bool ShutDown()
         {
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
-            bool flag = false;
+            bool anyTerminated = false;
             try
             {
                 // All three lists are walked, extra, then priority, then normal, so every queued
@@ -198,13 +198,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 List<CommandBase> allCommands = new List<CommandBase>(this.mExtraCommandList);
                 allCommands.AddRange(this.mPriorityCommandList);
                 allCommands.AddRange(this.mCommandList);
-                foreach (CommandBase base2 in allCommands)
+                foreach (CommandBase command in allCommands)
                 {
                     // Jobs in status 3 or 4 are skipped; the result is true if at least one
                     // Terminate call returned true, and false for an empty list.
-                    if (((base2.Status != 3) && (base2.Status != 4)) && base2.Terminate())
+                    if (((command.Status != 3) && (command.Status != 4)) && command.Terminate())
                     {
-                        flag = true;
+                        anyTerminated = true;
                     }
                 }
             }
@@ -221,7 +221,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceOutString(), new object[0]);
             }
-            return flag;
+            return anyTerminated;
         }
 
         /// <summary>
