@@ -102,11 +102,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (this.mCommandList.Count > 0)
                 {
                     normalCommand = this.mCommandList[0];
-                    // A status-2 head of the normal list wins over the extra and priority heads,
+                    // An Executing head of the normal list wins over the extra and priority heads,
                     // so once it has started the normal list runs on before either higher tier
                     // gets its turn; otherwise only the heads of the extra, then priority, then
                     // normal lists are ever considered.
-                    if ((normalCommand.Status == 2) || (nextCommand == null))
+                    if ((normalCommand.Status == (uint)ItemBase.StatusKind.Executing) || (nextCommand == null))
                     {
                         nextCommand = normalCommand;
                     }
@@ -129,7 +129,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         }
 
         /// <summary>
-        /// Finds the first job with status 0 and IsTerminate set, scanning extra, then priority,
+        /// Finds the first job in Wait with IsTerminate set, scanning extra, then priority,
         /// then normal, and returns null when none matches.
         /// </summary>
         public CommandBase GetWaitTerminateCommand()
@@ -141,8 +141,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 foreach (CommandBase command in this.mExtraCommandList)
                 {
                     // IsTerminate is tested twice here; the condition is the same as for the other
-                    // two lists: status 0 with IsTerminate set.
-                    if ((command.IsTerminate && (command.Status == 0)) && command.IsTerminate)
+                    // two lists: Wait with IsTerminate set.
+                    if ((command.IsTerminate && (command.Status == (uint)ItemBase.StatusKind.Wait)) && command.IsTerminate)
                     {
                         waitTerminateCommand = command;
                         break;
@@ -152,7 +152,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     foreach (CommandBase command in this.mPriorityCommandList)
                     {
-                        if ((command.Status == 0) && command.IsTerminate)
+                        if ((command.Status == (uint)ItemBase.StatusKind.Wait) && command.IsTerminate)
                         {
                             waitTerminateCommand = command;
                             break;
@@ -162,7 +162,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         foreach (CommandBase command in this.mCommandList)
                         {
-                            if ((command.Status == 0) && command.IsTerminate)
+                            if ((command.Status == (uint)ItemBase.StatusKind.Wait) && command.IsTerminate)
                             {
                                 waitTerminateCommand = command;
                                 break;
@@ -200,9 +200,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 allCommands.AddRange(this.mCommandList);
                 foreach (CommandBase command in allCommands)
                 {
-                    // Jobs in status 3 or 4 are skipped; the result is true if at least one
+                    // Jobs in Finished or Terminate are skipped; the result is true if at least one
                     // Terminate call returned true, and false for an empty list.
-                    if (((command.Status != 3) && (command.Status != 4)) && command.Terminate())
+                    if (((command.Status != (uint)ItemBase.StatusKind.Finished) && (command.Status != (uint)ItemBase.StatusKind.Terminate)) && command.Terminate())
                     {
                         anyTerminated = true;
                     }
@@ -235,13 +235,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 CommandBase nextCommand = this.GetNextCommand();
                 if (nextCommand != null)
                 {
-                    // A job in status 1 is put back to status 0 when CheckSuspendCancel returns
+                    // A job in Suspend is put back to Wait when CheckSuspendCancel returns
                     // true.
-                    if ((nextCommand.Status == 1) && nextCommand.CheckSuspendCancel())
+                    if ((nextCommand.Status == (uint)ItemBase.StatusKind.Suspend) && nextCommand.CheckSuspendCancel())
                     {
-                        nextCommand.Status = 0;
+                        nextCommand.Status = (uint)ItemBase.StatusKind.Wait;
                     }
-                    if ((nextCommand.Status != 3) && nextCommand.CheckUpdateSecurityToken(i_interval))
+                    if ((nextCommand.Status != (uint)ItemBase.StatusKind.Finished) && nextCommand.CheckUpdateSecurityToken(i_interval))
                     {
                         // The token refresh runs on a new thread so this call does not wait for
                         // it; each call that passes the check starts another thread.
@@ -273,7 +273,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         }
 
         /// <summary>
-        /// Called back by a job; a job in status 3 or 4 is taken out of its list and finished
+        /// Called back by a job; a job in Finished or Terminate is taken out of its list and finished
         /// before the owner is told.
         /// </summary>
         private void EndCommand(CommandBase command)
@@ -281,7 +281,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.API_SEGMENT, SrvcTrace.TraceInString(), new object[0]);
-                if ((command.Status == 3) || (command.Status == 4))
+                if ((command.Status == (uint)ItemBase.StatusKind.Finished) || (command.Status == (uint)ItemBase.StatusKind.Terminate))
                 {
                     // Remove returns false when the item is absent, so the short-circuit tries
                     // extra, then priority, then normal, and stops at the first list that held the
@@ -292,8 +292,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
                     command.FinishCommand();
                 }
-                // The owner is told on every callback, including ones where the status is not 3 or
-                // 4 and the job stays queued.
+                // The owner is told on every callback, including ones where the status is not Finished or
+                // Terminate and the job stays queued.
                 this.mEndTargetCb(this, command);
             }
             catch (SrvcException)
