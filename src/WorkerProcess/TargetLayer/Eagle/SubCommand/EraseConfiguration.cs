@@ -99,8 +99,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (Token == null && ExecTarget.Result != ApplicationResultType.NonCorrespondsConfiguration)
                 {
                     ExecTarget.Result = GetVerifyPasswordDetail(AuthResult);
-                    // Status 3 means done; the caller stops invoking Execute.
-                    Status = 3; // done
+                    // Finished means done; the caller stops invoking Execute.
+                    Status = (uint)ItemBase.StatusKind.Finished;
 
                     isHandled = true;
                     return isHandled;
@@ -124,7 +124,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
 
                 // The first call sends the erase request. m_polling turns true only after a
-                // request ID comes back, so every later call while Status is 1 polls that ID
+                // request ID comes back, so every later call while Status is Suspend polls that ID
                 // instead of sending the request again.
                 if (!m_polling)
                 {
@@ -153,7 +153,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 ExecTarget.Result = soapFaultError(sp, s);
 
                 isHandled = true;
-                Status = 3; // done
+                Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (FaultException ex)
             {
@@ -174,7 +174,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 ExecTarget.Result = soapFaultError(sp, s);
 
                 isHandled = true;
-                Status = 3; // done
+                Status = (uint)ItemBase.StatusKind.Finished;
 
             }
             catch (Exception ex)
@@ -185,7 +185,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // stepError decides whether the step counts as handled. The step is marked done
                 // either way, so a thrown error is never retried.
                 isHandled = stepError(ex);
-                Status = 3; // done
+                Status = (uint)ItemBase.StatusKind.Finished;
             }
             finally
             {
@@ -241,7 +241,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if (ExecTarget.Result != ApplicationResultType.NonCorrespondsConfiguration)
                 {
                     // ContinuAbort.
-                    if (Status != 4)
+                    if (Status != (uint)ItemBase.StatusKind.Terminate)
                     {                                        
                         bool result = false;
                         // Create request data.
@@ -288,15 +288,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             // ポーリング状態へ遷移
                             m_polling = true;
 
-                            // Executing together with Status 1 marks the target as in progress
+                            // Executing together with Status Suspend marks the target as in progress
                             // until a poll sees a final state.
                             ExecTarget.Result = ApplicationResultType.Executing;
-                            Status = 1; // going
+                            Status = (uint)ItemBase.StatusKind.Suspend; // going
                         }
                         else
                         {
                             ExecTarget.Result = ApplicationResultType.Others;
-                            Status = 3; // done
+                            Status = (uint)ItemBase.StatusKind.Finished;
                         }
                         // Both success and failure of the request return handled; only Status
                         // tells the caller whether to poll again.
@@ -307,7 +307,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     {
                         //中断描画
                         ExecTarget.Result = ApplicationResultType.Others;
-                        Status = 3; // done
+                        Status = (uint)ItemBase.StatusKind.Finished;
                         returnResult = true;
                     }
                 }
@@ -318,7 +318,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         "Target Application has already been deleted.[{0}]",
                         Thread.CurrentThread.ManagedThreadId.ToString());
                     // ExecTarget.Result is deliberately left unchanged here.
-                    Status = 3; // done
+                    Status = (uint)ItemBase.StatusKind.Finished;
                     returnResult = true;
                 }
                 
@@ -350,7 +350,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             try
             {
                 // ContinuAbort.
-                if (Status != 4)
+                if (Status != (uint)ItemBase.StatusKind.Terminate)
                 {
                     // ステータス確認
                     State res = null;
@@ -368,12 +368,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         res.Message, Thread.CurrentThread.ManagedThreadId.ToString());
 
                     // State names are compared without regard to case. On hold and processing
-                    // leave Status at 1 and call no termination, so the caller invokes Execute
+                    // leave Status at Suspend and call no termination, so the caller invokes Execute
                     // again for another poll.
                     if (string.Compare(res.Message, STATE_ONHOLD, true) == 0
                         || string.Compare(res.Message, STATE_PROCESSING, true) == 0)
                     {
-                        Status = 1; // going
+                        Status = (uint)ItemBase.StatusKind.Suspend; // going
                         returnResult = true;
 
                     }
@@ -384,7 +384,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         ExecuteTermination(false, m_requestID);
                         // 成功
                         ExecTarget.Result = ApplicationResultType.Success;
-                        Status = 3; // done
+                        Status = (uint)ItemBase.StatusKind.Finished;
                         returnResult = true;
                     }
                     else if (string.Compare(res.Message, STATE_FAILURE, true) == 0)
@@ -404,7 +404,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // Same mapping as for thrown faults, so a failure reported through polling
                         // and one thrown as a fault log alike.
                         ExecTarget.Result = soapFaultError(sp, s);
-                        Status = 3; // done
+                        Status = (uint)ItemBase.StatusKind.Finished;
 
                         returnResult = true;
                     }
@@ -421,7 +421,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         TraceSoapFaultMessage(GetType().Name, sp, s, err);
 
                         ExecTarget.Result = soapFaultError(sp, s);
-                        Status = 3; // done
+                        Status = (uint)ItemBase.StatusKind.Finished;
 
                         returnResult = true;
                     }
@@ -435,7 +435,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     ExecuteTermination(true, m_requestID);
                     // Result: 中断
                     ExecTarget.Result = ApplicationResultType.Others;
-                    Status = 3; // done
+                    Status = (uint)ItemBase.StatusKind.Finished;
                     returnResult = true;
                 }
                 

@@ -102,9 +102,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 if ((this.Token == null) && (this.ExecTarget.Result != ApplicationResultType.File))
                 {
                     this.ExecTarget.Result = this.GetVerifyPasswordDetail(this.AuthResult);
-                    // Status 3 marks this subcommand as finished; every terminal path in this
+                    // Finished marks this subcommand as done; every terminal path in this
                     // class sets it.
-                    this.Status = 3;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                     b_processEnd = true;
                 }
                 else
@@ -164,7 +164,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     this.Proxy = null;
                 }
 
-                this.Status = 3;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (System.ServiceModel.FaultException ex)
             {
@@ -192,14 +192,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     this.Proxy = null;
                 }
 
-                this.Status = 3;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (Exception ex)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR_STOP, SrvcTrace.ErrorString(ex) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
 
                 // Other errors are left to stepError, so whether the task ends depends on its
-                // return value. Status is still forced to 3.
+                // return value. Status is still forced to Finished.
                 b_processEnd = this.stepError(ex);
 
                 if (this.Proxy != null)
@@ -208,7 +208,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     this.Proxy = null;
                 }
 
-                this.Status = 3;
+                this.Status = (uint)ItemBase.StatusKind.Finished;
             }
             finally
             {
@@ -267,12 +267,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             {
                 if (File.Exists(this.m_RequestPath))
                 {
-                    // Status 4 is a cancel request. It is honoured before anything is sent, so a
+                    // Terminate is a cancel request. It is honoured before anything is sent, so a
                     // cancelled task never reaches the device.
-                    if (4 == this.Status)
+                    if ((uint)ItemBase.StatusKind.Terminate == this.Status)
                     {
                         this.ExecTarget.Result = ApplicationResultType.Terminate;
-                        this.Status = 3;
+                        this.Status = (uint)ItemBase.StatusKind.Finished;
                         bFinish = true;
                     }
                     else
@@ -322,14 +322,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             this.m_polling = true;
                             this.ExecTarget.Result = ApplicationResultType.Executing;
-                            // Status 1 with true returned means this step has ended but the task
+                            // Suspend with true returned means this step has ended but the task
                             // must be called again to poll.
-                            this.Status = 1;
+                            this.Status = (uint)ItemBase.StatusKind.Suspend;
                         }
                         else
                         {
                             this.ExecTarget.Result = ApplicationResultType.Others;
-                            this.Status = 3;
+                            this.Status = (uint)ItemBase.StatusKind.Finished;
                         }
                         // Both outcomes return true; success versus failure is carried by Result
                         // and Status.
@@ -341,7 +341,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // A missing settings file ends the task without contacting the device.
                     // Execute's token check skips this result so it is preserved.
                     this.ExecTarget.Result = ApplicationResultType.File;
-                    this.Status = 3;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                     bFinish = true;
                 }
             }
@@ -368,13 +368,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             bool bFinish = false;
             try
             {
-                if (4 == this.Status)
+                if ((uint)ItemBase.StatusKind.Terminate == this.Status)
                 {
                     // On cancel the device request is terminated with the cancel flag before the
                     // local result is set to cancelled.
                     this.ExecuteTermination(true, this.m_requestID);
                     this.ExecTarget.Result = ApplicationResultType.Terminate;
-                    this.Status = 3;
+                    this.Status = (uint)ItemBase.StatusKind.Finished;
                     bFinish = true;
                 }
                 else
@@ -387,12 +387,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         state = this.Proxy.GetState(this.m_requestID);
                     }
 
-                    // The state comparisons ignore case. On-hold and processing keep Status at 1
+                    // The state comparisons ignore case. On-hold and processing keep Status at Suspend
                     // so the caller polls again.
                     if (string.Compare(state.Message, EagleSubCommandBase.STATE_ONHOLD, true) == 0
                         || string.Compare(state.Message, EagleSubCommandBase.STATE_PROCESSING, true) == 0)
                     {
-                        this.Status = 1;
+                        this.Status = (uint)ItemBase.StatusKind.Suspend;
                         bFinish = true;
                     }
                     else if (string.Compare(state.Message, EagleSubCommandBase.STATE_SUCCESS, true) == 0)
@@ -401,7 +401,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // cancel flag before the final result is recorded.
                         this.ExecuteTermination(false, this.m_requestID);
                         this.ExecTarget.Result = ApplicationResultType.Success;
-                        this.Status = 3;
+                        this.Status = (uint)ItemBase.StatusKind.Finished;
                         bFinish = true;
                     }
                     else if (string.Compare(state.Message, EagleSubCommandBase.STATE_FAILURE, true) == 0)
@@ -418,7 +418,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         this.TraceSoapFaultMessage(this.GetType().Name, code, subcode, description);
 
                         this.ExecTarget.Result = soapFaultError(code, subcode);
-                        this.Status = 3;
+                        this.Status = (uint)ItemBase.StatusKind.Finished;
                         bFinish = true;
                     }
                     else
@@ -437,7 +437,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         this.TraceSoapFaultMessage(this.GetType().Name, code, subcode, description);
 
                         this.ExecTarget.Result = soapFaultError(code, subcode);
-                        this.Status = 3;
+                        this.Status = (uint)ItemBase.StatusKind.Finished;
                         bFinish = true;
                     }
                 }
