@@ -118,7 +118,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
                 // The subcommand is always marked finished, even when its own Execute asked to run
                 // again.
-                i_subCommand.Status = 3;
+                i_subCommand.Status = (uint)ItemBase.StatusKind.Finished;
             }
             catch (SrvcException)
             {

@@ -231,7 +231,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 }
 
                 //ステータスをExecに変更	
-                i_subCommand.Status = 3; //ステータスをExecに変更	
+                i_subCommand.Status = (uint)ItemBase.StatusKind.Finished; //ステータスをExecに変更	
 
             }
             catch (SrvcException)
@@ -268,7 +268,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 
             try
             {
-                // A null return means every subcommand is at status 3.
+                // A null return means every subcommand is at Finished.
                 foreach (SubCommandBase tmpSubCommand in SubCommandList)
                 {
                     //サブコマンドNULLなら異常
@@ -281,9 +281,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             ApiCode.CommandBase.GetNextSubCommand,
                             "tmpSubCommand is null.");
                     }
-                    // Only subcommands not yet at status 3 can be returned. Finished ones still
+                    // Only subcommands not yet at Finished can be returned. Finished ones still
                     // pass through the else branch, and that is where the TLS outcome is read.
-                    if (tmpSubCommand.Status != 3)
+                    if (tmpSubCommand.Status != (uint)ItemBase.StatusKind.Finished)
                     {
                         // DOWNLOADタイプがudtTLSFirstAttempt（２段階DL）の場合で、Downloadタイプ１をスキップ
                         if (mDownloadUrl.Equals(Common.Definition.DownloadUrlType.AUTO))
@@ -293,9 +293,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 if (mTlsSupport == true)
                                 {
-                                    // Setting status 3 here also stops later scans from
+                                    // Setting Finished here also stops later scans from
                                     // reconsidering this plain subcommand.
-                                    tmpSubCommand.Status = 3;
+                                    tmpSubCommand.Status = (uint)ItemBase.StatusKind.Finished;
                                     continue;
                                 }
                             }
@@ -312,7 +312,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                 // its plain counterpart runs instead.
                                 if (mTlsSupport == false)
                                 {
-                                    tmpSubCommand.Status = 3;
+                                    tmpSubCommand.Status = (uint)ItemBase.StatusKind.Finished;
                                     ((DISSubCommandBase)tmpSubCommand).TryHTTPConnection = true;
                                     continue;
                                 }

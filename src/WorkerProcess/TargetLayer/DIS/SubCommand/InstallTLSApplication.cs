@@ -78,7 +78,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         public bool Execute()
         {
             // Returns true when the step is finished, including cancelled, missing app or licence,
-            // and SOAP faults. It returns false for Status 4u, or whatever stepError decides. The
+            // and SOAP faults. It returns false for Status Terminate, or whatever stepError decides. The
             // outcome is carried in ExecTarget.Result.
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRACE_IN, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
             bool ret = false;
@@ -140,10 +140,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         // System apps are installed without being stopped first.
                         if (task.ApplicationType != ApplicationCategory.System)
                         {
-                            // With Status 4u neither stop nor install is sent. The install block
+                            // With Status Terminate neither stop nor install is sent. The install block
                             // below sees the same value, sets Network again and leaves ret
                             // false.
-                            if (this.Status != 4u)
+                            if (this.Status != (uint)ItemBase.StatusKind.Terminate)
                             {
                                 #region CreateCredntial Example
                                 authcredentials = GetCredentials(this.mPassword, this.Proxy);
@@ -175,12 +175,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             }
                             else
                             {
-                                // The install block below also skips on Status 4u.
+                                // The install block below also skips on Status Terminate.
                                 this.ExecTarget.Result = ApplicationResultType.Network;//Execute失敗とする
                             }
                         }
                         // Install Application
-                        if (this.Status != 4u)
+                        if (this.Status != (uint)ItemBase.StatusKind.Terminate)
                         {
                             #region Install Application
                             // Credentials are built again here because System apps skip the

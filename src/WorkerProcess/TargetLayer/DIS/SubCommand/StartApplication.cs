@@ -116,7 +116,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     }
 
                     //対象ジョブのステータスが起動済みで無ければ処理実行
-                    if (Status != 4) //サーバーステータスが起動済み
+                    if (Status != (uint)ItemBase.StatusKind.Terminate) //サーバーステータスが起動済み
                     {
                         //authcredentials作成
                         string authcredentials = GetCredentials(mPassword, Proxy);

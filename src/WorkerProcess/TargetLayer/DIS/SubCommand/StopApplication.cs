@@ -87,9 +87,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         throw new SrvcEmptyDataException(ModuleErrId.DeviceTarget, ApiCode.StopApplication.Execute, "proxy Error.", null);
                     }
 
-                    // With status 4 nothing is sent. The result is set to Wait and Execute returns
+                    // With Terminate nothing is sent. The result is set to Wait and Execute returns
                     // false, so the stop can be tried again later.
-                    if (Status != 4)
+                    if (Status != (uint)ItemBase.StatusKind.Terminate)
                     {
                         string authcredentials = GetCredentials(mPassword, Proxy);
 

@@ -118,10 +118,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // other type is stopped first.
                     if (app.ApplicationType != ApplicationCategory.System)
                     {
-                        // When Status is 4, no device call is made and the result becomes
+                        // When Status is Terminate, no device call is made and the result becomes
                         // UninstallApplication. Execution still falls through to the second Status check,
-                        // which also finds 4, so bRet stays false.
-                        if (Status != 4)
+                        // which also finds Terminate, so bRet stays false.
+                        if (Status != (uint)ItemBase.StatusKind.Terminate)
                         {
                             authcredentials = GetCredentials(mPassword, Proxy);
 
@@ -160,7 +160,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // Credentials are fetched again here instead of reusing the ones from the stop
                     // step, because System applications never set them. This keeps
                     // authcredentials from being empty when it is sent.
-                    if (Status != 4)
+                    if (Status != (uint)ItemBase.StatusKind.Terminate)
                     {
                         authcredentials = GetCredentials(mPassword, Proxy);
 
