@@ -82,14 +82,14 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // positive value goes to the slightly-priority list, and zero or negative values
                 // go to the normal list. A value above 500 or between 401 and 499 therefore lands
                 // in the slightly-priority list.
-                if (i_command.Priority == 500)
+                if (i_command.Priority == (int)CommandPriority.Extra)
                 {
                     lock (mExtraCommandList)
                     {
                         mExtraCommandList.Add(i_command);
                     }
                 }
-                else if (i_command.Priority == 400)
+                else if (i_command.Priority == (int)CommandPriority.Highest)
                 {
                     lock (mPriorityCommandList)
                     {

@@ -2,6 +2,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 {
     using Selnevel.ManagementConsole.Plugin.Common.Srvc;
     using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
+    using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerProcess.CommandQueue;
     using System;
     using System.Collections.Generic;
     using System.Threading;
@@ -52,11 +53,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // The callback is set before the job is queued so that any end report from the job
                 // reaches EndCommand and is passed on to the owner.
                 i_command.EndCommandCallback = new CommandBase.EndCommandCB(this.EndCommand);
-                if (i_command.Priority == 500)
+                if (i_command.Priority == (int)CommandPriority.Extra)
                 {
                     this.mExtraCommandList.Add(i_command);
                 }
-                else if (i_command.Priority == 400)
+                else if (i_command.Priority == (int)CommandPriority.Highest)
                 {
                     this.mPriorityCommandList.Add(i_command);
                 }
