@@ -104,7 +104,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
     public bool Execute( )
     {
       SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
-      bool flag = false;
+      bool retval = false;
       try
       {
         // The token must be applied to the endpoint before any WLS call, including polling calls.
@@ -115,11 +115,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
           if( IsWLS )
           {
-            flag = executeRequest_WLS();
+            retval = executeRequest_WLS();
           }
           else
           {
-            flag = executeRequest_Sms();
+            retval = executeRequest_Sms();
           }
 
 					// The send step releases the proxy after ImportDataA. This leaves LeaProxy
@@ -133,7 +133,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
 				}
         else
         {
-          flag = executePolling();
+          retval = executePolling();
         }
       }
       catch( SoapException i_e )
@@ -147,7 +147,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         TraceSoapFaultMessage( GetType().Name, SubcodePrefix, Subcode, i_e.Message );
 
         ExecTarget.Result = soapFaultError( SubcodePrefix, Subcode );
-        flag = true;
+        retval = true;
 
         if (LeaProxy != null)
         {
@@ -171,7 +171,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         TraceSoapFaultMessage( GetType().Name , SubcodePrefix , Subcode , i_e.Message );
 
         ExecTarget.Result = soapFaultError( SubcodePrefix, Subcode );
-        flag = true;
+        retval = true;
 
         if (LeaProxy != null)
         {
@@ -186,7 +186,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         SrvcTrace.WriteLine( SrvcTrace.TraceLevel.ERROR , SrvcTrace.ErrorString( i_e ) + "[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
 
         // Any other exception is mapped by stepError, and that value becomes the return value.
-        flag = stepError( i_e );
+        retval = stepError( i_e );
 
         if (LeaProxy != null)
         {
@@ -201,7 +201,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS , SrvcTrace.TraceOutString() + "[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
       }
 
-      return flag;
+      return retval;
     }
 
     protected string RequestPath
@@ -224,12 +224,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                                 string i_filePath)
     {
       SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS , SrvcTrace.TraceInString() + "[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
-      DataModel.TaskLogSettingData resutl = null;
+      DataModel.TaskLogSettingData result = null;
 
       try
       {
-        resutl                     = new DataModel.TaskLogSettingData();
-        resutl.Result              = CommonDefinition.ApplicationResultType.Executing;
+        result                     = new DataModel.TaskLogSettingData();
+        result.Result              = CommonDefinition.ApplicationResultType.Executing;
 
         if( ( i_leaData != null ) &&
             ( i_leaData.Count != 0 )
@@ -272,7 +272,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         else
         {
           SrvcTrace.WriteLine( SrvcTrace.TraceLevel.SYSTEM , "LEA has already been deleted.[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
-          resutl.Result = CommonDefinition.ApplicationResultType.NoEntryData;
+          result.Result = CommonDefinition.ApplicationResultType.NoEntryData;
         }
       }
       catch( SrvcException )
@@ -289,13 +289,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS , SrvcTrace.TraceOutString() );
       }
 
-      return resutl;
+      return result;
     }
 
     private bool executeRequest_WLS()
     {
 			SrvcTrace.WriteLine(SrvcTrace.TraceLevel.TRACE_ARGUMENTS, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString());
-      bool flag = false;
+      bool retval = false;
 
       try
       {
@@ -305,41 +305,41 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         {
           ExecTarget.Result = GetVerifyPasswordDetail( AuthResult );
           Status            = ( uint )ItemBase.StatusKind.Finished;
-          flag              = true;
+          retval            = true;
         }
         else
         {
-          flag            = executeRequest( null );
+          retval          = executeRequest( null );
         }
       }
       catch( Exception )
       {
         throw;
       }
-      return flag;
+      return retval;
     }
 
     private bool executeRequest_Sms()
     {
       SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS , SrvcTrace.TraceInString() + "[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
-      bool flag = false;
+      bool retval = false;
       try
       {
         Proxy.SmsCredential smsCredential = GetCredential();
 
-        flag = executeRequest( smsCredential );
+        retval = executeRequest( smsCredential );
       }
       catch( Exception )
       {
         throw;
       }
-      return flag;
+      return retval;
     }
 
     private bool executeRequest( Proxy.SmsCredential i_smsCredential )
     {
       SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS , SrvcTrace.TraceInString() + "[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
-      bool flag = false;
+      bool retval = false;
       try
       {
 
@@ -416,27 +416,27 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 ExecTarget.Result = CommonDefinition.ApplicationResultType.InstallApplication;
                 Status = ( uint )ItemBase.StatusKind.Finished;
               }
-              flag = true;
+              retval = true;
             }
             else
             {
               ExecTarget.Result = CommonDefinition.ApplicationResultType.Terminate;
               Status = ( uint )ItemBase.StatusKind.Finished;
-              flag = true;
+              retval = true;
             }
           }
           else
           {
             ExecTarget.Result = CommonDefinition.ApplicationResultType.NoEntryData;
             Status = ( uint )ItemBase.StatusKind.Finished;
-            flag = true;
+            retval = true;
           }
         }
         else
         {
           SrvcTrace.WriteLine( SrvcTrace.TraceLevel.SYSTEM , "LEA has already been deleted.[{0}]" , Thread.CurrentThread.ManagedThreadId.ToString() );
           Status = ( uint )ItemBase.StatusKind.Finished;
-          flag = true;
+          retval = true;
         }
 
       }
@@ -453,7 +453,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         else
         {
           Status = ( uint )ItemBase.StatusKind.Wait;
-          flag = true;
+          retval = true;
         }
       }
       catch( ProtocolException i_e )
@@ -468,7 +468,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
         else
         {
           Status = ( uint )ItemBase.StatusKind.Wait;
-          flag = true;
+          retval = true;
         }
 
       }
@@ -482,7 +482,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
       }
 
 
-      return flag;
+      return retval;
     }
 
     /// <summary>
@@ -492,7 +492,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
     private bool executePolling()
     {
       SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS, SrvcTrace.TraceInString() + "[{0}]", Thread.CurrentThread.ManagedThreadId.ToString() );
-      bool flag = false;
+      bool retval = false;
       try
       {
         if (Status != (uint)ItemBase.StatusKind.Terminate)
@@ -519,7 +519,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 (string.Compare(getState.Message, STATE_PROCESSING, true) == 0))
             {
               Status = (uint)ItemBase.StatusKind.Suspend;
-              flag = true;
+              retval = true;
             }
             
             // 成功した場合
@@ -533,7 +533,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 ExecuteTermination(false, m_requestID);
               }
               Status = (uint)ItemBase.StatusKind.Finished;
-              flag = true;
+              retval = true;
             }
             // 失敗した場合
             else if (string.Compare(getState.Message, STATE_FAILURE, true) == 0)
@@ -551,7 +551,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
               }
 
               Status = (uint)ItemBase.StatusKind.Finished;
-              flag = true;
+              retval = true;
             }
             
             // ありえない場合
@@ -570,7 +570,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
               }
 
               Status = (uint)ItemBase.StatusKind.Finished;
-              flag = true;
+              retval = true;
             }
           }
         }
@@ -581,7 +581,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
           ExecuteTermination(true, m_requestID);
           ExecTarget.Result = CommonDefinition.ApplicationResultType.Terminate;
           Status = (uint)ItemBase.StatusKind.Finished;
-          flag = true;
+          retval = true;
 
         }
 
@@ -594,7 +594,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
       {
         SrvcTrace.WriteLine( SrvcTrace.TraceLevel.TRACE_ARGUMENTS , SrvcTrace.TraceOutString() );
       }
-      return flag;
+      return retval;
     }
 
     /// <summary>
