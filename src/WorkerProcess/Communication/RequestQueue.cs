@@ -92,7 +92,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 // Trace the exception and wrap it with SrvsGeneralException then throw it
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.Communication, (uint)ApiCode.RequestQueue.Constract, ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.Communication, ApiCode.RequestQueue.Constract, ex.Message, ex);
             }
             finally
             {
@@ -166,7 +166,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 // Trace the exception and wrap it with SrvsGeneralException then throw it
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.Communication, (uint)ApiCode.RequestQueue.Enqueue, ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.Communication, ApiCode.RequestQueue.Enqueue, ex.Message, ex);
             }
             finally
             {
@@ -220,7 +220,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 // Trace the exception and wrap it with SrvsGeneralException then throw it
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.Communication, (uint)ApiCode.RequestQueue.Dequeue1, ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.Communication, ApiCode.RequestQueue.Dequeue1, ex.Message, ex);
             }
             finally
             {
@@ -257,7 +257,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 // Trace the exception and wrap it with SrvsGeneralException then throw it
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.Communication, (uint)ApiCode.RequestQueue.AllDequeue, ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.Communication, ApiCode.RequestQueue.AllDequeue, ex.Message, ex);
             }
             finally
             {
@@ -286,7 +286,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 // Trace the exception and wrap it with SrvsGeneralException then throw it
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.Communication, (uint)ApiCode.RequestQueue.ExecCountClear, ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.Communication, ApiCode.RequestQueue.ExecCountClear, ex.Message, ex);
             }
             finally
             {
@@ -329,7 +329,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 // Trace the exception and wrap it with SrvsGeneralException then throw it
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.Communication, (uint)ApiCode.RequestQueue.Contains, ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.Communication, ApiCode.RequestQueue.Contains, ex.Message, ex);
             }
             finally
             {
@@ -442,7 +442,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
                 // Trace the exception and wrap it with SrvsGeneralException then throw it
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
                 // Reports the AllDequeue API code whichever public method led here.
-                throw new SrvcGeneralException(ModuleErrId.Communication, (uint)ApiCode.RequestQueue.AllDequeue, ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.Communication, ApiCode.RequestQueue.AllDequeue, ex.Message, ex);
             }
             finally
             {

@@ -64,7 +64,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WorkerPr
             {
                 // Trace the exception and wrap it with SrvsGeneralException then throw it
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString(ex));
-                throw new SrvcGeneralException(ModuleErrId.Communication, (uint)ApiCode.Utility.GetCommunicationInfo, ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.Communication, ApiCode.Utility.GetCommunicationInfo, ex.Message, ex);
             }
             finally
             {

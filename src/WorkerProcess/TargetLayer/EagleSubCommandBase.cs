@@ -135,7 +135,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(ex));
                 // Wraps any other failure with the DeviceTarget module id and this class's
                 // constructor API code, keeping the original as inner exception.
-                throw new SrvcGeneralException((uint)ModuleErrId.DeviceTarget, (uint)(ApiCode.EagleSubCommandBase.Constract), ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.EagleSubCommandBase.Constract, ex.Message, ex);
             }
             finally
             {

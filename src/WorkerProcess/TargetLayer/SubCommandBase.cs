@@ -45,7 +45,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(ex));
                 // Non-service exceptions are wrapped with the DeviceTarget module id and the
                 // SubCommandBase constructor API code.
-                throw new SrvcGeneralException((uint)ModuleErrId.DeviceTarget, (uint)(ApiCode.SubCommandBase.Constract), ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.SubCommandBase.Constract, ex.Message, ex);
             }
             finally
             {
@@ -286,7 +286,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString(ex));
                 // Non-service exceptions are wrapped with the SetTerminate API code so the failure
                 // point can be identified.
-                throw new SrvcGeneralException((uint)ModuleErrId.DeviceTarget, (uint)(ApiCode.SubCommandBase.SetTerminate), ex.Message, ex);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.SubCommandBase.SetTerminate, ex.Message, ex);
             }
             finally
             {

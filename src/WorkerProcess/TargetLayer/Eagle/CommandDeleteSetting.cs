@@ -109,7 +109,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "DeviceAuth is null.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                     // Without DeviceAuth, neither WLSAuthenticate nor EraseLEA can be built, so
                     // this is checked before anything else.
-                    throw new SrvcInvalidParametertException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Constract, "DeviceAuth is null.");
+                    throw new SrvcInvalidParametertException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.Constract, "DeviceAuth is null.");
                 }
 
                 //check executable target
@@ -132,7 +132,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (Exception exp)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString(exp) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());//Normal error of complement system
-                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Constract, exp.Message, exp);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.Constract, exp.Message, exp);
             }
             finally
             {
@@ -181,7 +181,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                             {
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "tmpSubCommand is null.");
-                                throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CollectSubCommandResult, "tmpSubCommand is null.");
+                                throw new SrvcBadValueException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.CollectSubCommandResult, "tmpSubCommand is null.");
                             }
 
                             // Erase commands that were not created for this run or report NoTarget
@@ -289,7 +289,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         {
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "tmpSubCommand is null.");
-                            throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CollectSubCommandResult, "tmpSubCommand is null.");
+                            throw new SrvcBadValueException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.CollectSubCommandResult, "tmpSubCommand is null.");
                         }
 
                         if (tmpSubCommand is ErasePreference || tmpSubCommand is EraseConfiguration)    //preferences
@@ -430,7 +430,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (Exception exp)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString(exp));//Normal error of complement system
-                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CollectSubCommandResult, exp.Message, exp);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.CollectSubCommandResult, exp.Message, exp);
             }
             finally
             {
@@ -496,7 +496,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 {
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "SubCommand Data is null[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-                    throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Execute, "SubCommand Data is null");
+                    throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.Execute, "SubCommand Data is null");
                 }
 
                 if (i_subCommand is EraseConfiguration)
@@ -612,7 +612,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "Get SubCommand Error[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
                     // Any sub command type not handled above is an error, so a new type has to be
                     // added here as well.
-                    throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Execute, "Get SubCommand Error");
+                    throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.Execute, "Get SubCommand Error");
                 }
             }
             catch (SrvcException)//Error complement system
@@ -622,7 +622,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (Exception exp)
             {   //It catches with Exception without being possible to definition and dealing with it to dealing with excepting above error in all 
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString(exp) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());//Normal error of complement system
-                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.Execute, exp.Message, exp);//Normalize and send it
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.Execute, exp.Message, exp);//Normalize and send it
             }
             finally
             {
@@ -679,7 +679,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         //Error if you can't do from the data
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "commandData is null or invalidType.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-                        throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CreateSubCommand, "commandData is null or invalidType.");
+                        throw new SrvcBadValueException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.CreateSubCommand, "commandData is null or invalidType.");
                     }
 
                     DeleteDeviceCommandData commandData = (DeleteDeviceCommandData)tmpData;
@@ -823,7 +823,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
             catch (Exception exp)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString(exp) + "[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());//Normal error of complement system
-                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.CreateSubCommand, exp.Message, exp);
+                throw new SrvcGeneralException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.CreateSubCommand, exp.Message, exp);
             }
             finally
             {
@@ -850,7 +850,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         //Error if you can't do from the data
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, SrvcTrace.ErrorString());
                         SrvcTrace.WriteLine(SrvcTrace.TraceLevel.NONE, "commandData is null or invalidType.[{0}]", System.Threading.Thread.CurrentThread.ManagedThreadId.ToString());
-                        throw new SrvcBadValueException(ModuleErrId.DeviceTarget, (uint)ApiCode.CommandDeleteSetting.checkExecutableTarget, "commandData is null or invalidType.");
+                        throw new SrvcBadValueException(ModuleErrId.DeviceTarget, ApiCode.CommandDeleteSetting.checkExecutableTarget, "commandData is null or invalidType.");
                     }
 
                     DeleteDeviceCommandData commandData = (DeleteDeviceCommandData)tmpData;
