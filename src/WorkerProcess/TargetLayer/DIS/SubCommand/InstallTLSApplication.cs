@@ -163,9 +163,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FUNC_ARG, "##### StopApp Start. [{0}] #####", Thread.CurrentThread.ManagedThreadId.ToString());
                                     // The returned state is only logged; it does not affect the
                                     // install.
-                                    ApplicationStatusType status1 = this.Proxy.StopApp(task.ApplicationId, authcredentials);
+                                    ApplicationStatusType stopStatus = this.Proxy.StopApp(task.ApplicationId, authcredentials);
                                     SrvcTrace.WriteLine(SrvcTrace.TraceLevel.FUNC_ARG, "##### StopApp End. [{0}] #####", Thread.CurrentThread.ManagedThreadId.ToString());
-                                    SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "##### StopApp Result={0}. [{1}] #####", status1.ToString(), Thread.CurrentThread.ManagedThreadId.ToString());
+                                    SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "##### StopApp Result={0}. [{1}] #####", stopStatus.ToString(), Thread.CurrentThread.ManagedThreadId.ToString());
                                 } // REQ-026-002
                                 catch (SoapException x) // REQ-026-002
                                 {
