@@ -28,13 +28,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         public static bool ExistStatus()
         {
             // Returns true as soon as one source shows embedded apps; the later and costlier
-            // checks run only while the flag is still false.
+            // checks run only while exists is still false.
             SrvcTrace.WriteLine(SrvcTrace.TraceLevel.L4,
                                 SrvcTrace.TraceInString());
 
             // False is the default, and it is also the result when any step throws, so an error
             // reads the same as "none found".
-            bool flag = false;
+            bool exists = false;
             try
             {
                 //confirm whether the Lightweight Embedded Applications have been registered or exist.
@@ -47,26 +47,26 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 				List<Model.Application> appList = appLic.EnumApplication(LEA_APPLICATIONID);
                 if (appList != null && appList.Count > 0)
                 {
-					flag = true;
+					exists = true;
                 }
                 
                 //Get Lightweight Embedded Applications devices
 
-                if (false == flag)
+                if (false == exists)
                 {
 					// The device check runs only when no application is registered.
 					Device dev = new Device();
-                    flag = dev.CheckLEADevice();
+                    exists = dev.CheckLEADevice();
                 }
 
                 //Get Lightweight Embedded Applications backup file
 
-                if (false == flag)
+                if (false == exists)
                 {
                     // The backup file check is the last resort and runs only when both earlier
                     // checks found nothing.
                     Backup bkup = new Backup();
-                    flag = bkup.CheckLEABackupFile();
+                    exists = bkup.CheckLEABackupFile();
                 }
             }
             catch (SrvcException e)
@@ -75,13 +75,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // never see an exception from these checks.
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.L1,
                                     SrvcTrace.ErrorString(e));
-                flag = false;
+                exists = false;
             }
             catch (Exception e)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.L1,
                                     SrvcTrace.ErrorString(e));
-                flag = false;
+                exists = false;
             }
             finally
             {
@@ -91,7 +91,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
             // The return comes after the finally block, so the exit trace is written on every
             // path.
-            return flag;
+            return exists;
         }
 
         #region member
