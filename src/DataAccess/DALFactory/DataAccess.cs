@@ -30,7 +30,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		/// </summary>
 		public static object CreateObject(string i_className)
 		{
-			object obj = null;
+			object instance = null;
 
 			string assemblyRef	= ASMNAME_PREFIX + m_dalName;
 			// Names are built by plain concatenation, so callers pass a class name with a leading
@@ -41,8 +41,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 			{
 				// CreateInstance returns null rather than throwing when the type is absent from
 				// the loaded assembly. The null check turns that case into an exception.
-				obj = Assembly.Load(assemblyRef).CreateInstance(classRef);
-				if( obj == null ) 
+				instance = Assembly.Load(assemblyRef).CreateInstance(classRef);
+				if( instance == null ) 
 				{
 					// This is thrown inside the try, so the catch below wraps it like any load
 					// failure.
@@ -90,7 +90,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 					errMessage,
 					e );
 			}
-			return obj;
+			return instance;
 		}
 
 		/// <summary>
@@ -101,13 +101,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		{
 			// Returns null when the loaded class does not implement the interface, so callers
 			// should check for null.
-			object obj = null;
-			obj = CreateObject(".ApplicationLicense");
+			object instance = null;
+			instance = CreateObject(".ApplicationLicense");
 			// 引き渡されたインスタンスがインターフェイスと互換性が無い場合はnull
-			if (!(obj is IApplicationLicense))
-				obj = null;
+			if (!(instance is IApplicationLicense))
+				instance = null;
 
-			return (IApplicationLicense) obj;
+			return (IApplicationLicense) instance;
 		}
 
 		/// <summary>
@@ -117,13 +117,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		public static IDevice CreateDevice()
 		{
 			// Returns null when the loaded class does not implement IDevice.
-			object obj = null;
-			obj = CreateObject(".Device");
+			object instance = null;
+			instance = CreateObject(".Device");
 			// 引き渡されたインスタンスがインターフェイスと互換性が無い場合はnull
-			if (!(obj is IDevice))
-				obj = null;
+			if (!(instance is IDevice))
+				instance = null;
 
-			return (IDevice) obj;
+			return (IDevice) instance;
 		}
 
 		/// <summary>
@@ -132,13 +132,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		/// <returns>Task Handling object instance</returns>
 		public static ITask CreateTask()
 		{
-			object obj = null;
-			obj = CreateObject(".Task");
+			object instance = null;
+			instance = CreateObject(".Task");
 			// 引き渡されたインスタンスがインターフェイスと互換性が無い場合はnull
-			if (!(obj is ITask))
-				obj = null;
+			if (!(instance is ITask))
+				instance = null;
 
-			return (ITask) obj;
+			return (ITask) instance;
 		}
 
 		/// <summary>
@@ -147,13 +147,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		/// <returns>TaskLog Handling object instance</returns>
 		public static ITaskLog CreateTaskLog()
 		{
-			object obj = null;
-			obj = CreateObject(".TaskLog");
+			object instance = null;
+			instance = CreateObject(".TaskLog");
 			// 引き渡されたインスタンスがインターフェイスと互換性が無い場合はnull
-			if (!(obj is ITaskLog))
-				obj = null;
+			if (!(instance is ITaskLog))
+				instance = null;
 
-			return (ITaskLog) obj;
+			return (ITaskLog) instance;
 		}
 
 		/// <summary>
@@ -162,13 +162,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		/// <returns>Install Handling object instance</returns>
 		public static IInstaller CreateInstaller()
 		{
-			object obj = null;
-			obj = CreateObject(".Installer");
+			object instance = null;
+			instance = CreateObject(".Installer");
 			// 引き渡されたインスタンスがインターフェイスと互換性が無い場合はnull
-			if (!(obj is IInstaller))
-				obj = null;
+			if (!(instance is IInstaller))
+				instance = null;
 
-			return (IInstaller) obj;
+			return (IInstaller) instance;
 		}
 
 		/// <summary>
@@ -177,13 +177,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		/// <returns>Backup Handling object instance</returns>
 		public static IBackup CreateBackup()
 		{
-			object obj = null;
-			obj = CreateObject(".Backup");
+			object instance = null;
+			instance = CreateObject(".Backup");
 			// 引き渡されたインスタンスがインターフェイスと互換性が無い場合はnull
-			if (!(obj is IBackup))
-				obj = null;
+			if (!(instance is IBackup))
+				instance = null;
 
-			return (IBackup) obj;
+			return (IBackup) instance;
 		}
 
 		/// <summary>
@@ -192,13 +192,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 		/// <returns>SettingDataFile Handling object instance</returns>
 		public static ISettingDataFile CreateSettingDataFile()
 		{
-			object obj = null;
-			obj = CreateObject(".SettingDataFile");
+			object instance = null;
+			instance = CreateObject(".SettingDataFile");
 			// 引き渡されたインスタンスがインターフェイスと互換性が無い場合はnull
-			if (!(obj is ISettingDataFile))
-				obj = null;
+			if (!(instance is ISettingDataFile))
+				instance = null;
 
-			return (ISettingDataFile) obj;
+			return (ISettingDataFile) instance;
 		}
 	}
 }
