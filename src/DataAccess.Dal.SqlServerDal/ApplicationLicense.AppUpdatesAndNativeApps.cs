@@ -328,7 +328,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                         {
                                             foreach (Application app in apps)
                                             {
-                                                if (((object)app) != null)
+                                                if (app != null)
                                                 {
                                                     result.ErrorAppKeyList.Add(app.AppUniqueID);
                                                 }

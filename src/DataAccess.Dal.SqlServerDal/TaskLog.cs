@@ -1390,7 +1390,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 paramArray[6].Value = convToDBNull(taskLogDev.Location);
                 paramArray[7].Value = convToDBNull(taskLogDev.MacAddress);
                 paramArray[8].Value = (int)taskLogDev.Result;
-                paramArray[9].Value = (bool)taskLogDev.IsRecover;
+                paramArray[9].Value = taskLogDev.IsRecover;
                 // MinValue is the "no date" marker and is stored as NULL, matching SetResult.
                 if (taskLogDev.ExecuteDate == DateTime.MinValue)
                 {
@@ -2508,7 +2508,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         }
 
                         // 対象Appが、どのアプリケーション種類別に処理実施
-                        switch ((ApplicationCategory)(type))
+                        switch (type)
                         {
                             //ネイティブオプション
                             case ApplicationCategory.NativeOption:

@@ -565,7 +565,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     keys = new List<long>();
                     df = new Model.Filter.DeviceFilter();
-                    keys.Add((long)i_key);
+                    keys.Add(i_key);
                     df.DeviceIDs = keys;
                     List<Model.Device> dev = Enum(df);
 
