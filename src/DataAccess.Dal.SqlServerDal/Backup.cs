@@ -1267,7 +1267,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
                 // パラメータセット
                 paramTable[0].Value = i_backupName;
-                int num = 0;
+                int sameNameCount = 0;
                 using (SqlDataReader rdr = SqlHelper.ExecuteReader(SqlHelper.SQL_CONNECTION_NAME,
                                                                    CommandType.Text,
                                                                    SQL_SELECT_COUNT_BACKUPINFO_ALL + SQL_WHERE_BACKUPNAME,
@@ -1276,12 +1276,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     if (rdr.Read())
                     {
                         // COUNT(*) returns int, so GetInt32 is used.
-                        num = rdr.GetInt32(0);
+                        sameNameCount = rdr.GetInt32(0);
                     }
                 }
 
                 // true only when no row has exactly this name (equality, not LIKE).
-                if (num == 0)
+                if (sameNameCount == 0)
                 {
                     ret = true;
                 }
@@ -1325,20 +1325,20 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             try
             {
 
-                int num = 0;
+                int backupCount = 0;
                 using (SqlDataReader rdr = SqlHelper.ExecuteReader(SqlHelper.SQL_CONNECTION_NAME,
                                                                    CommandType.Text,
                                                                    SQL_SELECT_COUNT_BACKUPINFO_ALL, new SqlParameter[0]))
                 {
                     if (rdr.Read())
                     {
-                        num = rdr.GetInt32(0);
+                        backupCount = rdr.GetInt32(0);
                     }
                 }
 
                 // true only while the count is strictly below the limit. At exactly the limit it
                 // returns false.
-                if (num < Definition.MaxCount.Backup_MaxCount)
+                if (backupCount < Definition.MaxCount.Backup_MaxCount)
                 {
                     ret = true;
                 }
