@@ -362,7 +362,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         {
                             try
                             {
-                                int s = 0;
+                                int updatedRows = 0;
                                 // An empty prefix is passed here because updateSettingDataFileInfo
                                 // builds the rest of the statement around x.SqlStr.
                                 List<Utility.SqlStrAndParamList> ksp = Utility.GetSqlAndParamList(string.Empty, i_appKeys);
@@ -376,9 +376,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                             SqlParameter[] tmpParam = { new SqlParameter("@SettingDataFileUniqueID", SqlDbType.BigInt) };
                                             tmpParam[0].Value = i_settingDataFileKey;
                                             x.AddParameter(tmpParam);
-                                            // s accumulates the affected rows across all chunks.
+                                            // updatedRows accumulates the affected rows across all chunks.
                                             // All chunks share the one transaction.
-                                            s += updateSettingDataFileInfo(tran, x.SqlStr, x.ParamList);
+                                            updatedRows += updateSettingDataFileInfo(tran, x.SqlStr, x.ParamList);
                                         }
                                     }
                                 }
@@ -386,7 +386,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 // Success is decided from the total row count after the commit.
                                 // Zero means none of the given keys matched, and that case is
                                 // still committed rather than rolled back.
-                                if (s == 0)
+                                if (updatedRows == 0)
                                 {
                                     result.OperationResult = SettingDataFileAddResult.SelectedAppNoData;
                                 }
