@@ -341,10 +341,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                                 // so i_selAppSql must end where a WHERE clause may follow.
                                 String sql = i_selAppSql + where.SqlStr;
                                 SqlParameter[] sqlParamArray = where.ParamList;
-                                List<Application> temp = appEnum(sql, sqlParamArray, false);
-                                if (temp != null && temp.Count > 0)
+                                List<Application> batchApps = appEnum(sql, sqlParamArray, false);
+                                if (batchApps != null && batchApps.Count > 0)
                                 {
-                                    foreach (Application app in temp)
+                                    foreach (Application app in batchApps)
                                     {
                                         // A device list longer than one batch is split into
                                         // several queries, and the same application can come back
