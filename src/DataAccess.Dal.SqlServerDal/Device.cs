@@ -1514,7 +1514,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             prmRecord1[0].Value = i_devID;
             prmRecord1[1].Value = i_schemaVersionType;
 
-            string s = SQL_INSERT_SCHEMAVERSION;
+            string sql = SQL_INSERT_SCHEMAVERSION;
 
             if (i_schemaArray != null &&
                 i_schemaArray.Length > 0)
@@ -1528,7 +1528,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                         prmRecord1[2].Value = i_schemaArray[i];
 
                         // INSERT実行
-                        SqlHelper.ExecuteNonQuery(i_tran, CommandType.Text, s, prmRecord1);
+                        SqlHelper.ExecuteNonQuery(i_tran, CommandType.Text, sql, prmRecord1);
                     }
                 }
             }
