@@ -134,7 +134,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 // An empty key list performs no query and returns an empty list.
                 if (i_keys.Count != 0)
                 {
-                    List<long> work = new List<long>();
+                    List<long> chunkKeys = new List<long>();
                     int listCount = 0;
                     bool modFlag = true; //割り算の余りが0であったか
                     // listCount is the ceiling of Count / SQLPARAM_LIMIT. For example, with a
@@ -163,16 +163,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                             //最後のループで、かつ、割りきれなかったとき
                             count = i_keys.Count % SQLPARAM_LIMIT;
                         }
-                        work = i_keys.GetRange(i * SQLPARAM_LIMIT, count);
+                        chunkKeys = i_keys.GetRange(i * SQLPARAM_LIMIT, count);
 
-                        if (work.Count != 0)
+                        if (chunkKeys.Count != 0)
                         {
                             //チェックしたアプリケーションが下記条件に該当しない場合、
                             //"存在しないアプリケーションキー"のリストに格納する
                             //該当する場合はListに格納しない
                             //条件：
                             // 　Keyがアプリケーションテーブルの"AppUniqueID"に存在している。
-                            invalidKeyList.AddRange(checkApplications(work));
+                            invalidKeyList.AddRange(checkApplications(chunkKeys));
                         }
                     }
                 }
