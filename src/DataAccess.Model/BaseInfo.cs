@@ -293,7 +293,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
         public virtual void ValidateInt64To32(long i_Value)
         {
             // Error if it is not located between -2147483648 - 2147483647 which are the values range of a 32-bit signed integer
-            if (i_Value < -2147483648 || 2147483647 < i_Value)
+            if (i_Value < int.MinValue || int.MaxValue < i_Value)
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, SrvcTrace.ErrorString());
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.ERROR, "Isn't possible to convert to 32bit integer. {0}", i_Value);
