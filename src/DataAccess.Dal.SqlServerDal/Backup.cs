@@ -2482,7 +2482,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     string expandIPv6Parm = i_strList[idx].Replace("::", "0000:");
                     l_ipv6ParmList.Add(expandIPv6Parm);
-                    for (int idx2 = getSeparatorCount(expandIPv6Parm); idx2 < 8; idx2++)
+                    for (int separatorCount = getSeparatorCount(expandIPv6Parm); separatorCount < 8; separatorCount++)
                     {
                         expandIPv6Parm = "0000:" + expandIPv6Parm;
                         l_ipv6ParmList.Add(expandIPv6Parm);
@@ -2492,7 +2492,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 {
                     string expandIPv6Parm = i_strList[idx].Replace("::", ":0000");
                     l_ipv6ParmList.Add(expandIPv6Parm);
-                    for (int idx2 = getSeparatorCount(expandIPv6Parm); idx2 < 8; idx2++)
+                    for (int separatorCount = getSeparatorCount(expandIPv6Parm); separatorCount < 8; separatorCount++)
                     {
                         expandIPv6Parm += ":0000";
                         l_ipv6ParmList.Add(expandIPv6Parm);
@@ -2505,7 +2505,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     int intFrontColonColonCount = i_strList[idx].IndexOf("::");
                     string expandIPv6Parm = i_strList[idx].Replace("::", ":0000:");
                     l_ipv6ParmList.Add(expandIPv6Parm);
-                    for (int idx2 = getSeparatorCount(expandIPv6Parm); idx2 < 8; idx2++)
+                    for (int separatorCount = getSeparatorCount(expandIPv6Parm); separatorCount < 8; separatorCount++)
                     {
                         expandIPv6Parm = expandIPv6Parm.Insert(intFrontColonColonCount, ":0000");
                         l_ipv6ParmList.Add(expandIPv6Parm);
@@ -2555,7 +2555,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                 int cnt = 1;
                 // Each further variant uses one fewer pad digit, down to the bare group. A group
                 // already four long produces only the first variant.
-                for (int idx2 = i_param1.Length; idx2 < 4; idx2++)
+                for (int groupLength = i_param1.Length; groupLength < 4; groupLength++)
                 {
                     param = i_param1.PadLeft(4 - cnt, '0');
 
