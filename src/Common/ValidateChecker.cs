@@ -101,19 +101,19 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common
             // skips the upper test.
             bool retVal = true;
             double min = 0;
-            bool errMin = double.TryParse(i_min, out min);
+            bool hasMin = double.TryParse(i_min, out min);
             double max = 0;
-            bool errMax = double.TryParse(i_max, out max);
+            bool hasMax = double.TryParse(i_max, out max);
             double value = 0;
             if (double.TryParse(i_value, out value))
             {
                 // The bounds are inclusive: with min "1" and max "10", "10" passes and "10.5"
                 // fails.
-                if (errMin && min > value)
+                if (hasMin && min > value)
                 {
                     retVal = false;
                 }
-                else if (errMax && max < value)
+                else if (hasMax && max < value)
                 {
                     retVal = false;
                 }
@@ -138,7 +138,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common
             // the minimum-length test off.
             int.TryParse(i_minLength, out minLength);
             int maxLength = 0;
-            bool err = int.TryParse(i_maxLength, out maxLength);
+            bool hasMax = int.TryParse(i_maxLength, out maxLength);
             // A null value fails only when a positive minimum is set; with no minimum it passes,
             // since the maximum test skips null.
             if(minLength> 0)
@@ -149,12 +149,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common
                 }
                 // Both bounds are inclusive: with min "2" and max "5", "ab" and "abcde" pass while
                 // "a" and "abcdef" fail.
-                if(err && i_value != null && i_value.Length > maxLength)
+                if(hasMax && i_value != null && i_value.Length > maxLength)
                 {
                     retVal = false;
                 }
             }
-            else if (err && i_value != null && i_value.Length > maxLength)
+            else if (hasMax && i_value != null && i_value.Length > maxLength)
             {
                 retVal = false;
             }
