@@ -612,8 +612,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.T
         {
             try
             {
-                MMThreadUserProc i_proc = (MMThreadUserProc)i_objs[0];
-                mUserProcList.Add(i_proc);
+                MMThreadUserProc proc = (MMThreadUserProc)i_objs[0];
+                mUserProcList.Add(proc);
             }
             catch (SrvcException e)
             {
@@ -634,10 +634,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.T
             try
             {
                 // 配列からコールバックを取得して、削除する
-                MMThreadUserProc i_proc = (MMThreadUserProc)i_objs[0];
+                MMThreadUserProc proc = (MMThreadUserProc)i_objs[0];
                 // Removal uses delegate equality, so only a delegate with the same target and
                 // method is removed.
-                mUserProcList.Remove(i_proc);
+                mUserProcList.Remove(proc);
             }
             catch (SrvcException e)
             {
