@@ -143,31 +143,31 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                             while (!srEulaProperties.EndOfStream)
                             {
                                 //行データ
-                                string xls_Culture = srEulaProperties.ReadLine();
+                                string propertyLine = srEulaProperties.ReadLine();
 
                                 //eulaファイル名
-                                string name_file = string.Empty;
+                                string eulaFileName = string.Empty;
 
                                 //ファイルのエンコード
-                                string prop_encod = string.Empty;
+                                string encodingName = string.Empty;
 
-                                getCultureInfo(xls_Culture, out name_file
-                                    , out prop_encod);
+                                getCultureInfo(propertyLine, out eulaFileName
+                                    , out encodingName);
 
-                                if (!string.IsNullOrEmpty(name_file))
+                                if (!string.IsNullOrEmpty(eulaFileName))
                                 {
                                     //ファイルエンコード取得
-                                    Encoding encoding = getEULAEncoding(prop_encod);
+                                    Encoding encoding = getEULAEncoding(encodingName);
 
                                     //eulaファイルを読む
-                                    FileInfo fileInfo2 = new FileInfo(Path.Combine(i_tmpPath, name_file));
+                                    FileInfo eulaFileInfo = new FileInfo(Path.Combine(i_tmpPath, eulaFileName));
 
                                     // The file name comes from inside the uploaded package. It is
                                     // only read when it resolves under the extracted EULA folder
                                     // and the file exists; otherwise the line is skipped silently.
-                                    if (isInsideFolder(i_tmpPath, fileInfo2.FullName) && fileInfo2.Exists)
+                                    if (isInsideFolder(i_tmpPath, eulaFileInfo.FullName) && eulaFileInfo.Exists)
                                     {
-                                        using (StreamReader srEula = new StreamReader(fileInfo2.FullName, encoding))
+                                        using (StreamReader srEula = new StreamReader(eulaFileInfo.FullName, encoding))
                                         {
                                             //ファイルのすべてをstriing変数におく
                                             string eula = srEula.ReadToEnd();
@@ -176,7 +176,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                             EulaData data = new EulaData();
 
                                             //EULAデータを設定する
-                                            data.Culture = xls_Culture;
+                                            data.Culture = propertyLine;
 
                                             data.Eula = eula;
 
