@@ -340,8 +340,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             try
             {
                 // 証明書ファイルのパスを作成
-                string signaturePath = System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.PLUGIN_FOLDER_PATH), Constants.DAM_FOLDER_PATH), Constants.CERT_FILEPATH);
-                if ( !System.IO.File.Exists(signaturePath))
+                string certFilePath = System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.PLUGIN_FOLDER_PATH), Constants.DAM_FOLDER_PATH), Constants.CERT_FILEPATH);
+                if ( !System.IO.File.Exists(certFilePath))
                 {
                     throw new SrvcFileNotFoundException("Cert file is not found.");
                 }
@@ -360,10 +360,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 string[] signatureFileArray = new string[] { };
 
                 // 署名を含んだファイルへのフルパス：%mecopt%/Selnevel/*/*.jar.RSA
-                string signaturePath2 = System.IO.Path.Combine(i_filePath, Constants.MEAP_OPT_PATH);
-                if (System.IO.Directory.Exists(signaturePath2))
+                string signatureFolderPath = System.IO.Path.Combine(i_filePath, Constants.MEAP_OPT_PATH);
+                if (System.IO.Directory.Exists(signatureFolderPath))
                 {
-                    signatureFileArray = System.IO.Directory.GetFiles(signaturePath2, Constants.EULA_SIG, System.IO.SearchOption.AllDirectories);
+                    signatureFileArray = System.IO.Directory.GetFiles(signatureFolderPath, Constants.EULA_SIG, System.IO.SearchOption.AllDirectories);
                 }
 
                 // Verification is skipped, and the result is success, when either the
@@ -419,7 +419,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                         byte[] sigValue     = System.IO.File.ReadAllBytes(signatureFileArray[0]);      // 署名ファイルは一つだと想定
 
                         // 署名ファイルを.Netで使用できる形式にしてから、デコードする
-                        X509Certificate2 cert   = new X509Certificate2(signaturePath);
+                        X509Certificate2 cert   = new X509Certificate2(certFilePath);
                         // The cast assumes the certificate key is an RSACryptoServiceProvider. Any
                         // other key type throws, which is caught and reported as InvalidKind.
                         RSAPKCS1SignatureDeformatter verifier = new RSAPKCS1SignatureDeformatter((RSACryptoServiceProvider)cert.PublicKey.Key);
