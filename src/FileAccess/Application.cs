@@ -91,13 +91,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 	            SrvcTrace.WriteLine(SrvcTrace.TraceLevel.DATA, ">>>>>>>>>> Extention : {0}", extension);
                 utility.SaveFileToTemp(i_data, i_filePath, ref tempPath, ref tempFile);
 
-				List<string> checkJarFilse = new List<string>();
+				List<string> jarFiles = new List<string>();
 
 				// The extension check ignores case, so ".JAR" and ".jar" are both accepted. Any
 				// other extension skips all reading and returns InvalidKind.
 				if (String.Compare(extension, Constants.EXTENSION_JAR, true) == 0)
 				{
-					checkJarFilse.Add(tempFile);
+					jarFiles.Add(tempFile);
 				}
                 else
 				{
@@ -107,10 +107,10 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 				if (result.Equals(ImportResult.Success))
 				{
 					ImportResult tempResult = ImportResult.Success;
-					foreach (String chackFile in checkJarFilse)
+					foreach (String jarFile in jarFiles)
 					{
 						DataAccess.Model.Application appInfo = null;
-						tempResult = this.readJarFile(chackFile, Constants.DEFAULT_MODEL_KEY, out appInfo);
+						tempResult = this.readJarFile(jarFile, Constants.DEFAULT_MODEL_KEY, out appInfo);
 						if (appInfo != null)
 						{
 							// Only these three categories may be imported. Any other category
@@ -143,7 +143,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 						{
 							// A failed save turns into InvalidKind, and the application is left out
 							// of o_applications.
-							if (utility.SaveArchivedDocument(chackFile, i_userID, appInfo.ArchiveName, 
+							if (utility.SaveArchivedDocument(jarFile, i_userID, appInfo.ArchiveName, 
 								Common.Definition.Archive.ARCHIVE_GROUPTYPE_APP))
 							{
 								o_applications.Add(appInfo);
@@ -185,15 +185,15 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         /// </summary>
         private ImportResult readJarFile(string i_fileName, long i_key, out DataAccess.Model.Application o_application)
         {
-            string strmniText = String.Empty;
+            string manifestText = String.Empty;
             o_application = null;
             List<EulaData> appEulaInfoList = null;
 
             Utility archive_utility = new Utility ();
-            ImportResult result = archive_utility.ReadManifestAndEulaData(i_fileName, ref strmniText, out appEulaInfoList);
+            ImportResult result = archive_utility.ReadManifestAndEulaData(i_fileName, ref manifestText, out appEulaInfoList);
             if (result.Equals(ImportResult.Success))
             {
-                ImportResult tempResult = this.readApplicationManifest(strmniText, i_key, out o_application);
+                ImportResult tempResult = this.readApplicationManifest(manifestText, i_key, out o_application);
 
                 if (o_application != null && appEulaInfoList != null && appEulaInfoList.Count > 0)
                 {
@@ -231,16 +231,16 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             ImportResult result = ImportResult.InvalidKind;
             o_application = null;
             ApplicationReaderHelper helper = new ApplicationReaderHelper();
-            ApplicationType manafest = helper.setObjectToClass(i_manifest);
-            if(manafest == null || 
-				!Common.ValidateChecker.CheckApplicationID(manafest.appID) ||
-				String.IsNullOrEmpty(manafest.version) ||
-				String.IsNullOrEmpty(manafest.appName))
+            ApplicationType manifest = helper.setObjectToClass(i_manifest);
+            if(manifest == null || 
+				!Common.ValidateChecker.CheckApplicationID(manifest.appID) ||
+				String.IsNullOrEmpty(manifest.version) ||
+				String.IsNullOrEmpty(manifest.appName))
             {
                 return result;
             }
             DataAccess.BLL.ApplicationLicense license = new DataAccess.BLL.ApplicationLicense();
-            DataAccess.Model.Application tempApp = license.GetApplication(manafest.appID, manafest.version);
+            DataAccess.Model.Application tempApp = license.GetApplication(manifest.appID, manifest.version);
 
             // A Key of 0 counts as "not registered", so a new model takes i_key as both Key and
             // AppUniqueID.
@@ -254,28 +254,28 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             {
                 o_application = tempApp;
             }
-			o_application.AppName = manafest.appName; 
-            o_application.ApplicationID = manafest.appID;
-            o_application.AppVersion = manafest.version;
-            o_application.AppType = manafest.systemApplicationType;
-            if(manafest.appDesc != null)
+			o_application.AppName = manifest.appName; 
+            o_application.ApplicationID = manifest.appID;
+            o_application.AppVersion = manifest.version;
+            o_application.AppType = manifest.systemApplicationType;
+            if(manifest.appDesc != null)
             {
-                o_application.AppDesc = manafest.appDesc;
+                o_application.AppDesc = manifest.appDesc;
             }
-            if(manafest.copyright != null)
+            if(manifest.copyright != null)
             {
-                o_application.Copyright = manafest.copyright;
+                o_application.Copyright = manifest.copyright;
             }
-            if(manafest.manufacturer != null)
+            if(manifest.manufacturer != null)
             {
-                o_application.Manufacturer = manafest.manufacturer;
+                o_application.Manufacturer = manifest.manufacturer;
             }
-            if(manafest.DevSpecIDs != null)
+            if(manifest.DevSpecIDs != null)
             {
                 // Device spec IDs are joined into one comma-separated string. For example,
                 // ["A","B"] becomes "A,B", and an empty list gives "".
                 StringBuilder sb = new StringBuilder();
-                foreach (string str in manafest.DevSpecIDs)
+                foreach (string str in manifest.DevSpecIDs)
                 {
                     if (sb.Length != 0)
                     {
@@ -285,13 +285,13 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 }
                 o_application.DevSpecID = sb.ToString();
             }
-            o_application.AppDocURL = manafest.appDocURL;
-            o_application.LicenseReqd = manafest.licenseReqd;
-            o_application.ContactAddr = manafest.contactAddr;
+            o_application.AppDocURL = manifest.appDocURL;
+            o_application.LicenseReqd = manifest.licenseReqd;
+            o_application.ContactAddr = manifest.contactAddr;
             
             o_application.ArchiveDate = DateTime.Now;
 
-            o_application.ServletURL = manafest.Servlet_URL;
+            o_application.ServletURL = manifest.Servlet_URL;
             
             result = ImportResult.Success;
             if (result.Equals(ImportResult.Success))
@@ -580,8 +580,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     utility.SaveFileToTemp(exportData, outputFile, ref workDir, ref outputFullPath);
 
                     List<EulaData> eulaList = null;
-                    string strmniText = string.Empty;
-                    utility.ReadManifestAndEulaData (outputFullPath, ref strmniText, out eulaList);
+                    string manifestText = string.Empty;
+                    utility.ReadManifestAndEulaData (outputFullPath, ref manifestText, out eulaList);
                     if (eulaList != null && eulaList.Count != 0)
                     {
                         io_appInfo.EulaDataList = eulaList;
