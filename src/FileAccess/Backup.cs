@@ -483,17 +483,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 {
                     while (!sr.EndOfStream)
                     {
-                        string reader = sr.ReadLine();
-                        if (!string.IsNullOrEmpty(reader))
+                        string line = sr.ReadLine();
+                        if (!string.IsNullOrEmpty(line))
                         {
                             // The tag match ignores case and can occur anywhere in a line. If one
                             // line holds both tags, Configuration wins because it is checked
                             // first.
-                            if (reader.ToLower().IndexOf(Constants.CONFIGURATION_TAGBEGIN.ToLower()) >= 0)
+                            if (line.ToLower().IndexOf(Constants.CONFIGURATION_TAGBEGIN.ToLower()) >= 0)
                             {
                                 o_type = BackupType.Configuration;
                             }
-                            else if (reader.ToLower().IndexOf(Constants.PREFERNCE_TAGBEGIN.ToLower()) >= 0)
+                            else if (line.ToLower().IndexOf(Constants.PREFERNCE_TAGBEGIN.ToLower()) >= 0)
                             {
                                 o_type = BackupType.Preference;
                             }
