@@ -607,12 +607,12 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
 					{
 						rowData.SetValue(string.Empty, loopcnt++);
 
-						string appNName = string.Empty;
+						string nativeAppName = string.Empty;
 						if (nativeAppData.NativeAppName != null)
 						{
-							appNName = nativeAppData.NativeAppName;
+							nativeAppName = nativeAppData.NativeAppName;
 						}
-						rowData.SetValue(appNName, loopcnt++);
+						rowData.SetValue(nativeAppName, loopcnt++);
 					}
 				}
 			}
