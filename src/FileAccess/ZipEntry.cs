@@ -163,17 +163,17 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
             entry.m_filename = Helper.GetString(input, entry.m_filenameLength);
 
             //データ本体情報の取得
-            byte[] extraFiled = new byte[entry.m_extraFieldLength];
+            byte[] extraField = new byte[entry.m_extraFieldLength];
             // A short read of the extra field means a truncated archive and throws rather than
             // returning a partial entry.
-            if (input.Read(extraFiled, 0, entry.m_extraFieldLength) != entry.m_extraFieldLength)
+            if (input.Read(extraField, 0, entry.m_extraFieldLength) != entry.m_extraFieldLength)
             {
                 entry = null;
                 throw new InvalidDataException();
             }
             else
             {
-                entry.m_extraField = extraFiled;
+                entry.m_extraField = extraField;
             }
 
             //圧縮ファイルの位置
