@@ -91,8 +91,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common
         /// <returns>DAMの設定。取得できなければnull。</returns>
         public static XML.Settings GetDamSettings()
         {
-            XML.Settings settings = GetSettings();
-            return settings;
+            return GetSettings();
         }
 
         /// <summary>
