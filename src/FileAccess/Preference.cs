@@ -403,8 +403,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                                 // Each value is decrypted with the old key and then encrypted with
                                 // the new one. A decryption failure surfaces as
                                 // SrvcEncryptionException, which callers map to a decrypt error.
-                                string tmp = AESCrawler.Decrypt(nextNode.InnerText, decKey); //復号
-                                nextNode.InnerText = AESCrawler.Encrypt(tmp, encKey);  //暗号
+                                string plainValue = AESCrawler.Decrypt(nextNode.InnerText, decKey); //復号
+                                nextNode.InnerText = AESCrawler.Encrypt(plainValue, encKey);  //暗号
                             }
                         }
                     }
