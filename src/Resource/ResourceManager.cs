@@ -74,9 +74,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Resource
             L10nAssist.L10nAssist manager = new L10nAssist.L10nAssist();
             // Resources are added in array order, so the lookup priority matches the order set in
             // the static constructor.
-            foreach (IL10nResourceManager manager2 in m_resources)
+            foreach (IL10nResourceManager resource in m_resources)
             {
-                manager.AddResourceManager(manager2);
+                manager.AddResourceManager(resource);
             }
             return manager;
         }
