@@ -98,7 +98,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                     // the device state and the licence state. Each setter reads only the last
                     // GetApplicationInfo result.
                     setEagleState(subCommand.DslmlXML);
-                    //#5183820:Essential防止機能対応
+                    //Essential防止機能対応
                     setLeaState(subCommand.DslmlXML);
                 }
                 else if (i_subCommand is Authenticate.SubCommand.CheckAuthState)
