@@ -130,6 +130,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                     using (FileStream fs = new FileStream(i_LEAFilePath, FileMode.Open, System.IO.FileAccess.Read))
                     {
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new DataBagBinder(typeof(T));
                         ret = (T)bf.Deserialize(fs);
                     }
                     
@@ -264,6 +265,36 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Info, SrvcTrace.TraceOutString());
             }
             return ret;
+        }
+        #endregion
+
+        #region private class
+        /// <summary>
+        /// Lets a LEA file bind only the type that its reader asks for and that type's elements;
+        /// any other type in the file ends the reading with a SerializationException.
+        /// </summary>
+        private sealed class DataBagBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            private readonly Type m_type;
+
+            public DataBagBinder(Type i_type)
+            {
+                m_type = i_type;
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type elementType = m_type.IsArray ? m_type.GetElementType() : m_type;
+                if (typeName == m_type.FullName)
+                {
+                    return m_type;
+                }
+                if (typeName == elementType.FullName)
+                {
+                    return elementType;
+                }
+                throw new System.Runtime.Serialization.SerializationException(typeName);
+            }
         }
         #endregion
     }
