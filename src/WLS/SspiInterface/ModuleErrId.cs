@@ -6,7 +6,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.WLS.Sspi
 	/// </summary>
 	class ModuleErrId
 	{
-		// 0x90624000
+		// 0x93200000
 		public static uint SspiInterface = 2468347904;
 	}
 }
