@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using Valrotro.Dam.Tests.Worker;
 using Xunit;
 
@@ -40,10 +43,40 @@ namespace Valrotro.Dam.Tests.Site
         /// <summary>A GET of the page (not following redirects), in a session of its own.</summary>
         public static Response Get(string i_url)
         {
+            return Send(i_url, null);
+        }
+
+        /// <summary>
+        /// A postback of the page as a browser sends it from the page's answer <paramref name="i_page"/>: its hidden
+        /// fields (view state, event validation), with the fields given (name, value, ...) set.
+        /// </summary>
+        public static Response Post(string i_url, Response i_page, params string[] i_namesAndValues)
+        {
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            foreach (Match hidden in Regex.Matches(i_page.Text, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            {
+                fields[hidden.Groups[1].Value] = WebUtility.HtmlDecode(hidden.Groups[2].Value);
+            }
+            for (int i = 0; i < i_namesAndValues.Length; i += 2)
+            {
+                fields[i_namesAndValues[i]] = i_namesAndValues[i + 1];
+            }
+            string form = string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value)));
+            return Send(i_url, Encoding.ASCII.GetBytes(form));
+        }
+
+        private static Response Send(string i_url, byte[] i_form)
+        {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(i_url);
             request.AllowAutoRedirect = false;
             request.CookieContainer = new CookieContainer();
             request.Timeout = 120000;
+            if (i_form != null)
+            {
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                using (Stream body = request.GetRequestStream()) body.Write(i_form, 0, i_form.Length);
+            }
             HttpWebResponse response;
             try
             {

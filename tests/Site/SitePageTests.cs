@@ -60,10 +60,17 @@ namespace Valrotro.Dam.Tests.Site
             string appId = Guid.NewGuid().ToString();
             string query = m_site.Records.ApplicationInfoQuery(appId);
 
-            Site.Response response = Site.Get(Site.PLUGIN + "InformationPages/DamApplicationInfoPage.aspx" + query);
+            string url = Site.PLUGIN + "InformationPages/DamApplicationInfoPage.aspx" + query;
+            Site.Response response = Site.Get(url);
 
             Assert.Equal(200, response.Status);
             Assert.Contains(">" + appId + "</span>", response.Text);
+
+            // Its Close button posts the page back: the user's privilege holds there too.
+            Site.Response closed = Site.Post(url, response, "ctl00$Contents$asp_topOperationBar$btn0", "Close");
+            Assert.Equal(200, closed.Status);
+            Assert.Contains(">" + appId + "</span>", closed.Text);
+            Assert.DoesNotContain("You do not have the privilege", closed.Text);
         }
 
         [Fact]

@@ -168,14 +168,11 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Informat
 				if (!m_isErrorPageDisplayed)
 				{
 					// The access flags are instance fields, and a new page instance is built per
-					// request. They are only computed on the first load, so on a postback both
-					// keep their initial false.
-					if (!Page.IsPostBack)
-					{
-						//アクセス権限チェック
-						m_appDetailAccess = appAccessPrivilegeCheck();
-						m_iRoptionDetailAccess = iRoptionAccessPrivilegeCheck();
-					}
+					// request, so they are computed on every load, postbacks included, as
+					// setApplicationData runs on every load.
+					//アクセス権限チェック
+					m_appDetailAccess = appAccessPrivilegeCheck();
+					m_iRoptionDetailAccess = iRoptionAccessPrivilegeCheck();
 
 					// Checked again because a privilege check can end in an error page through the
 					// catch blocks below. Loading data after that would draw over it.
