@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Text.RegularExpressions;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Xunit;
 
@@ -102,11 +103,19 @@ namespace Valrotro.Dam.Tests.Site
             long deviceId = 700000 + new Random().Next(99999);
             m_site.Records.AddWlsDevice(deviceId);
 
-            Site.Response response = Site.Get(Site.PLUGIN + "MenuDeviceInfoManagement/DamWlsAuthDeviceListPage.aspx");
+            string url = Site.PLUGIN + "MenuDeviceInfoManagement/DamWlsAuthDeviceListPage.aspx";
+            Site.Response response = Site.Get(url);
 
             Assert.Equal(200, response.Status);
             Assert.Contains(">" + deviceId + "</span>", response.Text);
             Assert.Contains("MFP-" + deviceId, response.Text);
+
+            // Filtered by its name only (Basic is not offered, the device keeps a Basic sign-in): listed once.
+            const string LIST = "ctl00$Contents$PageWlsAuthDeviceList$";
+            Site.Response filtered = Site.Post(url, response, "__EVENTTARGET", LIST + "asp_lnbFilterApply",
+                LIST + "asp_drpFilterSelect", "Filter select simple", LIST + "asp_txtFilterDevName", "MFP-" + deviceId);
+            Assert.Equal(200, filtered.Status);
+            Assert.Equal(1, Regex.Matches(filtered.Text, ">" + deviceId + "</span>").Count);
         }
 
         [Fact]

@@ -23,6 +23,7 @@ using BackupBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.
 using InstallerBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Installer;
 using LicenceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
 using DeviceBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.Device;
+using AuthenticationBll = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.DeviceAuthentication;
 using Model = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
 
 namespace Valrotro.Dam.Tests.Site
@@ -139,13 +140,18 @@ namespace Valrotro.Dam.Tests.Site
             return EncryptedQuery(Constants_Common.QUERY_LICENSE_PACKAGE_ID, i_packageId);
         }
 
-        /// <summary>A device the console manages, known to the plug-in as a device with the sign-in service (WLS).</summary>
+        /// <summary>
+        /// A device the console manages, known to the plug-in as a device with the sign-in service (WLS), for which the
+        /// signed-in user (1) keeps a Basic sign-in.
+        /// </summary>
         public void AddWlsDevice(long i_deviceId)
         {
             new ConsoleSide().WriteDevices(new[] { i_deviceId }, new[] { "127.0.0.1" });
             DeviceBll devices = new DeviceBll();
             devices.SetDevice(i_deviceId, new DeviceType { deviceIdentity = new DeviceIdentityType { serialNumber = "SN" + i_deviceId } });
             devices.SetIsWLS(i_deviceId, true);
+            new AuthenticationBll().Set(new List<DeviceAuthentication> { new DeviceAuthentication(1, i_deviceId) {
+                AuthKind = AuthKind.Wls, UseNowAuthType = WlsAuthType.Basic, AuthBasic = new BasicAuthInfo(1, i_deviceId, "account", "secret", "DOMAIN") } });
         }
 
         /// <summary>"ek_id=key&amp;name=value&amp;name_key=iv..." with the values encrypted (UTF-16) by one new key of the key ring.</summary>

@@ -1330,10 +1330,11 @@ public partial class DamWLSAuthDeviceListCtrl : UserControl
 
             // リスト取得
             deviceList = deviceLogic.GetDeviceList(deviceFilter);
-            // When a filter is applied with auth type None and Basic is disabled, a second query
+            // When a filter on auth type None is applied and Basic is disabled, a second query
             // fetches the same criteria restricted to Basic devices and appends them. Those
             // devices therefore still appear even though Basic is not offered as a filter choice.
-            if (IsFilterApplay && this.FilterInfo.WlsAuthType.Equals(WlsAuthType.Unknown) && !this.EnableBasic)
+            // Without an auth type in the filter the first query already holds them.
+            if (IsFilterApplay && this.FilterInfo.ChkWlsAuthType && this.FilterInfo.WlsAuthType.Equals(WlsAuthType.Unknown) && !this.EnableBasic)
             {
                 // This query is built from the same ViewState filter, but as a separate object, so
                 // the forced Basic type never leaks back into FilterInfo.
