@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Definition;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.Model.Filter;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Xunit;
 using ApplicationLicense = Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.BLL.ApplicationLicense;
@@ -87,6 +88,18 @@ namespace Valrotro.Dam.Tests.DataAccess
 
             Assert.Empty(bll.EnumInstalledApplication(registered + 1));
             Assert.Null(bll.GetApplication("APP-other", "1.0"));
+        }
+
+        [Fact]
+        public void Enum_WithTheDeviceStatusFilter_ReturnsTheDevicesOfThatStatus()
+        {
+            long deviceId = RegisterDevice();
+            DeviceFilter filter = new DeviceFilter();
+            filter.FilterInfo = new selectFilter { ChkDeviceStatus = true, DeviceStatus = 0 };
+
+            Assert.Equal(deviceId, Assert.Single(new DeviceBll().Enum(filter)).DeviceID);
+            filter.FilterInfo.DeviceStatus = 1;
+            Assert.Empty(new DeviceBll().Enum(filter));
         }
     }
 }

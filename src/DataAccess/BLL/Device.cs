@@ -1655,7 +1655,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
                     return false;
                 }
 
-                devDataList = new List<DeviceData>();
+                // The devices whose status code is the given status; only these are matched below.
+                devDataList = new List<DeviceData>(i_DevDataList).FindAll(d => d.StatusCode == i_DeviceStatus);
 
                 //通信エラー以外
                 for (int i = 0; i < i_DevDataList.Count; i++)
