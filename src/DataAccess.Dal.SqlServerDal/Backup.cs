@@ -1567,8 +1567,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
 
             //アーカイブへの保存
             IArchivedDocument archiveDoc = Archive.Archive.Instance.CreateNewDocument(i_archiveName, i_archiveGroup, userId, pluginId);
-            // When the archive store returns no document, the failure is only logged. The data is
-            // not saved and no exception is thrown.
+            // When the archive store returns no document, the failure is logged and reported as
+            // SrvcRegisterdArchiveException, as a write failure is, so AddBackup rolls back.
             if (null != archiveDoc)
             {
                 try
@@ -1598,6 +1598,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAcce
             {
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, SrvcTrace.ErrorString());
                 SrvcTrace.WriteLine(SrvcTrace.TraceLevel.Error, "Archive Document is null : {0}", i_archiveGroup);
+                throw new SrvcRegisterdArchiveException();
             }
         }
                 
