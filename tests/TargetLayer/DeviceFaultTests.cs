@@ -11,6 +11,7 @@ using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.Common.Defin
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.DataAccess.XML;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer;
 using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.DIS.SubCommand;
+using Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLayer.Eagle.SubCommand;
 using Xunit;
 
 namespace Valrotro.Dam.Tests.TargetLayer
@@ -160,6 +161,15 @@ namespace Valrotro.Dam.Tests.TargetLayer
             {
                 device.Stop();
             }
+        }
+
+        [Fact]
+        public void RestorePreferenceRequestCarriesTheSavedBackup()
+        {
+            byte[] request = new EagleRequestCreater().CreateRestorePreference_ImportDataARequest(Encoding.UTF8.GetBytes(
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><PreferenceData><PreferenceEntry><Root AppID=\"app-1\" /></PreferenceEntry></PreferenceData>"));
+
+            Assert.Contains("AppID=\"app-1\"", Encoding.UTF8.GetString(request));
         }
     }
 }

@@ -146,10 +146,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // Preferenceのファイルを一時フォルダに保存し、ファイルパスを返す
                 xmlFilePath = pref.SaveArchivedPrefFileToTemp(i_data);
 
-                PrefData.PreferenceData prefData = new PrefData.PreferenceData();
+                PrefData.PreferenceData prefData = pref.ConvertBinToPreferenceData(File.ReadAllBytes(xmlFilePath));
 
-                // prefData is freshly constructed and never filled from the saved file. Whether
-                // this converts anything depends on the default value of PreferenceEntry.
+                // A saved file without any PreferenceEntry converts nothing and returns null.
                 if (prefData.PreferenceEntry != null) {
                     retBytes = pref.ConvertPreferenceDataToBin(prefData);
                 }
