@@ -52,6 +52,19 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.FileAcce
         }
 
         /// <summary>
+        /// Deserialized configuration data.
+        /// </summary>
+        /// <param name="i_data">Serialized (binary) value</param>
+        /// <returns> Deserialized value </returns>
+        public DataAccess.XML.Configuration.Data.ConfigurationData ConvertBinToConfigurationData( byte[] i_data )
+        {
+            DataAccess.XML.Configuration.Data.ConfigurationData data = new DataAccess.XML.Configuration.Data.ConfigurationData();
+            Deserialize<DataAccess.XML.Configuration.Data.ConfigurationData>( i_data, ref data );
+
+            return data;
+        }
+
+        /// <summary>
         /// Serialized configuration data ( Erase ).
         /// </summary>
         /// <param name="i_data">serialized value</param>

@@ -171,5 +171,14 @@ namespace Valrotro.Dam.Tests.TargetLayer
 
             Assert.Contains("AppID=\"app-1\"", Encoding.UTF8.GetString(request));
         }
+
+        [Fact]
+        public void RestoreConfigurationRequestCarriesTheSavedBackup()
+        {
+            byte[] request = new EagleRequestCreater().CreateRestoreConfiguration_ImportDataARequest(Encoding.UTF8.GetBytes(
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><ConfigurationData><ConfigurationEntry><AppInfo AppID=\"app-2\" /></ConfigurationEntry></ConfigurationData>"));
+
+            Assert.Contains("AppID=\"app-2\"", Encoding.UTF8.GetString(request));
+        }
     }
 }

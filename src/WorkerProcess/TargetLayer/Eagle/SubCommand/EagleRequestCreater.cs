@@ -242,7 +242,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // Configurationのファイルを一時フォルダに保存し、ファイルパスを返す
                 xmlFile = new Configuration().SaveArchivedConfigFileToTemp(i_data);
 
-                ConfData.ConfigurationData retVal = new ConfData.ConfigurationData();
+                ConfData.ConfigurationData retVal = new Configuration().ConvertBinToConfigurationData(File.ReadAllBytes(xmlFile));
                 Configuration conf = new Configuration();
 
                 if (retVal.ConfigurationEntry != null) {
