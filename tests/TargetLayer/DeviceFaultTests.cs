@@ -166,7 +166,7 @@ namespace Valrotro.Dam.Tests.TargetLayer
         [Fact]
         public void RestorePreferenceRequestCarriesTheSavedBackup()
         {
-            byte[] request = new EagleRequestCreater().CreateRestorePreference_ImportDataARequest(Encoding.UTF8.GetBytes(
+            byte[] request = new EagleRequestCreater().CreateRestorePreference_ImportDataARequest(Valrotro.Dam.Tests.WorkerDirect.PageSide.Zip("pref.xml",
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?><PreferenceData><PreferenceEntry><Root AppID=\"app-1\" /></PreferenceEntry></PreferenceData>"));
 
             Assert.Contains("AppID=\"app-1\"", Encoding.UTF8.GetString(request));
@@ -175,7 +175,7 @@ namespace Valrotro.Dam.Tests.TargetLayer
         [Fact]
         public void RestoreConfigurationRequestCarriesTheSavedBackup()
         {
-            byte[] request = new EagleRequestCreater().CreateRestoreConfiguration_ImportDataARequest(Encoding.UTF8.GetBytes(
+            byte[] request = new EagleRequestCreater().CreateRestoreConfiguration_ImportDataARequest(Valrotro.Dam.Tests.WorkerDirect.PageSide.Zip("conf.xml",
                 "<?xml version=\"1.0\" encoding=\"utf-8\"?><ConfigurationData><ConfigurationEntry><AppInfo AppID=\"app-2\" /></ConfigurationEntry></ConfigurationData>"));
 
             Assert.Contains("AppID=\"app-2\"", Encoding.UTF8.GetString(request));

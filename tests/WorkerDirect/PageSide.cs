@@ -129,7 +129,8 @@ namespace Valrotro.Dam.Tests.WorkerDirect
             return new BackupBll().AddBackup(backup);
         }
 
-        private static byte[] Zip(string i_name, string i_xml)
+        /// <summary>The XML as the backup keeps it: one file in a zip archive.</summary>
+        internal static byte[] Zip(string i_name, string i_xml)
         {
             string dir = Path.Combine(Path.GetTempPath(), "dam-zip-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);

@@ -146,7 +146,9 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // Preferenceのファイルを一時フォルダに保存し、ファイルパスを返す
                 xmlFilePath = pref.SaveArchivedPrefFileToTemp(i_data);
 
-                PrefData.PreferenceData prefData = pref.ConvertBinToPreferenceData(File.ReadAllBytes(xmlFilePath));
+                // 保存したZipを同じ一時フォルダに展開し、そのXmlを読む
+                string entryXml = pref.ConvertZipByteArrToXmlFile(i_data, Path.GetDirectoryName(xmlFilePath));
+                PrefData.PreferenceData prefData = pref.ConvertBinToPreferenceData(File.ReadAllBytes(entryXml));
 
                 // A saved file without any PreferenceEntry converts nothing and returns null.
                 if (prefData.PreferenceEntry != null) {
@@ -242,7 +244,8 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                 // Configurationのファイルを一時フォルダに保存し、ファイルパスを返す
                 xmlFile = new Configuration().SaveArchivedConfigFileToTemp(i_data);
 
-                ConfData.ConfigurationData retVal = new Configuration().ConvertBinToConfigurationData(File.ReadAllBytes(xmlFile));
+                string entryXml = new Configuration().ConvertZipByteArrToXmlFile(i_data, Path.GetDirectoryName(xmlFile));
+                ConfData.ConfigurationData retVal = new Configuration().ConvertBinToConfigurationData(File.ReadAllBytes(entryXml));
                 Configuration conf = new Configuration();
 
                 if (retVal.ConfigurationEntry != null) {
