@@ -127,8 +127,7 @@ namespace Selnevel.ManagementConsole.Plugin.DeviceApplicationManagement.TargetLa
                         b_processEnd = this.executeRequest();
 
                         // The proxy is closed after the first call even when the request was
-                        // accepted. A later polling call then meets a null Proxy, and that
-                        // surfaces through the general Exception handler into stepError.
+                        // accepted; the caller hands each polling call a fresh one.
                         if (this.Proxy != null)
                         {
                             this.Proxy.Close();
